@@ -1,0 +1,3 @@
+namespace Velneto.RISr2.DataWindow.FormDesigner.Utils.Logging.Login
+{
+}
