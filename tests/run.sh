@@ -1,0 +1,25 @@
+#!/bin/bash
+# Builds everything and runs all tests; prints "N passed, N failed" at the end.
+# Starts what the tests need when it is not running: an X display (Xvfb) and the server stand-in's database.
+set -e
+cd "$(dirname "$0")/.."
+export MONO_IOMAP=all
+if [ -z "$DISPLAY" ]; then
+    export DISPLAY=:99
+    pgrep -f "Xvfb :99" >/dev/null || { Xvfb :99 -screen 0 1600x1000x24 >/dev/null 2>&1 & sleep 2; }
+fi
+[ -f stubs/RisServer/setup-db.sh ] && bash stubs/RisServer/setup-db.sh
+dotnet build tests/Tests.csproj -nologo -v q
+result=$(mktemp)
+mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+    tests/bin/Debug/net48/FormDesigner.Tests.dll -noshadow -xml "$result" "$@" || true
+python3 - "$result" <<'PY'
+import sys, xml.etree.ElementTree as ET
+try:
+    a = ET.parse(sys.argv[1]).getroot().find("assembly")
+    passed, failed = int(a.get("passed")), int(a.get("failed")) + int(a.get("errors", "0"))
+except Exception:
+    passed, failed = 0, 1
+print(f"{passed} passed, {failed} failed")
+sys.exit(1 if failed else 0)
+PY
