@@ -83,6 +83,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner
 
     static class Program
     {
+        [STAThread]
+        static void Main(string[] args)
+        {
+            new App().Run(args);
+        }
+
         private static void SetFolderCompression(System.IO.DirectoryInfo path, bool on)
         {
             if (path.Exists)

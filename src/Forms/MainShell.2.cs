@@ -202,7 +202,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 			EventHelper.RegisterEvent(ultraTabControl1, "SelectedTabChanging", new SelectedTabChangingEventHandler(ultraTabControl1_SelectedTabChanging));
 			EventHelper.RegisterEvent(ultraTabControl1, "ControlAdded", new ControlEventHandler(ultraTabControl1_ControlAdded));
 
-			EventHelper.RegisterEvent(this, "KeyDown", new KeyEventHandler(MainShell_KeyDown));
+			EventHelper.RegisterEvent(this, "KeyDown", new KeyEventHandler(MainShell_KeyDown_1));
 		
 			this.solutionExplorer1.SetMainForm(this);
 			EventHelper.RegisterEvent(solutionExplorer1.treeView1, "NodeMouseDoubleClick", new TreeNodeMouseClickEventHandler(treeView1_NodeMouseDoubleClick));
@@ -312,11 +312,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 
 			// TP is not yet designer friendly
 			this.toolStripDesignerTools.Visible = false;
-			((DockableGroupPane)this.ultraDockManager1.ControlPanes[documentOutLine]).Closed = true;
-			EventHelper.RegisterEvent(
-				this.documentOutlineView1.mvm, 
-				"OnTreeItemSelected", 
-				new DocumentOutlineViewModel.TreeItemSelectedEventHandler(Mvm_OnTreeItemSelected));
+			this.ultraDockManager1.ControlPanes[documentOutLine]?.Closed = true;
+			HookDocumentOutline();
 		}
 
 		#region Document Outline
@@ -732,7 +729,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 
 				if (active == dsrf)
 				{
-					this.MainShell_KeyDown(null, e);
+					this.MainShell_KeyDown_1(null, e);
 				}
 			}
 		}

@@ -198,7 +198,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     editToolStripMenuItem.Visible = false;
                     toolStripDesignerTools.Visible = false;
 
-                    ultraDockManager1.ControlPanes[documentOutLine].Closed = true;
+                    ultraDockManager1.ControlPanes[documentOutLine]?.Closed = true;
                     splitContainer3.SplitterWidth = 1;
 
 
@@ -209,7 +209,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     editToolStripMenuItem.Visible = true;
                     toolStripDesignerTools.Visible = true;
 
-                    ultraDockManager1.ControlPanes[documentOutLine].Closed = false;
+                    ultraDockManager1.ControlPanes[documentOutLine]?.Closed = false;
 
                     if (!tabTopRight.TabPages.Contains(tabTools))
                     {

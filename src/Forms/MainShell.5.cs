@@ -168,7 +168,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     (tab.Tag != null) && (tab.Tag.GetType().Equals(typeof(HostControl))));
                 if (HCtab.Count() < 1)
                 {
-                    documentOutlineView1.mvm.RootNodeControl = null;
+                    SetOutlineRoot(null);
                 }
             }
             else

@@ -50,7 +50,6 @@ using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.Configuration;
 using Velneto.RISr2.Logging;
 using Velneto.RISr2.UI.Utils;
-using LocationData = Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ContentAreaBase.LocationData;
 using Font = System.Drawing.Font;
 using Velneto.RISr2.Datastore.Velneto.RISr2.Datastore;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;

@@ -194,8 +194,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         private System.Windows.Forms.ToolStripMenuItem sendToBackToolStripMenuItem;
         private System.Windows.Forms.Panel panel1;
         private Infragistics.Win.UltraWinEditors.UltraTextEditor uteSearchBar;
-        private System.Windows.Forms.Integration.ElementHost documentOutLine;
-        private Velneto.RISr2.DataWindow.FormDesigner.Host.DocumentOutlineTree.DocumentOutlineView documentOutlineView1;
+        private System.Windows.Forms.Control documentOutLine;
+        private object documentOutlineView1;
         private Infragistics.Win.UltraWinDock.WindowDockingArea windowDockingArea2;
         private Infragistics.Win.UltraWinDock.DockableWindow dockableWindow2;
 

@@ -1,0 +1,114 @@
+// Stand-in for the code generator that the studio's Build runs (r2GenCodeCmdLineApp.exe).
+using System;
+using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+
+namespace CodeGenerator
+{
+    /// <summary>
+    /// For each form file given ("DataWindow.&lt;name&gt;.dw.xml" in the working folder) writes
+    /// "&lt;file&gt;.cs": a class in namespace DataWindow that builds the form's controls with the
+    /// name, text, position, size and tab index the file holds.
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            int failures = 0;
+            foreach (string file in args)
+            {
+                try
+                {
+                    File.WriteAllText(file + ".cs", Generate(XElement.Load(file)));
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(file + ": " + e.Message);
+                    failures++;
+                }
+            }
+            return failures;
+        }
+
+        public static string Generate(XElement root)
+        {
+            string className = Identifier((string)root.Attribute("name"));
+            StringBuilder code = new StringBuilder();
+            code.AppendLine("namespace DataWindow.Forms");
+            code.AppendLine("{");
+            code.AppendLine("    public class " + className + " : " + TypeName(root));
+            code.AppendLine("    {");
+            code.AppendLine("        public " + className + "()");
+            code.AppendLine("        {");
+            int counter = 0;
+            AppendChildren(code, root, "this", ref counter);
+            AppendProperties(code, root, "this");
+            code.AppendLine("        }");
+            code.AppendLine("    }");
+            code.AppendLine("}");
+            return code.ToString();
+        }
+
+        private static void AppendChildren(StringBuilder code, XElement parent, string parentVariable, ref int counter)
+        {
+            foreach (XElement child in parent.Elements("Object"))
+            {
+                string variable = "c" + counter++;
+                code.AppendLine("            " + TypeName(child) + " " + variable + " = new " + TypeName(child) + "();");
+                AppendChildren(code, child, variable, ref counter);
+                AppendProperties(code, child, variable);
+                code.AppendLine("            " + parentVariable + ".Controls.Add(" + variable + ");");
+            }
+        }
+
+        private static void AppendProperties(StringBuilder code, XElement element, string variable)
+        {
+            foreach (XElement property in element.Elements("Property"))
+            {
+                string name = ((string)property.Attribute("name")).Trim();
+                string value = property.Value.Trim();
+                string expression = null;
+                switch (name)
+                {
+                    case "Name":
+                    case "Text":
+                        expression = "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+                        break;
+                    case "Location":
+                        expression = "new System.Drawing.Point(" + Pair(value) + ")";
+                        break;
+                    case "Size":
+                        expression = "new System.Drawing.Size(" + Pair(value) + ")";
+                        break;
+                    case "TabIndex":
+                        int tabIndex;
+                        expression = int.TryParse(value, out tabIndex) ? tabIndex.ToString() : null;
+                        break;
+                }
+                if (expression != null)
+                {
+                    code.AppendLine("            " + variable + "." + name + " = " + expression + ";");
+                }
+            }
+        }
+
+        private static string TypeName(XElement element)
+        {
+            return "global::" + ((string)element.Attribute("type")).Split(',')[0].Trim();
+        }
+
+        private static string Pair(string value)
+        {
+            string[] parts = value.Split(',');
+            return int.Parse(parts[0].Trim()) + ", " + int.Parse(parts[1].Trim());
+        }
+
+        private static string Identifier(string name)
+        {
+            string identifier = Regex.Replace(name, "[^A-Za-z0-9_]", "_");
+            return char.IsDigit(identifier[0]) ? "_" + identifier : identifier;
+        }
+    }
+}
