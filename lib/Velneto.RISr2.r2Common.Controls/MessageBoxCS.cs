@@ -62,6 +62,12 @@ namespace Velneto.RISr2.r2Common.Controls
             return Show(null, text, caption, buttons, icon, translate);
         }
 
+        /// <summary>Shows a question with the given default button.</summary>
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon, MessageBoxDefaultButton defaultButton)
+        {
+            return MessageBox.Show(GUIIntercept.ApplyTranslation(text), GUIIntercept.ApplyTranslation(caption), buttons, icon, defaultButton);
+        }
+
         /// <summary>Shows a question.</summary>
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxExIcon icon)
         {
