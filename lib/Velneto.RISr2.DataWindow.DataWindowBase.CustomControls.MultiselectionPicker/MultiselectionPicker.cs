@@ -18,6 +18,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionP
         /// </summary>
         public delegate void changedMadeDelegate();
 
+        private SplitContainer mSplit;
         private DataGridView mAvailableGrid;
         private DataGridView mSelectedGrid;
         private DataTable mAvailable;
@@ -29,6 +30,15 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionP
         public MultiselectionPicker()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Width of the available side.
+        /// </summary>
+        public int SplitterDistance
+        {
+            get { return mSplit.SplitterDistance; }
+            set { mSplit.SplitterDistance = Math.Max(mSplit.Panel1MinSize, Math.Min(value, Math.Max(mSplit.Panel1MinSize, mSplit.Width - mSplit.Panel2MinSize - mSplit.SplitterWidth))); }
         }
 
         /// <summary>
@@ -227,7 +237,8 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionP
 
             FlowLayoutPanel buttons = new FlowLayoutPanel();
             buttons.FlowDirection = FlowDirection.TopDown;
-            buttons.Dock = DockStyle.Fill;
+            buttons.Dock = DockStyle.Left;
+            buttons.Width = 50;
             buttons.Padding = new Padding(4, 30, 0, 0);
             buttons.Controls.Add(CreateButton("btnAdd", ">", delegate { MoveRows(mAvailableGrid, mAvailable, mSelected, false); }));
             buttons.Controls.Add(CreateButton("btnAddAll", ">>", delegate { MoveRows(mAvailableGrid, mAvailable, mSelected, true); }));
@@ -243,20 +254,16 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionP
             selected.Text = GUIIntercept.ApplyTranslation("Selected");
             selected.Controls.Add(mSelectedGrid);
 
-            TableLayoutPanel layout = new TableLayoutPanel();
-            layout.Dock = DockStyle.Fill;
-            layout.ColumnCount = 3;
-            layout.RowCount = 1;
-            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
-            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 52F));
-            layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50F));
-            layout.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
-            layout.Controls.Add(available, 0, 0);
-            layout.Controls.Add(buttons, 1, 0);
-            layout.Controls.Add(selected, 2, 0);
+            mSplit = new SplitContainer();
+            mSplit.Dock = DockStyle.Fill;
+            mSplit.Panel1MinSize = 20;
+            mSplit.Panel2MinSize = 70;
+            mSplit.Panel1.Controls.Add(available);
+            mSplit.Panel2.Controls.Add(selected);
+            mSplit.Panel2.Controls.Add(buttons);
 
             SuspendLayout();
-            Controls.Add(layout);
+            Controls.Add(mSplit);
             Name = "MultiselectionPicker";
             Size = new Size(500, 220);
             ResumeLayout(false);
