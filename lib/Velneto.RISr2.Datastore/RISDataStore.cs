@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Velneto.RISr2.Datastore.WebReference;
+
+namespace Velneto.RISr2.Datastore
+{
+    /// <summary>
+    /// The studio's single connection to the RIS server. Lookup DataSets are kept per DataSetName once
+    /// read, until they change on the server or are cleared.
+    /// </summary>
+    public class RISDataStore : ServiceWse
+    {
+        private static readonly object msLock = new object();
+        private static RISDataStore msInstance;
+
+        private readonly Dictionary<string, CachedLookup> mCache = new Dictionary<string, CachedLookup>(StringComparer.OrdinalIgnoreCase);
+
+        private class CachedLookup
+        {
+            public DataSet Data;
+            public DateTime ReadAt;
+        }
+
+        /// <summary>Raised after an update with the names of the lookup DataSets it changed.</summary>
+        public event Action<List<string>> LookupTableChanged;
+
+        /// <summary>The one data store of the program.</summary>
+        public static RISDataStore getInstance()
+        {
+            lock (msLock)
+            {
+                return msInstance ?? (msInstance = new RISDataStore());
+            }
+        }
+
+        /// <summary>The signed-in user's USERID.</summary>
+        public string UserName
+        {
+            get { return Credentials == null ? null : Credentials.UserName; }
+        }
+
+        /// <summary>Fills every table of the DataSet, from the cache of its DataSetName or else from the server.</summary>
+        public void loadLookupTable(DataSet ds)
+        {
+            CopyRows(Cached(ds.DataSetName, () => ds.Clone()), ds);
+        }
+
+        /// <summary>A copy of the lookup DataSet of that name (typed when this program knows the type).</summary>
+        public DataSet getLookupTable(string dataSetName)
+        {
+            return Cached(dataSetName, () =>
+            {
+                Type type = ServerSchema.DataSetType(dataSetName);
+                return type == null ? null : (DataSet)Activator.CreateInstance(type);
+            }).Copy();
+        }
+
+        /// <summary>
+        /// Fills the table of the DataSet with the rows whose column has the value, and the rows related to
+        /// them through the DataSet's relations, straight from the server.
+        /// </summary>
+        public void getLookupTable(DataSet ds, DataTable table, DataColumn column, object value)
+        {
+            LoadLookupRows(ds, table, column, value);
+        }
+
+        /// <summary>Sends the DataSet's changes to the server; the DataSet then holds the server's keys.</summary>
+        public void updateLookupTable(DataSet ds)
+        {
+            updateLookupTable(ds, false);
+        }
+
+        /// <summary>
+        /// Sends the DataSet's changes to the server. With <paramref name="clearAllLookups"/> every cached
+        /// lookup is dropped afterwards, not only those the changes touch.
+        /// </summary>
+        public void updateLookupTable(DataSet ds, bool clearAllLookups)
+        {
+            List<string> changed = UpdateLookupDataSet(ds);
+            lock (mCache)
+            {
+                if (clearAllLookups)
+                {
+                    mCache.Clear();
+                }
+                changed.ForEach(name => mCache.Remove(name));
+            }
+            if (changed.Count > 0)
+            {
+                LookupTableChanged?.Invoke(changed);
+            }
+        }
+
+        /// <summary>Drops the cached lookup DataSet of that name.</summary>
+        public void clearLookupTable(string dataSetName)
+        {
+            lock (mCache)
+            {
+                mCache.Remove(dataSetName);
+            }
+        }
+
+        /// <summary>Drops every cached lookup DataSet, so each is read again from the server.</summary>
+        public void clearLookupTableControl()
+        {
+            lock (mCache)
+            {
+                mCache.Clear();
+            }
+        }
+
+        private DataSet Cached(string dataSetName, Func<DataSet> create)
+        {
+            lock (mCache)
+            {
+                CachedLookup entry;
+                if (mCache.TryGetValue(dataSetName, out entry))
+                {
+                    return entry.Data;
+                }
+            }
+            DataSet data = create();
+            DateTime readAt;
+            if (data == null)
+            {
+                data = LoadSiteTable(dataSetName);
+                readAt = DateTime.Now;
+            }
+            else
+            {
+                readAt = LoadLookupDataSet(data);
+            }
+            lock (mCache)
+            {
+                mCache[dataSetName] = new CachedLookup { Data = data, ReadAt = readAt };
+            }
+            return data;
+        }
+
+        /// <summary>Copies every row of the source into the same tables and columns of the target, replacing
+        /// rows with the same key (and any changes made to them).</summary>
+        private static void CopyRows(DataSet source, DataSet target)
+        {
+            bool enforce = target.EnforceConstraints;
+            target.EnforceConstraints = false;
+            foreach (DataTable from in source.Tables)
+            {
+                DataTable to = target.Tables[from.TableName];
+                if (to == null)
+                {
+                    continue;
+                }
+                int[] map = from.Columns.Cast<DataColumn>().Select(col => to.Columns.IndexOf(col.ColumnName)).ToArray();
+                to.BeginLoadData();
+                foreach (DataRow row in from.Rows)
+                {
+                    object[] values = new object[to.Columns.Count];
+                    for (int i = 0; i < map.Length; i++)
+                    {
+                        if (map[i] >= 0)
+                        {
+                            values[map[i]] = row[i];
+                        }
+                    }
+                    to.LoadDataRow(values, LoadOption.OverwriteChanges);
+                }
+                to.EndLoadData();
+            }
+            try
+            {
+                target.EnforceConstraints = enforce;
+            }
+            catch (ConstraintException)
+            {
+                // Rows that break the DataSet's own constraints stay loaded with their row errors set.
+            }
+        }
+    }
+}

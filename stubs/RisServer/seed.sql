@@ -1,0 +1,118 @@
+-- First data of an empty RIS database: users, the administrators group with full rights on every
+-- screen of the studio, the authorization levels, the lookup levels and the procedure step statuses.
+-- Keys below 1000 are seed keys; the server gives keys from 1000 on.
+-- Passwords are stored as PasswordGenerator.GeneratePassword(userId, password) makes them:
+-- base64 of SHA-256 over the upper-case user id followed by the password.
+insert into person (person_key, last_name, first_name, gender_key) values
+    (1, 'Administrator', 'System', 4),
+    (2, 'Viewer', 'Studio', 4);
+
+insert into application_user (person_key, userid, password, enabled, file_schema, last_password_change_date,
+        password_never_expire, permission_level_view, sm_enabled, vue_motion_username, vue_motion_password) values
+    (1, 'admin', encode(sha256(convert_to(upper('admin') || 'admin', 'UTF8')), 'base64'), 'Y', 1, now(), 'Y', 1, 'N', '', ''),
+    (2, 'viewer', encode(sha256(convert_to(upper('viewer') || 'viewer', 'UTF8')), 'base64'), 'Y', 1, now(), 'Y', 1, 'N', '', '');
+
+insert into user_group (user_group_key, name, description, workstation_lock_time, last_updated) values
+    (1, 'Administrators', 'Full rights in the studio', 0, now());
+
+insert into user_x_user_group (user_x_user_group_key, person_key, user_group_key, isdefault, isemergency) values
+    (1, 1, 1, 'Y', 'N');
+
+-- OBJ_CODE is the value of AuthLevelEnum.
+insert into auth_level (auth_level_key, name, obj_code) values
+    (1, 'Full', 0),
+    (2, 'Denied', 1),
+    (3, 'Explicitly denied', 2),
+    (4, 'Read only', 3),
+    (5, 'Hidden', 4),
+    (6, 'Disabled', 5),
+    (7, 'Admin', 6),
+    (8, 'All rights', 7);
+
+insert into auth_item (auth_item_key, name, description, auth_item_flag, active)
+select nextval('auth_item_seq'), n.name || s.suffix, n.name || s.suffix, 'Y', 'Y'
+from (values
+    ('Studio.ConfigData.ProcedureStepStatus'),
+    ('Studio.ConfigData.ProfileMaintenance'),
+    ('Studio.ConfigData.SequenceValidationRules'),
+    ('Studio.ConfigData.ValidationRules'),
+    ('Studio.Configuration.Modalities.ModalityUpdate.Active'),
+    ('Studio.Configuration.Modalities.ModalityUpdate.AllowScheduling'),
+    ('Studio.Configuration.Modalities.ModalityUpdate.CloseDate'),
+    ('Studio.Configuration.Modalities.ModalityUpdate.Digital'),
+    ('Studio.Configuration.Modalities.ModalityUpdate.ExcludeFromSearch'),
+    ('Studio.Configuration.Modalities.ModalityUpdate.OpenDate'),
+    ('Studio.Configuration.Queues.Async'),
+    ('Studio.Configuration.Queues.DefaultToTemplate'),
+    ('Studio.Configuration.Queues.Template'),
+    ('Studio.Configuration.Reporting.ReportTemplates.JumpPoints'),
+    ('Studio.Configuration.Reporting.ReportTemplates.OpenForm'),
+    ('Studio.DataWindows.CustomFields'),
+    ('Studio.DataWindows.DWContainers'),
+    ('Studio.DataWindows.DataWindows'),
+    ('Studio.DataWindows.DatasetBrowser'),
+    ('Studio.Editors.DistributionRulesEditor'),
+    ('Studio.Editors.RISActionEditor'),
+    ('Studio.Editors.RISActionEditor.Override'),
+    ('Studio.Editors.RuleSetContainers'),
+    ('Studio.Editors.RuleSetEditors'),
+    ('Studio.Editors.ShortcutEditor'),
+    ('Studio.Editors.UnqueuedEvents'),
+    ('Studio.Interfacing.EventRegenerator'),
+    ('Studio.Interfacing.EventRegenerator.Regenerate'),
+    ('Studio.Interfacing.ImmediateFeedback'),
+    ('Studio.Interfacing.ImmediateFeedback.Actions.EditMessage'),
+    ('Studio.Interfacing.QueueManager'),
+    ('Studio.Interfacing.QueueManager.Actions.EditEmail'),
+    ('Studio.Interfacing.QueueManager.Actions.EditFax'),
+    ('Studio.Interfacing.QueueManager.Actions.EditPrinter'),
+    ('Studio.Interfacing.Queues'),
+    ('Studio.Inventory.RecipeManagementScreen'),
+    ('Studio.Inventory.RecipeToProcedureMap'),
+    ('Studio.PhysicalSiteConfig.ModallityMaintenance'),
+    ('Studio.PhysicalSiteConfig.OrgStructureMaintenance'),
+    ('Studio.ProcedureStudyMap.PPSCodes'),
+    ('Studio.ProcedureStudyMap.RPCodes'),
+    ('Studio.ProcedureStudyMap.RPMap'),
+    ('Studio.ProcedureStudyMap.SPSCodes'),
+    ('Studio.ProcedureStudyMap.SPSToProcedure'),
+    ('Studio.ProcedureStudyMap.SeriesEditor'),
+    ('Studio.ProcedureStudyMap.StudyToProtocolRetrievalMap'),
+    ('Studio.ReportingDocuments.DecisionTree'),
+    ('Studio.ReportingDocuments.DocumentManager'),
+    ('Studio.ReportingDocuments.VoiceCommands'),
+    ('Studio.SchedulingEditors.ModalityToStudyDurationOverride'),
+    ('Studio.SchedulingEditors.ModalityToStudyMap'),
+    ('Studio.SchedulingEditors.ProcSelectorConfig'),
+    ('Studio.SchedulingEditors.ResourceToStudyMap'),
+    ('Studio.SchedulingEditors.StudyToResourceDurationModifier'),
+    ('Studio.UserConfiguration.Permissions'),
+    ('Studio.UserConfiguration.TranscriptionistsForRadiologist'),
+    ('Studio.UserConfiguration.UserGroups'),
+    ('Studio.UserConfiguration.UserMaintenance')
+    ) as n(name)
+cross join (values (''), ('.Open'), ('.Save'), ('.New')) as s(suffix)
+order by 2;
+
+insert into auth_assignment (auth_assignment_key, auth_item_key, auth_level_key, user_key, user_group_key)
+select nextval('auth_assignment_seq'), auth_item_key, 1, 1, null from auth_item
+union all
+select nextval('auth_assignment_seq'), auth_item_key, 1, null, 1 from auth_item;
+
+insert into lookup_level (lookup_level_key, description, active, last_updated) values
+    (1, 'Basic', 'Y', now()),
+    (2, 'Advanced', 'Y', now()),
+    (3, 'Expert', 'Y', now());
+
+insert into status (status_key, name, description, type, dicom_status, end_point, last_updated) values
+    (1, 'SCHEDULED', 'Order scheduled', 'ORDER', 'SCHEDULED', 'N', now()),
+    (2, 'ARRIVED', 'Patient arrived', 'ORDER', 'ARRIVED', 'N', now()),
+    (3, 'COMPLETED', 'Order completed', 'ORDER', 'COMPLETED', 'Y', now()),
+    (4, 'CANCELLED', 'Order cancelled', 'ORDER', 'CANCELLED', 'Y', now()),
+    (5, 'SCHEDULED', 'Step scheduled', 'SPS', 'SCHEDULED', 'N', now()),
+    (6, 'STARTED', 'Step in progress', 'SPS', 'STARTED', 'N', now()),
+    (7, 'COMPLETED', 'Step completed', 'SPS', 'COMPLETED', 'Y', now()),
+    (8, 'DISCONTINUED', 'Step discontinued', 'SPS', 'DISCONTINUED', 'Y', now()),
+    (9, 'IN PROGRESS', 'Performed step in progress', 'PPS', 'IN PROGRESS', 'N', now()),
+    (10, 'COMPLETED', 'Performed step completed', 'PPS', 'COMPLETED', 'Y', now()),
+    (11, 'DISCONTINUED', 'Performed step discontinued', 'PPS', 'DISCONTINUED', 'Y', now());
