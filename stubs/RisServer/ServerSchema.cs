@@ -206,8 +206,8 @@ namespace Velneto.RISr2.Datastore.WebReference
         }
 
         /// <summary>
-        /// Fills a table with the rows of a query, its columns matched to the table's by name; a row with the
-        /// key of a row already there replaces it, changes included.
+        /// Fills a table with the rows of a query, its columns matched to the table's by name (columns the
+        /// table lacks are added); a row with the key of a row already there replaces it, changes included.
         /// </summary>
         internal static void FillFromQuery(NpgsqlConnection c, DataTable t, string sql, params object[] args)
         {
@@ -222,8 +222,8 @@ namespace Velneto.RISr2.Datastore.WebReference
                 using (NpgsqlCommand cmd = Command(c, sql, args))
                 using (NpgsqlDataReader reader = cmd.ExecuteReader())
                 {
-                    DataColumn[] columns = Enumerable.Range(0, reader.FieldCount)
-                        .Select(i => t.Columns.Contains(reader.GetName(i)) ? t.Columns[reader.GetName(i)] : null).ToArray();
+                    DataColumn[] columns = Enumerable.Range(0, reader.FieldCount).Select(i => t.Columns.Contains(reader.GetName(i))
+                        ? t.Columns[reader.GetName(i)] : t.Columns.Add(reader.GetName(i).ToUpperInvariant(), reader.GetFieldType(i))).ToArray();
                     while (reader.Read())
                     {
                         object[] values = new object[t.Columns.Count];
@@ -253,6 +253,80 @@ namespace Velneto.RISr2.Datastore.WebReference
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Fills a table with one page of the rows of a table or view: the condition, then the grid's filters
+        /// (on columns the source has), sorted by "COLUMN,Ascending|Descending". Returns the number of rows of all pages.
+        /// </summary>
+        internal static int FillPage(NpgsqlConnection c, DataTable t, string source, string where, object[] args,
+            FilterData[] filters, string sort, int page, int rowsPerPage)
+        {
+            HashSet<string> columns = ColumnsInDb(c, source.ToLowerInvariant());
+            List<object> values = new List<object>(args);
+            List<string> conditions = new List<string>();
+            if (where != null)
+            {
+                conditions.Add("(" + where + ")");
+            }
+            foreach (FilterData filter in filters ?? new FilterData[0])
+            {
+                if (filter.columnKey != null && columns.Contains(filter.columnKey.ToLowerInvariant()) && filter.filterValue != null)
+                {
+                    conditions.Add(FilterCondition(t, filter, values));
+                }
+            }
+            string whereSql = conditions.Count == 0 ? string.Empty : " where " + string.Join(" and ", conditions);
+            int total = Convert.ToInt32(Scalar(c, "select count(*) from " + Q(source) + whereSql, values.ToArray()));
+            string order = " order by 1";
+            string[] sortParts = (sort ?? string.Empty).Split(',');
+            if (sortParts[0].Length > 0 && columns.Contains(sortParts[0].ToLowerInvariant()))
+            {
+                order = " order by " + Q(sortParts[0]) + (sortParts.Length > 1 && sortParts[1] == "Descending" ? " desc" : string.Empty);
+            }
+            values.Add(rowsPerPage);
+            values.Add((Math.Max(page, 1) - 1) * rowsPerPage);
+            string sql = "select * from " + Q(source) + whereSql + order + " limit @p" + (values.Count - 2) + " offset @p" + (values.Count - 1);
+            FillFromQuery(c, t, sql, values.ToArray());
+            return total;
+        }
+
+        private static string FilterCondition(DataTable t, FilterData filter, List<object> values)
+        {
+            string column = Q(filter.columnKey);
+            Type type = t.Columns.Contains(filter.columnKey) ? t.Columns[filter.columnKey].DataType : typeof(string);
+            string op;
+            switch (filter.filterOperator)
+            {
+                case "NotEquals": op = "<>"; break;
+                case "GreaterThan": op = ">"; break;
+                case "GreaterThanOrEqualTo": op = ">="; break;
+                case "LessThan": op = "<"; break;
+                case "LessThanOrEqualTo": op = "<="; break;
+                case "Equals": op = "="; break;
+                default: op = null; break;
+            }
+            if (op != null && (IsNumeric(type) || type == typeof(DateTime)))
+            {
+                values.Add(IsNumeric(type) ? (object)decimal.Parse(filter.filterValue, CultureInfo.CurrentCulture) : DateTime.Parse(filter.filterValue, CultureInfo.CurrentCulture));
+                return column + " " + op + " @p" + (values.Count - 1);
+            }
+            string pattern = filter.filterValue.Replace("\\", "\\\\").Replace("%", "\\%").Replace("_", "\\_");
+            switch (filter.filterOperator)
+            {
+                case "StartsWith": pattern = pattern + "%"; break;
+                case "EndsWith": pattern = "%" + pattern; break;
+                case "Contains":
+                case "DoesNotContain": pattern = "%" + pattern + "%"; break;
+                case "Like":
+                case "NotLike": pattern = pattern.Replace('*', '%').Replace('?', '_'); break;
+                default:
+                    values.Add(filter.filterValue);
+                    return "cast(" + column + " as text) " + (op ?? "=") + " @p" + (values.Count - 1);
+            }
+            values.Add(pattern);
+            bool negate = filter.filterOperator == "DoesNotContain" || filter.filterOperator == "NotLike";
+            return "cast(" + column + " as text) " + (negate ? "not ilike" : "ilike") + " @p" + (values.Count - 1);
         }
 
         /// <summary>

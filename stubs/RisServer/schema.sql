@@ -26,3 +26,142 @@ create table if not exists lookuptable_control (
 create or replace view userlist as
     select u.person_key, u.userid, u.userid as user_name, p.first_name, p.last_name, p.birth_date, u.enabled, u.password
     from application_user u left join person p on p.person_key = u.person_key;
+
+-- Events and the outbound queues they feed.
+create table if not exists event (
+    event_key numeric primary key,
+    event_name text,
+    event_datetime timestamp,
+    queued text not null default 'N',
+    queueing_exception text,
+    data bytea
+);
+create sequence if not exists event_seq start 1000;
+create table if not exists event_transaction (
+    event_transaction_key numeric primary key,
+    event_key numeric not null,
+    transaction_type_name text not null,
+    transaction_datetime timestamp,
+    delivery_method_key numeric,
+    send_to text,
+    edi_location_number text,
+    rule_key numeric,
+    comments text
+);
+create sequence if not exists event_transaction_seq start 1000;
+create table if not exists event_queue_config (
+    event_queue_config_key numeric primary key,
+    name text not null unique,
+    max_retry numeric,
+    active text,
+    async_queue text,
+    template_flag text,
+    save_outbound_message text,
+    custom_filter_enable text,
+    custom_filter_text text,
+    fifo_option text,
+    queue_type text,
+    custom_view_name text,
+    custom_hist_view_name text,
+    filtering_stored_proc_name text,
+    xpath_inclusion_filter text,
+    xpath_exclusion_filter text
+);
+create sequence if not exists event_queue_config_seq start 1000;
+create table if not exists event_queue_config_x_transaction (
+    event_queue_config_key numeric not null,
+    transaction_type_name text not null,
+    event_names text[] not null,
+    position integer not null,
+    primary key (event_queue_config_key, transaction_type_name)
+);
+create table if not exists event_queue (
+    event_queue_key numeric primary key,
+    queue_name text not null,
+    event_transaction_key numeric not null,
+    blocked text not null default 'N',
+    retry_count numeric not null default 0,
+    retry_datetime timestamp,
+    datetime_locked timestamp,
+    processing_channel text,
+    last_failure_message text,
+    outbound_message text,
+    constraint "EVENT_QUEUE_UK1" unique (queue_name, event_transaction_key)
+);
+create sequence if not exists event_queue_seq start 1000;
+create table if not exists event_queue_history (
+    event_queue_history_key numeric primary key,
+    queue_name text,
+    event_transaction_key numeric,
+    event_queue_history_status text,
+    action_date timestamp,
+    processing_channel text,
+    outbound_message text,
+    last_failure_message text
+);
+create sequence if not exists event_queue_history_seq start 1000;
+
+create or replace view eventqueuelist as
+    select q.event_queue_key, q.queue_name, e.event_key, e.event_name, q.event_transaction_key, t.transaction_type_name,
+           t.transaction_datetime, q.blocked, q.retry_count, q.retry_datetime, q.datetime_locked, q.processing_channel,
+           q.last_failure_message, q.outbound_message, t.send_to
+    from event_queue q join event_transaction t on t.event_transaction_key = q.event_transaction_key
+         left join event e on e.event_key = t.event_key;
+create or replace view eventqueuehistorylist as
+    select h.event_queue_history_key, h.queue_name, e.event_name, h.event_transaction_key, t.transaction_type_name,
+           h.event_queue_history_status, h.action_date, h.processing_channel, h.outbound_message, h.last_failure_message, t.send_to
+    from event_queue_history h left join event_transaction t on t.event_transaction_key = h.event_transaction_key
+         left join event e on e.event_key = t.event_key;
+
+-- Immediate feedback queues (messages coming back from other systems).
+create table if not exists immediate_feedback_queue_config (
+    immediate_feedback_queue_key numeric primary key,
+    name text not null unique,
+    fifo_mode text,
+    active text,
+    max_retry numeric,
+    save_raw_message text
+);
+create sequence if not exists immediate_feedback_queue_config_seq start 1000;
+create table if not exists immediate_feedback_queue (
+    immediate_feedback_queue_key numeric primary key,
+    queue_name text not null,
+    pid text,
+    datetime_enqueued timestamp,
+    blocked text not null default 'N',
+    retries_left numeric,
+    retry_datetime timestamp,
+    datetime_locked timestamp,
+    processing_channel text,
+    last_failure_message text,
+    message text,
+    raw_message text
+);
+create sequence if not exists immediate_feedback_queue_seq start 1000;
+create table if not exists immediate_feedback_history (
+    immediate_feedback_history_key numeric primary key,
+    queue_name text,
+    patient_id text,
+    datetime_enqueued timestamp,
+    action_date timestamp,
+    processing_channel text,
+    reason_for_archiving text,
+    message text,
+    raw_message text,
+    transformed_message text
+);
+create sequence if not exists immediate_feedback_history_seq start 1000;
+
+-- Lists show at most 4000 characters of a message; ALL_..._INCLUDED tells whether that is all of it.
+create or replace view immediatefeedbackqueuelist as
+    select immediate_feedback_queue_key, queue_name, pid, datetime_enqueued, blocked, retries_left, retry_datetime,
+           processing_channel, last_failure_message, left(message, 4000) as message,
+           case when length(message) > 4000 then 'N' else 'Y' end as all_message_included,
+           left(raw_message, 4000) as raw_message, case when length(raw_message) > 4000 then 'N' else 'Y' end as all_raw_message_included
+    from immediate_feedback_queue;
+create or replace view immediatefeedbackqueuehistorylist as
+    select immediate_feedback_history_key, queue_name, patient_id, datetime_enqueued, action_date, processing_channel,
+           reason_for_archiving, left(message, 4000) as message, case when length(message) > 4000 then 'N' else 'Y' end as all_message_included,
+           left(raw_message, 4000) as raw_message, case when length(raw_message) > 4000 then 'N' else 'Y' end as all_raw_message_included,
+           transformed_message
+    from immediate_feedback_history;
