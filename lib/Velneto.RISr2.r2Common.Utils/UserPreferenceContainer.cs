@@ -76,17 +76,29 @@ namespace Velneto.RISr2.r2Common.Utils
         {
             get
             {
-                if (mUser == null || mUser.IsPREFERENCESNull() || mUser.PREFERENCES.Trim().Length == 0)
-                {
-                    return null;
-                }
-                UserPreferencesDS preferences = new UserPreferencesDS();
+                UserPreferencesDS preferences = getMyUserPreferencesDS();
+                return preferences.SMProfile.Count == 0 ? null : preferences.SMProfile[0];
+            }
+        }
+
+        /// <summary>
+        /// The preferences kept in the user record, with one instant messaging row.
+        /// </summary>
+        public UserPreferencesDS getMyUserPreferencesDS()
+        {
+            UserPreferencesDS preferences = new UserPreferencesDS();
+            if (mUser != null && !mUser.IsPREFERENCESNull() && mUser.PREFERENCES.Trim().Length > 0)
+            {
                 using (StringReader reader = new StringReader(mUser.PREFERENCES))
                 {
                     preferences.ReadXml(reader);
                 }
-                return preferences.SMProfile.Count == 0 ? null : preferences.SMProfile[0];
             }
+            if (preferences.InstantMessaging.Count == 0)
+            {
+                preferences.InstantMessaging.AddInstantMessagingRow(string.Empty, string.Empty);
+            }
+            return preferences;
         }
 
         /// <summary>The language (LANGUAGE_KEY) texts are entered in.</summary>
