@@ -129,6 +129,20 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
+        /// Draws the check box, except in the filter row and the template add row.
+        /// </summary>
+        protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates elementState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
+        {
+            GridPane pane = DataGridView as GridPane;
+            UltraGridRow row = pane == null ? null : pane.RowAt(rowIndex);
+            if (row != null && !row.IsDataRow)
+            {
+                paintParts &= ~(DataGridViewPaintParts.ContentForeground | DataGridViewPaintParts.ContentBackground);
+            }
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
+        }
+
+        /// <summary>
         /// A copy of the cell.
         /// </summary>
         public override object Clone()

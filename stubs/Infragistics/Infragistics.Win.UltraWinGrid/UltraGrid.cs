@@ -767,6 +767,13 @@ namespace Infragistics.Win.UltraWinGrid
             mActivePane = pane;
             UltraGridRow previous = ActiveRowField;
             ActiveRowField = row;
+            if (previous != row)
+            {
+                foreach (GridPane other in Panes)
+                {
+                    other.Invalidate();
+                }
+            }
             if (pane == mPane && row != previous && mChildPane != null)
             {
                 ShowChildren(row.IsDataRow ? row : null);
@@ -1080,6 +1087,14 @@ namespace Infragistics.Win.UltraWinGrid
                 BeforeCellUpdate(this, args);
             }
             return !args.Cancel;
+        }
+
+        internal override void CellValueWritten(UltraGridCell cell)
+        {
+            foreach (GridPane pane in Panes)
+            {
+                pane.RefreshEditOf(cell);
+            }
         }
 
         internal override void OnAfterCellUpdate(UltraGridCell cell)

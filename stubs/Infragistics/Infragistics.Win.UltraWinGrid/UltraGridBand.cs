@@ -353,7 +353,7 @@ namespace Infragistics.Win.UltraWinGrid
     /// <summary>
     /// Enumerates the columns of a band.
     /// </summary>
-    public class ColumnEnumerator : IEnumerator
+    public class ColumnEnumerator : IEnumerator, IDisposable
     {
         private readonly UltraGridColumn[] mColumns;
         private int mIndex = -1;
@@ -388,6 +388,13 @@ namespace Infragistics.Win.UltraWinGrid
         void IEnumerator.Reset()
         {
             mIndex = -1;
+        }
+
+        /// <summary>
+        /// Ends the enumeration.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 

@@ -658,6 +658,7 @@ namespace Infragistics.Win.UltraWinGrid
                 return false;
             }
             OnAfterCellUpdate(cell);
+            CellValueWritten(cell);
             if (cell.Row != ActiveRowField && cell.Row.InEdit && !cell.Row.IsAddRow)
             {
                 CommitRow(cell.Row);
@@ -978,6 +979,13 @@ namespace Infragistics.Win.UltraWinGrid
         {
             get { return null; }
             set { }
+        }
+
+        /// <summary>
+        /// A cell got a new value; a view editing it reloads its editor.
+        /// </summary>
+        internal virtual void CellValueWritten(UltraGridCell cell)
+        {
         }
 
         internal virtual bool OnBeforeCellUpdate(UltraGridCell cell, object newValue)

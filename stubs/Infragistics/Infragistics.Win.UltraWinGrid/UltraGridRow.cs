@@ -120,11 +120,18 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// True when the row is the active row.
+        /// True when the row is the active row; setting true activates it.
         /// </summary>
         public bool Activated
         {
             get { return Grid.ActiveRow == this; }
+            set
+            {
+                if (value)
+                {
+                    Grid.ActiveRow = this;
+                }
+            }
         }
 
         /// <summary>
