@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -15,6 +16,8 @@ namespace Velneto.RISr2.Datastore
         private static readonly object msLock = new object();
         private static RISDataStore msInstance;
 
+        private static Hashtable msMetaDataHash;
+        private FKMetaData[] mFKMetaData;
         private readonly Dictionary<string, CachedLookup> mCache = new Dictionary<string, CachedLookup>(StringComparer.OrdinalIgnoreCase);
 
         private class CachedLookup
@@ -39,6 +42,56 @@ namespace Velneto.RISr2.Datastore
         public string UserName
         {
             get { return Credentials == null ? null : Credentials.UserName; }
+        }
+
+        /// <summary>The foreign keys of the RIS database, read once.</summary>
+        public FKMetaData[] FKMetaData
+        {
+            get { return mFKMetaData ?? (mFKMetaData = getFKMetadata()); }
+        }
+
+        /// <summary>
+        /// For every table name of the typed DataSets, the list (List&lt;FKMetaData&gt;) of the foreign keys
+        /// going out of that table.
+        /// </summary>
+        public static Hashtable metaDataHash
+        {
+            get
+            {
+                lock (msLock)
+                {
+                    if (msMetaDataHash == null)
+                    {
+                        Hashtable hash = new Hashtable(StringComparer.OrdinalIgnoreCase);
+                        foreach (FKMetaData fk in getInstance().FKMetaData)
+                        {
+                            List<FKMetaData> list = (List<FKMetaData>)hash[fk.SrcTable];
+                            if (list == null)
+                            {
+                                hash[fk.SrcTable] = list = new List<FKMetaData>();
+                            }
+                            list.Add(fk);
+                        }
+                        foreach (string table in ServerSchema.TableNames().Where(t => !hash.ContainsKey(t)))
+                        {
+                            hash[table] = new List<FKMetaData>();
+                        }
+                        msMetaDataHash = hash;
+                    }
+                    return msMetaDataHash;
+                }
+            }
+        }
+
+        /// <summary>One DataSet holding the tables, rows and relations of all the given DataSets.</summary>
+        public DataSet JoinDS(DataSet[] dataSets)
+        {
+            DataSet joined = new DataSet("JoinedDataSet");
+            foreach (DataSet ds in dataSets)
+            {
+                joined.Merge(ds, false, MissingSchemaAction.Add);
+            }
+            return joined;
         }
 
         /// <summary>Fills every table of the DataSet, from the cache of its DataSetName or else from the server.</summary>

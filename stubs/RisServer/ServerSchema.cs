@@ -24,6 +24,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         private static readonly Dictionary<string, HashSet<string>> msDbColumns = new Dictionary<string, HashSet<string>>();
         private static Dictionary<string, Type> msDataSetTypes;
         private static Dictionary<string, List<string>> msTableOwners;
+        private static readonly HashSet<string> msForeignKeys = new HashSet<string>();
 
         /// <summary>Creates the core tables, runs schema.sql, and seeds an empty database from seed.sql.</summary>
         internal static void Initialize(NpgsqlConnection c)
@@ -137,6 +138,16 @@ namespace Velneto.RISr2.Datastore.WebReference
             }
         }
 
+        /// <summary>Names of all the tables of the typed DataSets.</summary>
+        internal static IEnumerable<string> TableNames()
+        {
+            DataSetsWithTable(string.Empty);
+            lock (msDbColumns)
+            {
+                return msTableOwners.Keys.ToList();
+            }
+        }
+
         /// <summary>Makes sure every table of the DataSets exists with all their columns.</summary>
         internal static void EnsureTables(NpgsqlConnection c, params DataSet[] dataSets)
         {
@@ -146,6 +157,43 @@ namespace Velneto.RISr2.Datastore.WebReference
                 {
                     EnsureTable(c, t);
                 }
+                foreach (DataRelation relation in ds.Relations)
+                {
+                    EnsureForeignKey(c, relation);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Makes the DataSet's relation a foreign key of the database when the parent column is its table's
+        /// key; a relation the stored rows already break is left out.
+        /// </summary>
+        private static void EnsureForeignKey(NpgsqlConnection c, DataRelation relation)
+        {
+            DataTable parent = relation.ParentTable;
+            if (relation.ChildColumns.Length != 1 || parent == relation.ChildTable || KeyColumn(parent) != relation.ParentColumns[0])
+            {
+                return;
+            }
+            string name = ("fk_" + relation.ChildTable.TableName + "_" + relation.ChildColumns[0].ColumnName).ToLowerInvariant();
+            name = name.Length > 63 ? name.Substring(0, 63) : name;
+            lock (msForeignKeys)
+            {
+                if (!msForeignKeys.Add(name))
+                {
+                    return;
+                }
+            }
+            try
+            {
+                Execute(c, "do $$ begin if not exists (select 1 from pg_constraint where conname = '" + name.Replace("'", "''") + "') then " +
+                    "alter table " + Q(relation.ChildTable.TableName) + " add constraint " + Q(name) + " foreign key (" +
+                    Q(relation.ChildColumns[0].ColumnName) + ") references " + Q(parent.TableName) + " (" + Q(relation.ParentColumns[0].ColumnName) +
+                    "); end if; end $$");
+            }
+            catch (PostgresException)
+            {
+                // The stored rows do not keep to the relation, or the tables do not fit it; no foreign key then.
             }
         }
 
@@ -387,10 +435,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 return new List<string>();
             }
-            foreach (DataTable t in changed)
-            {
-                EnsureTable(c, t);
-            }
+            EnsureTables(c, ds);
             List<DataColumn> readOnly = ds.Tables.Cast<DataTable>().SelectMany(t => t.Columns.Cast<DataColumn>())
                 .Where(col => col.ReadOnly && col.Expression.Length == 0).ToList();
             readOnly.ForEach(col => col.ReadOnly = false);
