@@ -83,6 +83,25 @@ namespace Velneto.RISr2.Datastore
             }
         }
 
+        /// <summary>The columns of the site table of a table (rows of TablesExtensionsMetaData).</summary>
+        public DataRowView[] getSiteTableDetails(string table)
+        {
+            DataView view = new DataView(SiteColumns(), "TABLE_NAME = '" + table.Replace("'", "''") + "'", "COLUMN_NAME", DataViewRowState.CurrentRows);
+            return view.Cast<DataRowView>().ToArray();
+        }
+
+        /// <summary>A column of the site table of a table; the column name comes escaped for a filter. Null when there is none.</summary>
+        public TablesExtensionsMetaData.VWTABLES_EXTENSIONS_METADATARow getSiteTableDetails(string table, string escapedColumn)
+        {
+            return (TablesExtensionsMetaData.VWTABLES_EXTENSIONS_METADATARow)SiteColumns()
+                .Select("TABLE_NAME = '" + table.Replace("'", "''") + "' AND COLUMN_NAME = '" + escapedColumn + "'").FirstOrDefault();
+        }
+
+        private TablesExtensionsMetaData.VWTABLES_EXTENSIONS_METADATADataTable SiteColumns()
+        {
+            return ((TablesExtensionsMetaData)Cached(new TablesExtensionsMetaData().DataSetName, () => new TablesExtensionsMetaData())).VWTABLES_EXTENSIONS_METADATA;
+        }
+
         /// <summary>One DataSet holding the tables, rows and relations of all the given DataSets.</summary>
         public DataSet JoinDS(DataSet[] dataSets)
         {
@@ -131,19 +150,43 @@ namespace Velneto.RISr2.Datastore
         /// </summary>
         public void updateLookupTable(DataSet ds, bool clearAllLookups)
         {
-            List<string> changed = UpdateLookupDataSet(ds);
+            if (clearAllLookups)
+            {
+                clearLookupTableControl();
+            }
+            UpdateLookupDataSet(ds);
+        }
+
+        /// <summary>Drops the cached copies of the changed lookup DataSets and raises <see cref="LookupTableChanged"/>.</summary>
+        protected override void LookupsChanged(List<string> dataSetNames)
+        {
             lock (mCache)
             {
-                if (clearAllLookups)
-                {
-                    mCache.Clear();
-                }
-                changed.ForEach(name => mCache.Remove(name));
+                dataSetNames.ForEach(name => mCache.Remove(name));
             }
-            if (changed.Count > 0)
+            LookupTableChanged?.Invoke(dataSetNames);
+        }
+
+        /// <summary>
+        /// The lookup DataSets the server knows, with when each last changed; cached ones changed since they
+        /// were read are dropped, so they are read again.
+        /// </summary>
+        public LookupTableControl getLookupTableControl()
+        {
+            LookupTableControl control = new LookupTableControl();
+            LoadLookupTableControl(control);
+            lock (mCache)
             {
-                LookupTableChanged?.Invoke(changed);
+                foreach (LookupTableControl.LOOKUPTABLE_CONTROLRow row in control.LOOKUPTABLE_CONTROL.Rows)
+                {
+                    CachedLookup entry;
+                    if (!row.IsLAST_UPDATEDNull() && mCache.TryGetValue(row.DATA_SET_NAME, out entry) && entry.ReadAt < row.LAST_UPDATED)
+                    {
+                        mCache.Remove(row.DATA_SET_NAME);
+                    }
+                }
             }
+            return control;
         }
 
         /// <summary>Drops the cached lookup DataSet of that name.</summary>

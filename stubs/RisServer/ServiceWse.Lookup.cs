@@ -36,24 +36,34 @@ namespace Velneto.RISr2.Datastore.WebReference
         }
 
         /// <summary>
-        /// Sends the DataSet's changes; the DataSet then holds the keys the server gave. Returns the names of
-        /// the lookup DataSets the changes touch.
+        /// Sends the DataSet's changes; the DataSet then holds the keys the server gave. The lookup DataSets
+        /// the changes touch are reported through <see cref="LookupsChanged"/>.
         /// </summary>
-        internal List<string> UpdateLookupDataSet(DataSet ds)
+        internal void UpdateLookupDataSet(DataSet ds)
         {
-            return Call("updateLookupTable", new object[] { ds.DataSetName }, c =>
+            Call("updateLookupTable", new object[] { ds.DataSetName }, c =>
             {
-                List<string> touched = new List<string>();
-                foreach (string table in ServerSchema.Update(c, ds))
+                List<string> touched = ServerSchema.Update(c, ds).SelectMany(ServerSchema.DataSetsWithTable).ToList();
+                if (touched.Count > 0)
                 {
-                    touched.AddRange(ServerSchema.DataSetsWithTable(table));
+                    touched.Add(ds.DataSetName);
+                    TouchLookups(c, touched);
                 }
-                touched.Add(ds.DataSetName);
-                touched = touched.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-                ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) select unnest(@p0), localtimestamp " +
-                    "on conflict (data_set_name) do update set last_updated = excluded.last_updated", (object)touched.ToArray());
-                return touched;
             });
+        }
+
+        /// <summary>Records on the server that the lookup DataSets changed now, and reports them.</summary>
+        internal void TouchLookups(NpgsqlConnection c, List<string> dataSetNames)
+        {
+            List<string> names = dataSetNames.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) select unnest(@p0), localtimestamp " +
+                "on conflict (data_set_name) do update set last_updated = excluded.last_updated", (object)names.ToArray());
+            LookupsChanged(names);
+        }
+
+        /// <summary>Called after lookup DataSets changed on the server, with their names.</summary>
+        protected virtual void LookupsChanged(List<string> dataSetNames)
+        {
         }
 
         /// <summary>Fills an untyped DataSet with the database table (or view) of the same name.</summary>
@@ -76,12 +86,10 @@ namespace Velneto.RISr2.Datastore.WebReference
             });
         }
 
-        /// <summary>When each lookup DataSet last changed on the server.</summary>
-        internal Dictionary<string, DateTime> LookupTableVersions()
+        /// <summary>Fills the list of lookup DataSets with when each last changed on the server.</summary>
+        internal void LoadLookupTableControl(LookupTableControl control)
         {
-            return Call("getLookupTableControl", new object[0], c => ServerSchema
-                .Query(c, "select data_set_name, last_updated from lookuptable_control").Rows.Cast<DataRow>()
-                .ToDictionary(r => (string)r[0], r => (DateTime)r[1], StringComparer.OrdinalIgnoreCase));
+            Call("getLookupTableControl", new object[0], c => ServerSchema.Fill(c, control.LOOKUPTABLE_CONTROL, null));
         }
     }
 }

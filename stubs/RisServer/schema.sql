@@ -18,9 +18,11 @@ create sequence if not exists configuration_file_history_seq start 1000;
 create sequence if not exists configuration_file_revision_seq start 1;
 create unique index if not exists configuration_file_name on configuration_file (name);
 
+create sequence if not exists lookuptable_control_seq start 1000;
 create table if not exists lookuptable_control (
-    data_set_name text primary key,
-    last_updated timestamp not null default now()
+    lookuptable_control_key numeric primary key default nextval('lookuptable_control_seq'),
+    data_set_name text not null unique,
+    last_updated timestamp not null default localtimestamp
 );
 
 create or replace view userlist as
@@ -165,3 +167,28 @@ create or replace view immediatefeedbackqueuehistorylist as
            left(raw_message, 4000) as raw_message, case when length(raw_message) > 4000 then 'N' else 'Y' end as all_raw_message_included,
            transformed_message
     from immediate_feedback_history;
+
+-- The worklist: one row per scheduled procedure step with the keys of its order, patient, performed step
+-- and report; physical worklist columns are added to it.
+create table if not exists site_worklist (
+    site_worklist_key numeric primary key,
+    sps_id numeric unique,
+    order_key numeric,
+    patient_person_key numeric,
+    pps_key numeric,
+    report_key numeric
+);
+create sequence if not exists site_worklist_seq start 1000;
+
+-- Columns of the site tables (SITE_x extends table x, PROT_x are protocol tables), with the studio's type names.
+create or replace view vwtables_extensions_metadata as
+    select upper(regexp_replace(c.table_name, '^site_', '')) as table_name, upper(c.column_name) as column_name,
+           case when c.data_type = 'numeric' then 'NUMBER' when c.data_type = 'character varying' then 'VARCHAR2'
+                when c.data_type = 'character' then 'CHAR' when c.data_type like 'timestamp%' or c.data_type = 'date' then 'DATE'
+                when c.data_type = 'bytea' then 'BLOB' when c.data_type = 'text' then 'CLOB' else upper(c.data_type) end as data_type,
+           coalesce(c.character_maximum_length, c.numeric_precision) as data_length
+    from information_schema.columns c
+    where c.table_schema = current_schema() and (c.table_name like 'site\_%' or c.table_name like 'prot\_%');
+
+-- Date truncation as the studio's SQL writes it.
+create or replace function trunc(timestamp) returns timestamp as 'select date_trunc(''day'', $1)' language sql immutable;
