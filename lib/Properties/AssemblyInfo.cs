@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+[assembly: InternalsVisibleTo("FormDesigner")]
+[assembly: InternalsVisibleTo("FormDesigner.Tests")]
