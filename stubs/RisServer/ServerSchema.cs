@@ -427,7 +427,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         /// relations. On success the DataSet holds the server's keys and its changes are accepted; on
         /// failure it is left as it was. Returns the names of the tables that changed.
         /// </summary>
-        internal static List<string> Update(NpgsqlConnection c, DataSet ds)
+        internal static List<string> Update(NpgsqlConnection c, DataSet ds, Dictionary<string, Dictionary<object, object>> newKeys = null)
         {
             List<DataTable> tables = ParentsFirst(ds);
             List<DataTable> changed = tables.Where(t => t.Rows.Cast<DataRow>().Any(r => r.RowState != DataRowState.Unchanged)).ToList();
@@ -444,13 +444,16 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 using (NpgsqlTransaction tx = c.BeginTransaction())
                 {
+                    newKeys = newKeys ?? new Dictionary<string, Dictionary<object, object>>(StringComparer.OrdinalIgnoreCase);
                     foreach (DataTable t in changed)
                     {
+                        UseNewKeys(t, newKeys, undo);
                         foreach (DataRow row in t.Rows.Cast<DataRow>().Where(r => r.RowState == DataRowState.Added).ToList())
                         {
-                            AssignKey(c, row, undo);
+                            AssignKey(c, row, undo, newKeys);
                         }
                     }
+                    changed.ForEach(t => UseNewKeys(t, newKeys, undo));
                     for (int i = changed.Count - 1; i >= 0; i--)
                     {
                         foreach (DataRow row in changed[i].Rows.Cast<DataRow>().Where(r => r.RowState == DataRowState.Deleted).ToList())
@@ -494,7 +497,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         }
 
         /// <summary>Gives a new row the next key of its table when its key is still the client's (negative or empty).</summary>
-        private static void AssignKey(NpgsqlConnection c, DataRow row, List<Action> undo)
+        private static void AssignKey(NpgsqlConnection c, DataRow row, List<Action> undo, Dictionary<string, Dictionary<object, object>> newKeys)
         {
             DataColumn key = KeyColumn(row.Table);
             if (key == null || (!row.IsNull(key) && Convert.ToDecimal(row[key], CultureInfo.InvariantCulture) >= 0))
@@ -502,7 +505,44 @@ namespace Velneto.RISr2.Datastore.WebReference
                 return;
             }
             object newKey = ToColumnType(Scalar(c, "select nextval(@p0)", Q(row.Table.TableName + "_seq")), key.DataType);
+            if (newKeys != null && !row.IsNull(key))
+            {
+                Dictionary<object, object> map;
+                if (!newKeys.TryGetValue(key.ColumnName, out map))
+                {
+                    newKeys[key.ColumnName] = map = new Dictionary<object, object>();
+                }
+                map[Convert.ToDecimal(row[key], CultureInfo.InvariantCulture)] = newKey;
+            }
             SetValue(row, key, newKey, undo);
+        }
+
+        /// <summary>
+        /// Puts keys the server gave (by key column name, the client's key to the server's) into the
+        /// DataSet's columns of that name and its other columns ending with "_" and that name
+        /// (PATIENT_PERSON_KEY for PERSON_KEY ...), a table's own key only when it has that very name.
+        /// </summary>
+        private static void UseNewKeys(DataTable t, Dictionary<string, Dictionary<object, object>> newKeys, List<Action> undo)
+        {
+            foreach (DataColumn col in t.Columns.Cast<DataColumn>().Where(col => IsNumeric(col.DataType) && col.Expression.Length == 0))
+            {
+                bool isKey = t.PrimaryKey.Contains(col);
+                foreach (KeyValuePair<string, Dictionary<object, object>> keys in newKeys.Where(k => string.Equals(col.ColumnName, k.Key, StringComparison.OrdinalIgnoreCase) ||
+                    (!isKey && col.ColumnName.EndsWith("_" + k.Key, StringComparison.OrdinalIgnoreCase))))
+                {
+                    foreach (DataRow row in t.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && !r.IsNull(col)))
+                    {
+                        object newKey;
+                        if (keys.Value.TryGetValue(Convert.ToDecimal(row[col], CultureInfo.InvariantCulture), out newKey))
+                        {
+                            bool readOnly = col.ReadOnly;
+                            col.ReadOnly = false;
+                            SetValue(row, col, ToColumnType(newKey, col.DataType), undo);
+                            col.ReadOnly = readOnly;
+                        }
+                    }
+                }
+            }
         }
 
         private static void SetValue(DataRow row, DataColumn column, object value, List<Action> undo)

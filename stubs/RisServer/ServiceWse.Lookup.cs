@@ -44,6 +44,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             Call("updateLookupTable", new object[] { ds.DataSetName }, c =>
             {
                 List<string> touched = ServerSchema.Update(c, ds).SelectMany(ServerSchema.DataSetsWithTable).ToList();
+                SyncSpeechMagicUsers(c, ds);
                 if (touched.Count > 0)
                 {
                     touched.Add(ds.DataSetName);

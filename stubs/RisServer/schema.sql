@@ -18,10 +18,8 @@ create sequence if not exists configuration_file_history_seq start 1000;
 create sequence if not exists configuration_file_revision_seq start 1;
 create unique index if not exists configuration_file_name on configuration_file (name);
 
-create sequence if not exists lookuptable_control_seq start 1000;
 create table if not exists lookuptable_control (
-    lookuptable_control_key numeric primary key default nextval('lookuptable_control_seq'),
-    data_set_name text not null unique,
+    data_set_name text primary key,
     last_updated timestamp not null default localtimestamp
 );
 
@@ -192,3 +190,39 @@ create or replace view vwtables_extensions_metadata as
 
 -- Date truncation as the studio's SQL writes it.
 create or replace function trunc(timestamp) returns timestamp as 'select date_trunc(''day'', $1)' language sql immutable;
+
+-- Auto text documents with their field maps.
+create table if not exists auto_text_document (
+    auto_text_key numeric primary key,
+    doc bytea,
+    map text
+);
+
+-- Scheduled distribution tasks of the application server, one per active distribution rule with a trigger.
+create table if not exists distribution_task (
+    rule_key numeric primary key,
+    schedule_trigger text not null,
+    last_updated timestamp not null
+);
+
+-- The speech server's users, recognition contexts and input channels.
+create table if not exists sm_user (
+    sm_user_name text primary key,
+    user_values text not null
+);
+create table if not exists sm_context (
+    name text primary key
+);
+create table if not exists sm_input_channel (
+    description text primary key,
+    input_channel_type text not null,
+    language text not null,
+    bandwidth text not null,
+    resolution text not null
+);
+insert into sm_context (name) values ('Radiology'), ('General') on conflict do nothing;
+insert into sm_input_channel values
+    ('English (US) push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_EN_US', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT'),
+    ('English (UK) push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_EN_GB', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT'),
+    ('German push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_DE_DE', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT')
+    on conflict do nothing;
