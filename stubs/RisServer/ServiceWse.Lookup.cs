@@ -18,8 +18,8 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 DateTime readAt = (DateTime)ServerSchema.Scalar(c, "select localtimestamp");
                 ServerSchema.EnsureTables(c, ds);
-                ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) values (@p0, localtimestamp) " +
-                    "on conflict (data_set_name) do nothing", ds.DataSetName);
+                ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) values (@p0, @p1) " +
+                    "on conflict (data_set_name) do nothing", ds.DataSetName, readAt);
                 foreach (DataTable t in ds.Tables)
                 {
                     ServerSchema.Fill(c, t, null);

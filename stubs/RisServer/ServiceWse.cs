@@ -102,7 +102,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                     connection = Open();
                     msConnectionDown = false;
                 }
-                catch (Exception ex) when (ex is NpgsqlException || ex is SocketException || ex is TimeoutException)
+                catch (Exception ex) when ((ex is NpgsqlException && !(ex is PostgresException)) || ex is SocketException || ex is TimeoutException)
                 {
                     msConnectionDown = true;
                     throw new WebException("The RIS server cannot be reached: " + ex.Message, ex);
