@@ -24,6 +24,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         private static readonly Dictionary<string, HashSet<string>> msDbColumns = new Dictionary<string, HashSet<string>>();
         private static Dictionary<string, Type> msDataSetTypes;
         private static Dictionary<string, List<string>> msTableOwners;
+        private static readonly HashSet<string> msForeignKeys = new HashSet<string>();
 
         /// <summary>Creates the core tables, runs schema.sql, and seeds an empty database from seed.sql.</summary>
         internal static void Initialize(NpgsqlConnection c)
@@ -137,6 +138,16 @@ namespace Velneto.RISr2.Datastore.WebReference
             }
         }
 
+        /// <summary>Names of all the tables of the typed DataSets.</summary>
+        internal static IEnumerable<string> TableNames()
+        {
+            DataSetsWithTable(string.Empty);
+            lock (msDbColumns)
+            {
+                return msTableOwners.Keys.ToList();
+            }
+        }
+
         /// <summary>Makes sure every table of the DataSets exists with all their columns.</summary>
         internal static void EnsureTables(NpgsqlConnection c, params DataSet[] dataSets)
         {
@@ -146,6 +157,43 @@ namespace Velneto.RISr2.Datastore.WebReference
                 {
                     EnsureTable(c, t);
                 }
+                foreach (DataRelation relation in ds.Relations)
+                {
+                    EnsureForeignKey(c, relation);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Makes the DataSet's relation a foreign key of the database when the parent column is its table's
+        /// key; a relation the stored rows already break is left out.
+        /// </summary>
+        private static void EnsureForeignKey(NpgsqlConnection c, DataRelation relation)
+        {
+            DataTable parent = relation.ParentTable;
+            if (relation.ChildColumns.Length != 1 || parent == relation.ChildTable || KeyColumn(parent) != relation.ParentColumns[0])
+            {
+                return;
+            }
+            string name = ("fk_" + relation.ChildTable.TableName + "_" + relation.ChildColumns[0].ColumnName).ToLowerInvariant();
+            name = name.Length > 63 ? name.Substring(0, 63) : name;
+            lock (msForeignKeys)
+            {
+                if (!msForeignKeys.Add(name))
+                {
+                    return;
+                }
+            }
+            try
+            {
+                Execute(c, "do $$ begin if not exists (select 1 from pg_constraint where conname = '" + name.Replace("'", "''") + "') then " +
+                    "alter table " + Q(relation.ChildTable.TableName) + " add constraint " + Q(name) + " foreign key (" +
+                    Q(relation.ChildColumns[0].ColumnName) + ") references " + Q(parent.TableName) + " (" + Q(relation.ParentColumns[0].ColumnName) +
+                    "); end if; end $$");
+            }
+            catch (PostgresException)
+            {
+                // The stored rows do not keep to the relation, or the tables do not fit it; no foreign key then.
             }
         }
 
@@ -379,7 +427,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         /// relations. On success the DataSet holds the server's keys and its changes are accepted; on
         /// failure it is left as it was. Returns the names of the tables that changed.
         /// </summary>
-        internal static List<string> Update(NpgsqlConnection c, DataSet ds)
+        internal static List<string> Update(NpgsqlConnection c, DataSet ds, Dictionary<string, Dictionary<object, object>> newKeys = null)
         {
             List<DataTable> tables = ParentsFirst(ds);
             List<DataTable> changed = tables.Where(t => t.Rows.Cast<DataRow>().Any(r => r.RowState != DataRowState.Unchanged)).ToList();
@@ -387,10 +435,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 return new List<string>();
             }
-            foreach (DataTable t in changed)
-            {
-                EnsureTable(c, t);
-            }
+            EnsureTables(c, ds);
             List<DataColumn> readOnly = ds.Tables.Cast<DataTable>().SelectMany(t => t.Columns.Cast<DataColumn>())
                 .Where(col => col.ReadOnly && col.Expression.Length == 0).ToList();
             readOnly.ForEach(col => col.ReadOnly = false);
@@ -399,13 +444,16 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 using (NpgsqlTransaction tx = c.BeginTransaction())
                 {
+                    newKeys = newKeys ?? new Dictionary<string, Dictionary<object, object>>(StringComparer.OrdinalIgnoreCase);
                     foreach (DataTable t in changed)
                     {
+                        UseNewKeys(t, newKeys, undo);
                         foreach (DataRow row in t.Rows.Cast<DataRow>().Where(r => r.RowState == DataRowState.Added).ToList())
                         {
-                            AssignKey(c, row, undo);
+                            AssignKey(c, row, undo, newKeys);
                         }
                     }
+                    changed.ForEach(t => UseNewKeys(t, newKeys, undo));
                     for (int i = changed.Count - 1; i >= 0; i--)
                     {
                         foreach (DataRow row in changed[i].Rows.Cast<DataRow>().Where(r => r.RowState == DataRowState.Deleted).ToList())
@@ -449,7 +497,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         }
 
         /// <summary>Gives a new row the next key of its table when its key is still the client's (negative or empty).</summary>
-        private static void AssignKey(NpgsqlConnection c, DataRow row, List<Action> undo)
+        private static void AssignKey(NpgsqlConnection c, DataRow row, List<Action> undo, Dictionary<string, Dictionary<object, object>> newKeys)
         {
             DataColumn key = KeyColumn(row.Table);
             if (key == null || (!row.IsNull(key) && Convert.ToDecimal(row[key], CultureInfo.InvariantCulture) >= 0))
@@ -457,7 +505,44 @@ namespace Velneto.RISr2.Datastore.WebReference
                 return;
             }
             object newKey = ToColumnType(Scalar(c, "select nextval(@p0)", Q(row.Table.TableName + "_seq")), key.DataType);
+            if (newKeys != null && !row.IsNull(key))
+            {
+                Dictionary<object, object> map;
+                if (!newKeys.TryGetValue(key.ColumnName, out map))
+                {
+                    newKeys[key.ColumnName] = map = new Dictionary<object, object>();
+                }
+                map[Convert.ToDecimal(row[key], CultureInfo.InvariantCulture)] = newKey;
+            }
             SetValue(row, key, newKey, undo);
+        }
+
+        /// <summary>
+        /// Puts keys the server gave (by key column name, the client's key to the server's) into the
+        /// DataSet's columns of that name and its other columns ending with "_" and that name
+        /// (PATIENT_PERSON_KEY for PERSON_KEY ...), a table's own key only when it has that very name.
+        /// </summary>
+        private static void UseNewKeys(DataTable t, Dictionary<string, Dictionary<object, object>> newKeys, List<Action> undo)
+        {
+            foreach (DataColumn col in t.Columns.Cast<DataColumn>().Where(col => IsNumeric(col.DataType) && col.Expression.Length == 0))
+            {
+                bool isKey = t.PrimaryKey.Contains(col);
+                foreach (KeyValuePair<string, Dictionary<object, object>> keys in newKeys.Where(k => string.Equals(col.ColumnName, k.Key, StringComparison.OrdinalIgnoreCase) ||
+                    (!isKey && col.ColumnName.EndsWith("_" + k.Key, StringComparison.OrdinalIgnoreCase))))
+                {
+                    foreach (DataRow row in t.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && !r.IsNull(col)))
+                    {
+                        object newKey;
+                        if (keys.Value.TryGetValue(Convert.ToDecimal(row[col], CultureInfo.InvariantCulture), out newKey))
+                        {
+                            bool readOnly = col.ReadOnly;
+                            col.ReadOnly = false;
+                            SetValue(row, col, ToColumnType(newKey, col.DataType), undo);
+                            col.ReadOnly = readOnly;
+                        }
+                    }
+                }
+            }
         }
 
         private static void SetValue(DataRow row, DataColumn column, object value, List<Action> undo)
