@@ -3,7 +3,7 @@ using System.Data;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 
-namespace Velneto.RISr2.r2Common.Utils.DataSet
+namespace Velneto.RISr2.r2Common.Utils
 {
     /// <summary>
     /// The organization structure as a flat list.
