@@ -25,6 +25,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionP
         public MultiSelectDropDown()
         {
             DropDownStyle = ComboBoxStyle.DropDownList;
+            mList.BindingContext = new BindingContext();
             mList.CheckOnClick = true;
             mList.BorderStyle = BorderStyle.None;
             mList.Dock = DockStyle.Fill;
