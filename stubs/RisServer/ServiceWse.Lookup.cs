@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Npgsql;
+
+namespace Velneto.RISr2.Datastore.WebReference
+{
+    public partial class ServiceWse
+    {
+        /// <summary>
+        /// Fills every table of the DataSet from the server, records the DataSet as a lookup table, and
+        /// returns the server's time of the read.
+        /// </summary>
+        internal DateTime LoadLookupDataSet(DataSet ds)
+        {
+            return Call("loadLookupTable", new object[] { ds.DataSetName }, c =>
+            {
+                DateTime readAt = (DateTime)ServerSchema.Scalar(c, "select localtimestamp");
+                ServerSchema.EnsureTables(c, ds);
+                ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) values (@p0, @p1) " +
+                    "on conflict (data_set_name) do nothing", ds.DataSetName, readAt);
+                foreach (DataTable t in ds.Tables)
+                {
+                    ServerSchema.Fill(c, t, null);
+                }
+                return readAt;
+            });
+        }
+
+        /// <summary>Fills the table with the rows whose column has the value, and the rows related to them.</summary>
+        internal void LoadLookupRows(DataSet ds, DataTable table, DataColumn column, object value)
+        {
+            Call("getLookupTable", new object[] { ds.DataSetName, table.TableName, column.ColumnName, value },
+                c => ServerSchema.FillRelated(c, table, column, value));
+        }
+
+        /// <summary>
+        /// Sends the DataSet's changes; the DataSet then holds the keys the server gave. The lookup DataSets
+        /// the changes touch are reported through <see cref="LookupsChanged"/>.
+        /// </summary>
+        internal void UpdateLookupDataSet(DataSet ds)
+        {
+            Call("updateLookupTable", new object[] { ds.DataSetName }, c =>
+            {
+                List<string> touched = ServerSchema.Update(c, ds).SelectMany(ServerSchema.DataSetsWithTable).ToList();
+                SyncSpeechMagicUsers(c, ds);
+                if (touched.Count > 0)
+                {
+                    touched.Add(ds.DataSetName);
+                    TouchLookups(c, touched);
+                }
+            });
+        }
+
+        /// <summary>Records on the server that the lookup DataSets changed now, and reports them.</summary>
+        internal void TouchLookups(NpgsqlConnection c, List<string> dataSetNames)
+        {
+            List<string> names = dataSetNames.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
+            ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) select unnest(@p0), localtimestamp " +
+                "on conflict (data_set_name) do update set last_updated = excluded.last_updated", (object)names.ToArray());
+            LookupsChanged(names);
+        }
+
+        /// <summary>Called after lookup DataSets changed on the server, with their names.</summary>
+        protected virtual void LookupsChanged(List<string> dataSetNames)
+        {
+        }
+
+        /// <summary>Fills an untyped DataSet with the database table (or view) of the same name.</summary>
+        internal DataSet LoadSiteTable(string name)
+        {
+            return Call("getLookupTable", new object[] { name }, c =>
+            {
+                DataSet ds = new DataSet(name);
+                DataTable t = ds.Tables.Add(name);
+                using (NpgsqlCommand cmd = ServerSchema.Command(c, "select * from " + ServerSchema.Q(name)))
+                using (NpgsqlDataReader reader = cmd.ExecuteReader())
+                {
+                    t.Load(reader);
+                }
+                foreach (DataColumn col in t.Columns)
+                {
+                    col.ColumnName = col.ColumnName.ToUpperInvariant();
+                }
+                return ds;
+            });
+        }
+
+        /// <summary>Fills the list of lookup DataSets with when each last changed on the server.</summary>
+        internal void LoadLookupTableControl(LookupTableControl control)
+        {
+            Call("getLookupTableControl", new object[0], c => ServerSchema.Fill(c, control.LOOKUPTABLE_CONTROL, null));
+        }
+    }
+}
