@@ -1,0 +1,217 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+using System.Windows.Forms;
+using Velneto.RISr2.DataWindow.FormDesigner.Loader;
+
+namespace Velneto.RISr2.DataWindow.FormDesigner.Host
+{
+    /// <summary>
+    /// The design surface of one form: a data window or a data window container as root
+    /// component, loaded and saved by a BasicHostLoader, with the menu commands of the designer
+    /// (undo, clipboard, alignment, tab order) and its own undo history.
+    /// </summary>
+    public class HostSurface : DesignSurface
+    {
+        private BasicHostLoader mLoader;
+        private ISelectionService mSelectionService;
+        private DesignerCommandSet mCommands;
+        private readonly Stack<string> mUndo = new Stack<string>();
+        private readonly Stack<string> mRedo = new Stack<string>();
+        private string mStrState;
+        private bool mBlnPending;
+        private bool mBlnRestoring;
+        private bool mBlnDisposed;
+
+        /// <summary>Creates a surface with no parent services.</summary>
+        public HostSurface() : base()
+        {
+            AddServices();
+        }
+
+        /// <summary>Creates a surface that takes further services from the parent provider.</summary>
+        public HostSurface(IServiceProvider parentProvider) : base(parentProvider)
+        {
+            AddServices();
+        }
+
+        private void AddServices()
+        {
+            ServiceContainer.AddService(typeof(IMenuCommandService), new MenuCommandService(this));
+            ServiceContainer.AddService(typeof(INameCreationService), new NameCreationService());
+            IComponentChangeService loChanges = (IComponentChangeService)GetService(typeof(IComponentChangeService));
+            loChanges.ComponentAdded += new ComponentEventHandler(OnComponentAdded);
+            loChanges.ComponentRemoved += new ComponentEventHandler(OnComponentChanged);
+            loChanges.ComponentChanged += new ComponentChangedEventHandler(OnComponentChanged);
+            loChanges.ComponentRename += new ComponentRenameEventHandler(OnComponentRename);
+        }
+
+        /// <summary>
+        /// Finishes a loaded surface: lays its view out with the designed form first, then the
+        /// splitter and the component tray, adds the designer commands and starts the undo history.
+        /// </summary>
+        internal void Initialize()
+        {
+            mSelectionService = (ISelectionService)GetService(typeof(ISelectionService));
+            Control loView = View;
+            if (loView != null && loView.Controls.ContainsKey("DesignerPanel"))
+                loView.Controls.SetChildIndex(loView.Controls["DesignerPanel"], 0);
+            mCommands = new DesignerCommandSet(this);
+            mStrState = mLoader.SerializeRoot();
+        }
+
+        /// <summary>The loader that read the form and writes it.</summary>
+        public BasicHostLoader Loader
+        {
+            get { return mLoader; }
+            set { mLoader = value; }
+        }
+
+        /// <summary>The control that shows the designed form.</summary>
+        public new Control View
+        {
+            get { return base.View as Control; }
+        }
+
+        /// <summary>The selection on the surface.</summary>
+        public ISelectionService SelectionService
+        {
+            get { return mSelectionService ?? (ISelectionService)GetService(typeof(ISelectionService)); }
+        }
+
+        /// <summary>The designer host of the surface.</summary>
+        public IDesignerHost GetHost()
+        {
+            return (IDesignerHost)GetService(typeof(IDesignerHost));
+        }
+
+        /// <summary>Replaces the selection.</summary>
+        public void SetSelectedComponents(ICollection components)
+        {
+            SelectionService.SetSelectedComponents(components, SelectionTypes.Replace);
+        }
+
+        /// <summary>Whether the tab order editor is shown.</summary>
+        public bool TabOrderMode
+        {
+            get { return mCommands != null && mCommands.TabOrderMode; }
+        }
+
+        #region Component names
+
+        private void OnComponentAdded(object sender, ComponentEventArgs e)
+        {
+            Control loControl = e.Component as Control;
+            if (loControl != null && loControl.Site != null && loControl.Name != loControl.Site.Name)
+                loControl.Name = loControl.Site.Name;
+            OnComponentChanged(sender, e);
+        }
+
+        private void OnComponentRename(object sender, ComponentRenameEventArgs e)
+        {
+            Control loControl = e.Component as Control;
+            if (loControl != null)
+                loControl.Name = e.NewName;
+            OnComponentChanged(sender, e);
+        }
+
+        #endregion
+
+        #region Undo
+
+        private void OnComponentChanged(object sender, EventArgs e)
+        {
+            if (mBlnRestoring || mStrState == null || mBlnPending)
+                return;
+            mBlnPending = true;
+            Application.Idle += new EventHandler(Application_Idle);
+        }
+
+        private void Application_Idle(object sender, EventArgs e)
+        {
+            if (Control.MouseButtons == MouseButtons.None && !GetHost().InTransaction)
+                CaptureState();
+        }
+
+        /// <summary>
+        /// Records the form as it is now as a step of the undo history, if it changed.
+        /// </summary>
+        internal void CaptureState()
+        {
+            Application.Idle -= new EventHandler(Application_Idle);
+            if (!mBlnPending)
+                return;
+            mBlnPending = false;
+            string lstrState = mLoader.SerializeRoot();
+            if (lstrState == mStrState)
+                return;
+            mUndo.Push(mStrState);
+            mRedo.Clear();
+            mStrState = lstrState;
+        }
+
+        /// <summary>Takes the form back to its state before the last change.</summary>
+        public void Undo()
+        {
+            CaptureState();
+            if (mUndo.Count == 0)
+                return;
+            mRedo.Push(mStrState);
+            Restore(mUndo.Pop());
+        }
+
+        /// <summary>Makes the last undone change again.</summary>
+        public void Redo()
+        {
+            CaptureState();
+            if (mRedo.Count == 0)
+                return;
+            mUndo.Push(mStrState);
+            Restore(mRedo.Pop());
+        }
+
+        private void Restore(string state)
+        {
+            mBlnRestoring = true;
+            try
+            {
+                SelectionService.SetSelectedComponents(new object[0], SelectionTypes.Replace);
+                mLoader.RestoreRoot(state);
+                mStrState = state;
+            }
+            finally
+            {
+                mBlnRestoring = false;
+            }
+            IComponentChangeService loChanges = (IComponentChangeService)GetService(typeof(IComponentChangeService));
+            loChanges.OnComponentChanged(GetHost().RootComponent, null, null, null);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Stops listening to the message loop and releases the menu commands while the surface
+        /// still answers their service requests.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (mBlnDisposed)
+                return;
+            mBlnDisposed = true;
+            Application.Idle -= new EventHandler(Application_Idle);
+            if (disposing)
+            {
+                if (mCommands != null)
+                    mCommands.Dispose();
+                MenuCommandService loMenuCommands = GetService(typeof(IMenuCommandService)) as MenuCommandService;
+                ServiceContainer.RemoveService(typeof(IMenuCommandService));
+                if (loMenuCommands != null)
+                    loMenuCommands.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}
