@@ -88,7 +88,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers
             string lstrValue = dataWindow.fieldInfoProvider.GetFilterValue(control);
             if (lstrValue.StartsWith("{c:") && lstrValue.EndsWith("}"))
             {
-                Control loSource = dataWindow.FindControl(lstrValue.Substring(3, lstrValue.Length - 4));
+                Control loSource = ControlHelper.FindControlByName(lstrValue.Substring(3, lstrValue.Length - 4), dataWindow);
                 return loSource == null ? "" : Convert.ToString(dataWindow.GetControlValue(loSource));
             }
             return lstrValue;

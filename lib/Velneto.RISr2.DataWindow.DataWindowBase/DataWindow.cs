@@ -89,9 +89,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         public void RefreshControlCollections()
         {
             mControlsCachedExcludingLables.Clear();
-            ArrayList lrgAll = new ArrayList();
-            CollectControls(this, lrgAll);
-            foreach (Control loControl in lrgAll)
+            foreach (Control loControl in ControlHelper.GetControls(this))
             {
                 if (loControl is Label && !(loControl is DataMappedLabel))
                     continue;
@@ -126,28 +124,6 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
             }
         }
 
-        /// <summary>The control of the data window with that name, or null.</summary>
-        internal Control FindControl(string name)
-        {
-            ArrayList lrgAll = new ArrayList();
-            CollectControls(this, lrgAll);
-            foreach (Control loControl in lrgAll)
-            {
-                if (loControl.Name == name)
-                    return loControl;
-            }
-            return null;
-        }
-
-        private static void CollectControls(Control parent, ArrayList list)
-        {
-            foreach (Control loChild in parent.Controls)
-            {
-                list.Add(loChild);
-                CollectControls(loChild, list);
-            }
-        }
-
         private void Control_ValueChanged(object sender, EventArgs e)
         {
             if (mBlnLoading || DesignMode)
@@ -169,9 +145,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
             base.OnLoad(e);
             if (DesignMode)
                 return;
-            ArrayList lrgAll = new ArrayList();
-            CollectControls(this, lrgAll);
-            foreach (Control loControl in lrgAll)
+            foreach (Control loControl in ControlHelper.GetControls(this))
             {
                 if (commonProvider.GetAutoTranslate(loControl) && !(loControl is TextBoxBase) && loControl.Text.Length > 0)
                     loControl.Text = GUIIntercept.ApplyTranslation(loControl.Text);
@@ -185,9 +159,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         /// </summary>
         protected void ControlEnhancement()
         {
-            ArrayList lrgAll = new ArrayList();
-            CollectControls(this, lrgAll);
-            foreach (Control loControl in lrgAll)
+            foreach (Control loControl in ControlHelper.GetControls(this))
             {
                 if (loControl is DateTimePicker && fieldInfoProvider.GetDateFormat(loControl).Length > 0)
                     loControl.Enter += new EventHandler(DateControl_Enter);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
@@ -29,7 +30,6 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
     [ProvideProperty("Dirty", typeof(Control))]
     [ProvideProperty("DisabledDefaultValue", typeof(Control))]
     [ProvideProperty("DesignComment", typeof(Control))]
-    [ProvideProperty("DateFormat", typeof(DateTimePicker))]
     [ProvideProperty("DisplayFormat", typeof(DataMappedLabel))]
     [ProvideProperty("DisableValuesPnl", typeof(Panel))]
     public class FieldInfoProvider : Component, IExtenderProvider
@@ -179,11 +179,25 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         /// <summary>Sets the field values for which the panel is disabled.</summary>
         public void SetDisableValuesPnl(Panel panel, string value) { Set(panel, "DisableValuesPnl", value, ""); }
 
-        /// <summary>Date layout of a date control: "{DATE}", "{TIME}" or "{DATE} {TIME}".</summary>
-        [Category(CATEGORY), DefaultValue("")]
-        public string GetDateFormat(Control control) { return (string)Get(control, "DateFormat", ""); }
+        /// <summary>
+        /// Date layout of a date control: "{DATE}", "{TIME}" or "{DATE} {TIME}"; the control's own
+        /// DateFormat when it has one.
+        /// </summary>
+        public string GetDateFormat(Control control)
+        {
+            PropertyInfo loOwn = control.GetType().GetProperty("DateFormat", typeof(string));
+            return loOwn != null ? (string)loOwn.GetValue(control, null) : (string)Get(control, "DateFormat", "");
+        }
+
         /// <summary>Sets the date layout of a date control.</summary>
-        public void SetDateFormat(Control control, string value) { Set(control, "DateFormat", value, ""); }
+        public void SetDateFormat(Control control, string value)
+        {
+            PropertyInfo loOwn = control.GetType().GetProperty("DateFormat", typeof(string));
+            if (loOwn != null)
+                loOwn.SetValue(control, value, null);
+            else
+                Set(control, "DateFormat", value, "");
+        }
 
         /// <summary>Composite format of a data mapped label; {0} stands for the value.</summary>
         [Category(CATEGORY), DefaultValue("")]
