@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls;
 
 namespace Velneto.RISr2.DataWindow.DataWindowBase
 {

@@ -11,7 +11,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Velneto.RISr2.DataWindow.DataWindowBase;
-using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.Loader
 {

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
-namespace Velneto.RISr2.DataWindow.DataWindowBase.CustomControls
+namespace Velneto.RISr2.DataWindow.DataWindowBase
 {
     /// <summary>
     /// The tabs of a data window container: one page per data window named in DWCTabs.
