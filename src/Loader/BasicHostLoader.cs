@@ -33,7 +33,21 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Loader
         private readonly Dictionary<IComponent, List<XmlElement>> mKept = new Dictionary<IComponent, List<XmlElement>>();
         private static readonly Dictionary<string, Type> msTypes = new Dictionary<string, Type>();
         private static readonly Dictionary<Type, Control> msNewControls = new Dictionary<Type, Control>();
+        private static readonly string[] msFrameworkAssemblyNames = new string[] { "r2ds", "DataWindowBase", "r2Common" };
         private static readonly string[] msAmbientProperties = new string[] { "BackColor", "ForeColor", "Font", "Cursor", "RightToLeft" };
+
+        /// <summary>
+        /// The maker's assemblies the forms and the designer name (typed data sets, data window
+        /// base, common controls) are all this framework.
+        /// </summary>
+        static BasicHostLoader()
+        {
+            AppDomain.CurrentDomain.AssemblyResolve += delegate(object sender, ResolveEventArgs e)
+            {
+                string lstrName = new AssemblyName(e.Name).Name;
+                return Array.IndexOf(msFrameworkAssemblyNames, lstrName) >= 0 ? typeof(DataWindowBase.DataWindow).Assembly : null;
+            };
+        }
 
         /// <summary>A loader for an existing form file.</summary>
         public BasicHostLoader(string fileName)
