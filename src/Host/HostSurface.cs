@@ -26,6 +26,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
         private bool mBlnRestoring;
         private bool mBlnDisposed;
 
+        /// <summary>Date controls are designed by the DateControlDesigner.</summary>
+        static HostSurface()
+        {
+            TypeDescriptor.AddAttributes(typeof(DateTimePicker), new DesignerAttribute(typeof(DateControlDesigner), typeof(IDesigner)));
+        }
+
         /// <summary>Creates a surface with no parent services.</summary>
         public HostSurface() : base()
         {
