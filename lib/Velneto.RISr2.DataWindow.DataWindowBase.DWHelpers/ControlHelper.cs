@@ -7,7 +7,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers
     /// <summary>
     /// Helpers for walking and clearing control trees.
     /// </summary>
-    public static class ControlHelper
+    public static partial class ControlHelper
     {
         /// <summary>
         /// Every control below the given one (children, grandchildren ...), parents before their
