@@ -19,8 +19,6 @@ using Velneto.RISr2.DataWindow.FormDesigner;
 
 using Velneto.RISr2.r2Common;
 using Velneto.RISr2.r2Common.Login;
-using Velneto.RISr2.Datastore.Service;
-using Velneto.RISr2.r2Common.Versioning;
 using Velneto.RISr2.r2Common.Utils;
 
 using Velneto.RISr2.DataWindow.FormDesigner.Utils.Audit;

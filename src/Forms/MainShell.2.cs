@@ -12,43 +12,27 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 	using System.Threading;
 	using System.Windows.Forms;
 	using Infragistics.Win;
-	using Infragistics.Win.UltraWinDataSource;
 	using Infragistics.Win.UltraWinEditors;
 	using Infragistics.Win.UltraWinExplorerBar;
-	using Infragistics.Win.UltraWinSchedule;
 	using Infragistics.Win.UltraWinTabControl;
     using Infragistics.Win.UltraWinDock;
     using Velneto.RISr2.Datastore;
     using Velneto.RISr2.Datastore.WebReference;
 	using Velneto.RISr2.DataWindow.DataWindowBase;
-	using Velneto.RISr2.DataWindow.FormDesigner.Configuration;
 	using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
-	using Velneto.RISr2.DataWindow.FormDesigner.Dialogs;
-	using Velneto.RISr2.DataWindow.FormDesigner.Dialogs.DisplayLevel;
 	using Velneto.RISr2.DataWindow.FormDesigner.Host;
 	using Velneto.RISr2.DataWindow.FormDesigner.ToolWindows;
-	using Velneto.RISr2.DataWindow.FormDesigner.Exceptions;
     using Velneto.RISr2.DataWindow.FormDesigner.Host.DocumentOutlineTree.ViewModel;
-	using Velneto.RISr2.Datastore.Exceptions;
 	using Velneto.RISr2.Lib.util;
-	using Velneto.RISr2.Forms;
 	using Velneto.RISr2.r2Common;
 	using Velneto.RISr2.r2Common.ControlIntercept;
 	using Velneto.RISr2.r2Common.Utils;
 	using Infragistics.Shared;
 	using System.Text;
-	using Velneto.RISr2.List;
 	using Velneto.RISr2.Logging;
 	using Velneto.RISr2.Configuration;
 	using Velneto.RISr2.r2Common.Controls.CustomTypDescriptor;
-	using r2DynamicSearch.Common.Model;
-	using r2DynamicSearch.Common;
-	using r2DynamicSearch.UserControls.ViewModel;
-	using r2DynamicSearch.Controls;
-	using Velneto.RISr2.DataWindow.FormDesigner.Forms.QuickKeys;
-	using Velneto.RISr2.Common.MetadataRepository;
 	using Velneto.RISr2.r2Common.Login;
-	using Velneto.RISr2.DataWindow.FormDesigner.Forms.NewFormWizard.PagesOfForm;
 
 
 	/// <summary>

@@ -1,32 +1,16 @@
 namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 {
     using Infragistics.Win.UltraWinExplorerBar;
-    using Velneto.ClientProfiles.Devices.Plugin.DevicesAdminPlugin;
     using Velneto.RISr2.DataWindow.DataWindowBase;
-    using Velneto.RISr2.DataWindow.DataWindowBase.Framework;
-    using Velneto.RISr2.DataWindow.FormDesigner.Common.Services.PropertyWindow;
     using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
-    using Velneto.RISr2.DataWindow.FormDesigner.contentArea.DynamicSearch.Management;
     using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers;
-    using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SpeechMagicSMAPISupport;
-    using Velneto.RISr2.DataWindow.FormDesigner.contentArea.TaskScheduling.Classes;
-    using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.TaskScheduling.Classes.Xml;
     using Velneto.RISr2.DataWindow.FormDesigner.Host;
     using Velneto.RISr2.DataWindow.FormDesigner.ToolWindows;
-    using Velneto.RISr2.r2Common.Configuration;
     using Velneto.RISr2.r2Common.Controls;
-    using Velneto.RISr2.r2Common.Controls.DwContainerSupport;
     using Velneto.RISr2.r2Common.ControlIntercept;
-    using Velneto.RISr2.r2Common.DbProviderService;
     using Velneto.RISr2.r2Common.Login;
-    using Velneto.RISr2.r2Common.PropertySerializationSupport;
-    using Velneto.RISr2.r2Common.Reports;
-    using Velneto.RISr2.r2Common.Schedule;
-    using Velneto.RISr2.r2Common.Startup;
     using Velneto.RISr2.r2Common.Utils;
     using Velneto.RISr2.Datastore.WebReference;
-    using Velneto.RISr2.Lib.dal;
-    using Velneto.RISr2.Lib.dbprovider;
     using Velneto.RISr2.Lib.util;
     using Velneto.RISr2.Logging;
     using System;

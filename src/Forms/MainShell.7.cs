@@ -15,34 +15,22 @@ using Velneto.RISr2.DataWindow.DataWindowBase;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.DialogForms;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
-using Velneto.RISr2.DataWindow.FormDesigner.Forms.QuickKeys;
 using Velneto.RISr2.DataWindow.FormDesigner.Host;
-using Velneto.RISr2.DataWindow.FormDesigner.Objects;
-using Velneto.RISr2.DataWindow.FormDesigner.Parser;
 using Velneto.RISr2.DataWindow.FormDesigner.ToolWindows;
 using Velneto.RISr2.DataWindow.FormDesigner.Toolbox;
 using Velneto.RISr2.Datastore;
-using Velneto.RISr2.Datastore.Parameter;
-using Velneto.RISr2.Lib.common;
 using Velneto.RISr2.Lib.util;
-using Velneto.RISr2.Lib.xml;
 using Velneto.RISr2.r2Common;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.r2Common.ControlIntercept;
-using Velneto.RISr2.r2Common.GlobalVariables;
 using Velneto.RISr2.r2Common.Utils;
-using Velneto.RISr2.r2DS;
-using Velneto.RISr2.r2lib;
-using Velneto.RISr2.UI.CustomControls;
-using Velneto.RISr2.UI.CustomControls.RISColorPicker;
 using Velneto.RISr2.UI.Utils;
 using Velneto.RISr2.Logging;
-using Velneto.RISr2.DataWindow.FormDesigner.ControlDesigners;
-using Velneto.RISr2.DataWindow.FormDesigner.UndoConcept;
 using Microsoft.CSharp;
 using log4net;
 using Velneto.RISr2.Datastore.WebReference;
 using System.CodeDom.Compiler;
+using CustomTypDescriptor = Velneto.RISr2.r2Common.Controls.CustomTypDescriptor;
 
 #endregion
 

@@ -13,6 +13,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
     using Velneto.RISr2.DataWindow.FormDesigner.Host.DocumentOutlineTree.ViewModel;
     using Velneto.RISr2.Lib.util;
     using Velneto.RISr2.r2Common.ControlIntercept;
+    using Velneto.RISr2.r2Common.Controls;
+    using Velneto.RISr2.r2Common.Login;
 
     /// <summary>
     /// Tabs, the open documents and the design surface selection of the main window.
@@ -117,6 +119,37 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             cab.Dock = DockStyle.Fill;
             tab.TabPage.Controls.Add(cab);
             ultraTabControl1.SelectedTab = tab;
+        }
+
+        /// <summary>
+        /// Closes the tab, asking to save its changes first.
+        /// </summary>
+        public bool Close(UltraTab tp)
+        {
+            return Close(tp, true);
+        }
+
+        /// <summary>
+        /// Saves the screen of the tab and clears its change mark; refused without the save right.
+        /// </summary>
+        public bool Save(UltraTab tp)
+        {
+            if (tp == null || tp.Index == 0)
+            {
+                return true;
+            }
+            ContentAreaBase cab = (ContentAreaBase)tp.Tag;
+            if (AuthorizationManager.GetAuthLevelCurrentUser(cab.AccessibleName + ".Save") != AuthorizationManager.AuthorizationLevel.ReadWrite)
+            {
+                MessageBoxCS.Show("You do not have permissions to save this screen.", "Vue RIS");
+                return false;
+            }
+            if (!cab.Save())
+            {
+                return false;
+            }
+            tp.Text = RemoveChangeMarker(tp.Text);
+            return true;
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
     using System.Diagnostics;
     using System.IO;
     using System.Windows.Forms;
+    using CacheImplementation;
     using ICSharpCode.SharpZipLib.Zip;
     using Microsoft.CSharp;
     using Velneto.RISr2.Datastore;

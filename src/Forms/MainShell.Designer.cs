@@ -528,7 +528,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             this.ultraTabControl1.Tabs.AddRange(new UltraTab[] { ultraTab1 });
             this.ultraTabControl1.ContextMenuStrip = this.tabContextMenuStrip;
             this.ultraTabControl1.Dock = DockStyle.Fill;
-            this.ultraTabControl1.ImageList = this.tabImagesList;
             this.ultraTabControl1.Name = "ultraTabControl1";
             this.ultraTabControl1.SelectedTabChanging += new SelectedTabChangingEventHandler(this.ContentAreaChangingBadInfigisticsBugFix);
             // 
@@ -626,12 +625,22 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             this.Controls.Add(this.splitContainer4);
             this.Controls.Add(this.splitter1);
             this.Controls.Add(this.pnlToolstuffPlaceHolder);
-            this.ultraDockManager1.HostControl = this;
-            this.ultraDockManager1.DockControls(new Control[] { this.panel1 }, DockedLocation.DockedLeft, ChildPaneStyle.VerticalSplit);
+            DockAreaPane dockAreaPane1 = new DockAreaPane(DockedLocation.DockedLeft);
+            dockAreaPane1.Size = new Size(250, 600);
+            DockableControlPane dockableControlPane1 = new DockableControlPane(this.panel1);
+            dockableControlPane1.Text = "Navigation";
+            dockAreaPane1.Panes.Add(dockableControlPane1);
+            this.ultraDockManager1.DockAreas.Add(dockAreaPane1);
             if (this.documentOutLine != null)
             {
-                this.ultraDockManager1.DockControls(new Control[] { this.documentOutLine }, DockedLocation.DockedRight, ChildPaneStyle.VerticalSplit);
+                DockAreaPane dockAreaPane2 = new DockAreaPane(DockedLocation.DockedRight);
+                dockAreaPane2.Size = new Size(250, 600);
+                DockableControlPane dockableControlPane2 = new DockableControlPane(this.documentOutLine);
+                dockableControlPane2.Text = "Document Outline";
+                dockAreaPane2.Panes.Add(dockableControlPane2);
+                this.ultraDockManager1.DockAreas.Add(dockAreaPane2);
             }
+            this.ultraDockManager1.HostControl = this;
             this.ultraDockManager1.PropertyChanged += new Infragistics.Win.PropertyChangedEventHandler(this.ultraDockManager1_PropertyChanged);
             this.dockableWindow1 = (DockableWindow)this.panel1.Parent;
             this.windowDockingArea1 = (WindowDockingArea)this.dockableWindow1.Parent;

@@ -9,18 +9,13 @@ using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinTabControl;
 using ICSharpCode.SharpZipLib.Zip;
 
-using Owf.Controls;
 
-using Velneto.RISr2.DataWindow.FormDesigner.DataContainers;
 using Velneto.RISr2.DataWindow.FormDesigner.Host;
 using Velneto.RISr2.DataWindow.FormDesigner.Properties;
 using Velneto.RISr2.DataWindow.FormDesigner.ToolWindows;
-using Velneto.RISr2.DataWindow.DataWindowBase.Scripting;
 using Velneto.RISr2.DataWindow.FormDesigner;
-using r2Common_Material.Utils;
 using System.Windows.Forms.Integration;
 using Velneto.RISr2.DataWindow.FormDesigner.Host.DocumentOutlineTree;
-using Velneto.RISr2.r2Common.BLL;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 {

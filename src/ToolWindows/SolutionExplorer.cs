@@ -16,7 +16,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
     {
         private MainShell mMainShell;
 
-        public TreeView treeView1;
+        public System.Windows.Forms.TreeView treeView1;
         public ContextMenuStrip contextMenuStrip1;
         public ToolStripMenuItem newToolStripMenuItem;
         private ToolStripMenuItem openToolStripMenuItem;
@@ -50,7 +50,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
 
         public SolutionExplorer()
         {
-            treeView1 = new TreeView();
+            treeView1 = new System.Windows.Forms.TreeView();
             contextMenuStrip1 = new ContextMenuStrip();
             newToolStripMenuItem = new ToolStripMenuItem("New");
             openToolStripMenuItem = new ToolStripMenuItem("Open", null, (s, e) => RaiseForSelectedItem(DoOpen));
