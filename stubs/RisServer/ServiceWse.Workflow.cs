@@ -12,75 +12,198 @@ namespace Velneto.RISr2.Datastore.WebReference
 {
     public partial class ServiceWse
     {
+        private const string csOrdered = "ORDERED";
+        private const string csScheduled = "SCHEDULED";
+        private const string csArrived = "ARRIVED";
+        private const string csExamDone = "EXAM DONE";
+        private const string csDictated = "DICTATED";
+        private const string csTranscribed = "TRANSCRIBED";
+        private const string csSigned1 = "SIGNED 1";
+        private const string csSigned2 = "SIGNED 2";
+
         /// <summary>
-        /// Schedules a study: saves the patient, visit, order and its requested procedures and steps (the
-        /// server's keys carried from one to the next), puts each step on the worklist and raises OrderScheduled.
+        /// Registers a patient with the patient's visits; a patient without a patient id is given the person key
+        /// as id, and an id another person holds is refused. Returns the person key.
         /// </summary>
-        public DataSet studyScheduled(DataSetContainer data)
+        public decimal registerPatient(DataSetContainer data)
         {
-            return Workflow("studyScheduled", EventType.OrderScheduled, data, c =>
+            return Call("registerPatient", new object[] { data }, c =>
             {
-                foreach (DataRow sps in data.spsDetail == null ? new DataRow[0] : data.spsDetail.SPS.Rows.Cast<DataRow>())
+                ServerSchema.EnsureTables(c, data.patientDetail);
+                foreach (PatientDetail.PATIENTRow patient in data.patientDetail.PATIENT.Rows.Cast<PatientDetail.PATIENTRow>().Where(p => p.RowState != DataRowState.Deleted && !p.IsPATIENT_IDNull()))
                 {
-                    ServerSchema.Execute(c, "insert into site_worklist (site_worklist_key, sps_id, order_key, patient_person_key) " +
-                        "select nextval('site_worklist_seq'), s.sps_id, r.order_key, r.patient_person_key from sps s " +
-                        "join requested_procedure r on r.requested_procedure_id = s.requested_procedure_id where s.sps_id = @p0 " +
-                        "on conflict (sps_id) do update set order_key = excluded.order_key, patient_person_key = excluded.patient_person_key", sps["SPS_ID"]);
+                    if (ServerSchema.Scalar(c, "select 1 from patient where patient_id = @p0 and person_key <> @p1", patient.PATIENT_ID, patient.PERSON_KEY) != null)
+                    {
+                        throw new InvalidOperationException("The patient id " + patient.PATIENT_ID + " is another person's.");
+                    }
                 }
+                Save(c, data);
+                foreach (PatientDetail.PATIENTRow patient in data.patientDetail.PATIENT.Rows.Cast<PatientDetail.PATIENTRow>().Where(p => p.RowState != DataRowState.Deleted && p.IsPATIENT_IDNull()))
+                {
+                    patient.PATIENT_ID = patient.PERSON_KEY.ToString(CultureInfo.InvariantCulture);
+                    ServerSchema.Execute(c, "update patient set patient_id = @p1 where person_key = @p0", patient.PERSON_KEY, patient.PATIENT_ID);
+                    patient.AcceptChanges();
+                }
+                return data.patientDetail.PERSON[0].PERSON_KEY;
             });
         }
 
-        /// <summary>Records the patient's arrival for the steps (their new states) and raises StudyArrived.</summary>
-        public DataSet studyArrived(DataSetContainer data)
+        /// <summary>A patient with the patient's visits.</summary>
+        public DataSetContainer getVisitDetails(decimal personKey)
         {
-            return Workflow("studyArrived", EventType.StudyArrived, data, null);
+            return Call("getVisitDetails", new object[] { personKey }, c =>
+            {
+                DataSetContainer result = new DataSetContainer { patientDetail = new PatientDetail(), visitDetail = new VisitDetail() };
+                FillWithSite(c, result.patientDetail.PERSON, "person_key = @p0", personKey);
+                FillWithSite(c, result.patientDetail.PATIENT, "person_key = @p0", personKey);
+                FillWithSite(c, result.visitDetail.VISIT, "patient_person_key = @p0", personKey);
+                return result;
+            });
         }
 
-        /// <summary>Saves the performed step, links it to the worklist rows of its steps and raises PPSCompleted.</summary>
-        public DataSet PPSCompleted(DataSetContainer data)
+        /// <summary>
+        /// Places new orders, each on a visit of its registered patient, puts them on the worklist at step
+        /// ORDERED and raises OrderUpdated. Returns the first order's key.
+        /// </summary>
+        public decimal newOrder(DataSetContainer data)
         {
-            return Workflow("PPSCompleted", EventType.PPSCompleted, data, c =>
+            return Call("newOrder", new object[] { data }, c =>
             {
-                foreach (DataRow link in data.ppsDetail == null ? new DataRow[0] : data.ppsDetail.SPS_X_PPS.Rows.Cast<DataRow>())
+                ServerSchema.EnsureTables(c, new PatientDetail(), new VisitDetail(), data.orderDetail);
+                List<OrderDetail.ORDERSRow> orders = data.orderDetail.ORDERS.Rows.Cast<OrderDetail.ORDERSRow>().Where(o => o.RowState == DataRowState.Added).ToList();
+                foreach (OrderDetail.ORDERSRow order in orders)
+                {
+                    if (ServerSchema.Scalar(c, "select 1 from visit v join patient p on p.person_key = v.patient_person_key where v.visit_key = @p0 and p.person_key = @p1",
+                        order["VISIT_KEY"], order["PATIENT_PERSON_KEY"]) == null)
+                    {
+                        throw new InvalidOperationException("An order needs a visit of its registered patient.");
+                    }
+                }
+                Save(c, data);
+                foreach (OrderDetail.ORDERSRow order in orders)
+                {
+                    ServerSchema.Execute(c, "insert into site_worklist (site_worklist_key, order_key, patient_person_key, workflow_step) " +
+                        "values (nextval('site_worklist_seq'), @p0, @p1, @p2)", order.ORDER_KEY, order.PATIENT_PERSON_KEY, csOrdered);
+                }
+                RaiseEvent(c, EventType.OrderUpdated.ToString(), EventType.OrderUpdated.ToString(), data.orderDetail.GetXml());
+                return orders[0].ORDER_KEY;
+            });
+        }
+
+        /// <summary>
+        /// Schedules ordered studies: saves the requested procedures and their steps, puts each step on its
+        /// order's worklist rows, moves them from ORDERED to SCHEDULED and raises OrderScheduled. Returns the
+        /// first requested procedure's id.
+        /// </summary>
+        public decimal studyScheduled(DataSetContainer data)
+        {
+            Workflow("studyScheduled", EventType.OrderScheduled, data, "order_key", Keys(data.spsDetail?.REQUESTED_PROCEDURE, "ORDER_KEY"), csOrdered, csScheduled, c =>
+            {
+                foreach (DataRow sps in data.spsDetail.SPS.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted))
+                {
+                    object order = ServerSchema.Scalar(c, "select order_key from requested_procedure where requested_procedure_id = @p0", sps["REQUESTED_PROCEDURE_ID"]);
+                    if (ServerSchema.Execute(c, "update site_worklist set sps_id = @p0 where site_worklist_key = " +
+                        "(select min(site_worklist_key) from site_worklist where order_key = @p1 and sps_id is null)", sps["SPS_ID"], order) == 0)
+                    {
+                        ServerSchema.Execute(c, "insert into site_worklist (site_worklist_key, sps_id, order_key, patient_person_key) select " +
+                            "nextval('site_worklist_seq'), @p0, order_key, patient_person_key from site_worklist where order_key = @p1 limit 1", sps["SPS_ID"], order);
+                    }
+                }
+                SetStatus(c, "sps", "sps_id", Keys(data.spsDetail.SPS, "SPS_ID"), "SPS", "SCHEDULED");
+            });
+            return data.spsDetail.REQUESTED_PROCEDURE[0].REQUESTED_PROCEDURE_ID;
+        }
+
+        /// <summary>Records the patient's arrival for scheduled steps (SCHEDULED to ARRIVED) and raises StudyArrived.</summary>
+        public DataSet studyArrived(DataSetContainer data)
+        {
+            decimal[] steps = Keys(data.spsDetail?.SPS, "SPS_ID");
+            return Workflow("studyArrived", EventType.StudyArrived, data, "sps_id", steps, csScheduled, csArrived,
+                c => SetStatus(c, "sps", "sps_id", steps, "SPS", "ARRIVED"));
+        }
+
+        /// <summary>
+        /// Saves the performed step, puts it on the worklist rows of its steps, moves them from ARRIVED to
+        /// EXAM DONE and raises PPSCompleted. Returns the performed step's key.
+        /// </summary>
+        public decimal PPSCompleted(DataSetContainer data)
+        {
+            decimal[] steps = Keys(data.ppsDetail?.SPS_X_PPS, "SPS_ID");
+            Workflow("PPSCompleted", EventType.PPSCompleted, data, "sps_id", steps, csArrived, csExamDone, c =>
+            {
+                foreach (DataRow link in data.ppsDetail.SPS_X_PPS.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted))
                 {
                     ServerSchema.Execute(c, "update site_worklist set pps_key = @p1 where sps_id = @p0", link["SPS_ID"], link["PPS_KEY"]);
                 }
+                SetStatus(c, "pps", "pps_key", Keys(data.ppsDetail.PPS, "PPS_KEY"), "PPS", "COMPLETED");
+                SetStatus(c, "sps", "sps_id", steps, "SPS", "COMPLETED");
+            });
+            return data.ppsDetail.PPS[0].PPS_KEY;
+        }
+
+        /// <summary>
+        /// Saves the report of a performed step with its dictation (the report takes the step's patient),
+        /// puts it on the step's worklist rows, moves them from EXAM DONE to DICTATED and raises ReportDictated.
+        /// </summary>
+        public DataSet reportDictated(DataSetContainer data)
+        {
+            decimal[] performed = Keys(data.ppsDetail?.PPS, "PPS_KEY");
+            if (Keys(data.reportDetail?.REPORT, "REPORT_KEY").Length == 0)
+            {
+                throw new InvalidOperationException("reportDictated needs a report.");
+            }
+            return Workflow("reportDictated", EventType.ReportDictated, data, "pps_key", performed, csExamDone, csDictated, c =>
+            {
+                decimal[] reports = Keys(data.reportDetail.REPORT, "REPORT_KEY");
+                ServerSchema.Execute(c, "update report set patient_person_key = (select patient_person_key from pps where pps_key = @p1) " +
+                    "where report_key = any(@p0) and patient_person_key is null", reports, performed[0]);
+                ServerSchema.Execute(c, "update site_worklist set report_key = @p0 where pps_key = any(@p1)", reports[0], performed);
+                SetStatus(c, "report", "report_key", reports, "REPORT", csDictated);
             });
         }
 
-        /// <summary>Saves the report and its dictation, and raises ReportDictated.</summary>
-        public DataSet reportDictated(DataSetContainer data)
-        {
-            return Workflow("reportDictated", EventType.ReportDictated, data, c => LinkReports(c, data));
-        }
-
-        /// <summary>Saves the transcribed report and raises ReportTranscribed.</summary>
+        /// <summary>Saves the transcribed report (DICTATED to TRANSCRIBED) and raises ReportTranscribed.</summary>
         public DataSet reportTranscribed(DataSetContainer data)
         {
-            return Workflow("reportTranscribed", EventType.ReportTranscribed, data, c => LinkReports(c, data));
+            return ReportStep("reportTranscribed", EventType.ReportTranscribed, data, csDictated, csTranscribed);
         }
 
-        /// <summary>Saves the report signed by its first reader and raises ReportUpdated.</summary>
+        /// <summary>Saves the report signed by its first reader (TRANSCRIBED to SIGNED 1), who is recorded, and raises ReportUpdated.</summary>
         public DataSet reportSigned1(DataSetContainer data)
         {
-            return Workflow("reportSigned1", EventType.ReportUpdated, data, c => LinkReports(c, data));
+            return ReportStep("reportSigned1", EventType.ReportUpdated, data, csTranscribed, csSigned1);
         }
 
-        /// <summary>Saves the report signed by its second reader and raises ReportUpdated.</summary>
+        /// <summary>Saves the report signed by its second reader (SIGNED 1 to SIGNED 2), who is recorded, and raises ReportUpdated.</summary>
         public DataSet reportSigned2(DataSetContainer data)
         {
-            return Workflow("reportSigned2", EventType.ReportUpdated, data, c => LinkReports(c, data));
+            return ReportStep("reportSigned2", EventType.ReportUpdated, data, csSigned1, csSigned2);
         }
 
         /// <summary>A requested procedure with its scheduled steps.</summary>
-        public DataSet getRequestedProcedureDetails(decimal requestedProcedureId)
+        public DataSetContainer getRequestedProcedureDetails(decimal requestedProcedureId)
         {
             return Call("getRequestedProcedureDetails", new object[] { requestedProcedureId }, c =>
             {
-                SPSDetail detail = new SPSDetail();
-                FillWithSite(c, detail.REQUESTED_PROCEDURE, "requested_procedure_id = @p0", requestedProcedureId);
-                FillWithSite(c, detail.SPS, "requested_procedure_id = @p0", requestedProcedureId);
-                return (DataSet)detail;
+                DataSetContainer result = new DataSetContainer { spsDetail = new SPSDetail() };
+                FillWithSite(c, result.spsDetail.REQUESTED_PROCEDURE, "requested_procedure_id = @p0", requestedProcedureId);
+                FillWithSite(c, result.spsDetail.SPS, "requested_procedure_id = @p0", requestedProcedureId);
+                return result;
+            });
+        }
+
+        /// <summary>A performed step with its links, and the report on its worklist rows with the report's dictations.</summary>
+        public DataSetContainer getDictationAndReport(decimal ppsKey)
+        {
+            return Call("getDictationAndReport", new object[] { ppsKey }, c =>
+            {
+                DataSetContainer result = new DataSetContainer { ppsDetail = new PPSDetail(), reportDetail = new ReportDetail(), dictationDetail = new DictationDetail() };
+                FillWithSite(c, result.ppsDetail.PPS, "pps_key = @p0", ppsKey);
+                FillWithSite(c, result.ppsDetail.SPS_X_PPS, "pps_key = @p0", ppsKey);
+                FillWithSite(c, result.ppsDetail.RP_X_PPS, "pps_key = @p0", ppsKey);
+                FillWithSite(c, result.reportDetail.REPORT, "report_key in (select report_key from site_worklist where pps_key = @p0)", ppsKey);
+                FillWithSite(c, result.dictationDetail.DICTATION, "report_key in (select report_key from site_worklist where pps_key = @p0)", ppsKey);
+                return result;
             });
         }
 
@@ -148,34 +271,76 @@ namespace Velneto.RISr2.Datastore.WebReference
             });
         }
 
-        /// <summary>Saves the container's DataSets in order, carrying the server's keys, runs the step's own work and raises the event.</summary>
-        private DataSet Workflow(string call, EventType raised, DataSetContainer data, Action<NpgsqlConnection> work)
+        /// <summary>
+        /// One step of the workflow: refuses unless the worklist rows whose column holds one of the keys exist
+        /// and are all at step <paramref name="from"/>; then saves the container, runs the step's own work,
+        /// moves the rows to step <paramref name="to"/> and raises the event.
+        /// </summary>
+        private DataSet Workflow(string call, EventType raised, DataSetContainer data, string column, decimal[] keys, string from, string to,
+            Action<NpgsqlConnection> work)
         {
-            return Call(call, new object[0], c =>
+            return Call(call, new object[] { data }, c =>
             {
-                DataSet[] parts = { data.patientDetail, data.visitDetail, data.orderDetail, data.spsDetail, data.ppsDetail, data.reportDetail,
-                    data.dictationDetail, data.findingDetail, data.pathologyDetail };
-                Dictionary<string, Dictionary<object, object>> newKeys = new Dictionary<string, Dictionary<object, object>>(StringComparer.OrdinalIgnoreCase);
-                DataSet result = new DataSet(call);
-                foreach (DataSet part in parts.Where(p => p != null))
+                DataRow rows = ServerSchema.Query(c, "select count(*), count(*) filter (where workflow_step is distinct from @p1) from site_worklist " +
+                    "where " + ServerSchema.Q(column) + " = any(@p0)", keys, from).Rows[0];
+                if (Convert.ToInt64(rows[0]) == 0 || Convert.ToInt64(rows[1]) > 0)
                 {
-                    ServerSchema.Update(c, part, newKeys);
-                    result.Merge(part, false, MissingSchemaAction.Add);
+                    throw new InvalidOperationException(call + " needs its worklist rows at step " + from + ".");
                 }
-                work?.Invoke(c);
-                RaiseEvent(c, raised.ToString(), raised.ToString(), string.Concat(parts.Where(p => p != null).Select(p => p.GetXml())));
+                DataSet result = Save(c, data);
+                work(c);
+                ServerSchema.Execute(c, "update site_worklist set workflow_step = @p1 where " + ServerSchema.Q(column) + " = any(@p0)", keys, to);
+                RaiseEvent(c, raised.ToString(), raised.ToString(), string.Concat(Parts(data).Select(p => p.GetXml())));
                 return result;
             });
         }
 
-        /// <summary>Puts the reports on the worklist rows of their patients' performed steps that have no report yet.</summary>
-        private static void LinkReports(NpgsqlConnection c, DataSetContainer data)
+        /// <summary>A step of the container's reports, recording the signed-in user as signer when the report is signed.</summary>
+        private DataSet ReportStep(string call, EventType raised, DataSetContainer data, string from, string to)
         {
-            foreach (DataRow report in data.reportDetail == null ? new DataRow[0] : data.reportDetail.REPORT.Rows.Cast<DataRow>())
+            decimal[] reports = Keys(data.reportDetail?.REPORT, "REPORT_KEY");
+            return Workflow(call, raised, data, "report_key", reports, from, to, c =>
             {
-                ServerSchema.Execute(c, "update site_worklist set report_key = @p0 where patient_person_key = @p1 and pps_key is not null and report_key is null",
-                    report["REPORT_KEY"], report["PATIENT_PERSON_KEY"]);
+                SetStatus(c, "report", "report_key", reports, "REPORT", to);
+                if (to == csSigned1 || to == csSigned2)
+                {
+                    ServerSchema.Execute(c, "update report set signed_by_person_key = (select person_key from application_user where userid = @p1), " +
+                        "signed_datetime = localtimestamp where report_key = any(@p0)", reports, Credentials?.UserName);
+                }
+            });
+        }
+
+        /// <summary>Saves the container's DataSets in order, carrying the server's keys from one to the next; returns them merged.</summary>
+        private static DataSet Save(NpgsqlConnection c, DataSetContainer data)
+        {
+            Dictionary<string, Dictionary<object, object>> newKeys = new Dictionary<string, Dictionary<object, object>>(StringComparer.OrdinalIgnoreCase);
+            DataSet result = new DataSet("DataSetContainer");
+            foreach (DataSet part in Parts(data))
+            {
+                ServerSchema.Update(c, part, newKeys);
+                result.Merge(part, false, MissingSchemaAction.Add);
             }
+            return result;
+        }
+
+        private static IEnumerable<DataSet> Parts(DataSetContainer data)
+        {
+            return new DataSet[] { data.patientDetail, data.visitDetail, data.orderDetail, data.spsDetail, data.ppsDetail, data.reportDetail,
+                data.dictationDetail, data.findingDetail, data.pathologyDetail }.Where(p => p != null);
+        }
+
+        /// <summary>The distinct values of a column of the table's rows (none for no table).</summary>
+        private static decimal[] Keys(DataTable t, string column)
+        {
+            return t == null ? new decimal[0] : t.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted && !r.IsNull(column))
+                .Select(r => Convert.ToDecimal(r[column], CultureInfo.InvariantCulture)).Distinct().ToArray();
+        }
+
+        /// <summary>Gives the rows of a table the status of that type and name.</summary>
+        private static void SetStatus(NpgsqlConnection c, string table, string key, decimal[] keys, string type, string name)
+        {
+            ServerSchema.Execute(c, "update " + ServerSchema.Q(table) + " set status_key = (select min(status_key) from status where type = @p1 and name = @p2), " +
+                "last_updated = localtimestamp where " + ServerSchema.Q(key) + " = any(@p0)", keys, type, name);
         }
 
         /// <summary>

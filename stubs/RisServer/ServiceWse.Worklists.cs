@@ -31,8 +31,8 @@ namespace Velneto.RISr2.Datastore.WebReference
         public event getSiteWorklistsCountCompletedEventHandler getSiteWorklistsCountCompleted;
 
         /// <summary>
-        /// One page of a worklist: the worklist table's keys and the worklist's columns (named by their grid
-        /// display names), narrowed by the filter values.
+        /// One page of a worklist: the worklist table's keys and workflow step and the worklist's columns (named
+        /// by their grid display names), narrowed to the worklist's workflow step (if it has one) and the filter values.
         /// </summary>
         public WorklistContainer getSiteWorklist(string worklistName, decimal rowsPerPage, WorklistFilter filter, int pageNum)
         {
@@ -159,14 +159,15 @@ namespace Velneto.RISr2.Datastore.WebReference
         private string WorklistSql(NpgsqlConnection c, string worklistName, WorklistFilter filter, KeyValuePair<string, object[]>? extra, out object[] args, bool count)
         {
             ServerSchema.EnsureTables(c, new WorklistSpec());
-            if (ServerSchema.Scalar(c, "select 1 from worklist_spec where worklist_name = @p0", worklistName) == null)
+            DataTable spec = ServerSchema.Query(c, "select workflow_step from worklist_spec where worklist_name = @p0", worklistName);
+            if (spec.Rows.Count == 0)
             {
                 throw new ArgumentException("There is no worklist " + worklistName);
             }
             DataTable columns = WorklistColumns(c, "c.worklist_column_key in (select x.worklist_column_key from worklist_spec_x_column x " +
                 "join worklist_spec s on s.worklist_spec_key = x.worklist_spec_key where s.worklist_name = @p0) and coalesce(c.active, 'Y') = 'Y'", worklistName);
             Dictionary<string, string> expressions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            foreach (string key in new[] { "SITE_WORKLIST_KEY", "SPS_ID", "ORDER_KEY", "PATIENT_PERSON_KEY", "PPS_KEY", "REPORT_KEY" })
+            foreach (string key in new[] { "SITE_WORKLIST_KEY", "SPS_ID", "ORDER_KEY", "PATIENT_PERSON_KEY", "PPS_KEY", "REPORT_KEY", "WORKFLOW_STEP" })
             {
                 expressions[key] = "site_worklist." + ServerSchema.Q(key);
             }
@@ -176,6 +177,11 @@ namespace Velneto.RISr2.Datastore.WebReference
             }
             List<object> values = new List<object>();
             List<string> conditions = new List<string>();
+            if (!spec.Rows[0].IsNull(0))
+            {
+                values.Add(spec.Rows[0][0]);
+                conditions.Add("site_worklist.workflow_step = @p0");
+            }
             foreach (WorklistFilter.FILTER_VALUERow row in filter == null ? new WorklistFilter.FILTER_VALUERow[0] : filter.FILTER_VALUE.Rows.Cast<WorklistFilter.FILTER_VALUERow>())
             {
                 string expression;

@@ -226,3 +226,31 @@ insert into sm_input_channel values
     ('English (UK) push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_EN_GB', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT'),
     ('German push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_DE_DE', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT')
     on conflict do nothing;
+
+-- The workflow: the step each worklist row's order has reached, the worklists that list one step each, and the
+-- statuses the steps give to procedure steps and reports.
+alter table site_worklist add column if not exists workflow_step text;
+create table if not exists worklist_spec (
+    worklist_spec_key numeric primary key,
+    worklist_name text,
+    worklist_group_key numeric,
+    allow_in_dynamic_search text,
+    active text
+);
+create sequence if not exists worklist_spec_seq start 1000;
+alter table worklist_spec add column if not exists workflow_step text;
+insert into worklist_spec (worklist_spec_key, worklist_name, allow_in_dynamic_search, active)
+    select nextval('worklist_spec_seq'), w.name, 'N', 'Y'
+    from (values ('Ordered WL'), ('Date WL Scheduled'), ('Date WL Arrived'), ('Exam Done WL'), ('Dictated WL'), ('Transcribed WL'),
+                 ('Signed 1 WL')) w (name)
+    where not exists (select 1 from worklist_spec s where s.worklist_name = w.name);
+update worklist_spec s set workflow_step = w.step
+    from (values ('Ordered WL', 'ORDERED'), ('Date WL Scheduled', 'SCHEDULED'), ('Date WL Arrived', 'ARRIVED'), ('Exam Done WL', 'EXAM DONE'),
+                 ('Dictated WL', 'DICTATED'), ('Transcribed WL', 'TRANSCRIBED'), ('Signed 1 WL', 'SIGNED 1')) w (name, step)
+    where s.worklist_name = w.name and s.workflow_step is null;
+insert into status (status_key, name, description, type, dicom_status, end_point, last_updated)
+    select nextval('status_seq'), s.name, s.description, s.type, s.dicom_status, s.end_point, localtimestamp
+    from (values ('ARRIVED', 'Patient arrived for the step', 'SPS', 'ARRIVED', 'N'), ('DICTATED', 'Report dictated', 'REPORT', null, 'N'),
+                 ('TRANSCRIBED', 'Report transcribed', 'REPORT', null, 'N'), ('SIGNED 1', 'Report signed by the first reader', 'REPORT', null, 'N'),
+                 ('SIGNED 2', 'Report signed by the second reader', 'REPORT', null, 'Y')) s (name, description, type, dicom_status, end_point)
+    where not exists (select 1 from status t where t.type = s.type and t.name = s.name);
