@@ -239,15 +239,12 @@ create table if not exists worklist_spec (
 );
 create sequence if not exists worklist_spec_seq start 1000;
 alter table worklist_spec add column if not exists workflow_step text;
-insert into worklist_spec (worklist_spec_key, worklist_name, allow_in_dynamic_search, active)
-    select nextval('worklist_spec_seq'), w.name, 'N', 'Y'
-    from (values ('Ordered WL'), ('Date WL Scheduled'), ('Date WL Arrived'), ('Exam Done WL'), ('Dictated WL'), ('Transcribed WL'),
-                 ('Signed 1 WL')) w (name)
-    where not exists (select 1 from worklist_spec s where s.worklist_name = w.name);
-update worklist_spec s set workflow_step = w.step
-    from (values ('Ordered WL', 'ORDERED'), ('Date WL Scheduled', 'SCHEDULED'), ('Date WL Arrived', 'ARRIVED'), ('Exam Done WL', 'EXAM DONE'),
-                 ('Dictated WL', 'DICTATED'), ('Transcribed WL', 'TRANSCRIBED'), ('Signed 1 WL', 'SIGNED 1')) w (name, step)
-    where s.worklist_name = w.name and s.workflow_step is null;
+with w (name, step) as (values ('Ordered WL', 'ORDERED'), ('Date WL Scheduled', 'SCHEDULED'), ('Date WL Arrived', 'ARRIVED'),
+        ('Exam Done WL', 'EXAM DONE'), ('Dictated WL', 'DICTATED'), ('Transcribed WL', 'TRANSCRIBED'), ('Signed 1 WL', 'SIGNED 1')),
+    added as (insert into worklist_spec (worklist_spec_key, worklist_name, allow_in_dynamic_search, active, workflow_step)
+        select nextval('worklist_spec_seq'), w.name, 'N', 'Y', w.step from w
+        where not exists (select 1 from worklist_spec s where s.worklist_name = w.name))
+update worklist_spec s set workflow_step = w.step from w where s.worklist_name = w.name and s.workflow_step is null;
 insert into status (status_key, name, description, type, dicom_status, end_point, last_updated)
     select nextval('status_seq'), s.name, s.description, s.type, s.dicom_status, s.end_point, localtimestamp
     from (values ('ARRIVED', 'Patient arrived for the step', 'SPS', 'ARRIVED', 'N'), ('DICTATED', 'Report dictated', 'REPORT', null, 'N'),
