@@ -70,7 +70,8 @@ namespace Infragistics.Win.UltraWinDock
             List<Control> windows = new List<Control>();
             foreach (Control child in Controls)
             {
-                if (child.Visible)
+                DockableWindow window = child as DockableWindow;
+                if (window != null ? window.Shown : child.Visible)
                 {
                     windows.Add(child);
                 }
@@ -164,6 +165,7 @@ namespace Infragistics.Win.UltraWinDock
     public class DockableWindow : Control
     {
         private const int CaptionHeight = 20;
+        private bool mShown = true;
 
         /// <summary>
         /// Creates an empty window.
@@ -177,6 +179,19 @@ namespace Infragistics.Win.UltraWinDock
         /// The dock manager the window belongs to.
         /// </summary>
         public UltraDockManager Owner { get; set; }
+
+        /// <summary>
+        /// Whether the manager shows the window (its Visible also depends on its parents).
+        /// </summary>
+        internal bool Shown
+        {
+            get { return mShown; }
+            set
+            {
+                mShown = value;
+                Visible = value;
+            }
+        }
 
         /// <summary>
         /// The pane shown in the window: the pane of the control it holds.
@@ -361,10 +376,11 @@ namespace Infragistics.Win.UltraWinDock
                 e.Graphics.DrawRectangle(SystemPens.ControlDark, tab);
                 if (Vertical)
                 {
-                    using (StringFormat format = new StringFormat(StringFormatFlags.DirectionVertical))
-                    {
-                        e.Graphics.DrawString(pane.Text, Font, SystemBrushes.ControlText, tab.X + 2, tab.Y + 6, format);
-                    }
+                    System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+                    e.Graphics.TranslateTransform(tab.Right - 3, tab.Y + 6);
+                    e.Graphics.RotateTransform(90);
+                    e.Graphics.DrawString(pane.Text, Font, SystemBrushes.ControlText, 0, 0);
+                    e.Graphics.Restore(state);
                     pos += tab.Height + 4;
                 }
                 else

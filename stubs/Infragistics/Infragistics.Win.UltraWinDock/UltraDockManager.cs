@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinDock
             bounds.Intersect(host);
             flyout.Bounds = bounds;
             pane.Window.Dock = DockStyle.Fill;
-            pane.Window.Visible = true;
+            pane.Window.Shown = true;
             flyout.Controls.Add(pane.Window);
             mFlyoutPane = pane;
             mFlyoutArea = area;
@@ -314,7 +314,7 @@ namespace Infragistics.Win.UltraWinDock
                     {
                         dockingArea.Controls.Add(window);
                     }
-                    window.Visible = shown;
+                    window.Shown = shown;
                     anyShown |= shown;
                 }
                 else if (shown)

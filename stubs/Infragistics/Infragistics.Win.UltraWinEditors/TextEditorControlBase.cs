@@ -14,7 +14,7 @@ namespace Infragistics.Win.UltraWinEditors
     public abstract class TextEditorControlBase : UltraControlBase
     {
         private readonly EditorButtonsCollection mButtonsRight = new EditorButtonsCollection();
-        private readonly List<Button> mButtonControls = new List<Button>();
+        private readonly List<EditorButtonControl> mButtonControls = new List<EditorButtonControl>();
         private Appearance mAppearance;
         private Control mEditControl;
 
@@ -143,7 +143,7 @@ namespace Infragistics.Win.UltraWinEditors
         protected override void OnEnabledChanged(EventArgs e)
         {
             base.OnEnabledChanged(e);
-            foreach (Button b in mButtonControls)
+            foreach (EditorButtonControl b in mButtonControls)
             {
                 b.Enabled = Enabled;
             }
@@ -158,8 +158,8 @@ namespace Infragistics.Win.UltraWinEditors
             int right = ClientSize.Width;
             for (int i = mButtonControls.Count - 1; i >= 0; i--)
             {
-                Button b = mButtonControls[i];
-                if (!b.Visible)
+                EditorButtonControl b = mButtonControls[i];
+                if (!b.Shown)
                 {
                     continue;
                 }
@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinEditors
 
         private void CreateButtons()
         {
-            foreach (Button b in mButtonControls)
+            foreach (EditorButtonControl b in mButtonControls)
             {
                 Controls.Remove(b);
                 b.Dispose();
@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinEditors
                 else
                 {
                     EditorButton push = (EditorButton)button;
-                    Button b = AddButton(push.Text, push.Visible, delegate { OnEditorButtonClick(push); });
+                    EditorButtonControl b = AddButton(push.Text, push.Visible, delegate { OnEditorButtonClick(push); });
                     if (push.HasAppearance)
                     {
                         push.Appearance.ApplyTo(b);
@@ -211,13 +211,11 @@ namespace Infragistics.Win.UltraWinEditors
             PerformLayout();
         }
 
-        private Button AddButton(string text, bool visible, EventHandler click)
+        private EditorButtonControl AddButton(string text, bool visible, EventHandler click)
         {
-            Button b = new Button();
+            EditorButtonControl b = new EditorButtonControl();
             b.Text = text;
-            b.FlatStyle = FlatStyle.Flat;
-            b.FlatAppearance.BorderSize = 0;
-            b.TabStop = false;
+            b.Shown = visible;
             b.Visible = visible;
             b.Enabled = Enabled;
             b.Width = Math.Max(18, TextRenderer.MeasureText(text, Font).Width + 6);
@@ -225,6 +223,49 @@ namespace Infragistics.Win.UltraWinEditors
             mButtonControls.Add(b);
             Controls.Add(b);
             return b;
+        }
+
+        /// <summary>
+        /// A small button at the side of an editor, drawn with its text and image centred.
+        /// </summary>
+        private class EditorButtonControl : Control
+        {
+            private bool mPressed;
+
+            internal EditorButtonControl()
+            {
+                SetStyle(ControlStyles.Selectable, false);
+                SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+            }
+
+            internal bool Shown { get; set; }
+
+            internal Image Image { get; set; }
+
+            protected override void OnPaint(PaintEventArgs e)
+            {
+                ControlPaint.DrawButton(e.Graphics, ClientRectangle, mPressed ? ButtonState.Pushed : Enabled ? ButtonState.Normal : ButtonState.Inactive);
+                if (Image != null)
+                {
+                    e.Graphics.DrawImage(Image, (Width - Image.Width) / 2, (Height - Image.Height) / 2, Image.Width, Image.Height);
+                }
+                TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, Enabled ? ForeColor : SystemColors.GrayText,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+            }
+
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                base.OnMouseDown(e);
+                mPressed = true;
+                Invalidate();
+            }
+
+            protected override void OnMouseUp(MouseEventArgs e)
+            {
+                base.OnMouseUp(e);
+                mPressed = false;
+                Invalidate();
+            }
         }
     }
 

@@ -312,6 +312,17 @@ namespace Infragistics.Win.UltraWinExplorerBar
             LayoutChanged();
         }
 
+        /// <summary>
+        /// Lays the groups and items out if that is pending.
+        /// </summary>
+        internal void EnsureElements()
+        {
+            if (mRootElement == null || mRootElement.Rect.Size != ClientSize)
+            {
+                mRootElement = CreateElements();
+            }
+        }
+
         private UIElement RootElement
         {
             get

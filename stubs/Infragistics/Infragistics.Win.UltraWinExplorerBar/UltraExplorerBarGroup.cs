@@ -20,6 +20,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         private bool mVisible = true;
         private bool mExpanded = true;
         private UltraExplorerBarContainerControl mContainer;
+        private UIElement mUIElement;
 
         /// <summary>
         /// Creates a group without a key.
@@ -130,7 +131,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// The element the group was last laid out as, or null when it is not shown.
         /// </summary>
-        public UIElement UIElement { get; internal set; }
+        public UIElement UIElement
+        {
+            get
+            {
+                if (Bar != null)
+                {
+                    Bar.EnsureElements();
+                }
+                return mUIElement;
+            }
+            internal set { mUIElement = value; }
+        }
 
         /// <summary>
         /// The style in effect: the group's own, else the bar's.

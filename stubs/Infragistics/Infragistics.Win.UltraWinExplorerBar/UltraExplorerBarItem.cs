@@ -16,6 +16,7 @@ namespace Infragistics.Win.UltraWinExplorerBar
         private string mText;
         private bool mVisible = true;
         private string mNotificationBadgeText;
+        private UIElement mUIElement;
 
         /// <summary>
         /// Creates an item without a key.
@@ -84,7 +85,18 @@ namespace Infragistics.Win.UltraWinExplorerBar
         /// <summary>
         /// The element the item was last laid out as, or null when it is not shown.
         /// </summary>
-        public UIElement UIElement { get; internal set; }
+        public UIElement UIElement
+        {
+            get
+            {
+                if (Group != null && Group.Bar != null)
+                {
+                    Group.Bar.EnsureElements();
+                }
+                return mUIElement;
+            }
+            internal set { mUIElement = value; }
+        }
 
         /// <summary>
         /// True once Dispose was called.
