@@ -339,7 +339,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Loader
         {
             XmlElement loObject = document.CreateElement("Object");
             loObject.SetAttribute("type", control.GetType().AssemblyQualifiedName);
-            loObject.SetAttribute("name", control.Site != null ? control.Site.Name : control.Name);
+            loObject.SetAttribute("name", NameOf(control));
             loObject.SetAttribute("children", "Controls");
             foreach (Control loChild in control.Controls)
             {
@@ -374,6 +374,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Loader
             return loObject;
         }
 
+        /// <summary>
+        /// The control's name: the one given to the control itself (kept equal to its component
+        /// name on renames), else its component name.
+        /// </summary>
+        private static string NameOf(Control control)
+        {
+            return string.IsNullOrEmpty(control.Name) && control.Site != null ? control.Site.Name : control.Name;
+        }
+
         private static XmlElement WriteProperty(XmlDocument document, Control control, PropertyDescriptor property)
         {
             if (property.SerializationVisibility == DesignerSerializationVisibility.Hidden)
@@ -382,7 +391,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Loader
             loElement.SetAttribute("name", property.Name);
             if (property.Name == "Name")
             {
-                loElement.InnerText = control.Site != null ? control.Site.Name : control.Name;
+                loElement.InnerText = NameOf(control);
                 return loElement;
             }
             object loValue = property.GetValue(control);
