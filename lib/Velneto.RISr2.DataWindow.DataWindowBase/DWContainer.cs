@@ -32,7 +32,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         [Category("Design"), DefaultValue("")]
         public string VersionString { get; set; }
 
-        /// <summary>Takes the first DWTabs added as the container's tabs.</summary>
+        /// <summary>Takes the first DWTabs added as the container's tabs and shows its data windows.</summary>
         protected override void OnControlAdded(ControlEventArgs e)
         {
             base.OnControlAdded(e);
@@ -40,6 +40,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
             {
                 dwTabs1 = (DWTabs)e.Control;
                 dwTabs1.ChangesMade += new EventHandler(dwTabs1_ChangesMade);
+                dwTabs1.EnsureDataWindows(GetType());
             }
         }
 

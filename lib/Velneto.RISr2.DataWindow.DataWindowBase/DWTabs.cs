@@ -116,11 +116,13 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
 
         /// <summary>
         /// Puts a data window on each page that has none yet. The data window classes are looked
-        /// for in the assembly of the container class: "X.dwc.C" shows "X.dw.&lt;tab&gt;", or any
-        /// data window class named as the tab.
+        /// for in the assembly of the container class, a class built from a container file:
+        /// "X.dwc.C" shows "X.dw.&lt;tab&gt;", or any data window class named as the tab.
         /// </summary>
         public void EnsureDataWindows(Type containerType)
         {
+            if (containerType == typeof(DWContainer))
+                return;
             foreach (TabPage loPage in tabControl1.TabPages)
             {
                 if (loPage.Controls.Count > 0 && loPage.Controls[0] is DataWindow)
