@@ -58,19 +58,19 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         #region Mapping
 
         /// <summary>Data set the control is bound to; null when unmapped.</summary>
-        [Category(CATEGORY), DisplayName("Data Set"), DefaultValue(null), TypeConverter(typeof(MappingNameConverter))]
+        [Category(CATEGORY), DefaultValue(null), TypeConverter(typeof(MappingNameConverter))]
         public string GetDataSet(Control control) { return (string)Get(control, "DataSet", null); }
         /// <summary>Sets the data set the control is bound to.</summary>
         public void SetDataSet(Control control, string value) { Set(control, "DataSet", value, null); }
 
         /// <summary>Table of the data set the control is bound to.</summary>
-        [Category(CATEGORY), DisplayName("Data Table"), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
+        [Category(CATEGORY), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
         public string GetDataTable(Control control) { return (string)Get(control, "DataTable", ""); }
         /// <summary>Sets the table of the data set the control is bound to.</summary>
         public void SetDataTable(Control control, string value) { Set(control, "DataTable", value, ""); }
 
         /// <summary>Column the control shows and edits.</summary>
-        [Category(CATEGORY), DisplayName("DataField"), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
+        [Category(CATEGORY), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
         public string GetField(Control control) { return (string)Get(control, "Field", ""); }
         /// <summary>Sets the column the control shows and edits.</summary>
         public void SetField(Control control, string value)
@@ -113,7 +113,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         #region Lookup
 
         /// <summary>Data set that fills the control's list.</summary>
-        [Category(CATEGORY), DisplayName("Lookup Dataset"), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
+        [Category(CATEGORY), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
         public string GetLookupDataSet(Control control) { return (string)Get(control, "LookupDataSet", ""); }
         /// <summary>Sets the data set that fills the control's list.</summary>
         public void SetLookupDataSet(Control control, string value)
@@ -128,19 +128,19 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         }
 
         /// <summary>Table of the lookup data set; empty means its first table.</summary>
-        [Category(CATEGORY), DisplayName("Lookup Data Table"), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
+        [Category(CATEGORY), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
         public string GetLookupDataTable(Control control) { return (string)Get(control, "LookupDataTable", ""); }
         /// <summary>Sets the table of the lookup data set.</summary>
         public void SetLookupDataTable(Control control, string value) { Set(control, "LookupDataTable", value, ""); }
 
         /// <summary>Lookup column shown in the list.</summary>
-        [Category(CATEGORY), DisplayName("Lookup Desc"), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
+        [Category(CATEGORY), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
         public string GetLookupDesc(Control control) { return (string)Get(control, "LookupDesc", ""); }
         /// <summary>Sets the lookup column shown in the list.</summary>
         public void SetLookupDesc(Control control, string value) { Set(control, "LookupDesc", value, ""); }
 
         /// <summary>Lookup column whose value is stored in the mapped field.</summary>
-        [Category(CATEGORY), DisplayName("Lookup ID"), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
+        [Category(CATEGORY), DefaultValue(""), TypeConverter(typeof(MappingNameConverter))]
         public string GetLookupID(Control control) { return (string)Get(control, "LookupID", ""); }
         /// <summary>Sets the lookup column whose value is stored.</summary>
         public void SetLookupID(Control control, string value) { Set(control, "LookupID", value, ""); }
