@@ -766,6 +766,10 @@ namespace Infragistics.Win.UltraWinGrid
             }
             mActivePane = pane;
             UltraGridRow previous = ActiveRowField;
+            if (previous != null && previous != row && previous.IsDataRow && pane.IndexOfRow(previous) < 0)
+            {
+                CommitRow(previous);
+            }
             ActiveRowField = row;
             if (previous != row)
             {

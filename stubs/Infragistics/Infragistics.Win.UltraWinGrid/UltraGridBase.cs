@@ -743,10 +743,14 @@ namespace Infragistics.Win.UltraWinGrid
         internal UltraGridRow AddNewRow(UltraGridBand band)
         {
             RowsCollection target = RowsFor(band);
-            return target == null ? null : AddNewRow(target, true);
+            return target == null ? null : AddNewRow(target, true, false);
         }
 
-        internal UltraGridRow AddNewRow(RowsCollection target, bool activate)
+        /// <summary>
+        /// Adds a new item to target; fromTemplate when the user started typing into the template
+        /// add row (the view shows the row itself, and earlier new rows left uncommitted are dropped).
+        /// </summary>
+        internal UltraGridRow AddNewRow(RowsCollection target, bool activate, bool fromTemplate)
         {
             IBindingList list = target.List as IBindingList;
             if (list == null || !list.AllowNew)
@@ -754,12 +758,27 @@ namespace Infragistics.Win.UltraWinGrid
                 return null;
             }
             target.EnsureSynced();
-            CommitRow(ActiveRowField);
+            if (!fromTemplate)
+            {
+                CommitRow(ActiveRowField);
+            }
+            foreach (UltraGridRow pending in target)
+            {
+                if (pending.IsAddRow && (fromTemplate || !CommitRow(pending)))
+                {
+                    CancelRow(pending);
+                }
+            }
             object item;
             IsAddingNew = true;
             try
             {
                 item = list.AddNew();
+            }
+            catch (Exception ex)
+            {
+                RaiseError("Unable to add a row: " + Message(ex));
+                return null;
             }
             finally
             {
@@ -784,7 +803,10 @@ namespace Infragistics.Win.UltraWinGrid
                 }
             }
             FireInitializeRow(row, false);
-            RowsChanged(target);
+            if (!fromTemplate)
+            {
+                RowsChanged(target);
+            }
             if (activate)
             {
                 ActiveRow = row;

@@ -706,6 +706,11 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
+        internal object Operand
+        {
+            get { return mOperand; }
+        }
+
         internal void SetOperand(object value)
         {
             mOperand = value ?? DBNull.Value;
