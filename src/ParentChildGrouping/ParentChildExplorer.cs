@@ -13,18 +13,14 @@ using Infragistics.Win.UltraWinTree;
 
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
-using Velneto.RISr2.DataWindow.DataWindowBase.Interface;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers;
-using VelnetoRISClient.PSCommon;
 using Velneto.RISr2.Datastore.WebReference;
-using Velneto.RISr2.r2Common.Constants;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.r2Common.Reporting;
 using Velneto.RISr2.Lib.util;
 using r2lib;
-using r2Common.Controls;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
 
 

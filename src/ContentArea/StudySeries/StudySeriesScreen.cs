@@ -25,6 +25,9 @@ using ContextMenu=System.Windows.Forms.ContextMenu;
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
 {
     using StudySeries = Velneto.RISr2.Datastore.WebReference.StudySeries;
+    using RPCodes = Velneto.RISr2.Datastore.WebReference.RPCodes;
+    using SPSCodes = Velneto.RISr2.Datastore.WebReference.SPSCodes;
+    using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
     /// <summary>
     /// 

@@ -7,6 +7,7 @@ using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.Logging;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance
 {
