@@ -102,15 +102,56 @@ namespace Velneto.RISr2.Datastore
             return ((TablesExtensionsMetaData)Cached(new TablesExtensionsMetaData().DataSetName, () => new TablesExtensionsMetaData())).VWTABLES_EXTENSIONS_METADATA;
         }
 
-        /// <summary>One DataSet holding the tables, rows and relations of all the given DataSets.</summary>
+        /// <summary>
+        /// One DataSet holding copies of the tables of all the given DataSets (typed rows stay typed) with their
+        /// rows and relations, and a relation for each foreign key of the database between the tables it holds.
+        /// </summary>
         public DataSet JoinDS(DataSet[] dataSets)
         {
             DataSet joined = new DataSet("JoinedDataSet");
             foreach (DataSet ds in dataSets)
             {
-                joined.Merge(ds, false, MissingSchemaAction.Add);
+                foreach (DataTable table in ds.Tables)
+                {
+                    if (joined.Tables.Contains(table.TableName))
+                    {
+                        joined.Tables[table.TableName].Merge(table, false, MissingSchemaAction.Add);
+                    }
+                    else
+                    {
+                        joined.Tables.Add(table.Copy());
+                    }
+                }
+                foreach (DataRelation relation in ds.Relations)
+                {
+                    Relate(joined, relation.RelationName, relation.ParentTable.TableName, relation.ParentColumns.Select(c => c.ColumnName),
+                        relation.ChildTable.TableName, relation.ChildColumns.Select(c => c.ColumnName));
+                }
+            }
+            foreach (FKMetaData fk in FKMetaData)
+            {
+                Relate(joined, fk.SrcTable + "_" + fk.SrcColumn, fk.DstTable, new[] { fk.DstColumn }, fk.SrcTable, new[] { fk.SrcColumn });
             }
             return joined;
+        }
+
+        /// <summary>Adds a relation (without constraints) when both tables and all columns are there and none relates them yet.</summary>
+        private static void Relate(DataSet ds, string name, string parentTable, IEnumerable<string> parentColumns, string childTable, IEnumerable<string> childColumns)
+        {
+            DataTable parent = ds.Tables[parentTable];
+            DataTable child = ds.Tables[childTable];
+            if (parent == null || child == null || ds.Relations.Contains(name))
+            {
+                return;
+            }
+            DataColumn[] parents = parentColumns.Select(c => parent.Columns[c]).ToArray();
+            DataColumn[] children = childColumns.Select(c => child.Columns[c]).ToArray();
+            if (parents.Contains(null) || children.Contains(null) ||
+                child.ParentRelations.Cast<DataRelation>().Any(r => r.ParentTable == parent && r.ChildColumns.SequenceEqual(children)))
+            {
+                return;
+            }
+            ds.Relations.Add(name, parents, children, false);
         }
 
         /// <summary>Fills every table of the DataSet, from the cache of its DataSetName or else from the server.</summary>

@@ -251,3 +251,39 @@ insert into status (status_key, name, description, type, dicom_status, end_point
                  ('TRANSCRIBED', 'Report transcribed', 'REPORT', null, 'N'), ('SIGNED 1', 'Report signed by the first reader', 'REPORT', null, 'N'),
                  ('SIGNED 2', 'Report signed by the second reader', 'REPORT', null, 'Y')) s (name, description, type, dicom_status, end_point)
     where not exists (select 1 from status t where t.type = s.type and t.name = s.name);
+
+-- Study groups (RP), studies (SPS), procedures and protocol tables, and the plans and maps that link them; a link
+-- goes with the code it links. Coding schemes and protocol tables have no screen of their own: a first few are given.
+create table if not exists coding_scheme (coding_scheme_key numeric primary key, description text);
+create sequence if not exists coding_scheme_seq start 1000;
+insert into coding_scheme (coding_scheme_key, description)
+    select * from (values (1, 'Local'), (2, 'CPT')) s where not exists (select 1 from coding_scheme);
+create table if not exists protocol_table (protocol_table_key numeric primary key, table_name text, main_table_name text, is_view text);
+create sequence if not exists protocol_table_seq start 1000;
+insert into protocol_table (protocol_table_key, table_name, main_table_name, is_view)
+    select * from (values (1, 'SITE_PROT_CONTRAST', 'SPS', 'N'), (2, 'SITE_PROT_RADIATION_DOSE', 'PPS', 'N')) s
+    where not exists (select 1 from protocol_table);
+create table if not exists rp_code (rp_code_key numeric primary key);
+create table if not exists sps_code (sps_code_key numeric primary key);
+create table if not exists procedure_code (procedure_code_key numeric primary key);
+create table if not exists rp_plan (rp_plan_key numeric primary key, rp_code_key numeric, sps_code_key numeric);
+create table if not exists sps_plan (sps_plan_key numeric primary key, procedure_code_key numeric, sps_code_key numeric);
+create table if not exists protocol_table_x_sps_code (protocol_table_x_sps_code_key numeric primary key, protocol_table_key numeric,
+    sps_code_key numeric);
+do $$
+declare
+    l text[];
+begin
+    foreach l slice 1 in array array[['rp_plan', 'rp_code_key', 'rp_code'], ['rp_plan', 'sps_code_key', 'sps_code'],
+            ['sps_plan', 'sps_code_key', 'sps_code'], ['sps_plan', 'procedure_code_key', 'procedure_code'],
+            ['protocol_table_x_sps_code', 'protocol_table_key', 'protocol_table'], ['protocol_table_x_sps_code', 'sps_code_key', 'sps_code']] loop
+        if not exists (select 1 from pg_constraint where conname = 'fk_' || l[1] || '_' || l[2]) then
+            begin
+                execute format('alter table %I add constraint %I foreign key (%I) references %I on delete cascade',
+                    l[1], 'fk_' || l[1] || '_' || l[2], l[2], l[3]);
+            exception when foreign_key_violation then
+                null;
+            end;
+        end if;
+    end loop;
+end $$;
