@@ -151,7 +151,7 @@ namespace Infragistics.Win.UltraWinGrid
                     ActiveRowField = null;
                     foreach (GridPane pane in Panes)
                     {
-                        pane.CurrentCell = null;
+                        pane.SetCurrent(null);
                     }
                     RaiseActivation();
                     return;
@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 if (value == null)
                 {
-                    mActivePane.CurrentCell = null;
+                    mActivePane.SetCurrent(null);
                     return;
                 }
                 CancelableCellEventArgs before = new CancelableCellEventArgs(value);
@@ -325,7 +325,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         return false;
                     }
-                    pane.CurrentCell = pane[current.ColumnIndex, rowIndex];
+                    pane.SetCurrent(pane[current.ColumnIndex, rowIndex]);
                     return true;
                 case UltraGridAction.NextCellByTab:
                 case UltraGridAction.PrevCell:
@@ -748,7 +748,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return false;
             }
-            pane.CurrentCell = pane[visible[position].Index, row];
+            pane.SetCurrent(pane[visible[position].Index, row]);
             return true;
         }
 
@@ -758,6 +758,10 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void PaneCurrentCellChanged(GridPane pane)
         {
+            if (!pane.Moving && !pane.ContainsFocus)
+            {
+                return;
+            }
             DataGridViewCell current = pane.CurrentCell;
             UltraGridRow row = current == null ? null : pane.RowAt(current.RowIndex);
             if (row == null)
@@ -778,7 +782,7 @@ namespace Infragistics.Win.UltraWinGrid
                     other.Invalidate();
                 }
             }
-            if (pane == mPane && row != previous && mChildPane != null)
+            if (pane == mPane && mChildPane != null && (mChildPane.RowsShown == null || mChildPane.RowsShown.ParentRow != (row.IsDataRow ? row : null)))
             {
                 ShowChildren(row.IsDataRow ? row : null);
             }
