@@ -152,18 +152,69 @@ namespace Infragistics.Win.UltraWinExplorerBar
         public UltraExplorerBarItem Item { get; private set; }
     }
 
+    /// <summary>
+    /// Handler of the ActiveGroupChanged event.
+    /// </summary>
     public delegate void ActiveGroupChangedEventHandler(object sender, GroupEventArgs e);
+
+    /// <summary>
+    /// Handler of the ActiveGroupChanging event.
+    /// </summary>
     public delegate void ActiveGroupChangingEventHandler(object sender, CancelableGroupEventArgs e);
+
+    /// <summary>
+    /// Handler of the ContextMenuInitializing event.
+    /// </summary>
     public delegate void ContextMenuInitializingEventHandler(object sender, CancelableContextMenuInitializingEventArgs e);
+
+    /// <summary>
+    /// Handler of the GroupClick event.
+    /// </summary>
     public delegate void GroupClickEventHandler(object sender, GroupEventArgs e);
+
+    /// <summary>
+    /// Handler of the GroupDropped event.
+    /// </summary>
     public delegate void GroupDroppedEventHandler(object sender, GroupDroppedEventArgs e);
+
+    /// <summary>
+    /// Handler of the GroupExitedEditMode event.
+    /// </summary>
     public delegate void GroupExitedEditModeEventHandler(object sender, GroupEventArgs e);
+
+    /// <summary>
+    /// Handler of the GroupExitingEditMode event.
+    /// </summary>
     public delegate void GroupExitingEditModeEventHandler(object sender, CancelableGroupExitingEditModeEventArgs e);
+
+    /// <summary>
+    /// Handler of the GroupRemoving event.
+    /// </summary>
     public delegate void GroupRemovingEventHandler(object sender, CancelableGroupEventArgs e);
+
+    /// <summary>
+    /// Handler of the ItemClick event.
+    /// </summary>
     public delegate void ItemClickEventHandler(object sender, ItemEventArgs e);
+
+    /// <summary>
+    /// Handler of the ItemDropped event.
+    /// </summary>
     public delegate void ItemDroppedEventHandler(object sender, ItemDroppedEventArgs e);
+
+    /// <summary>
+    /// Handler of the ItemExitedEditMode event.
+    /// </summary>
     public delegate void ItemExitedEditModeEventHandler(object sender, ItemEventArgs e);
+
+    /// <summary>
+    /// Handler of the ItemExitingEditMode event.
+    /// </summary>
     public delegate void ItemExitingEditModeEventHandler(object sender, CancelableItemExitingEditModeEventArgs e);
+
+    /// <summary>
+    /// Handler of the ItemRemoving event.
+    /// </summary>
     public delegate void ItemRemovingEventHandler(object sender, CancelableItemEventArgs e);
 
     /// <summary>

@@ -26,6 +26,9 @@ namespace Infragistics.Win.UltraWinGrid
     /// </summary>
     public class InitializeRowEventArgs : EventArgs
     {
+        /// <summary>
+        /// Creates the arguments for row; reInitialize when its data changed.
+        /// </summary>
         public InitializeRowEventArgs(UltraGridRow row, bool reInitialize)
         {
             Row = row;
