@@ -44,7 +44,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>
         /// The grid the layout belongs to, or null.
         /// </summary>
-        internal UltraGridBase Grid { get; private set; }
+        public UltraGridBase Grid { get; private set; }
 
         /// <summary>
         /// The bands: band 0 for the data source's rows, then one per child relation.
