@@ -291,6 +291,16 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
+        /// Adds an unbound column with the given key and header caption.
+        /// </summary>
+        public UltraGridColumn Add(string key, string caption)
+        {
+            UltraGridColumn column = Add(key);
+            column.Header.Caption = caption;
+            return column;
+        }
+
+        /// <summary>
         /// Enumerates the columns.
         /// </summary>
         public ColumnEnumerator GetEnumerator()
