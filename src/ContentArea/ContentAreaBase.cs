@@ -111,6 +111,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea
         public virtual string NameValidationRegex { get; set; }
 
         /// <summary>
+        /// The item the screen shows: its Name.
+        /// </summary>
+        public string Key
+        {
+            get { return Name; }
+        }
+
+        /// <summary>
         /// Level of detail the solution explorer lists the screen's items at.
         /// </summary>
         public decimal ExplorerLevel { get; set; }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionPicker;
-using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Base;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
