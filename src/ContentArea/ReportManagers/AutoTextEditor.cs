@@ -4,18 +4,15 @@ using System.Data;
 using System.Windows.Forms;
 
 using Velneto.RISr2.Configuration;
-using Velneto.RISr2.DataWindow.ContentArea.results;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.Lib.util;
 using Velneto.RISr2.Logging;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.r2Common.Reporting;
-using Velneto.RISr2.r2Common.Services;
 using Velneto.RISr2.r2Common.Utils;
 using r2lib;
 using Infragistics.Win.UltraWinTabControl;
-using ICSharpCode.SharpZipLib.BZip2;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
 {

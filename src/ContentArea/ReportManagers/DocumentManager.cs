@@ -5,9 +5,7 @@ using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.DSDetails;
 using Velneto.RISr2.DataWindow.FormDesigner.Properties;
-using Velneto.RISr2.DataWindow.DataWindowBase.DWPropertyGrid;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
-using Velneto.RISr2.DataWindow.DataWindowBase.Util;
 using WebReferences = Velneto.RISr2.Datastore.WebReference;
 using System.IO;
 using System.Collections.Generic;
@@ -15,11 +13,11 @@ using r2Common.Fields;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.Lib.util;
 using Velneto.RISr2.r2Common.Controls;
-using Velneto.RISr2.DataWindow.ReportingController;
 using Velneto.RISr2.r2Common.Controls.Grids;
 using Velneto.RISr2.r2Common.Utils;
 using Infragistics.Win;
 using System.Drawing;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
 {
@@ -1483,7 +1481,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
 
             this._StudySeriesPicker.InitValues(typeof(WebReferences.StudySeries), "STUDY_SERIES", new DataRow[0], "", 0);
             this.templateManagerMultiSPSPicker1.InitValues(typeof(WebReferences.SPSCodes), "SPS_CODE", new DataRow[0], "", 0);
-            this._RPCodePicker.InitValues(typeof(WebReferences.RPCodes), "RP_CODES", new DataRow[0], "", 0);
+            this._RPCodePicker.InitValues(typeof(WebReferences.RPCodes), "RP_CODE", new DataRow[0], "", 0);
 
             this.templateManagerMultiSPSPicker1.Enabled = false;
             this._StudySeriesPicker.Enabled = false;

@@ -11,12 +11,8 @@ using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.r2Common.Controls;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.Configuration;
-using Velneto.RISr2.CoreServices;
 using Velneto.RISr2.r2Common;
-using Velneto.RISr2.r2Common.Utils.DataManipulation;
-using Velneto.RISr2.r2Common.Utils.GuiComponentInfo;
-using Velneto.RISr2.r2Common.Utils.ReportingInterfaces;
-using Velneto.RISr2.r2Common.Utils.Messaging;
+using TreeView = System.Windows.Forms.TreeView;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportingTree
 {

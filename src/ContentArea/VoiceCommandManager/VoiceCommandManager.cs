@@ -11,7 +11,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.VoiceCommandManager
 
     using Infragistics.Win.UltraWinTree;
 
-    using Velneto.RISr2.DataWindow.FormDesigner.Intercepts;
     using com = Velneto.RISr2.r2Common;
     using Velneto.RISr2.Datastore;
     using Velneto.RISr2.Datastore.WebReference;
