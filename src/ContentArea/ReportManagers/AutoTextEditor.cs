@@ -13,6 +13,7 @@ using Velneto.RISr2.r2Common.Reporting;
 using Velneto.RISr2.r2Common.Utils;
 using r2lib;
 using Infragistics.Win.UltraWinTabControl;
+using ICSharpCode.SharpZipLib.BZip2;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
 {

@@ -59,7 +59,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.VoiceCommandManager
             // The command tool is expected in the application's startup folder.
             String command = System.Windows.Forms.Application.StartupPath + @"\SmIaGraxplorer.exe";
             p = Process.Start(command);
-            p.CloseMainWindow();
         }
 
         public VoiceCommandManager(string fileName)
