@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea
@@ -271,9 +272,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea
         public static List<ContentAreaBase> GetAllContentAreas()
         {
             List<ContentAreaBase> contentAreas = new List<ContentAreaBase>();
-            foreach (Type type in typeof(ContentAreaBase).Assembly.GetTypes())
+            foreach (Type type in LoadableTypes())
             {
-                if (type.IsSubclassOf(typeof(ContentAreaBase)) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+                if (type != null && type.IsSubclassOf(typeof(ContentAreaBase)) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
                 {
                     ContentAreaBase cab = (ContentAreaBase)Activator.CreateInstance(type);
                     if (cab.GroupName == HiddenGroupName || cab.DisplayName.Length == 0)
@@ -287,6 +288,22 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea
                 }
             }
             return contentAreas.OrderBy(cab => cab.DisplayIndex).ThenBy(cab => cab.DisplayName).ToList();
+        }
+
+        /// <summary>
+        /// The program's types; where a type cannot load (the WPF document outline under Mono) its
+        /// entry is null.
+        /// </summary>
+        private static Type[] LoadableTypes()
+        {
+            try
+            {
+                return typeof(ContentAreaBase).Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types;
+            }
         }
 
         /// <summary>

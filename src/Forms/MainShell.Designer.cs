@@ -76,7 +76,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             this.viewToolStripMenuItem1 = new ToolStripMenuItem();
             this.showNavigationMenuToolStripMenuItem = new ToolStripMenuItem();
             this.autoExpandToolStripMenuItem = new ToolStripMenuItem();
-            this.toolStripSeparator15 = new ToolStripSeparator();
             this.helpToolStripMenuItem = new ToolStripMenuItem();
             this.aboutToolStripMenuItem = new ToolStripMenuItem();
             this.unitTestToolStripMenuItem = new ToolStripMenuItem();
@@ -344,8 +343,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             // 
             this.viewToolStripMenuItem1.DropDownItems.AddRange(new ToolStripItem[] {
                 this.showNavigationMenuToolStripMenuItem,
-                this.autoExpandToolStripMenuItem,
-                this.toolStripSeparator15});
+                this.autoExpandToolStripMenuItem});
             this.viewToolStripMenuItem1.Text = "&View";
             this.viewToolStripMenuItem1.DropDownOpening += new System.EventHandler(this.viewToolStripMenuItem1_DropDownOpening);
             this.showNavigationMenuToolStripMenuItem.Text = "Hide Navigation Menu";

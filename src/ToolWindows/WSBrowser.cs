@@ -1382,6 +1382,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
             // 
             this.imageList1.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
             this.imageList1.TransparentColor = System.Drawing.Color.Transparent;
+            this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16));
+            this.imageList1.Images.Add(new System.Drawing.Bitmap(16, 16));
             this.imageList1.Images.SetKeyName(0, "ArrowUpStart.ico");
             this.imageList1.Images.SetKeyName(1, "ArrowLeftStart.ico");
             // 
