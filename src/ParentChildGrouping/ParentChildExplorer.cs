@@ -769,8 +769,12 @@ namespace ParentChildGrouping
         private void InitSubItem(Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers.DocumentManagerMultiSPSPicker wDocumentManagerMultiSPSPicker)
         {
             // With no active row, the first row is activated while the activate handler is
-            // detached, so no save prompt or document reset happens here. This throws on an empty
-            // grid.
+            // detached, so no save prompt or document reset happens here. An empty grid has no
+            // children to show.
+            if (ultraGrid1.Rows.Count == 0)
+            {
+                return;
+            }
             if (ultraGrid1.ActiveRow == null)
             {
                 ultraGrid1.AfterRowActivate -= ultraGrid1_AfterRowActivate;

@@ -261,7 +261,7 @@ insert into coding_scheme (coding_scheme_key, description)
 create table if not exists protocol_table (protocol_table_key numeric primary key, table_name text, main_table_name text, is_view text);
 create sequence if not exists protocol_table_seq start 1000;
 insert into protocol_table (protocol_table_key, table_name, main_table_name, is_view)
-    select * from (values (1, 'SITE_PROT_CONTRAST', 'SPS', 'N'), (2, 'SITE_PROT_RADIATION_DOSE', 'PPS', 'N')) s
+    select * from (values (1, 'SITE_PROT_CONTRAST', 'REQUESTED_PROCEDURE', 'N'), (2, 'SITE_PROT_RADIATION_DOSE', 'SPS/PPS', 'N')) s
     where not exists (select 1 from protocol_table);
 create table if not exists rp_code (rp_code_key numeric primary key);
 create table if not exists sps_code (sps_code_key numeric primary key);

@@ -56,6 +56,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance
         {
         }
 
+        /// <summary>
+        /// Lays the group box and the buttons out against the screen's size when it is shown: a screen
+        /// that sets its own size while its layout is suspended would leave them anchored to the old one.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            ultraGroupBox1.Bounds = new Rectangle(3, 3, ClientSize.Width - 6, ClientSize.Height - 40);
+            AddButton.Top = DeleteButton.Top = ClientSize.Height - 31;
+            base.OnLoad(e);
+        }
+
         private void Add_Click(object sender, EventArgs e)
         {
             mAdding = true;
