@@ -10,10 +10,13 @@ namespace CodeGenerator
     /// <summary>
     /// For each form file given ("DataWindow.&lt;name&gt;.dw.xml" in the working folder) writes
     /// "&lt;file&gt;.cs": a class in namespace DataWindow that builds the form's controls with the
-    /// name, text, position, size and tab index the file holds.
+    /// name, text, position, size and tab index the file holds. A container file (".dwc.xml",
+    /// whose root names no type) becomes a DWContainer.
     /// </summary>
     public static class Program
     {
+        private const string ContainerType = "Velneto.RISr2.DataWindow.DataWindowBase.DWContainer";
+
         public static int Main(string[] args)
         {
             int failures = 0;
@@ -96,7 +99,8 @@ namespace CodeGenerator
 
         private static string TypeName(XElement element)
         {
-            return "global::" + ((string)element.Attribute("type")).Split(',')[0].Trim();
+            string type = (string)element.Attribute("type") ?? ContainerType;
+            return "global::" + type.Split(',')[0].Trim();
         }
 
         private static string Pair(string value)
