@@ -157,7 +157,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             {
                 if (File.Exists(file))
                 {
-                    rds.updateConfigurationFile(file, true, File.ReadAllBytes(file), dialog.ChangeComment);
+                    rds.updateConfigurationFile(file, true, File.ReadAllBytes(file), "DATAWINDOW", dialog.ChangeComment);
                     rds.unlockConfigurationFile(file);
                 }
             }
