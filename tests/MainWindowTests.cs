@@ -29,6 +29,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         {
             string message;
             MainShell shell = TestSupport.Start("admin", "wrong", out message);
+            TestSupport.SignIn("admin", "admin");
 
             Assert.Null(shell);
             Assert.Equal("The user name or password is incorrect.", message);

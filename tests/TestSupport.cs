@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -20,6 +21,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
     internal static class TestSupport
     {
         private static MainShell msMainWindow;
+
 
         /// <summary>
         /// The main window, opened once through the program's start (App's login as admin).
@@ -126,12 +128,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                     return true;
                 }
                 messages.Add((string)text.GetValue(form));
-                List<Button> choices = form.Controls.OfType<Button>().ToList();
-                Button choice = choices.FirstOrDefault(b => buttons.Contains(b.Text)) ?? choices.First();
-                choice.PerformClick();
+                Press(form, buttons);
                 return true;
             });
             return messages;
+        }
+
+        /// <summary>
+        /// Presses the first of the given buttons the form has, else its first button.
+        /// </summary>
+        public static void Press(Form form, params string[] buttons)
+        {
+            List<Button> choices = form.Controls.OfType<Button>().ToList();
+            Button choice = choices.FirstOrDefault(b => buttons.Contains(b.Text)) ?? choices.First();
+            choice.PerformClick();
         }
 
         /// <summary>

@@ -123,9 +123,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                 }
                 else // if the file does not exist in the working directory, keep it when it was changed
                 {
-                    // A file absent after the revert is kept only if its Archive flag shows it was
-                    // written locally.
-                    if ((fa & FileAttributes.Archive) == FileAttributes.Archive)
+                    // A file absent after the revert is kept only if its Normal or Archive flag shows
+                    // it was written locally.
+                    if ((fa & FileAttributes.Normal) == FileAttributes.Normal || (fa & FileAttributes.Archive) == FileAttributes.Archive)
                     {
                         keepFileChanges = true;
                     }
@@ -234,7 +234,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                 }
                 else // if the file does not exist in the working directory, keep it when it was changed
                 {
-                    if ((fa & FileAttributes.Archive) == FileAttributes.Archive)
+                    if ((fa & FileAttributes.Normal) == FileAttributes.Normal || (fa & FileAttributes.Archive) == FileAttributes.Archive)
                     {
                         keepFileChanges = true;
                     }
