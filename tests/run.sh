@@ -10,12 +10,13 @@ if [ -z "$DISPLAY" ]; then
 fi
 [ -f stubs/RisServer/setup-db.sh ] && bash stubs/RisServer/setup-db.sh
 dotnet build tests/Tests.csproj -nologo -v q
-rm -rf /tmp/FormDesignerTests
+work="$PWD/tests/bin/work"
+rm -rf "$work"
 result=$(mktemp)
 # The runner runs from the tests' own folder with the tests' settings, so the program finds its
 # files beside itself.
 cp -n ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/bin/Debug/net48/
-cp tests/bin/Debug/net48/FormDesigner.Tests.dll.config tests/bin/Debug/net48/xunit.console.exe.config
+sed "s#/tmp/FormDesignerTests#$work#" tests/bin/Debug/net48/FormDesigner.Tests.dll.config > tests/bin/Debug/net48/xunit.console.exe.config
 mono tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/FormDesigner.Tests.dll \
     -noappdomain -xml "$result" "$@" || true
 python3 - "$result" <<'PY'
