@@ -523,11 +523,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
                 if (this.ultraGrid1.ActiveRow.Cells.Exists("DOCUMENT_KEY"))
                     if ((decimal)row.Cells["DOCUMENT_KEY"].Value == KEY)
                     {
-                        // The handler is detached so that setting ActiveRow does not run the
-                        // picker reload a second time.
-                        this.ultraGrid1.AfterRowActivate -= new EventHandler(ultraGrid1_AfterRowActivate);
                         this.ultraGrid1.ActiveRow = row;
-                        this.ultraGrid1.AfterRowActivate += new EventHandler(ultraGrid1_AfterRowActivate);
                         row.Selected = true;
                         break;
                     }
