@@ -119,6 +119,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             cab.Dock = DockStyle.Fill;
             tab.TabPage.Controls.Add(cab);
             ultraTabControl1.SelectedTab = tab;
+            cab.PerformLayout();
         }
 
         /// <summary>
@@ -130,7 +131,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         }
 
         /// <summary>
-        /// Saves the screen of the tab and clears its change mark; refused without the save right.
+        /// Saves the screen of the tab and clears its change mark; refused without the save right of
+        /// a screen that names one.
         /// </summary>
         public bool Save(UltraTab tp)
         {
@@ -139,7 +141,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                 return true;
             }
             ContentAreaBase cab = (ContentAreaBase)tp.Tag;
-            if (AuthorizationManager.GetAuthLevelCurrentUser(cab.AccessibleName + ".Save") != AuthorizationManager.AuthorizationLevel.ReadWrite)
+            if (!string.IsNullOrEmpty(cab.AccessibleName)
+                && AuthorizationManager.GetAuthLevelCurrentUser(cab.AccessibleName + ".Save") != AuthorizationManager.AuthorizationLevel.ReadWrite)
             {
                 MessageBoxCS.Show("You do not have permissions to save this screen.", "Vue RIS");
                 return false;
