@@ -958,18 +958,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
         }
 
         /// <summary>
-        /// A copy is filled so that the fetch leaves the bound dataset and grids untouched. It
-        /// returns null when no series row applies.
+        /// The members of the selected series as the screen holds them (unsaved changes included),
+        /// in a table of their own that leaves the bound dataset and grids untouched. It returns
+        /// null when no series row applies.
         /// </summary>
         private DataTable getMemberStudiesForTheSeriesCurrentlySelectedInTheGrid()
         {
-            StudySeries _series;
-
-            //
-            // Works on a copy of the series dataset.
-            // 
-            _series = (StudySeries) dsSeries.Copy();
-
             //
             // Finds the series pkey.
             //
@@ -990,12 +984,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
                 return null;
             }
 
-            // Fills the dataset.
-            //
-            RISDataStore.getInstance().getLookupTable(_series, _series.STUDY_SERIES, _series.STUDY_SERIES.STUDY_SERIES_KEYColumn,
-                                                      selectedSeriesKey);
-
-            return _series.STUDY_SERIES_ITEM;
+            return new DataView(dtSeriesMembers, dsSeries_KeyColumn_Name + s_EQUALS + selectedSeriesKey, string.Empty,
+                                DataViewRowState.CurrentRows).ToTable();
         }
 
         /// <summary>
@@ -1800,6 +1790,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
             int sequenceNumber = 1;
             DataView kDataView = new DataView();
             kDataView.Table = dtSeriesMembers;
+            // Renumbering in sequence order keeps the members' order.
+            kDataView.Sort = dsSeriesMembers_SequenceNumberColumn_Name;
 
             DataTable kDataTable = getMemberStudiesForTheSeriesCurrentlySelectedInTheGrid();
             for (int i = 0; i < kDataTable.Rows.Count; i++)
@@ -2214,6 +2206,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
         private void connectSeriesMembersViewToModel()
         {
             dvuSeriesMembersGrid = new DataView(dsSeries.STUDY_SERIES_ITEM);
+            // The code-and-description column is added before binding, so the grid has it from the start.
+            if (!dsSeries.STUDY_SERIES_ITEM.Columns.Contains(s_SERIES_MEMBER_CONCAT_COLUMN_NAME))
+            {
+                dsSeries.STUDY_SERIES_ITEM.Columns.Add(s_SERIES_MEMBER_CONCAT_COLUMN_NAME, typeof(string));
+            }
             ugridSeriesMembers.DataSource = dvuSeriesMembersGrid;
         }
 

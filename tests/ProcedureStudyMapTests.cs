@@ -1,0 +1,295 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinTabControl;
+using Velneto.RISr2.Datastore;
+using Velneto.RISr2.Datastore.WebReference;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers;
+using Xunit;
+
+namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
+{
+    [Collection("RIS server")]
+    public class ProcedureStudyMapTests
+    {
+        private readonly string mTag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+
+        [Fact]
+        public void ProcedureCodesAreAddedChangedAndDeletedOnTheServer()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Procedure (PPS) codes");
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+
+            AddRow(screen, "CODE", "P" + mTag, "DESCRIPTION", "Knee MR", "VERSION", 1m);
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal("Knee MR", Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
+
+            RowOf(grid, "CODE", "P" + mTag).Cells["DESCRIPTION"].Value = "Knee MR with contrast";
+            grid.UpdateData();
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal("Knee MR with contrast", Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
+
+            RowOf(grid, "CODE", "P" + mTag).Selected = true;
+            TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "DeleteButton").PerformClick(), "Yes");
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.DoesNotContain(Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE), r => Equals(r["CODE"], "P" + mTag));
+        }
+
+        [Fact]
+        public void ACodeRepeatedInItsSchemeOrAnInvalidValueIsNotSaved()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Procedure (PPS) codes");
+            AddRow(screen, "CODE", "Q" + mTag, "DESCRIPTION", "First", "VERSION", 1m);
+            Assert.True(TestSupport.MainWindow.Save());
+
+            DataRow repeated = AddRow(screen, "CODE", "q" + mTag.ToLowerInvariant(), "DESCRIPTION", "Second", "VERSION", 0m);
+            Assert.False(TestSupport.MainWindow.Save());
+            Assert.Equal("This Code and Coding Scheme combination already exists.", repeated.GetColumnError("CODE"));
+            Assert.Equal("Must be greater than 0.", repeated.GetColumnError("VERSION"));
+            Assert.Single(Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE), r => ("Q" + mTag).Equals(r["CODE"] as string, StringComparison.OrdinalIgnoreCase));
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+
+            screen = TestSupport.OpenScreen("Study Group (RP) codes");
+            AddRow(screen, "CODE", "G" + mTag, "DESCRIPTION", "Group");
+            Assert.True(TestSupport.MainWindow.Save());
+            repeated = AddRow(screen, "DESCRIPTION", "Group again", "MAX_NUMBER_OF_SPS", 12m, "CODE", "G" + mTag);
+            Assert.False(TestSupport.MainWindow.Save());
+            Assert.Equal("This Code and Coding Scheme combination already exists.", repeated.GetColumnError("CODE"));
+            Assert.Equal("Must be a single digit.", repeated.GetColumnError("MAX_NUMBER_OF_SPS"));
+            Assert.Single(Rows<RPCodes.RP_CODERow>(Load<RPCodes>().RP_CODE), r => Equals(r["CODE"], "G" + mTag));
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+        }
+
+        [Fact]
+        public void StudyGroupCodesAreAddedAndDeletedOnTheServer()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Study Group (RP) codes");
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+
+            AddRow(screen, "CODE", "A" + mTag, "DESCRIPTION", "Head", "SORT_ORDER", 2m);
+            AddRow(screen, "CODE", "B" + mTag, "DESCRIPTION", "Knee", "MAX_NUMBER_OF_SPS", 3m);
+            Assert.True(TestSupport.MainWindow.Save());
+            RPCodes.RP_CODERow[] saved = Rows<RPCodes.RP_CODERow>(Load<RPCodes>().RP_CODE);
+            Assert.Equal(2m, saved.Single(r => Equals(r["CODE"], "A" + mTag)).SORT_ORDER);
+            Assert.Equal(3m, saved.Single(r => Equals(r["CODE"], "B" + mTag)).MAX_NUMBER_OF_SPS);
+
+            RowOf(grid, "CODE", "A" + mTag).Selected = true;
+            TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "DeleteButton").PerformClick(), "Yes");
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(new[] { "B" + mTag }, Rows<RPCodes.RP_CODERow>(Load<RPCodes>().RP_CODE).Select(r => r["CODE"] as string).Where(c => c != null && c.EndsWith(mTag)));
+        }
+
+        [Fact]
+        public void StudiesAreLinkedToAndUnlinkedFromAStudyGroup()
+        {
+            decimal group = NewRPCode("R" + mTag);
+            decimal[] studies = { NewSPSCode("S1" + mTag), NewSPSCode("S2" + mTag) };
+
+            ContentAreaBase screen = TestSupport.OpenScreen("Study Group (RP) map");
+            Pick(screen, "RP_CODE_KEY", group, "SPS Codes", true, studies);
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(studies, Rows<ProcedurePlan.RP_PLANRow>(Load<ProcedurePlan>().RP_PLAN).Where(r => r.RP_CODE_KEY == group).Select(r => r.SPS_CODE_KEY).OrderBy(k => k));
+
+            Pick(screen, "RP_CODE_KEY", group, "SPS Codes", false, studies[0]);
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(new[] { studies[1] }, Rows<ProcedurePlan.RP_PLANRow>(Load<ProcedurePlan>().RP_PLAN).Where(r => r.RP_CODE_KEY == group).Select(r => r.SPS_CODE_KEY));
+        }
+
+        [Fact]
+        public void ADeletedStudyGroupTakesItsLinksAlong()
+        {
+            decimal group = NewRPCode("D" + mTag);
+            decimal study = NewSPSCode("T" + mTag);
+            Pick(TestSupport.OpenScreen("Study Group (RP) map"), "RP_CODE_KEY", group, "SPS Codes", true, study);
+            Assert.True(TestSupport.MainWindow.Save());
+
+            ContentAreaBase screen = TestSupport.OpenScreen("Study Group (RP) codes");
+            RowOf(TestSupport.Field<UltraGrid>(screen, "ultraGrid1"), "CODE", "D" + mTag).Selected = true;
+            TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "DeleteButton").PerformClick(), "Yes");
+            Assert.True(TestSupport.MainWindow.Save());
+
+            Assert.DoesNotContain(Rows<ProcedurePlan.RP_PLANRow>(Load<ProcedurePlan>().RP_PLAN), r => r.SPS_CODE_KEY == study);
+            Assert.Contains(Rows<SPSCodes.SPS_CODERow>(Load<SPSCodes>().SPS_CODE), r => r.SPS_CODE_KEY == study);
+        }
+
+        [Fact]
+        public void ProceduresAreLinkedToAStudy()
+        {
+            decimal study = NewSPSCode("U" + mTag);
+            ProcedureCodes codes = new ProcedureCodes();
+            ProcedureCodes.PROCEDURE_CODERow procedure = codes.PROCEDURE_CODE.NewPROCEDURE_CODERow();
+            procedure.CODE = "V" + mTag;
+            procedure.DESCRIPTION = "Procedure " + mTag;
+            procedure.VERSION = 1;
+            codes.PROCEDURE_CODE.AddPROCEDURE_CODERow(procedure);
+            RISDataStore.getInstance().updateLookupTable(codes);
+
+            Pick(TestSupport.OpenScreen("Study (SPS) to Procedure map"), "SPS_CODE_KEY", study, "PPS Codes", true, procedure.PROCEDURE_CODE_KEY);
+            Assert.True(TestSupport.MainWindow.Save());
+
+            Assert.Equal(new[] { procedure.PROCEDURE_CODE_KEY }, Rows<ProcedurePlan.SPS_PLANRow>(Load<ProcedurePlan>().SPS_PLAN).Where(r => r.SPS_CODE_KEY == study).Select(r => r.PROCEDURE_CODE_KEY));
+        }
+
+        [Fact]
+        public void StudiesAreLinkedToAProtocolTable()
+        {
+            decimal study = NewSPSCode("W" + mTag);
+            decimal table = Rows<ProtocolTable.PROTOCOL_TABLERow>(Load<ProtocolTable>().PROTOCOL_TABLE).First(r => r.MAIN_TABLE_NAME == "REQUESTED_PROCEDURE").PROTOCOL_TABLE_KEY;
+
+            Pick(TestSupport.OpenScreen("Study to Protocol retrieval map"), "PROTOCOL_TABLE_KEY", table, "SPS Codes", true, study);
+            Assert.True(TestSupport.MainWindow.Save());
+
+            Assert.Equal(new[] { table }, Rows<ProtocolTable.PROTOCOL_TABLE_X_SPS_CODERow>(Load<ProtocolTable>().PROTOCOL_TABLE_X_SPS_CODE).Where(r => r.SPS_CODE_KEY == study).Select(r => r.PROTOCOL_TABLE_KEY));
+        }
+
+        [Fact]
+        public void ASeriesIsMadeOfOrderedStudies()
+        {
+            decimal[] studies = { NewSPSCode("X1" + mTag), NewSPSCode("X2" + mTag) };
+            ContentAreaBase screen = TestSupport.OpenScreen("Series editor");
+            UltraGrid series = TestSupport.Field<UltraGrid>(screen, "ugridSeries");
+            UltraGrid all = TestSupport.Field<UltraGrid>(screen, "ugridStudies");
+            UltraGrid members = TestSupport.Field<UltraGrid>(screen, "ugridSeriesMembers");
+
+            TestSupport.Field<Button>(screen, "btnNewSeries").PerformClick();
+            series.ActiveRow.Cells["NAME"].Value = "Series " + mTag;
+            series.UpdateData();
+            foreach (decimal study in studies)
+            {
+                UltraGridRow row = RowOf(all, "SPS_CODE_KEY", study);
+                all.ActiveRow = row;
+                row.Selected = true;
+                TestSupport.Field<Button>(screen, "btnAddStudy").PerformClick();
+            }
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(studies, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
+
+            RowOf(series, "NAME", "Series " + mTag).Activate();
+            RowOf(series, "NAME", "Series " + mTag).Selected = true;
+            members.Selected.Rows.Clear();
+            RowOf(members, "SPS_CODE_KEY", studies[1]).Activate();
+            RowOf(members, "SPS_CODE_KEY", studies[1]).Selected = true;
+            TestSupport.Field<Button>(screen, "btnMoveUp").PerformClick();
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(new[] { studies[1], studies[0] }, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
+
+            RowOf(series, "NAME", "Series " + mTag).Activate();
+            RowOf(series, "NAME", "Series " + mTag).Selected = true;
+            members.Selected.Rows.Clear();
+            RowOf(members, "SPS_CODE_KEY", studies[1]).Activate();
+            RowOf(members, "SPS_CODE_KEY", studies[1]).Selected = true;
+            TestSupport.Field<Button>(screen, "btnRemoveStudy").PerformClick();
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(new[] { studies[0] }, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
+            Assert.Equal(1m, Items("Series " + mTag).Single().SEQUENCE_ID);
+        }
+
+        [Fact]
+        public void ASeriesRepeatingTheNameOfAnotherIsNotSaved()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Series editor");
+            UltraGrid series = TestSupport.Field<UltraGrid>(screen, "ugridSeries");
+            TestSupport.Field<Button>(screen, "btnNewSeries").PerformClick();
+            series.ActiveRow.Cells["NAME"].Value = "Twin " + mTag;
+            series.UpdateData();
+            Assert.True(TestSupport.MainWindow.Save());
+
+            TestSupport.Field<Button>(screen, "btnNewSeries").PerformClick();
+            var messages = TestSupport.AnswerMessages(() =>
+            {
+                series.ActiveRow.Cells["NAME"].Value = "Twin " + mTag;
+                series.UpdateData();
+                Assert.False(TestSupport.MainWindow.Save());
+            }, "OK");
+
+            Assert.Contains("Please resolve duplicate Series names before proceeding.", messages);
+            Assert.Single(Rows<StudySeries.STUDY_SERIESRow>(Load<StudySeries>().STUDY_SERIES), r => r.NAME == "Twin " + mTag);
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+        }
+
+        /// <summary>
+        /// Clicks Add on the code screen and types the values (column, value, column, value ...) into the new row.
+        /// </summary>
+        private static DataRow AddRow(ContentAreaBase screen, params object[] values)
+        {
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+            TestSupport.Field<Button>(screen, "AddButton").PerformClick();
+            UltraGridRow row = grid.ActiveRow;
+            for (int i = 0; i < values.Length; i += 2)
+            {
+                row.Cells[(string)values[i]].Value = values[i + 1];
+            }
+            grid.UpdateData();
+            return ((DataRowView)row.ListObject).Row;
+        }
+
+        /// <summary>
+        /// Opens the parent row of that key on a map screen and moves the child rows of those keys
+        /// into (or out of) its list on the named tab, as the picker's buttons do.
+        /// </summary>
+        private static void Pick(ContentAreaBase screen, string parentKeyColumn, decimal parentKey, string tab, bool add, params decimal[] childKeys)
+        {
+            Control explorer = TestSupport.Field<Control>(screen, "parentChildExplorer1");
+            UltraGrid parents = TestSupport.Field<UltraGrid>(explorer, "ultraGrid1");
+            parents.ActiveRow = RowOf(parents, parentKeyColumn, parentKey);
+            TestSupport.Invoke(explorer, "openToolStripMenuItem_Click", parents, EventArgs.Empty);
+            UltraTab page = TestSupport.Field<UltraTabControl>(explorer, "ultraTabControl1").Tabs[tab];
+            DocumentManagerMultiSPSPicker picker = (DocumentManagerMultiSPSPicker)page.TabPage.Controls[0];
+            UltraGrid list = TestSupport.Field<UltraGrid>(picker, add ? "mSourceGrid" : "mTargetGrid");
+            list.Selected.Rows.Clear();
+            string keyColumn = ((DataRowView)list.Rows[0].ListObject).Row.Table.PrimaryKey[0].ColumnName;
+            foreach (decimal key in childKeys)
+            {
+                list.Selected.Rows.Add(RowOf(list, keyColumn, key));
+            }
+            TestSupport.Invoke(picker, add ? "btnAdd_Click" : "btnRemove_Click", null, EventArgs.Empty);
+        }
+
+        private static UltraGridRow RowOf(UltraGrid grid, string column, object value)
+        {
+            return grid.Rows.Single(r => r.ListObject is DataRowView && Equals(((DataRowView)r.ListObject).Row[column], value));
+        }
+
+        private static decimal NewRPCode(string code)
+        {
+            RPCodes codes = new RPCodes();
+            RPCodes.RP_CODERow row = codes.RP_CODE.AddRP_CODERow(code, "Group " + code, 1, null, 1, 1, "N", "Y", DateTime.Now);
+            RISDataStore.getInstance().updateLookupTable(codes);
+            return row.RP_CODE_KEY;
+        }
+
+        private static decimal NewSPSCode(string code)
+        {
+            SPSCodes codes = new SPSCodes();
+            SPSCodes.SPS_CODERow row = codes.SPS_CODE.NewSPS_CODERow();
+            row.CODE = code;
+            row.DESCRIPTION = "Study " + code;
+            codes.SPS_CODE.AddSPS_CODERow(row);
+            RISDataStore.getInstance().updateLookupTable(codes);
+            return row.SPS_CODE_KEY;
+        }
+
+        private static StudySeries.STUDY_SERIES_ITEMRow[] Items(string seriesName)
+        {
+            StudySeries series = Load<StudySeries>();
+            decimal key = Rows<StudySeries.STUDY_SERIESRow>(series.STUDY_SERIES).Single(r => r.NAME == seriesName).STUDY_SERIES_KEY;
+            return Rows<StudySeries.STUDY_SERIES_ITEMRow>(series.STUDY_SERIES_ITEM).Where(i => i.STUDY_SERIES_KEY == key).OrderBy(i => i.SEQUENCE_ID).ToArray();
+        }
+
+        private static T[] Rows<T>(DataTable table) where T : DataRow
+        {
+            return table.Rows.Cast<T>().ToArray();
+        }
+
+        private static T Load<T>() where T : DataSet, new()
+        {
+            T ds = new T();
+            RISDataStore.getInstance().clearLookupTable(ds.DataSetName);
+            RISDataStore.getInstance().loadLookupTable(ds);
+            return ds;
+        }
+    }
+}
