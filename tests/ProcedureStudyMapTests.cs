@@ -25,17 +25,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
             AddRow(screen, "CODE", "P" + mTag, "DESCRIPTION", "Knee MR", "VERSION", 1m);
             Assert.True(TestSupport.MainWindow.Save());
-            Assert.Equal("Knee MR", Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
+            Assert.Equal("Knee MR", Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
 
             RowOf(grid, "CODE", "P" + mTag).Cells["DESCRIPTION"].Value = "Knee MR with contrast";
             grid.UpdateData();
             Assert.True(TestSupport.MainWindow.Save());
-            Assert.Equal("Knee MR with contrast", Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
+            Assert.Equal("Knee MR with contrast", Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
 
             RowOf(grid, "CODE", "P" + mTag).Selected = true;
             TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "DeleteButton").PerformClick(), "Yes");
             Assert.True(TestSupport.MainWindow.Save());
-            Assert.DoesNotContain(Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE), r => Equals(r["CODE"], "P" + mTag));
+            Assert.DoesNotContain(Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE), r => Equals(r["CODE"], "P" + mTag));
         }
 
         [Fact]
@@ -49,7 +49,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.False(TestSupport.MainWindow.Save());
             Assert.Equal("This Code and Coding Scheme combination already exists.", repeated.GetColumnError("CODE"));
             Assert.Equal("Must be greater than 0.", repeated.GetColumnError("VERSION"));
-            Assert.Single(Rows<ProcedureCodes.PROCEDURE_CODERow>(Load<ProcedureCodes>().PROCEDURE_CODE), r => ("Q" + mTag).Equals(r["CODE"] as string, StringComparison.OrdinalIgnoreCase));
+            Assert.Single(Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE), r => ("Q" + mTag).Equals(r["CODE"] as string, StringComparison.OrdinalIgnoreCase));
             TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
 
             screen = TestSupport.OpenScreen("Study Group (RP) codes");
@@ -59,7 +59,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.False(TestSupport.MainWindow.Save());
             Assert.Equal("This Code and Coding Scheme combination already exists.", repeated.GetColumnError("CODE"));
             Assert.Equal("Must be a single digit.", repeated.GetColumnError("MAX_NUMBER_OF_SPS"));
-            Assert.Single(Rows<RPCodes.RP_CODERow>(Load<RPCodes>().RP_CODE), r => Equals(r["CODE"], "G" + mTag));
+            Assert.Single(Saved<RPCodes.RP_CODERow>(new RPCodes().RP_CODE), r => Equals(r["CODE"], "G" + mTag));
             TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
         }
 
@@ -72,14 +72,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             AddRow(screen, "CODE", "A" + mTag, "DESCRIPTION", "Head", "SORT_ORDER", 2m);
             AddRow(screen, "CODE", "B" + mTag, "DESCRIPTION", "Knee", "MAX_NUMBER_OF_SPS", 3m);
             Assert.True(TestSupport.MainWindow.Save());
-            RPCodes.RP_CODERow[] saved = Rows<RPCodes.RP_CODERow>(Load<RPCodes>().RP_CODE);
+            RPCodes.RP_CODERow[] saved = Saved<RPCodes.RP_CODERow>(new RPCodes().RP_CODE);
             Assert.Equal(2m, saved.Single(r => Equals(r["CODE"], "A" + mTag)).SORT_ORDER);
             Assert.Equal(3m, saved.Single(r => Equals(r["CODE"], "B" + mTag)).MAX_NUMBER_OF_SPS);
 
             RowOf(grid, "CODE", "A" + mTag).Selected = true;
             TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "DeleteButton").PerformClick(), "Yes");
             Assert.True(TestSupport.MainWindow.Save());
-            Assert.Equal(new[] { "B" + mTag }, Rows<RPCodes.RP_CODERow>(Load<RPCodes>().RP_CODE).Select(r => r["CODE"] as string).Where(c => c != null && c.EndsWith(mTag)));
+            Assert.Equal(new[] { "B" + mTag }, Saved<RPCodes.RP_CODERow>(new RPCodes().RP_CODE).Select(r => r["CODE"] as string).Where(c => c != null && c.EndsWith(mTag)));
         }
 
         [Fact]
@@ -91,11 +91,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             ContentAreaBase screen = TestSupport.OpenScreen("Study Group (RP) map");
             Pick(screen, "RP_CODE_KEY", group, "SPS Codes", true, studies);
             Assert.True(TestSupport.MainWindow.Save());
-            Assert.Equal(studies, Rows<ProcedurePlan.RP_PLANRow>(Load<ProcedurePlan>().RP_PLAN).Where(r => r.RP_CODE_KEY == group).Select(r => r.SPS_CODE_KEY).OrderBy(k => k));
+            Assert.Equal(studies, Saved<ProcedurePlan.RP_PLANRow>(new ProcedurePlan().RP_PLAN).Where(r => r.RP_CODE_KEY == group).Select(r => r.SPS_CODE_KEY).OrderBy(k => k));
 
             Pick(screen, "RP_CODE_KEY", group, "SPS Codes", false, studies[0]);
             Assert.True(TestSupport.MainWindow.Save());
-            Assert.Equal(new[] { studies[1] }, Rows<ProcedurePlan.RP_PLANRow>(Load<ProcedurePlan>().RP_PLAN).Where(r => r.RP_CODE_KEY == group).Select(r => r.SPS_CODE_KEY));
+            Assert.Equal(new[] { studies[1] }, Saved<ProcedurePlan.RP_PLANRow>(new ProcedurePlan().RP_PLAN).Where(r => r.RP_CODE_KEY == group).Select(r => r.SPS_CODE_KEY));
         }
 
         [Fact]
@@ -111,8 +111,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "DeleteButton").PerformClick(), "Yes");
             Assert.True(TestSupport.MainWindow.Save());
 
-            Assert.DoesNotContain(Rows<ProcedurePlan.RP_PLANRow>(Load<ProcedurePlan>().RP_PLAN), r => r.SPS_CODE_KEY == study);
-            Assert.Contains(Rows<SPSCodes.SPS_CODERow>(Load<SPSCodes>().SPS_CODE), r => r.SPS_CODE_KEY == study);
+            Assert.DoesNotContain(Saved<ProcedurePlan.RP_PLANRow>(new ProcedurePlan().RP_PLAN), r => r.SPS_CODE_KEY == study);
+            Assert.Contains(Saved<SPSCodes.SPS_CODERow>(new SPSCodes().SPS_CODE), r => r.SPS_CODE_KEY == study);
         }
 
         [Fact]
@@ -130,19 +130,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Pick(TestSupport.OpenScreen("Study (SPS) to Procedure map"), "SPS_CODE_KEY", study, "PPS Codes", true, procedure.PROCEDURE_CODE_KEY);
             Assert.True(TestSupport.MainWindow.Save());
 
-            Assert.Equal(new[] { procedure.PROCEDURE_CODE_KEY }, Rows<ProcedurePlan.SPS_PLANRow>(Load<ProcedurePlan>().SPS_PLAN).Where(r => r.SPS_CODE_KEY == study).Select(r => r.PROCEDURE_CODE_KEY));
+            Assert.Equal(new[] { procedure.PROCEDURE_CODE_KEY }, Saved<ProcedurePlan.SPS_PLANRow>(new ProcedurePlan().SPS_PLAN).Where(r => r.SPS_CODE_KEY == study).Select(r => r.PROCEDURE_CODE_KEY));
         }
 
         [Fact]
         public void StudiesAreLinkedToAProtocolTable()
         {
             decimal study = NewSPSCode("W" + mTag);
-            decimal table = Rows<ProtocolTable.PROTOCOL_TABLERow>(Load<ProtocolTable>().PROTOCOL_TABLE).First(r => r.MAIN_TABLE_NAME == "REQUESTED_PROCEDURE").PROTOCOL_TABLE_KEY;
+            decimal table = Saved<ProtocolTable.PROTOCOL_TABLERow>(new ProtocolTable().PROTOCOL_TABLE).First(r => r.MAIN_TABLE_NAME == "REQUESTED_PROCEDURE").PROTOCOL_TABLE_KEY;
 
             Pick(TestSupport.OpenScreen("Study to Protocol retrieval map"), "PROTOCOL_TABLE_KEY", table, "SPS Codes", true, study);
             Assert.True(TestSupport.MainWindow.Save());
 
-            Assert.Equal(new[] { table }, Rows<ProtocolTable.PROTOCOL_TABLE_X_SPS_CODERow>(Load<ProtocolTable>().PROTOCOL_TABLE_X_SPS_CODE).Where(r => r.SPS_CODE_KEY == study).Select(r => r.PROTOCOL_TABLE_KEY));
+            Assert.Equal(new[] { table }, Saved<ProtocolTable.PROTOCOL_TABLE_X_SPS_CODERow>(new ProtocolTable().PROTOCOL_TABLE_X_SPS_CODE).Where(r => r.SPS_CODE_KEY == study).Select(r => r.PROTOCOL_TABLE_KEY));
         }
 
         [Fact]
@@ -206,7 +206,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             }, "OK");
 
             Assert.Contains("Please resolve duplicate Series names before proceeding.", messages);
-            Assert.Single(Rows<StudySeries.STUDY_SERIESRow>(Load<StudySeries>().STUDY_SERIES), r => r.NAME == "Twin " + mTag);
+            Assert.Single(Saved<StudySeries.STUDY_SERIESRow>(new StudySeries().STUDY_SERIES), r => r.NAME == "Twin " + mTag);
             TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
         }
 
@@ -274,22 +274,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         private static StudySeries.STUDY_SERIES_ITEMRow[] Items(string seriesName)
         {
-            StudySeries series = Load<StudySeries>();
-            decimal key = Rows<StudySeries.STUDY_SERIESRow>(series.STUDY_SERIES).Single(r => r.NAME == seriesName).STUDY_SERIES_KEY;
-            return Rows<StudySeries.STUDY_SERIES_ITEMRow>(series.STUDY_SERIES_ITEM).Where(i => i.STUDY_SERIES_KEY == key).OrderBy(i => i.SEQUENCE_ID).ToArray();
+            StudySeries series = new StudySeries();
+            decimal key = Saved<StudySeries.STUDY_SERIESRow>(series.STUDY_SERIES).Single(r => r.NAME == seriesName).STUDY_SERIES_KEY;
+            return series.STUDY_SERIES_ITEM.Rows.Cast<StudySeries.STUDY_SERIES_ITEMRow>().Where(i => i.STUDY_SERIES_KEY == key).OrderBy(i => i.SEQUENCE_ID).ToArray();
         }
 
-        private static T[] Rows<T>(DataTable table) where T : DataRow
+        /// <summary>
+        /// The rows of the table as the server holds them now (its DataSet read again).
+        /// </summary>
+        private static T[] Saved<T>(DataTable table) where T : DataRow
         {
+            RISDataStore.getInstance().clearLookupTable(table.DataSet.DataSetName);
+            RISDataStore.getInstance().loadLookupTable(table.DataSet);
             return table.Rows.Cast<T>().ToArray();
-        }
-
-        private static T Load<T>() where T : DataSet, new()
-        {
-            T ds = new T();
-            RISDataStore.getInstance().clearLookupTable(ds.DataSetName);
-            RISDataStore.getInstance().loadLookupTable(ds);
-            return ds;
         }
     }
 }
