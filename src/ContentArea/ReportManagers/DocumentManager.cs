@@ -601,6 +601,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
         /// </summary>
         private void ultraGrid1_AfterRowActivate(object sender, EventArgs e)
         {
+            if (ultraGrid1.ActiveRow == null)
+                return;
             if (ultraGrid1.ActiveRow.IsTemplateAddRow || ultraGrid1.ActiveRow.IsAddRow)
                 DisableItems();
             else
