@@ -100,6 +100,22 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         #region Tabs
 
         /// <summary>
+        /// Creates the second window, the one without the dock panes, that tabs are undocked
+        /// into, the first time a tab is undocked; it stays, hidden while it holds no tab.
+        /// </summary>
+        private void CreateSecondShell(object sender, EventArgs e)
+        {
+            if (ultraDockManager1.Visible && GetSecondShell() == null)
+            {
+                MainShell second = new MainShell();
+                second.ultraDockManager1.Visible = false;
+                second.dockToolStripMenuItem.Visible = true;
+                second.Show();
+                second.Hide();
+            }
+        }
+
+        /// <summary>
         /// Opens the screen in a new tab titled "name - suffix" and selects it. A screen that still
         /// has to be saved once is removed from the solution explorer if its tab closes unsaved.
         /// </summary>

@@ -392,6 +392,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             this.closeAllToolStripMenuItem.Click += new System.EventHandler(this.closeAllToolStripMenuItem_Click);
             this.unDockToolStripMenuItem.Text = "Open in New Window";
             this.unDockToolStripMenuItem.Visible = false;
+            this.unDockToolStripMenuItem.Click += new System.EventHandler(this.CreateSecondShell);
             this.unDockToolStripMenuItem.Click += new System.EventHandler(this.unDockToolStripMenuItem_Click);
             this.dockToolStripMenuItem.Text = "Move to Main Window";
             this.dockToolStripMenuItem.Visible = false;
@@ -574,6 +575,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             solutionButtons.Controls.AddRange(new Control[] { this.btnNew, this.linkLabel1, this.btnNew2, this.btnShowLevel, this.cbxShowLevel });
             this.solutionExplorer1.Dock = DockStyle.Fill;
             this.solutionExplorer1.Name = "solutionExplorer1";
+            this.solutionExplorer1.DoOpenNewWindow += new TreeNodeMouseClickEventHandler(this.CreateSecondShell);
             this.tabSol.Controls.Add(this.solutionExplorer1);
             this.tabSol.Controls.Add(solutionButtons);
             this.tabSol.Name = "tabSol";
