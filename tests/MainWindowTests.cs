@@ -66,6 +66,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void TheNavigationMenuIsHiddenAndShownAgain()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            ToolStripMenuItem item = TestSupport.Field<ToolStripMenuItem>(shell, "showNavigationMenuToolStripMenuItem");
+            var docks = TestSupport.Field<Infragistics.Win.UltraWinDock.UltraDockManager>(shell, "ultraDockManager1");
+
+            item.PerformClick();
+            Assert.Equal("Show Navigation Menu", item.Text);
+            Assert.Null(docks.FlyoutPane);
+            item.PerformClick();
+            Assert.Equal("Hide Navigation Menu", item.Text);
+        }
+
+        [Fact]
         public void ProcedureStepStatusesAreAddedChangedAndDeletedOnTheServer()
         {
             ContentAreaBase screen = TestSupport.OpenScreen("Procedure Step Status");

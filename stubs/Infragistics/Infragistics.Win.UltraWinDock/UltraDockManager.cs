@@ -160,7 +160,8 @@ namespace Infragistics.Win.UltraWinDock
         }
 
         /// <summary>
-        /// Pins or unpins a dock area and reports it through PropertyChanged.
+        /// Pins or unpins a dock area and reports it through PropertyChanged; an area just unpinned
+        /// is still flown out when that is reported, as it slides away only afterwards.
         /// </summary>
         internal void SetPinned(DockAreaPane area, bool pinned)
         {
@@ -174,6 +175,14 @@ namespace Infragistics.Win.UltraWinDock
             }
             area.Pinned = pinned;
             PaneChanged();
+            if (!pinned && mHostControl != null)
+            {
+                foreach (DockableControlPane pane in area.ControlPanes)
+                {
+                    FlyOut(pane, FindOrCreateTabArea(area.DockStyle));
+                    break;
+                }
+            }
             if (PropertyChanged != null)
             {
                 PropChangeInfo change = new PropChangeInfo("Pinned", null);
