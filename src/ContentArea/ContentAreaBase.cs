@@ -37,6 +37,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea
             GroupName = "";
             Suffix = "";
             AllowNew = true;
+            NameValidationRegex = @"^([_a-z][\w-\.]*)$";
         }
 
         #region Properties
@@ -107,7 +108,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea
         public string NewNameMask { get; set; }
 
         /// <summary>
-        /// Regular expression a new item's name must match.
+        /// Regular expression a new item's name must match; by default a name that starts with a
+        /// letter or underscore.
         /// </summary>
         public virtual string NameValidationRegex { get; set; }
 
