@@ -108,11 +108,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
 
         #region Component names
 
+        /// <summary>
+        /// Gives a new control its component name; text and list boxes start empty rather than
+        /// showing that name as text.
+        /// </summary>
         private void OnComponentAdded(object sender, ComponentEventArgs e)
         {
             Control loControl = e.Component as Control;
-            if (loControl != null && loControl.Site != null && loControl.Name != loControl.Site.Name)
-                loControl.Name = loControl.Site.Name;
+            if (loControl != null && loControl.Site != null)
+            {
+                if (loControl.Name != loControl.Site.Name)
+                    loControl.Name = loControl.Site.Name;
+                if ((loControl is TextBoxBase || loControl is ListControl) && loControl.Text == loControl.Site.Name)
+                    loControl.Text = "";
+            }
             OnComponentChanged(sender, e);
         }
 

@@ -43,8 +43,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Toolbox
             Control loControl = lrgComponents.Length > 0 ? lrgComponents[0] as Control : null;
             if (loControl == null)
                 return lrgComponents;
-            if (mType != ControlType.CheckBox && mType != ControlType.RadioButton)
-                loControl.Text = "";
             switch (mType)
             {
                 case ControlType.Date:
