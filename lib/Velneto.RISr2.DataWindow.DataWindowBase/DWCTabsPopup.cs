@@ -27,13 +27,17 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
         public DWCTabsPopup()
         {
             Size = new Size(520, 230);
+            lstTabs.Name = "lstTabs";
+            cmbDataWindows.Name = "cmbDataWindows";
+            cmbDefault.Name = "cmbDefault";
+            txtController.Name = "txtController";
             AddLabel("Data windows shown as tabs:", 0, 0);
             lstTabs.SetBounds(0, 18, 300, 150);
             lstTabs.SelectedIndexChanged += new EventHandler(lstTabs_SelectedIndexChanged);
             Controls.Add(lstTabs);
-            AddButton("Remove", 310, 18, new EventHandler(btnRemove_Click));
-            AddButton("Move Up", 310, 48, new EventHandler(btnUp_Click));
-            AddButton("Move Down", 310, 78, new EventHandler(btnDown_Click));
+            AddButton("btnRemove", "Remove", 310, 18, new EventHandler(btnRemove_Click));
+            AddButton("btnUp", "Move Up", 310, 48, new EventHandler(btnUp_Click));
+            AddButton("btnDown", "Move Down", 310, 78, new EventHandler(btnDown_Click));
             cmbDataWindows.SetBounds(0, 175, 300, 21);
             foreach (string lstrFile in Directory.GetFiles(".", "DataWindow.*.dw.xml"))
             {
@@ -42,7 +46,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
             }
             cmbDataWindows.Sorted = true;
             Controls.Add(cmbDataWindows);
-            AddButton("Add", 310, 174, new EventHandler(btnAdd_Click));
+            AddButton("btnAdd", "Add", 310, 174, new EventHandler(btnAdd_Click));
             AddLabel("Default tab:", 0, 205);
             cmbDefault.DropDownStyle = ComboBoxStyle.DropDownList;
             cmbDefault.SetBounds(80, 202, 220, 21);
@@ -204,9 +208,10 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
             Controls.Add(loLabel);
         }
 
-        private void AddButton(string text, int x, int y, EventHandler handler)
+        private void AddButton(string name, string text, int x, int y, EventHandler handler)
         {
             Button loButton = new Button();
+            loButton.Name = name;
             loButton.Text = text;
             loButton.SetBounds(x, y, 90, 24);
             loButton.Click += handler;

@@ -208,8 +208,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
         #endregion
 
         /// <summary>
-        /// Stops listening to the message loop and releases the menu commands while the surface
-        /// still answers their service requests.
+        /// Stops listening to the message loop, takes the surface's components out of the property
+        /// grid and releases the menu commands while the surface still answers their service
+        /// requests.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -221,6 +222,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
             {
                 if (mCommands != null)
                     mCommands.Dispose();
+                PropertyGrid loGrid = GetService(typeof(PropertyGrid)) as PropertyGrid;
+                if (loGrid != null && loGrid.SelectedObjects != null)
+                {
+                    foreach (object loSelected in loGrid.SelectedObjects)
+                    {
+                        IComponent loComponent = loSelected as IComponent;
+                        if (loComponent != null && loComponent.Site != null && loComponent.Site.Container == ComponentContainer)
+                        {
+                            loGrid.SelectedObject = null;
+                            break;
+                        }
+                    }
+                }
                 MenuCommandService loMenuCommands = GetService(typeof(IMenuCommandService)) as MenuCommandService;
                 ServiceContainer.RemoveService(typeof(IMenuCommandService));
                 if (loMenuCommands != null)
