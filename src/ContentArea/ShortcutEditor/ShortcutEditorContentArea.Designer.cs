@@ -69,9 +69,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
             this.m_invalidShortcutsExistsInGroupsAndInAllWindows.Clear();
             this.m_invalidShortcutsExistsInGroupsAndInPACSGroup.Clear();
 
-            int index = NativeWinAPI.GetWindowLong(this.Handle, NativeWinAPI.GWL_EXSTYLE);
-            index = index | ShortcutEditorContentArea.NativeWinAPI.WS_EX_COMPOSITED;
-            NativeWinAPI.SetWindowLong(this.Handle, NativeWinAPI.GWL_EXSTYLE, index);
+            // user32 exists on Windows only.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                int index = NativeWinAPI.GetWindowLong(this.Handle, NativeWinAPI.GWL_EXSTYLE);
+                index = index | ShortcutEditorContentArea.NativeWinAPI.WS_EX_COMPOSITED;
+                NativeWinAPI.SetWindowLong(this.Handle, NativeWinAPI.GWL_EXSTYLE, index);
+            }
         }
         /// <summary>
         ///This method is to do the alphatizing using displayname for shortcut manager grid.

@@ -2,6 +2,7 @@ using System;
 using Infragistics.Win;
 using System.Windows.Forms;
 using System.Drawing;
+using Appearance = Infragistics.Win.Appearance;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
 {
