@@ -1,7 +1,9 @@
 // Stands in for the Qualerex rule set editor (a host program): a window listing the repository definition's
 // members and the rule set's rules, which can be added, changed or removed.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -10,12 +12,13 @@ using System.Windows.Forms;
 namespace Qualerex.RulesEngine.Client
 {
     /// <summary>
-    /// Edits a rule set over a repository definition; OK keeps the changes in the rule set.
+    /// Edits a rule set over a repository definition; OK keeps the changes in the rule set (blank lines are
+    /// left out).
     /// </summary>
     public class RuleSetEditorForm : Form
     {
         private readonly RuleSet mRuleSet;
-        private readonly BindingList<Rule> mRules;
+        private readonly DataTable mRules = new DataTable("Rules");
         private DataGridView dgvRules;
         private ListBox lstMembers;
 
@@ -25,7 +28,13 @@ namespace Qualerex.RulesEngine.Client
         public RuleSetEditorForm(RuleSet ruleSet, Type repositoryDefinition)
         {
             mRuleSet = ruleSet;
-            mRules = new BindingList<Rule>(ruleSet.Rules.ToList());
+            mRules.Columns.Add("Name");
+            mRules.Columns.Add("Condition");
+            mRules.Columns.Add("Action");
+            foreach (Rule rule in ruleSet.Rules)
+            {
+                mRules.Rows.Add(rule.Name, rule.Condition, rule.Action);
+            }
             InitializeComponent();
             Text = "RuleSet - " + ruleSet.Name;
             foreach (PropertyInfo member in new[] { repositoryDefinition }.Concat(repositoryDefinition.GetInterfaces()).SelectMany(t => t.GetProperties()))
@@ -38,12 +47,16 @@ namespace Qualerex.RulesEngine.Client
         private void btnOK_Click(object sender, EventArgs e)
         {
             dgvRules.EndEdit();
-            if (mRules.Any(r => string.IsNullOrWhiteSpace(r.Name) || string.IsNullOrWhiteSpace(r.Condition)))
+            BindingContext[mRules].EndCurrentEdit();
+            List<Rule> rules = mRules.Rows.Cast<DataRow>().Where(r => r.RowState != DataRowState.Deleted)
+                .Select(r => new Rule { Name = r[0] as string, Condition = r[1] as string, Action = r[2] as string })
+                .Where(r => !string.IsNullOrWhiteSpace(r.Name + r.Condition + r.Action)).ToList();
+            if (rules.Any(r => string.IsNullOrWhiteSpace(r.Name) || string.IsNullOrWhiteSpace(r.Condition)))
             {
                 MessageBox.Show(this, "Every rule needs a name and a condition.", Text);
                 return;
             }
-            mRuleSet.Rules = mRules.ToList();
+            mRuleSet.Rules = rules;
             DialogResult = DialogResult.OK;
         }
 

@@ -203,7 +203,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                 : (row.IsAUTHORIZATIONNull() ? string.Empty : row.AUTHORIZATION);
             if (mIconBox != null)
             {
-                ShowIcon(system && !row.IsICON_OVERRIDENull() ? row.ICON_OVERRIDE : (row.IsICONNull() ? null : row.ICON));
+                DisplayIcon(system && !row.IsICON_OVERRIDENull() ? row.ICON_OVERRIDE : (row.IsICONNull() ? null : row.ICON));
             }
             if (mStatusDependantBox != null)
             {
@@ -255,7 +255,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
             return editor.Text.Trim();
         }
 
-        private void ShowIcon(byte[] icon)
+        private void DisplayIcon(byte[] icon)
         {
             mIconBytes = icon;
             mIconBox.Image = icon == null ? null : Image.FromStream(new MemoryStream(icon));
@@ -271,7 +271,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                 {
                     try
                     {
-                        ShowIcon(File.ReadAllBytes(openFileDialog.FileName));
+                        DisplayIcon(File.ReadAllBytes(openFileDialog.FileName));
                     }
                     catch (ArgumentException)
                     {

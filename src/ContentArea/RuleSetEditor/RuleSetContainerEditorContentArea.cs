@@ -208,17 +208,16 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor
         /// </summary>
         public override bool Rename(string oldText, string newText)
         {
+            bool renamed = false;
             foreach (Datastore.WebReference.RuleSetEventContainers.RULESET_CONTAINERSRow row in dsRuleSetEventContainers.RULESET_CONTAINERS.Rows)
             {
-                // Only the first matching row is renamed and saved before returning, so other rows
-                // in a multi-trigger container keep the old name.
                 if (row.CONTAINER_NAME == oldText)
                 {
                     row.CONTAINER_NAME = newText;
-                    return this.Save();
+                    renamed = true;
                 }
             }
-            return false;
+            return renamed && this.Save();
         }
         /// <summary>
         /// Checks whether the Trigger Name is unique or not

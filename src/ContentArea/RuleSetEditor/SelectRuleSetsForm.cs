@@ -129,7 +129,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor
             lblEventName.Location = new Point(12, 15);
             lblEventName.Text = GUIIntercept.ApplyTranslation("Trigger Name:", true);
 
-            txtEventName.Location = new Point(120, 12);
+            txtEventName.Location = new Point(140, 12);
             txtEventName.Name = "txtEventName";
             txtEventName.Size = new Size(250, 20);
 
@@ -138,7 +138,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor
             lblType.Text = GUIIntercept.ApplyTranslation("Type:", true);
 
             cbxType.DropDownStyle = ComboBoxStyle.DropDownList;
-            cbxType.Location = new Point(120, 41);
+            cbxType.Location = new Point(140, 41);
             cbxType.Name = "cbxType";
             cbxType.Size = new Size(250, 21);
 
@@ -147,23 +147,23 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor
             lblRuleSets.Text = GUIIntercept.ApplyTranslation("RuleSets to execute:", true);
 
             clbRuleSets.CheckOnClick = true;
-            clbRuleSets.Location = new Point(120, 72);
+            clbRuleSets.Location = new Point(140, 72);
             clbRuleSets.Name = "clbRuleSets";
             clbRuleSets.Size = new Size(250, 184);
 
-            btnOK.Location = new Point(214, 266);
+            btnOK.Location = new Point(234, 266);
             btnOK.Name = "btnOK";
             btnOK.Text = GUIIntercept.ApplyTranslation("OK", true);
             btnOK.Click += new EventHandler(btnOK_Click);
 
             btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.Location = new Point(295, 266);
+            btnCancel.Location = new Point(315, 266);
             btnCancel.Name = "btnCancel";
             btnCancel.Text = GUIIntercept.ApplyTranslation("Cancel", true);
 
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            ClientSize = new Size(382, 301);
+            ClientSize = new Size(402, 301);
             Controls.AddRange(new Control[] { lblEventName, txtEventName, lblType, cbxType, lblRuleSets, clbRuleSets, btnOK, btnCancel });
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
