@@ -116,3 +116,15 @@ insert into status (status_key, name, description, type, dicom_status, end_point
     (9, 'IN PROGRESS', 'Performed step in progress', 'PPS', 'IN PROGRESS', 'N', now()),
     (10, 'COMPLETED', 'Performed step completed', 'PPS', 'COMPLETED', 'Y', now()),
     (11, 'DISCONTINUED', 'Performed step discontinued', 'PPS', 'DISCONTINUED', 'Y', now());
+
+-- What distribution rules send and where: the delivery methods, the report document type, a server printer and
+-- the ordering organizations a rule can be limited to. The server adds the tables' other columns when they are
+-- first used.
+create table if not exists delivery_method (delivery_method_key numeric primary key, code text, description text);
+insert into delivery_method values (1, 'P', 'Print'), (2, 'E', 'Email'), (3, 'F', 'Fax');
+create table if not exists document_type (document_type_key numeric primary key, name text);
+insert into document_type values (1, 'DIAGNOSTIC REPORT');
+create table if not exists printer (printer_key numeric primary key, name_in_ris text, full_path text);
+insert into printer values (1, 'Reports', '\\printserver\reports');
+create table if not exists ordering_organization (ordering_organization_key numeric primary key, code text, name text, active text);
+insert into ordering_organization values (1, 'MSP', 'Main Street Practice', 'Y'), (2, 'NCL', 'North Clinic', 'Y');

@@ -36,7 +36,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
         public List<string> GetMethodList()
         {
             Assembly assy = Assembly.GetEntryAssembly();
-            Type threads = assy == null ? null : assy.GetTypes().FirstOrDefault(t => t.Name == "BackgroundThreads");
+            Type threads = assy == null ? null : GenericRISActionForm.LoadableTypes(assy).FirstOrDefault(t => t.Name == "BackgroundThreads");
             if (threads == null)
             {
                 return new List<string>();

@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.Lib.util;
@@ -40,6 +41,22 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
         protected static Dictionary<string, string> parseActionParameters(string parameters)
         {
             return UtilMethods.parseActionParameters(parameters);
+        }
+
+        /// <summary>
+        /// The types of the assembly that can load; a type that cannot (the WPF document outline
+        /// under Mono) is left out.
+        /// </summary>
+        internal static Type[] LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null).ToArray();
+            }
         }
 
         /// <summary>

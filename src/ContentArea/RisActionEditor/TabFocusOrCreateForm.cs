@@ -929,7 +929,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
             lstExistingDescriptions = new List<string>();
             // This filter stays on the shared table's default view after the dialog closes.
             aDsGuiScreenDetail.GUI_ACTION.DefaultView.RowFilter = aDsGuiScreenDetail.GUI_ACTION.SYSTEMColumn.ColumnName + " = 'N'";
-            foreach (GUI_ACTIONRow row in aDsGuiScreenDetail.GUI_ACTION)
+            foreach (GUI_ACTIONRow row in aDsGuiScreenDetail.GUI_ACTION.Select(aDsGuiScreenDetail.GUI_ACTION.DefaultView.RowFilter))
             {
                 lstExistingDescriptions.Add(row.DESCRIPTION.ToString());
             }
@@ -968,12 +968,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
             Assembly assy = Assembly.GetEntryAssembly();
             // Throws if the entry assembly has no non-abstract type named ContextAwareForm; the
             // name match ignores case.
-            Type baseType = assy.GetTypes().Where(a => a.Name.Equals("ContextAwareForm", StringComparison.CurrentCultureIgnoreCase) && a.IsAbstract == false).ToArray()[0];
+            Type baseType = LoadableTypes(assy).Where(a => a.Name.Equals("ContextAwareForm", StringComparison.CurrentCultureIgnoreCase) && a.IsAbstract == false).ToArray()[0];
 
             // Create a Dictionary to bind the list box to
             Dictionary<string, string> dList = new Dictionary<string, string>();
 
-            Type[] types = Assembly.GetAssembly(baseType).GetTypes();
+            Type[] types = LoadableTypes(Assembly.GetAssembly(baseType));
 
             //Get a list of classes that derive from the base class denoted above
             foreach (Type type in types)
@@ -1165,12 +1165,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
             Assembly assy = Assembly.GetEntryAssembly();
             // Throws if no type in the entry assembly has that class name; the name match ignores
             // case.
-            Type t = assy.GetTypes().Where(a => a.Name.Equals(cwfList[cbxTab.SelectedItem.ToString()], StringComparison.CurrentCultureIgnoreCase)).ToArray()[0];
+            Type t = LoadableTypes(assy).Where(a => a.Name.Equals(cwfList[cbxTab.SelectedItem.ToString()], StringComparison.CurrentCultureIgnoreCase)).ToArray()[0];
 
             MethodInfo m = t.GetMethod("GetListOfFlags");
             if (m == null)
             {
-                t = assy.GetTypes().Where(a => a.Name.Equals("ContextAwareForm", StringComparison.CurrentCultureIgnoreCase)).ToArray()[0];
+                t = LoadableTypes(assy).Where(a => a.Name.Equals("ContextAwareForm", StringComparison.CurrentCultureIgnoreCase)).ToArray()[0];
                 m = t.GetMethod("GetListOfFlags");
             }
 
