@@ -29,6 +29,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         {
             string message;
             MainShell shell = TestSupport.Start("admin", "wrong", out message);
+            TestSupport.SignIn("admin", "admin");
 
             Assert.Null(shell);
             Assert.Equal("The user name or password is incorrect.", message);
@@ -62,6 +63,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
             Assert.Equal(new[] { "Procedure Step Status" }, visible);
             Assert.All(TestSupport.ExplorerItems(shell), item => Assert.True(item.Visible));
+        }
+
+        [Fact]
+        public void TheNavigationMenuIsHiddenAndShownAgain()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            ToolStripMenuItem item = TestSupport.Field<ToolStripMenuItem>(shell, "showNavigationMenuToolStripMenuItem");
+            var docks = TestSupport.Field<Infragistics.Win.UltraWinDock.UltraDockManager>(shell, "ultraDockManager1");
+
+            item.PerformClick();
+            Assert.Equal("Show Navigation Menu", item.Text);
+            Assert.Null(docks.FlyoutPane);
+            item.PerformClick();
+            Assert.Equal("Hide Navigation Menu", item.Text);
         }
 
         [Fact]
