@@ -113,6 +113,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
             mLayout.ColumnCount = 2;
             mLayout.Location = new Point(8, 8);
             mDescriptionBox = new TextBox();
+            mDescriptionBox.Name = "txtDescription";
             mDescriptionBox.Width = 260;
             mDescriptionBox.Enabled = !system;
             AddRow("Description:", mDescriptionBox);
@@ -121,6 +122,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                 AddRow(GUIIntercept.ApplyTranslation((string)parameter.Value.Tag, true) + ":", parameter.Value);
             }
             mAuthorizationBox = new TextBox();
+            mAuthorizationBox.Name = "txtAuthorization";
             mAuthorizationBox.Width = 260;
             AddRow("Authorization:", mAuthorizationBox);
             if (withIcon)
