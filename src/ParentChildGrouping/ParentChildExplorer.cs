@@ -13,18 +13,14 @@ using Infragistics.Win.UltraWinTree;
 
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
-using Velneto.RISr2.DataWindow.DataWindowBase.Interface;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers;
-using VelnetoRISClient.PSCommon;
 using Velneto.RISr2.Datastore.WebReference;
-using Velneto.RISr2.r2Common.Constants;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.r2Common.Reporting;
 using Velneto.RISr2.Lib.util;
 using r2lib;
-using r2Common.Controls;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
 
 
@@ -773,8 +769,12 @@ namespace ParentChildGrouping
         private void InitSubItem(Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers.DocumentManagerMultiSPSPicker wDocumentManagerMultiSPSPicker)
         {
             // With no active row, the first row is activated while the activate handler is
-            // detached, so no save prompt or document reset happens here. This throws on an empty
-            // grid.
+            // detached, so no save prompt or document reset happens here. An empty grid has no
+            // children to show.
+            if (ultraGrid1.Rows.Count == 0)
+            {
+                return;
+            }
             if (ultraGrid1.ActiveRow == null)
             {
                 ultraGrid1.AfterRowActivate -= ultraGrid1_AfterRowActivate;
