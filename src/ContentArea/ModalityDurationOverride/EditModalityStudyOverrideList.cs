@@ -5,7 +5,6 @@ using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.Logging;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.r2Common.Utils.DataSet;
-using Velneto.RISr2.Training.Help;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -9,11 +9,11 @@ using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
 using Velneto.RISr2.r2Common.Controls;
-using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteClinic;
 using Infragistics.Win.Misc;
 using Velneto.RISr2.r2Common.Utils.DataSet;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.Lib.util;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ModalityDurationOverride
 {

@@ -12,11 +12,11 @@ using UTR = Velneto.RISr2.UI.Utils.UtilsLib;
 using Common = Velneto.RISr2.r2Common;
 
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls;
-using Velneto.RISr2.DataWindow.DataWindowBase.DataWindowService;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.Logging;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments
 {
@@ -157,7 +157,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments
             UltraGridRow row = ugridResourceAssignments.ActiveRow;
             // The filter row has no data cells to check, so it is never treated as unfinished
             // work.
-            if(row != null && !(row.Band.Grid.ActiveRow is UltraGridFilterRow))
+            if(row != null && !(row.Band.Layout.Grid.ActiveRow is UltraGridFilterRow))
             {
                 // A row missing person, study or template counts as unfinished. Switching the
                 // filter would hide it from the view.

@@ -19,6 +19,7 @@ using System.Web.Services.Protocols;
 using Person = Velneto.RISr2.Datastore.WebReference.PersonResource;
 using Resource_Duration_Modifier = Velneto.RISr2.Datastore.WebReference.ResourceDurationModifier;
 using SpsCode = Velneto.RISr2.Datastore.WebReference.SPSCodes;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 #endregion
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceDurationModifier

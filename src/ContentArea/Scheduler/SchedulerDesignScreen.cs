@@ -7,7 +7,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
-using Velneto.Logging;
 using Velneto.RISr2.Configuration;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
@@ -16,7 +15,6 @@ using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
-using Velneto.RISr2.DataWindow.FormDesigner.Utilities;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.r2Common.DataSetItems.Scheduler;
@@ -26,6 +24,8 @@ using log4net;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
 {
+    using StudySeries = Velneto.RISr2.Datastore.WebReference.StudySeries;
+
     public class SchedulerDesignScreen : ContentAreaBase
     {
         #region GUI fields
@@ -414,11 +414,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
 
             mScreenData = new ScreenDesign();
             mScreenDataSeries = new ScreenDesignSeries();
-            if (xml != null)
+            if (!string.IsNullOrEmpty(xml))
             {
                 mScreenData.ReadXml(new System.IO.StringReader((xml)));
             }
-            if (xmlSeries != null)
+            if (!string.IsNullOrEmpty(xmlSeries))
                 mScreenDataSeries.ReadXml(new System.IO.StringReader((xmlSeries)));
 
             mBlnLoadingData = true;
