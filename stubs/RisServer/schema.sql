@@ -227,6 +227,26 @@ insert into sm_input_channel values
     ('German push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_DE_DE', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT')
     on conflict do nothing;
 
+-- Scheduling: availability templates (of modalities, or of resources when flagged), patient classes, resource
+-- roles and resource locations have no screen of their own: a first few are given.
+create table if not exists schedule_template (schedule_template_key numeric primary key, name text, resource_template_flag text);
+create sequence if not exists schedule_template_seq start 1000;
+insert into schedule_template (schedule_template_key, name, resource_template_flag)
+    select * from (values (1, 'Weekdays', 'N'), (2, 'Weekdays and Saturday', 'N'), (3, 'Reading sessions', 'Y'),
+                          (4, 'Day shifts', 'Y')) s where not exists (select 1 from schedule_template);
+create table if not exists patient_class (patient_class_key numeric primary key, description text, active text);
+create sequence if not exists patient_class_seq start 1000;
+insert into patient_class (patient_class_key, description, active)
+    select * from (values (1, 'Outpatient', 'Y'), (2, 'Inpatient', 'Y'), (3, 'Emergency', 'Y')) s where not exists (select 1 from patient_class);
+create table if not exists resource_role (resource_role_key numeric primary key, code text, description text);
+create sequence if not exists resource_role_seq start 1000;
+insert into resource_role (resource_role_key, code, description)
+    select * from (values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist')) s where not exists (select 1 from resource_role);
+create table if not exists resource_location (resource_location_key numeric primary key, description text);
+create sequence if not exists resource_location_seq start 1000;
+insert into resource_location (resource_location_key, description)
+    select * from (values (1, 'Main hospital'), (2, 'Outpatient clinic')) s where not exists (select 1 from resource_location);
+
 -- The workflow: the step each worklist row's order has reached, the worklists that list one step each, and the
 -- statuses the steps give to procedure steps and reports.
 alter table site_worklist add column if not exists workflow_step text;
