@@ -246,6 +246,26 @@ create table if not exists resource_location (resource_location_key numeric prim
 create sequence if not exists resource_location_seq start 1000;
 insert into resource_location (resource_location_key, description)
     select * from (values (1, 'Main hospital'), (2, 'Outpatient clinic')) s where not exists (select 1 from resource_location);
+-- A schedule group's studies and patient classes go with the group.
+create table if not exists modality_schedule_group (modality_schedule_group_key numeric primary key, name text);
+create table if not exists modality_schedule (modality_schedule_key numeric primary key, modality_schedule_group_key numeric);
+create table if not exists mod_sched_grp_x_pat_class (mod_sched_grp_x_pat_class_key numeric primary key, modality_schedule_group_key numeric);
+do $$
+declare
+    t text;
+begin
+    foreach t in array array['modality_schedule', 'mod_sched_grp_x_pat_class'] loop
+        if not exists (select 1 from pg_constraint where conname = 'fk_' || t || '_modality_schedule_group_key' and confdeltype = 'c') then
+            execute format('alter table %I drop constraint if exists %I', t, 'fk_' || t || '_modality_schedule_group_key');
+            begin
+                execute format('alter table %I add constraint %I foreign key (modality_schedule_group_key) references modality_schedule_group on delete cascade',
+                    t, 'fk_' || t || '_modality_schedule_group_key');
+            exception when foreign_key_violation then
+                null;
+            end;
+        end if;
+    end loop;
+end $$;
 
 -- The workflow: the step each worklist row's order has reached, the worklists that list one step each, and the
 -- statuses the steps give to procedure steps and reports.

@@ -186,14 +186,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments
             }
         }
 
-        private static Label NewLabel(string name, string text, int x, int y, bool alignRight)
+        private static Label NewLabel(string name, string text, int x, int y)
         {
             Label label = new Label();
+            label.AutoSize = true;
             label.Location = new Point(x, y);
             label.Name = name;
-            label.Size = new Size(118, 13);
             label.Text = text;
-            label.TextAlign = alignRight ? ContentAlignment.MiddleRight : ContentAlignment.MiddleLeft;
             return label;
         }
 
@@ -250,12 +249,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments
             numericPriority.Name = "numericPriority";
             numericPriority.Size = new Size(52, 20);
             numericPriority.TabIndex = 3;
-            lblResource = NewLabel("lblResource", "Resource", 12, 17, true);
-            lblAvailability = NewLabel("lblAvailability", "Availability Template", 12, 44, true);
-            lblLocation = NewLabel("lblLocation", "Location", 12, 71, true);
-            lblPriority = NewLabel("lblPriority", "Priority", 12, 97, true);
-            lblAvailable = NewLabel("lblAvailable", "Available Studies", 9, 130, false);
-            lblAssigned = NewLabel("lblAssigned", "Assigned Studies", 294, 130, false);
+            lblResource = NewLabel("lblResource", "Resource", 12, 17);
+            lblAvailability = NewLabel("lblAvailability", "Availability Template", 12, 44);
+            lblLocation = NewLabel("lblLocation", "Location", 12, 71);
+            lblPriority = NewLabel("lblPriority", "Priority", 12, 97);
+            lblAvailable = NewLabel("lblAvailable", "Available Studies", 9, 130);
+            lblAssigned = NewLabel("lblAssigned", "Assigned Studies", 294, 130);
             lstUnassignedStudies = NewListBox("lstUnassignedStudies", 12, 4, (s, e) => MoveItems(lstUnassignedStudies, lstAssignedStudies, false));
             lstUnassignedStudies.Sorted = true;
             lstAssignedStudies = NewListBox("lstAssignedStudies", 297, 9, (s, e) => MoveItems(lstAssignedStudies, lstUnassignedStudies, false));

@@ -770,7 +770,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments
             {
                 DataTable _dt_ResID = resIDList.CopyToDataTable();
                 List<decimal> lsPersonKeys = _dt_ResID.AsEnumerable().Select(x => x.Field<decimal>("PERSON_KEY")).ToList();
-                DataView dvResources = mdsResources.PERSON.AsEnumerable().Where(x => lsPersonKeys.Contains(x.Field<decimal>(mdsResources.PERSON.PERSON_KEYColumn.ColumnName))).AsDataView();
+                DataView dvResources = new DataView(mdsResources.PERSON, mdsResources.PERSON.PERSON_KEYColumn.ColumnName + " in (" + string.Join(",", lsPersonKeys) + ")", "", DataViewRowState.CurrentRows);
                 return dvResources;
             }
             return null;
