@@ -1,0 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
+using Velneto.RISr2.Datastore;
+using Velneto.RISr2.Datastore.WebReference;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ModalityDurationOverride;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ModalityScheduleGroupUsers;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments;
+using Xunit;
+using KeyValuePair = Velneto.RISr2.r2Common.Utils.KeyValuePair;
+
+namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
+{
+    /// <summary>
+    /// The scheduling editors: schedule groups, resource assignments, duration overrides and
+    /// modifiers, the study codes' durations and the procedure selector layout.
+    /// </summary>
+    public class SchedulingTests
+    {
+        private readonly string mTag = Guid.NewGuid().ToString("N").Substring(0, 6);
+
+        #region Modality to study map
+
+        [Fact]
+        public void ANewScheduleGroupIsSavedWithItsClassesStudiesAndAuthorizationItem()
+        {
+            decimal modality = Insert(new Modality(), "CODE", "M" + mTag, "ACTIVE", "Y");
+            decimal template = Insert(new ScheduleTemplate(), "NAME", "Weekdays " + mTag, "RESOURCE_TEMPLATE_FLAG", "N");
+            decimal[] studies = { Study("Head"), Study("Chest") };
+            decimal[] classes = { Insert(new PatientClass(), "DESCRIPTION", "Outpatient " + mTag, "ACTIVE", "Y"), Insert(new PatientClass(), "DESCRIPTION", "Inpatient " + mTag, "ACTIVE", "Y") };
+            ContentAreaBase screen = TestSupport.OpenScreen("Modality to study map");
+            try
+            {
+                string name = NewGroup(screen, "Group " + mTag);
+                AddClasses(screen, classes);
+                UltraGrid groupClasses = TestSupport.Field<UltraGrid>(screen, "ugGroupClasses");
+                groupClasses.Rows.First(r => (decimal)r.Cells["PATIENT_CLASS_KEY"].Value == classes[0]).Cells["ISDEFAULT"].Value = "Y";
+                groupClasses.UpdateData();
+                WithDialog<EditModalityStudyList>(() => TestSupport.Invoke(screen, "menuItemEditStudies_Click", null, EventArgs.Empty), dialog =>
+                {
+                    dialog.cmbModality.SelectedValue = modality;
+                    dialog.cmbScheduleTemplate.SelectedValue = template;
+                    Assign(TestSupport.Find<ListBox>(dialog, "lstUnassignedStudies"), "Head " + mTag, "Chest " + mTag);
+                    TestSupport.Find<Button>(dialog, "btnAddSelected").PerformClick();
+                    TestSupport.Press(dialog, "OK");
+                });
+                Assert.True(TestSupport.MainWindow.Save());
+
+                ModalityScheduleGroup saved = Reload<ModalityScheduleGroup>();
+                decimal key = saved.MODALITY_SCHEDULE_GROUP.Cast<ModalityScheduleGroup.MODALITY_SCHEDULE_GROUPRow>().Single(g => g.NAME == name).MODALITY_SCHEDULE_GROUP_KEY;
+                Assert.Equal(studies.OrderBy(s => s), saved.MODALITY_SCHEDULE.Cast<ModalityScheduleGroup.MODALITY_SCHEDULERow>().Where(s => s.MODALITY_SCHEDULE_GROUP_KEY == key && s.MODALITY_KEY == modality && s.SCHEDULE_TEMPLATE_KEY == template).Select(s => s.SPS_CODE_KEY).OrderBy(s => s));
+                Assert.Equal(new[] { "N", "Y" }, saved.MOD_SCHED_GRP_X_PAT_CLASS.Cast<ModalityScheduleGroup.MOD_SCHED_GRP_X_PAT_CLASSRow>().Where(c => c.MODALITY_SCHEDULE_GROUP_KEY == key).Select(c => c.ISDEFAULT).OrderBy(d => d));
+                AuthItem.AUTH_ITEMRow item = Reload<AuthItem>().AUTH_ITEM.Cast<AuthItem.AUTH_ITEMRow>().Single(i => i.NAME == "UI.Scheduling.SchedulingGroups." + name.Replace(" ", "_"));
+                decimal full = Reload<AuthLevel>().AUTH_LEVEL.Cast<AuthLevel.AUTH_LEVELRow>().Single(l => l.NAME == "Full").AUTH_LEVEL_KEY;
+                Assert.Equal(Reload<UserGroup>().USER_GROUP.Cast<UserGroup.USER_GROUPRow>().Select(g => g.USER_GROUP_KEY).OrderBy(g => g),
+                    Reload<AuthAssignment>().AUTH_ASSIGNMENT.Cast<AuthAssignment.AUTH_ASSIGNMENTRow>().Where(a => a.AUTH_ITEM_KEY == item.AUTH_ITEM_KEY && a.AUTH_LEVEL_KEY == full).Select(a => a.USER_GROUP_KEY).OrderBy(g => g));
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void AScheduleGroupNeedsAUniqueNameAndADefaultClassAndGoesWithItsLinksUnlessAUserHasIt()
+        {
+            decimal patientClass = Insert(new PatientClass(), "DESCRIPTION", "Outpatient " + mTag, "ACTIVE", "Y");
+            ContentAreaBase screen = TestSupport.OpenScreen("Modality to study map");
+            try
+            {
+                string name = NewGroup(screen, "Group " + mTag);
+                Assert.Equal(new[] { "A Schedule Group named group " + mTag + " already exists." }, NewGroupRefused(screen, "group " + mTag));
+                Assert.Equal(new[] { "Schedule Group " + name + " must include at least one patient class" }, TestSupport.AnswerMessages(() => Assert.False(TestSupport.MainWindow.Save())));
+                AddClasses(screen, patientClass);
+                Assert.Equal(new[] { "You need a default Patient Class for Schedule Group: " + name }, TestSupport.AnswerMessages(() => Assert.False(TestSupport.MainWindow.Save())));
+                Assert.DoesNotContain(Reload<ModalityScheduleGroup>().MODALITY_SCHEDULE_GROUP.Cast<ModalityScheduleGroup.MODALITY_SCHEDULE_GROUPRow>(), g => g.NAME == name);
+
+                TestSupport.Field<UltraGrid>(screen, "ugGroupClasses").Rows[0].Cells["ISDEFAULT"].Value = "Y";
+                Assert.True(TestSupport.MainWindow.Save());
+                decimal key = Reload<ModalityScheduleGroup>().MODALITY_SCHEDULE_GROUP.Cast<ModalityScheduleGroup.MODALITY_SCHEDULE_GROUPRow>().Single(g => g.NAME == name).MODALITY_SCHEDULE_GROUP_KEY;
+                ApplicationUser viewer = new ApplicationUser();
+                RISDataStore.getInstance().getLookupTable(viewer, viewer.APPLICATION_USER, viewer.APPLICATION_USER.USERIDColumn, "viewer");
+                viewer.APPLICATION_USER[0].MODALITY_SCHEDULE_GROUP_KEY = key;
+                RISDataStore.getInstance().updateLookupTable(viewer);
+                List<string> refused = TestSupport.AnswerMessages(() => TestSupport.Invoke(screen, "menuItemDelete_Click", null, EventArgs.Empty), "OK");
+                viewer.APPLICATION_USER[0].SetMODALITY_SCHEDULE_GROUP_KEYNull();
+                RISDataStore.getInstance().updateLookupTable(viewer);
+                Assert.Equal("Cannot delete Scheduling Group " + name + " because it has been assigned to one or more current user(s).", refused.Last());
+
+                TestSupport.AnswerMessages(() => TestSupport.Invoke(screen, "menuItemDelete_Click", null, EventArgs.Empty), "OK");
+                Assert.True(TestSupport.MainWindow.Save());
+                ModalityScheduleGroup saved = Reload<ModalityScheduleGroup>();
+                Assert.Null(saved.MODALITY_SCHEDULE_GROUP.FindByMODALITY_SCHEDULE_GROUP_KEY(key));
+                Assert.DoesNotContain(saved.MOD_SCHED_GRP_X_PAT_CLASS.Cast<ModalityScheduleGroup.MOD_SCHED_GRP_X_PAT_CLASSRow>(), c => c.MODALITY_SCHEDULE_GROUP_KEY == key);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        private static string NewGroup(ContentAreaBase screen, string name)
+        {
+            WithDialog<ScheduleGroupEditForm>(() => TestSupport.Invoke(screen, "menuItemAdd_Click", null, EventArgs.Empty), dialog =>
+            {
+                dialog.txtScheduleGroup.Text = "  " + name + " ";
+                TestSupport.Press(dialog, "OK");
+            });
+            Assert.Equal(name, ((KeyValuePair)TestSupport.Field<ComboBox>(screen, "cbxSchedGroup").SelectedItem).value);
+            return name;
+        }
+
+        private static List<string> NewGroupRefused(ContentAreaBase screen, string name)
+        {
+            List<string> messages = null;
+            WithDialog<ScheduleGroupEditForm>(() => TestSupport.Invoke(screen, "menuItemAdd_Click", null, EventArgs.Empty), dialog =>
+            {
+                dialog.txtScheduleGroup.Text = name;
+                messages = TestSupport.AnswerMessages(() => TestSupport.Invoke(dialog, "btnOK_Click", null, EventArgs.Empty));
+                Assert.True(dialog.Visible);
+                TestSupport.Press(dialog, "Cancel");
+            });
+            return messages;
+        }
+
+        private static void AddClasses(ContentAreaBase screen, params decimal[] classes)
+        {
+            UltraGrid all = TestSupport.Field<UltraGrid>(screen, "ugClasses");
+            foreach (UltraGridRow row in all.Rows.Where(r => classes.Contains(decimal.Parse(r.Cells["PATIENT_CLASS_KEY"].Value.ToString()))))
+            {
+                all.Selected.Rows.Add(row);
+            }
+            TestSupport.Invoke(screen, "btnAdd_Click", null, EventArgs.Empty);
+        }
+
+        #endregion
+
+        #region Resource to study map
+
+        [Fact]
+        public void StudiesAddedForAResourceAreSavedOnePerStudyAndConflictingLocationsRefused()
+        {
+            decimal role = Insert(new ResourceRole(), "CODE", "R" + mTag, "DESCRIPTION", "Role " + mTag);
+            PersonResource people = new PersonResource();
+            PersonResource.PERSONRow person = people.PERSON.NewPERSONRow();
+            person.FIRST_NAME = "Anna";
+            person.LAST_NAME = "Smith " + mTag;
+            people.PERSON.AddPERSONRow(person);
+            PersonResource.RESOURCE_IDRow id = people.RESOURCE_ID.NewRESOURCE_IDRow();
+            id.PERSON_KEY = person.PERSON_KEY;
+            id.RESOURCE_ROLE_KEY = role;
+            id.ACTIVE = "Y";
+            people.RESOURCE_ID.AddRESOURCE_IDRow(id);
+            RISDataStore.getInstance().updateLookupTable(people);
+            decimal template = Insert(new ScheduleTemplate(), "NAME", "Sessions " + mTag, "RESOURCE_TEMPLATE_FLAG", "Y");
+            decimal[] locations = { Insert(new ResourceLocations(), "DESCRIPTION", "Main " + mTag), Insert(new ResourceLocations(), "DESCRIPTION", "Annex " + mTag) };
+            decimal[] studies = { Study("Head"), Study("Chest") };
+            ContentAreaBase screen = TestSupport.OpenScreen("Resource to study map");
+            try
+            {
+                ComboBox roles = TestSupport.Field<ComboBox>(screen, "cbxResources");
+                roles.SelectedItem = roles.Items.Cast<KeyValuePair>().Single(r => r.key == role);
+                Assert.Empty(AddStudies(screen, person.PERSON_KEY, template, "Main " + mTag, "Head " + mTag, "Chest " + mTag));
+                Assert.True(TestSupport.MainWindow.Save());
+                Assert.Equal(studies.OrderBy(s => s), Assignments(person.PERSON_KEY).Where(a => a.RESOURCE_LOCATION_KEY == locations[0] && a.SCHEDULE_TEMPLATE_KEY == template).Select(a => a.SPS_CODE_KEY).OrderBy(s => s));
+
+                Assert.Equal(new[] { "The Resource 'Smith " + mTag + ",Anna' and Study 'Head " + mTag + "' combination is already assigned to a specific location." },
+                    AddStudies(screen, person.PERSON_KEY, template, "All locations", "Head " + mTag));
+                Assert.Equal(new[] { "The Resource 'Smith " + mTag + ",Anna' already uses Template 'Sessions " + mTag + "' in a different location" },
+                    AddStudies(screen, person.PERSON_KEY, template, "Annex " + mTag, "Chest " + mTag));
+                Assert.True(TestSupport.MainWindow.Save());
+                Assert.Equal(2, Assignments(person.PERSON_KEY).Length);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        private static List<string> AddStudies(ContentAreaBase screen, decimal person, decimal template, string location, params string[] studies)
+        {
+            return WithDialog<EditResourceStudyList>(() => TestSupport.Invoke(screen, "menuItemEditStudies_Click", null, EventArgs.Empty), dialog =>
+            {
+                dialog.cmbResource.SelectedValue = person;
+                dialog.cmbAvailability.SelectedValue = template;
+                ComboBox locations = TestSupport.Find<ComboBox>(dialog, "cmbLocation");
+                locations.SelectedItem = locations.Items.Cast<KeyValuePair>().Single(l => l.value == location);
+                Assign(TestSupport.Find<ListBox>(dialog, "lstUnassignedStudies"), studies);
+                TestSupport.Find<Button>(dialog, "btnAddSelected").PerformClick();
+                TestSupport.Press(dialog, "OK");
+            });
+        }
+
+        private static ResourceSchedule.RESOURCE_SCHEDULERow[] Assignments(decimal person)
+        {
+            return Reload<ResourceSchedule>().RESOURCE_SCHEDULE.Cast<ResourceSchedule.RESOURCE_SCHEDULERow>().Where(a => a.RESOURCE_PERSON_KEY == person).ToArray();
+        }
+
+        #endregion
+
+        #region Study to Modality Duration Override
+
+        [Fact]
+        public void DurationOverridesAreSavedOncePerModalityAndStudyAndOnlyUpToADay()
+        {
+            decimal modality = Insert(new Modality(), "CODE", "M" + mTag, "ACTIVE", "Y");
+            decimal[] studies = { Study("Head"), Study("Chest") };
+            ContentAreaBase screen = TestSupport.OpenScreen("Study to Modality Duration Override");
+            try
+            {
+                AddOverrides(screen, modality, "25", "Head " + mTag, "Chest " + mTag);
+                Assert.True(TestSupport.MainWindow.Save());
+                Assert.Equal(new[] { 25m, 25m }, Overrides(modality).Select(o => o.DURATION));
+
+                AddOverrides(screen, modality, "40", "Head " + mTag);
+                UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ugModalityDurationOverride");
+                UltraGridRow chest = grid.Rows.Single(r => r.Cells["SPS_CODE_KEY"].Value.Equals(studies[1]) && r.Cells["MODALITY_KEY"].Value.Equals(modality));
+                chest.Activate();
+                chest.Cells["DURATION"].Value = 1440m;
+                grid.UpdateData();
+                Assert.False(TestSupport.MainWindow.Save());
+                chest.Cells["DURATION"].Value = 1439m;
+                grid.UpdateData();
+                Assert.True(TestSupport.MainWindow.Save());
+                Assert.Equal(new[] { 25m, 1439m }, Overrides(modality).OrderBy(o => o.SPS_CODE_KEY).Select(o => o.DURATION));
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        private static void AddOverrides(ContentAreaBase screen, decimal modality, string duration, params string[] studies)
+        {
+            WithDialog<EditModalityStudyOverrideList>(() => TestSupport.Invoke(screen, "menuItemEditStudies_Click", null, EventArgs.Empty), dialog =>
+            {
+                dialog.cmbModality.SelectedValue = modality;
+                dialog.txtDuration.Text = duration;
+                Assign(TestSupport.Find<ListBox>(dialog, "lstUnassignedStudies"), studies);
+                TestSupport.Find<Button>(dialog, "btnAddSelected").PerformClick();
+                TestSupport.Press(dialog, "OK");
+            });
+        }
+
+        private static ModalityDuration.MODALITY_DURATION_OVERRIDERow[] Overrides(decimal modality)
+        {
+            return Reload<ModalityDuration>().MODALITY_DURATION_OVERRIDE.Cast<ModalityDuration.MODALITY_DURATION_OVERRIDERow>().Where(o => o.MODALITY_KEY == modality).ToArray();
+        }
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>
+        /// Adds a row with the given column values through the server; returns its key.
+        /// </summary>
+        private static decimal Insert(DataSet ds, params object[] columnsAndValues)
+        {
+            DataTable table = ds.Tables[0];
+            DataRow row = table.NewRow();
+            for (int i = 0; i < columnsAndValues.Length; i += 2)
+            {
+                row[(string)columnsAndValues[i]] = columnsAndValues[i + 1];
+            }
+            table.Rows.Add(row);
+            RISDataStore.getInstance().updateLookupTable(ds);
+            return (decimal)row[table.PrimaryKey[0]];
+        }
+
+        private decimal Study(string name)
+        {
+            return Insert(new SPSCodes(), "CODE", name.Substring(0, 2) + mTag, "DESCRIPTION", name + " " + mTag, "DURATION", 30m, "MINIMUM_STUDY_DURATION", 20m, "ACTIVE", "Y");
+        }
+
+        private static T Reload<T>() where T : DataSet, new()
+        {
+            T ds = new T();
+            RISDataStore.getInstance().clearLookupTable(ds.DataSetName);
+            RISDataStore.getInstance().loadLookupTable(ds);
+            return ds;
+        }
+
+        private static void Assign(ListBox available, params string[] items)
+        {
+            for (int i = 0; i < available.Items.Count; i++)
+            {
+                available.SetSelected(i, items.Contains(available.Items[i].ToString()));
+            }
+        }
+
+        /// <summary>
+        /// Runs the action; the dialog of type T it opens is handed to fill, and every message box
+        /// is answered with OK. Returns the messages shown.
+        /// </summary>
+        private static List<string> WithDialog<T>(Action action, Action<T> fill) where T : Form
+        {
+            List<string> messages = new List<string>();
+            TestSupport.WhileDialogsOpen(action, form =>
+            {
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (text != null)
+                {
+                    messages.Add((string)text.GetValue(form));
+                    TestSupport.Press(form, "OK");
+                }
+                else if (form is T)
+                {
+                    fill((T)form);
+                }
+                return true;
+            });
+            return messages;
+        }
+
+        private static void Close()
+        {
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+        }
+
+        #endregion
+    }
+}
