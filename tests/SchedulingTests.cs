@@ -254,6 +254,96 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         #endregion
 
+        #region Study to Resource Duration Modifier
+
+        [Fact(Skip = "The grid stand-in drops a band laid out before binding (UltraGridBase.TakeBand), and the screen's normal/minimum column with it")]
+        public void AResourceDurationModifierIsOnlyInTheViewMenuAndStaysWithinTwoHoursAndTheStudysMinimum()
+        {
+            decimal study = Study("Head");
+            decimal short15 = Insert(new SPSCodes(), "CODE", "S" + mTag, "DESCRIPTION", "Short " + mTag, "DURATION", 15m, "ACTIVE", "Y");
+            decimal person = Insert(new PersonResource(), "FIRST_NAME", "Anna", "LAST_NAME", "Smith " + mTag);
+            Assert.DoesNotContain(TestSupport.ExplorerItems(TestSupport.MainWindow), i => i.Text == "Study to Resource Duration Modifier");
+            ToolStripMenuItem view = TestSupport.Field<ToolStripMenuItem>(TestSupport.MainWindow, "viewToolStripMenuItem1");
+            view.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Scheduling Editors").DropDownItems.Cast<ToolStripItem>()
+                .Single(i => i.Text == "Study to Resource Duration Modifier").PerformClick();
+            Application.DoEvents();
+            ContentAreaBase screen = TestSupport.MainWindow.ActiveContentArea;
+            try
+            {
+                UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ugResourceDurationModifier");
+                UltraGridColumn modifier = grid.DisplayLayout.Bands[0].Columns["DURATION_MODIFIER"];
+                TestSupport.Invoke(screen, "menuItemAddSingle_Click", null, EventArgs.Empty);
+                UltraGridRow row = grid.ActiveRow;
+                row.Cells["SPS_CODE_KEY"].Value = short15;
+                row.Cells["DURATION_MODIFIER"].Activate();
+                Assert.Equal(new object[] { "15/1", -14m, 120m }, new[] { row.Cells["NormMinDuration"].Value, modifier.MinValue, modifier.MaxValue });
+                row.Cells["SPS_CODE_KEY"].Activate();
+                row.Cells["SPS_CODE_KEY"].Value = study;
+                row.Cells["PERSON_KEY"].Value = person;
+                row.Cells["DURATION_MODIFIER"].Activate();
+                Assert.Equal(new object[] { "30/20", -10m, 120m, 0m }, new[] { row.Cells["NormMinDuration"].Value, modifier.MinValue, modifier.MaxValue, row.Cells["DURATION_MODIFIER"].Value });
+                row.Cells["DURATION_MODIFIER"].Value = -10m;
+                grid.UpdateData();
+                Assert.True(TestSupport.MainWindow.Save());
+                Assert.Equal(-10m, Reload<ResourceDurationModifier>().RESOURCE_DURATION_MODIFIER.Cast<ResourceDurationModifier.RESOURCE_DURATION_MODIFIERRow>()
+                    .Single(m => m.PERSON_KEY == person && m.SPS_CODE_KEY == study).DURATION_MODIFIER);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        #endregion
+
+        #region Study (SPS) codes
+
+        [Fact]
+        public void StudyDurationsAreSavedAndAMinimumAboveTheDurationOrARepeatedCodeIsRefused()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Study (SPS) codes");
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+            try
+            {
+                AddCode(screen, "H" + mTag, "Head " + mTag, 30m, 20m);
+                AddCode(screen, "C" + mTag, "Chest " + mTag, 15m, null);
+                Assert.True(TestSupport.MainWindow.Save());
+                SPSCodes.SPS_CODERow saved = Reload<SPSCodes>().SPS_CODE.Cast<SPSCodes.SPS_CODERow>().Single(c => c.CODE == "H" + mTag);
+                Assert.Equal(new[] { 30m, 20m }, new[] { saved.DURATION, saved.MINIMUM_STUDY_DURATION });
+
+                UltraGridRow chest = grid.Rows.Single(r => "C" + mTag == r.Cells["CODE"].Value as string);
+                chest.Activate();
+                chest.Cells["MINIMUM_STUDY_DURATION"].Value = 16m;
+                grid.UpdateData();
+                Assert.False(TestSupport.MainWindow.Save());
+                chest.Cells["MINIMUM_STUDY_DURATION"].Value = 15m;
+                grid.UpdateData();
+                AddCode(screen, "h" + mTag, "Head again " + mTag, 30m, null);
+                Assert.False(TestSupport.MainWindow.Save());
+                Assert.DoesNotContain(Reload<SPSCodes>().SPS_CODE.Cast<SPSCodes.SPS_CODERow>(), c => c.DESCRIPTION == "Head again " + mTag);
+                Assert.True(Reload<SPSCodes>().SPS_CODE.Cast<SPSCodes.SPS_CODERow>().Single(c => c.CODE == "C" + mTag).IsMINIMUM_STUDY_DURATIONNull());
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        private static UltraGridRow AddCode(ContentAreaBase screen, string code, string description, decimal duration, decimal? minimum)
+        {
+            TestSupport.Field<Button>(screen, "AddButton").PerformClick();
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+            UltraGridRow row = grid.ActiveRow;
+            row.Cells["CODE"].Value = code;
+            row.Cells["DESCRIPTION"].Value = description;
+            row.Cells["DURATION"].Value = duration;
+            row.Cells["MINIMUM_STUDY_DURATION"].Value = minimum.HasValue ? (object)minimum.Value : DBNull.Value;
+            grid.UpdateData();
+            return row;
+        }
+
+        #endregion
+
         #region Helpers
 
         /// <summary>

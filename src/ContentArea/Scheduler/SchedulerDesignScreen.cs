@@ -427,8 +427,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
                 foreach (DataRow dr in mScreenData.Tables["RP_GROUP"].Select("", "Seq_Number"))
                 {
                     lstModalities.Items.Add(dr);
-                    lstModalities.DisplayMember = "Button_Display_Text";
                 }
+                lstModalities.DisplayMember = "Button_Display_Text";
                 foreach (DataRow dr in mScreenDataSeries.Series_Group.Select("", "Seq_Number"))
                 {
                     lstSeriesGroups.Items.Add(dr);
