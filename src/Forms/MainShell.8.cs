@@ -100,6 +100,22 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         #region Tabs
 
         /// <summary>
+        /// Creates the second window, the one without the dock panes, that tabs are undocked
+        /// into, the first time a tab is undocked; it stays, hidden while it holds no tab.
+        /// </summary>
+        private void CreateSecondShell(object sender, EventArgs e)
+        {
+            if (ultraDockManager1.Visible && GetSecondShell() == null)
+            {
+                MainShell second = new MainShell();
+                second.ultraDockManager1.Visible = false;
+                second.dockToolStripMenuItem.Visible = true;
+                second.Show();
+                second.Hide();
+            }
+        }
+
+        /// <summary>
         /// Opens the screen in a new tab titled "name - suffix" and selects it. A screen that still
         /// has to be saved once is removed from the solution explorer if its tab closes unsaved.
         /// </summary>
@@ -119,6 +135,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             cab.Dock = DockStyle.Fill;
             tab.TabPage.Controls.Add(cab);
             ultraTabControl1.SelectedTab = tab;
+            cab.PerformLayout();
         }
 
         /// <summary>
@@ -130,7 +147,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         }
 
         /// <summary>
-        /// Saves the screen of the tab and clears its change mark; refused without the save right.
+        /// Saves the screen of the tab and clears its change mark; refused without the save right of
+        /// a screen that names one.
         /// </summary>
         public bool Save(UltraTab tp)
         {
@@ -139,7 +157,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                 return true;
             }
             ContentAreaBase cab = (ContentAreaBase)tp.Tag;
-            if (AuthorizationManager.GetAuthLevelCurrentUser(cab.AccessibleName + ".Save") != AuthorizationManager.AuthorizationLevel.ReadWrite)
+            if (!string.IsNullOrEmpty(cab.AccessibleName)
+                && AuthorizationManager.GetAuthLevelCurrentUser(cab.AccessibleName + ".Save") != AuthorizationManager.AuthorizationLevel.ReadWrite)
             {
                 MessageBoxCS.Show("You do not have permissions to save this screen.", "Vue RIS");
                 return false;
