@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.Datastore;
@@ -11,6 +13,8 @@ using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ModalityDurationOverride;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ModalityScheduleGroupUsers;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments;
+using Velneto.RISr2.DataWindow.FormDesigner.Forms;
+using Velneto.RISr2.r2Common.DataSetItems.Scheduler;
 using Xunit;
 using KeyValuePair = Velneto.RISr2.r2Common.Utils.KeyValuePair;
 
@@ -292,6 +296,66 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             {
                 Close();
             }
+        }
+
+        #endregion
+
+        #region Proc selector config
+
+        [Fact(Skip = "The procedure selector joins the build with the modality maintenance screen its Edit Modalities button opens")]
+        public void AProcedureSelectorLayoutIsSavedAsConfigurationFilesWithItsStudyGroupsAndSeries()
+        {
+            decimal ct = Insert(new RPCodes(), "CODE", "C" + mTag, "DESCRIPTION", "CT group " + mTag, "ACTIVE", "Y");
+            decimal mr = Insert(new RPCodes(), "CODE", "M" + mTag, "DESCRIPTION", "MR group " + mTag, "ACTIVE", "Y");
+            decimal series = Insert(new StudySeries(), "NAME", "S" + mTag, "DESCRIPTION", "Series " + mTag, "VERSION", 1m, "ACTIVE", "Y");
+            ContentAreaBase screen = TestSupport.OpenScreen("Proc selector config");
+            try
+            {
+                Assert.False(NewSet(screen, "btnAdd_Click", "Set " + mTag));
+                Assert.True(NewSet(screen, "btnAdd_Click", "Set" + mTag));
+                WithDialog<ContentArea.Scheduler.AddRemoveRPCodes>(() => TestSupport.Invoke(screen, "btnEditRPCodeList_Click", null, EventArgs.Empty), dialog =>
+                {
+                    Assign(TestSupport.Find<ListBox>(dialog, "lstAvailable"), "CT group " + mTag, "MR group " + mTag);
+                    TestSupport.Find<Button>(dialog, "btnAdd").PerformClick();
+                    TestSupport.Press(dialog, "OK");
+                });
+                TestSupport.Invoke(screen, "pnlStudyGroupImage_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 40, 30, 0));
+                Assert.True(NewSet(screen, "btnSeriesNew_Click", "Series" + mTag));
+                ListBox available = TestSupport.Field<ListBox>(screen, "lstAvailableSeries");
+                Assign(available, "Series " + mTag);
+                TestSupport.Invoke(screen, "btnAddToGroup_Click", null, EventArgs.Empty);
+                Assert.True(TestSupport.MainWindow.Save());
+
+                ScreenDesign layout = new ScreenDesign();
+                layout.ReadXml(new StringReader(Encoding.UTF8.GetString(RISDataStore.getInstance().getConfigurationFile("SchedulerDesignScreenData.xml", -1))));
+                decimal group = layout.RP_GROUP.Cast<ScreenDesign.RP_GROUPRow>().Single(g => g.Button_Display_Text == "Set" + mTag).RP_GROUP_KEY;
+                ScreenDesign.RP_GROUP_PLANRow[] plan = layout.RP_GROUP_PLAN.Cast<ScreenDesign.RP_GROUP_PLANRow>().Where(p => p.RP_GROUP_KEY == group).ToArray();
+                Assert.Equal(new[] { ct, mr }, plan.Select(p => p.RP_CODE_KEY).OrderBy(k => k));
+                Assert.Equal(new[] { 40, 30 }, new[] { plan.Single(p => p.RP_CODE_KEY == ct).X_POS, plan.Single(p => p.RP_CODE_KEY == ct).Y_POS });
+                ScreenDesignSeries seriesLayout = new ScreenDesignSeries();
+                seriesLayout.ReadXml(new StringReader(Encoding.UTF8.GetString(RISDataStore.getInstance().getConfigurationFile("SchedulerDesignScreenDataSeries.xml", -1))));
+                decimal seriesGroup = seriesLayout.Series_Group.Cast<ScreenDesignSeries.Series_GroupRow>().Single(g => g.Button_Display_Text == "Series" + mTag).Series_Group_Key;
+                Assert.Contains(seriesLayout.Series_Group_Items.Cast<ScreenDesignSeries.Series_Group_ItemsRow>(), i => i.Series_Group_Key == seriesGroup && i.Series_Key == series);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// Names a new button set through the screen's New dialog; false when the dialog refuses the name.
+        /// </summary>
+        private static bool NewSet(ContentAreaBase screen, string handler, string name)
+        {
+            bool accepted = false;
+            WithDialog<FrmNewDataWindow>(() => TestSupport.Invoke(screen, handler, null, EventArgs.Empty), dialog =>
+            {
+                dialog.txtDataWindowName.Text = name;
+                accepted = TestSupport.Find<Button>(dialog, "btnOK").Enabled;
+                TestSupport.Press(dialog, accepted ? "OK" : "Cancel");
+            });
+            return accepted;
         }
 
         #endregion
