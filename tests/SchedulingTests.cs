@@ -443,7 +443,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         {
             for (int i = 0; i < available.Items.Count; i++)
             {
-                available.SetSelected(i, items.Contains(available.Items[i].ToString()));
+                available.SetSelected(i, items.Contains(available.GetItemText(available.Items[i])));
             }
         }
 
