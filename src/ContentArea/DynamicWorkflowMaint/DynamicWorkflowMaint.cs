@@ -7,6 +7,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.DataWindow.FormDesigner.Properties;
 using Velneto.RISr2.DataWindow.DataWindowBase;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 
 

@@ -9,10 +9,6 @@ using Infragistics.Win.UltraWinEditors;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.r2Common;
 using Velneto.RISr2.r2Common.ControlIntercept;
-using Velneto.RISr2.r2Common.Security;
-using Velneto.RISr2.WinFormLib;
-using Velneto.RISr2.WinFormLib.ExtendedGridControl.ExpandableUltraGrid.Controls;
-using Velneto.RISr2.WebReference.DataManagerWebService;
 using log4net;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MassScheduling

@@ -1,18 +1,136 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolTip;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
+using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers;
+using Velneto.RISr2.r2Common.Controls;
 using log4net;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MassScheduling
 {
     public partial class MassSchedulingGroupTypeConfiguration : ContentAreaBase
     {
+        private static readonly ILog Logger = LogManager.GetLogger(typeof(MassSchedulingGroupTypeConfiguration));
+
+        private readonly IContainer components = new Container();
+        private readonly ErrorProviderFixed errorProvider;
+        private readonly List<Control> lsControlsForValidate = new List<Control>();
+        private UltraToolTipManager ultraToolTipManager;
+        private UltraToolTipR2 toolTipper;
+        private SPSCodes filteredSPSCodes;
+
+        /// <summary>The procedure step statuses, loaded once and shared by the status combos.</summary>
+        private readonly Status status = new Status();
+
+        /// <summary>The columns of the patients' site table, offered for the patient fields.</summary>
+        private SiteTableDetails sitePatient;
+
+        /// <summary>The screening group types listed in the grid.</summary>
+        private MassScreeningType sgt = new MassScreeningType();
+
+        /// <summary>The screening group type being edited; a new one has a negative key until saved.</summary>
+        private MassScreeningType.MASS_SCREENING_GROUP_TYPERow row;
+
+        public MassSchedulingGroupTypeConfiguration()
+        {
+            InitializeComponent();
+            errorProvider = new ErrorProviderFixed(components);
+            DisplayName = "Mass Screening Group Types";
+            DisplayNameSingular = "Mass Screening Group Type";
+            GroupName = "Config/Data";
+            AccessibleName = "Studio.ConfigData.MassScreeningGroupTypes";
+            IconImage = Properties.Resources.Table;
+            ultraExGrpEOD.ExpandedStateChanged += new EventHandler(UltraExGrpEOD_ExpandedStateChanged);
+            ultraGrpExMyVue.ExpandedStateChanged += new EventHandler(UltraGrpExMyVue_ExpandedStateChanged);
+
+            SetValidation(ValidateType.SingleValue, cmbNavBarForScheduledStudiesWorklist, cmbDefaultOrderingOrganization, cmbDefaultPatientClass,
+                cmbStatusForScheduledStudies, cmbScheduledStudiesWorklistName);
+            SetValidation(ValidateType.MultipleValue, cmbDistributionRules, cmbAvailabilityIndicators);
+            SetValidation(ValidateType.View, txtUnscheduledWorklistViewName, txtDeuplicateViewName);
+            SetValidation(ValidateType.ViewNullable, txtBlockingView, txtCancelView);
+            SetValidation(ValidateType.NoShowReason, cmbNoShowReason);
+            SetValidation(ValidateType.EODBlockingCode, cmbBlockingCode);
+            SetValidation(ValidateType.EODcancellation, cmbEODCancellationStatus);
+            SetValidation(ValidateType.Description, txtSGTDescription);
+            SetValidation(ValidateType.EODDaysBetweenFrom, EODDaysBetwenFrom);
+            SetValidation(ValidateType.EODDaysBetweenTo, EODDaysBetweenTo);
+            SetValidation(ValidateType.MultiSelectionPicker, mpMultiPickerSPSCodes);
+            SetValidation(ValidateType.GroupSize, maxGroupSize);
+        }
+
+        /// <summary>Whether the solution explorer is shown expanded with the screen.</summary>
+        public bool ExpendSolutionExplorer { get; set; }
+
+        /// <summary>A new screen; the name is not used.</summary>
+        public override ContentAreaBase Open(string fileName)
+        {
+            return new MassSchedulingGroupTypeConfiguration();
+        }
+
+        /// <summary>
+        /// Loads the lookups into the combos and the SPS picker, lists the screening group types, and leaves
+        /// the fields disabled until a type is selected or New is pressed.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            RISDataStore.getInstance().loadLookupTable(status);
+            sitePatient = RISDataStore.getInstance().getSiteTableDetailsObj("PATIENT");
+            initMultiSelects();
+            initSingleSelects();
+            initSPSPicker();
+            AddToolTips();
+            refreshUGMassScreenGroupType();
+            foreach (Control c in ControlHelper.GetControls(ultraGroupBox1))
+            {
+                if (c is UltraCombo)
+                {
+                    ((UltraCombo)c).ValueChanged += new EventHandler(control_Changed);
+                }
+                else if (c is NumericUpDown)
+                {
+                    ((NumericUpDown)c).ValueChanged += new EventHandler(control_Changed);
+                }
+                else if (c is TextBox)
+                {
+                    c.TextChanged += new EventHandler(control_Changed);
+                }
+                else if (c is CheckBox)
+                {
+                    ((CheckBox)c).CheckedChanged += new EventHandler(control_Changed);
+                }
+            }
+            mpMultiPickerSPSCodes.DataChanged += new EventHandler(mpMultiPickerSPSCodes_DataChanged);
+            EnableDisableAllControls(false);
+            ClearChanges();
+        }
+
+        private void SetValidation(ValidateType type, params Control[] controls)
+        {
+            foreach (Control c in controls)
+            {
+                c.Tag = type;
+                lsControlsForValidate.Add(c);
+            }
+        }
+
+        private void control_Changed(object sender, EventArgs e)
+        {
+            FireDataChange();
+        }
+
+        private void mpMultiPickerSPSCodes_DataChanged(object sender, EventArgs e)
+        {
+            FireDataChange();
+        }
+
         /// <summary>
         /// Load the lookup data and initialize the multi-selects with it
         /// </summary>

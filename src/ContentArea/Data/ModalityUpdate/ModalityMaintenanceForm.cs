@@ -4,8 +4,6 @@ using System.ComponentModel;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.DataWindow.DataWindowBase;
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls;
-using Velneto.RISr2.r2Common.Workspace;
-using Velneto.RISr2.r2Common.ControlData;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.Datastore.WebReference;
@@ -15,6 +13,8 @@ using System.Linq;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.Datastore.DSDetails;
 using Logger = Velneto.RISr2.Logging.Logger;
+using DWHelpers = Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
+using DSDetails = Velneto.RISr2.Datastore.DSDetails;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
 {

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;

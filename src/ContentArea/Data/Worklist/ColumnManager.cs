@@ -11,16 +11,22 @@ using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist.ColumnDefinitionContext;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
-using Velneto.RISr2.Datastore.Statics;
 using Velneto.RISr2.Datastore.DSDetails;
 using Velneto.RISr2.Logging;
+using PatientDetail = Velneto.RISr2.Datastore.DSDetails.PatientDetail;
+using VisitDetail = Velneto.RISr2.Datastore.DSDetails.VisitDetail;
+using OrderDetail = Velneto.RISr2.Datastore.DSDetails.OrderDetail;
+using SPSDetail = Velneto.RISr2.Datastore.DSDetails.SPSDetail;
+using PPSDetail = Velneto.RISr2.Datastore.DSDetails.PPSDetail;
+using ReportDetail = Velneto.RISr2.Datastore.DSDetails.ReportDetail;
+using DictationDetail = Velneto.RISr2.Datastore.WebReference.DictationDetail;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist
 {
     /// <summary>
     /// Screen for viewing/editting an worklist column
     /// </summary>
-    public partial class ColumnManager : Base.ContentAreaBase
+    public partial class ColumnManager : ContentAreaBase
     {
         /// <summary>
         /// Shared by every ColumnManager for the life of the process. Filled once by

@@ -11,7 +11,7 @@ using System.Drawing;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls;
 using System.Text.RegularExpressions;
-using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist.Filter;
+using ColumnHeader = System.Windows.Forms.ColumnHeader;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist.ColumnDefinitionContext
 {
