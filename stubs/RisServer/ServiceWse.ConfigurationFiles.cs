@@ -90,6 +90,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                         key = ServerSchema.Scalar(c, "select nextval('configuration_file_seq')");
                         fileSchema = ServerSchema.Scalar(c, "select file_schema from application_user where person_key = @p0", person);
                         ServerSchema.Execute(c, "insert into configuration_file (configuration_file_key, name) values (@p0, @p1)", key, name);
+                        RegisterDataWindowContainer(c, name);
                     }
                     else
                     {

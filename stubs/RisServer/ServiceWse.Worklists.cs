@@ -225,7 +225,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             }
             if (!column.IsNull("origin_table_path") && !column.IsNull("table_path_column_name"))
             {
-                string table = ((string)column["origin_table_path"]).Split('.').Last().Split('|')[0];
+                string table = ((string)column["origin_table_path"]).Split('.').Last().Split('|', ' ')[0];
                 string value = ServerSchema.Q(table) + "." + ServerSchema.Q((string)column["table_path_column_name"]);
                 return column.IsNull("table_path_function") || ((string)column["table_path_function"]).Length == 0
                     ? value : ServerSchema.Q((string)column["table_path_function"]) + "(" + value + ")";

@@ -188,6 +188,9 @@ create or replace view vwtables_extensions_metadata as
     from information_schema.columns c
     where c.table_schema = current_schema() and (c.table_name like 'site\_%' or c.table_name like 'prot\_%');
 
+-- The one-row table of the studio's SQL ("select ... from dual").
+create or replace view dual as select 'X'::varchar(1) as dummy;
+
 -- Date truncation as the studio's SQL writes it.
 create or replace function trunc(timestamp) returns timestamp as 'select date_trunc(''day'', $1)' language sql immutable;
 

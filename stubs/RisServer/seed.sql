@@ -32,6 +32,7 @@ insert into auth_level (auth_level_key, name, obj_code) values
 insert into auth_item (auth_item_key, name, description, auth_item_flag, active)
 select nextval('auth_item_seq'), n.name || s.suffix, n.name || s.suffix, 'Y', 'Y'
 from (values
+    ('Studio.ConfigData.MassScreeningGroupTypes'),
     ('Studio.ConfigData.ProcedureStepStatus'),
     ('Studio.ConfigData.ProfileMaintenance'),
     ('Studio.ConfigData.SequenceValidationRules'),
@@ -116,3 +117,30 @@ insert into status (status_key, name, description, type, dicom_status, end_point
     (9, 'IN PROGRESS', 'Performed step in progress', 'PPS', 'IN PROGRESS', 'N', now()),
     (10, 'COMPLETED', 'Performed step completed', 'PPS', 'COMPLETED', 'Y', now()),
     (11, 'DISCONTINUED', 'Performed step discontinued', 'PPS', 'DISCONTINUED', 'Y', now());
+
+-- The site's first organisation units and modality, the provider IDs, certification numbers and folder locations
+-- units link to, the resource roles with the PROFILE object type their data window profiles hang under, and the
+-- object type of data window containers. The server adds the tables' other columns when they are first used.
+create table if not exists org_structure (org_structure_key numeric primary key, parent_org_structure_key numeric, code text,
+    description text, display_path_name text, facility_flag text, allow_orders text, allow_protocols text, use_parent_location text);
+insert into org_structure values
+    (1, null, 'HOSP', 'General Hospital', '/HOSP', 'Y', 'Y', 'N', 'N'),
+    (2, 1, 'RAD', 'Radiology', '/HOSP/RAD', 'N', 'Y', 'N', 'Y');
+create table if not exists modality_type (modality_type_key numeric primary key, description text);
+insert into modality_type values (1, 'CT'), (2, 'MR');
+create table if not exists modality (modality_key numeric primary key, code text, description text, modality_type_key numeric,
+    org_structure_key numeric, ae_title text, open_date timestamp, active text, allow_scheduling text, digital text,
+    exclude_from_search text, exclude_from_scheduling_myview text);
+insert into modality values (1, 'CT1', 'CT scanner 1', 1, 2, 'CT1', date '2020-01-01', 'Y', 'Y', 'Y', 'N', 'N');
+create table if not exists provider_id_type (provider_id_type_key numeric primary key, description text);
+insert into provider_id_type values (1, 'NPI'), (2, 'Provincial licence');
+create table if not exists provider_id (provider_id_key numeric primary key, provider_id text, provider_id_type_key numeric);
+insert into provider_id values (1, '1234567893', 1), (2, '1245319599', 1), (3, 'ON-55231', 2);
+create table if not exists certification_number (certification_number_key numeric primary key, certification_number text);
+insert into certification_number values (1, 'CERT-2020-01'), (2, 'CERT-2021-07');
+create table if not exists patient_folder_location (patient_folder_location_key numeric primary key, description text);
+insert into patient_folder_location values (1, 'Film library'), (2, 'Records room');
+create table if not exists resource_role (resource_role_key numeric primary key, code text, description text);
+insert into resource_role values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist');
+create table if not exists app_object_type (app_object_type_key numeric primary key, name text);
+insert into app_object_type values (1, 'PROFILE'), (2, 'DWC');

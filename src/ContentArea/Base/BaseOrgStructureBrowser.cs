@@ -190,6 +190,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Base
             }
             OrganizationStructure.ORG_STRUCTURERow row = mOrgStructure.ORG_STRUCTURE.NewORG_STRUCTURERow();
             row.CODE = string.Empty;
+            row.DESCRIPTION = string.Empty;
             row.DISPLAY_PATH_NAME = (parent == null ? string.Empty : PathOf(parent)) + "/";
             if (parent != null)
             {

@@ -91,6 +91,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
             Logger.Log(101015);
             foreach (Control c in splitterPanel.Controls)
             {
+                // Mono leaves a cleared binding attached to its control, still writing to its old row.
+                foreach (Binding binding in c.DataBindings)
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
                 if (c is TextBox)
                     c.DataBindings.Clear();
                 if (c is ListBox)

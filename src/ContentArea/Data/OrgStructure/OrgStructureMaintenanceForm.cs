@@ -264,6 +264,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.OrgStructure
         {
             foreach (Control output in ControlHelper.GetControls(splitterPanel))
             {
+                // Mono leaves a cleared binding attached to its control, still writing to its old row.
+                foreach (Binding binding in output.DataBindings)
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
                 if (output is TextBox)
                     output.DataBindings.Clear();
                 if (output is CheckBox)
