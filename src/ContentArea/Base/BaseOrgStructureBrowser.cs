@@ -41,7 +41,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Base
         /// <summary>Raised after Delete removed the active unit; no node is active then.</summary>
         public event EventHandler OrgRowDeleted;
 
-        /// <summary>Raised before the user activates another node; cancel to stay.</summary>
+        /// <summary>Raised before the user leaves the active node for another; cancel to stay.</summary>
         public event BeforeNodeChangedEventHandler BeforeNodeActivated;
 
         public BaseOrgStructureBrowser()
@@ -341,7 +341,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Base
 
         private void mTree_BeforeActivate(object sender, CancelableNodeEventArgs e)
         {
-            if (!mBlnReloading && BeforeNodeActivated != null)
+            if (!mBlnReloading && ActiveNode != null && BeforeNodeActivated != null)
             {
                 BeforeNodeActivated(this, e);
             }

@@ -59,7 +59,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
         {
             if (mBlnShowViewModalityAssignments)
             {
-                mToolStrip.Items.Add(new ToolStripButton("View Modality Assignments", null, delegate { ShowAssignments(); }, "btnAssignments"));
+                mToolStrip.Items.Add(new ToolStripButton("Assignments", null, delegate { ShowAssignments(); }, "btnAssignments"));
             }
             base.OnLoad(e);
         }
