@@ -28,6 +28,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist
             text.ReadOnly = true;
             text.ScrollBars = ScrollBars.Vertical;
             text.Dock = DockStyle.Fill;
+            text.TabStop = false;
             text.Text = GUIIntercept.ApplyTranslation(csExample);
             Button btnClose = new Button();
             btnClose.Text = GUIIntercept.ApplyTranslation("Close", true);
