@@ -13,8 +13,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
 {
     /// <summary>
     /// The organisation structure with each unit's modalities below it. When editable, Add puts a new
-    /// modality under the active unit and Delete removes the active modality with its schedule group
-    /// assignments; the rows change in <see cref="ModalityDataSet"/> and
+    /// modality (no type yet: key 0) under the active unit and Delete removes the active modality with its
+    /// schedule group assignments; the rows change in <see cref="ModalityDataSet"/> and
     /// <see cref="ModalityScheduledGroupDataSet"/> only, for the owner to save.
     /// </summary>
     public class ModalityBrowser : BaseOrgStructureBrowser
@@ -126,6 +126,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
             }
             Modality.MODALITYRow row = mModality.MODALITY.NewMODALITYRow();
             row.CODE = string.Empty;
+            row.DESCRIPTION = string.Empty;
+            row.MODALITY_TYPE_KEY = 0;
             row.ORG_STRUCTURE_KEY = ((TreeNodeInfo)orgNode.Tag).Key;
             mModality.MODALITY.AddMODALITYRow(row);
             UltraTreeNode node = CreateModalityNode(row);
