@@ -136,6 +136,128 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal(DateTime.Today.AddDays(-20), Modalities(unit).Single(r => r.CODE == "CR1").OPEN_DATE);
         }
 
+        [Fact]
+        public void AValidationRuleIsAddedWithItsSqlAndEvents()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Validation Rules");
+            NewRule(screen, "Visit" + mUnique);
+            TestSupport.Find<RichTextBox>(screen, "txtSqlExpression").Text = "select 'TRUE' from orders where order_key = :ORDER_KEY and visit_key is null";
+            Pick(TestSupport.Field<MultiselectionPicker>(screen, "multiselectionPicker1"), "EVENT", "OrderScheduled");
+            Assert.True(TestSupport.MainWindow.Save());
+
+            OrderRules rules = Reload(new OrderRules());
+            OrderRules.ORDER_RULESRow rule = rules.ORDER_RULES.Cast<OrderRules.ORDER_RULESRow>().Single(r => r.DESCRIPTION == "Visit" + mUnique);
+            Assert.Equal("select 'TRUE' from orders where order_key = :ORDER_KEY and visit_key is null", rule.SQL_EXP);
+            Assert.Equal(new[] { "OrderScheduled" }, rule.GetEVENT_RULESRows().Select(e => e.EVENT));
+        }
+
+        [Fact]
+        public void RuleSqlThatPostgreSqlRefusesOrAnUnknownBindVariableIsNotSaved()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Validation Rules");
+            NewRule(screen, "Bad" + mUnique);
+            RichTextBox sql = TestSupport.Find<RichTextBox>(screen, "txtSqlExpression");
+
+            sql.Text = "select 'TRUE' from orders where order_key = :ORDER_NO";
+            Assert.Contains("Invalid binding variable :ORDER_NO", Assert.Single(TestSupport.AnswerMessages(() => Assert.False(TestSupport.MainWindow.Save()))));
+            sql.Text = "select 'TRUE' from orders where no_such_column = :ORDER_KEY";
+            Assert.Equal("SQL is invalid. Details: \n\ncolumn \"no_such_column\" does not exist",
+                Assert.Single(TestSupport.AnswerMessages(() => TestSupport.Find<Button>(screen, "btnValidateSql").PerformClick())));
+            Assert.Single(TestSupport.AnswerMessages(() => Assert.False(TestSupport.MainWindow.Save())));
+            Assert.Equal("SELECT 'TRUE' from dual where 0=1", Reload(new OrderRules()).ORDER_RULES.Cast<OrderRules.ORDER_RULESRow>()
+                .Single(r => r.DESCRIPTION == "Bad" + mUnique).SQL_EXP);
+        }
+
+        [Fact]
+        public void ASequenceRuleKeepsItsTwoExamsAndRefusesOnlyOne()
+        {
+            SPSCodes codes = new SPSCodes();
+            foreach (string code in new[] { "A", "B" })
+            {
+                SPSCodes.SPS_CODERow row = codes.SPS_CODE.NewSPS_CODERow();
+                row.CODE = code + mUnique;
+                row.DESCRIPTION = "Exam " + code;
+                row.ACTIVE = "Y";
+                codes.SPS_CODE.AddSPS_CODERow(row);
+            }
+            RISDataStore.getInstance().updateLookupTable(codes);
+            string first = codes.SPS_CODE[0].SPS_CODE_KEY.ToString(), second = codes.SPS_CODE[1].SPS_CODE_KEY.ToString();
+
+            ContentAreaBase screen = TestSupport.OpenScreen("Validation Sequence Rules");
+            NewRule(screen, "Seq" + mUnique);
+            Pick(TestSupport.Field<MultiselectionPicker>(screen, "mspFirstSPS"), "SPS_CODE_KEY", first);
+            Assert.Equal(new[] { "Please select both sequence exams\n" }, TestSupport.AnswerMessages(() => Assert.False(TestSupport.MainWindow.Save())));
+            Pick(TestSupport.Field<MultiselectionPicker>(screen, "mspSecondSPS"), "SPS_CODE_KEY", second);
+            TestSupport.Field<NumericUpDown>(screen, "numMinTime").Value = 45;
+            TestSupport.Field<ComboBox>(screen, "cboTimeUnit").Text = "HOURS";
+            Assert.True(TestSupport.MainWindow.Save());
+
+            OrderRules.SEQUENCE_RULESRow[] steps = Reload(new OrderRules()).ORDER_RULES.Cast<OrderRules.ORDER_RULESRow>()
+                .Single(r => r.DESCRIPTION == "Seq" + mUnique).GetSEQUENCE_RULESRows().OrderBy(r => r.SEQ_ORDER).ToArray();
+            Assert.Equal(new[] { first, second }, steps.Select(r => r.SPS));
+            Assert.Equal(45m, steps[1].MIN_TIME);
+            Assert.Equal("HOURS", steps[1].TIME_UNIT);
+        }
+
+        [Fact]
+        public void ARoleGetsItsDataWindowContainersAndLosesTheOnesTakenAway()
+        {
+            string dwc = "Role" + mUnique + ".dwc.xml";
+            RISDataStore.getInstance().updateConfigurationFile(dwc, true, new byte[] { 1 }, "DataWindow");
+            RISDataStore.getInstance().clearLookupTable(new ConfigurationFileList().DataSetName);
+            ResourceRole roles = new ResourceRole();
+            roles.RESOURCE_ROLE.AddRESOURCE_ROLERow("R" + mUnique, "Role " + mUnique);
+            RISDataStore.getInstance().updateLookupTable(roles);
+            ObjectRelation objects = Reload(new ObjectRelation());
+            if (!objects.APP_OBJECT_TYPE.Cast<ObjectRelation.APP_OBJECT_TYPERow>().Any(t => t.NAME == "PROFILE"))
+            {
+                objects.APP_OBJECT_TYPE.AddAPP_OBJECT_TYPERow("PROFILE");
+                RISDataStore.getInstance().updateLookupTable(objects);
+            }
+
+            ContentAreaBase screen = TestSupport.OpenScreen("Profile Maintenance");
+            var grid = TestSupport.Field<Infragistics.Win.UltraWinGrid.UltraGrid>(screen, "ugridResourceRoles");
+            grid.Rows.Single(r => (string)r.Cells["CODE"].Value == "R" + mUnique).Selected = true;
+            MultiselectionPicker picker = TestSupport.Field<MultiselectionPicker>(screen, "multiselectionPicker1");
+            Pick(picker, "DWCName", dwc);
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(new[] { dwc }, Containers("R" + mUnique));
+
+            DataGridView picked = TestSupport.Find<DataGridView>(picker, "ugSelected");
+            picked.Rows[0].Selected = true;
+            TestSupport.Find<Button>(picker, "btnRemove").PerformClick();
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Empty(Containers("R" + mUnique));
+        }
+
+        [Fact]
+        public void AWorkflowScreenIsSavedWithItsButtonsAndDeletedWithThem()
+        {
+            TestSupport.MainWindow.DoOpen(new ContentArea.DynamicWorkflowMaint.DynamicWorkflowMaint(), "Dynamic Workflow");
+            ContentAreaBase screen = TestSupport.MainWindow.ActiveContentArea;
+            var grid = TestSupport.Field<Infragistics.Win.UltraWinGrid.UltraGrid>(screen, "ugWorkflowScreen");
+            TestSupport.Field<Button>(screen, "btnAdd").PerformClick();
+            grid.ActiveRow.Cells["NAME"].Value = "Wf" + mUnique;
+            grid.ActiveRow.Cells["DESCRIPTION"].Value = "Check-in";
+            TestSupport.Field<Button>(screen, "btnAddButton").PerformClick();
+            DataTable buttons = TestSupport.Field<DynamicWorkflowScreen>(screen, "mDynamicWorkflowScreen").WORKFLOW_SCREEN_BUTTON;
+            buttons.Rows[buttons.Rows.Count - 1]["BUTTON_TEXT"] = "Next";
+            grid.UpdateData();
+            Assert.True(screen.Save());
+            DynamicWorkflowScreen saved = Reload(new DynamicWorkflowScreen());
+            var row = saved.DYNAMIC_WORKFLOW_SCREEN.Cast<DynamicWorkflowScreen.DYNAMIC_WORKFLOW_SCREENRow>().Single(r => r.NAME == "Wf" + mUnique);
+            Assert.Equal(new[] { "Next" }, saved.WORKFLOW_SCREEN_BUTTON.Cast<DynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTONRow>()
+                .Where(b => b.DYNAMIC_WORKFLOW_SCREEN_KEY == row.DYNAMIC_WORKFLOW_SCREEN_KEY).Select(b => b.BUTTON_TEXT));
+
+            grid.ActiveRow = grid.Rows.Single(r => (string)r.Cells["NAME"].Value == "Wf" + mUnique);
+            TestSupport.Field<Button>(screen, "btnDelete").PerformClick();
+            Assert.True(screen.Save());
+            saved = Reload(new DynamicWorkflowScreen());
+            Assert.DoesNotContain(saved.DYNAMIC_WORKFLOW_SCREEN.Cast<DynamicWorkflowScreen.DYNAMIC_WORKFLOW_SCREENRow>(), r => r.NAME == "Wf" + mUnique);
+            Assert.DoesNotContain(saved.WORKFLOW_SCREEN_BUTTON.Cast<DynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTONRow>(),
+                b => b.DYNAMIC_WORKFLOW_SCREEN_KEY == row.DYNAMIC_WORKFLOW_SCREEN_KEY);
+        }
+
         private static OrganizationStructure.ORG_STRUCTURERow AddUnit(decimal? parent, string code)
         {
             OrganizationStructure units = new OrganizationStructure();
@@ -213,6 +335,23 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         private static UltraTreeNode Node(BaseOrgStructureBrowser browser, decimal key, string identifier = "ORG_STRUCTURE")
         {
             return TestSupport.Field<UltraTree>(browser, "mTree").GetNodeByKey(identifier + key);
+        }
+
+        private static void NewRule(ContentAreaBase screen, string name)
+        {
+            TestSupport.WhileDialogsOpen(() => TestSupport.Find<Button>(screen, "btnAddNewOrderRule").PerformClick(), form =>
+            {
+                TestSupport.Field<Control>(form, "input").Text = name;
+                form.AcceptButton.PerformClick();
+                return true;
+            });
+        }
+
+        private static string[] Containers(string role)
+        {
+            ObjectRelation objects = Reload(new ObjectRelation());
+            return objects.APP_OBJECT.Cast<ObjectRelation.APP_OBJECTRow>().Where(o => o.NAME == role)
+                .SelectMany(o => o.GetAPP_OBJECT_RELATIONRowsByAPP_OBJECT_RELATION_FK1()).Select(r => r.APP_OBJECTRowByAPP_OBJECT_RELATION_FK2.NAME).ToArray();
         }
 
         private static void Pick(MultiselectionPicker picker, string column, string value)
