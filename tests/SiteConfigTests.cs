@@ -7,7 +7,10 @@ using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionPicker;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
+using Velneto.RISr2.DataWindow.DataWindowBase.Base;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Base;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.WebServiceTests;
 using Xunit;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
@@ -258,6 +261,121 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 b => b.DYNAMIC_WORKFLOW_SCREEN_KEY == row.DYNAMIC_WORKFLOW_SCREEN_KEY);
         }
 
+        [Fact]
+        public void AWorklistColumnFromATablePathGetsAPhysicalColumnThatIsFilledAndDropped()
+        {
+            object order = null;
+            foreach (BaseWebMethodTest step in new BaseWebMethodTest[] { new TestRegisterPatient(), new TestGetVisitDetails(), new TestNewOrder() })
+            {
+                step.Argument = order;
+                step.Run();
+                order = step.Result;
+            }
+            string name = "LAST" + mUnique;
+            ContentAreaBase screen = OpenColumn(name);
+            TreeView tables = TestSupport.Find<TreeView>(screen, "treeView1");
+            tables.SelectedNode = tables.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "PERSON");
+            TestSupport.Find<ListView>(screen, "listView1").Items["LAST_NAME"].Selected = true;
+            TestSupport.Find<CheckBox>(screen, "chkPhysicalColumn").Checked = true;
+            TestSupport.Find<TextBox>(screen, "txtOracleType").Text = "VARCHAR2(64)";
+            Assert.Equal(new[] { "This column does not exist in the site_worklist table. Would you like to create it?", "Column Saved" },
+                TestSupport.AnswerMessages(() => Assert.True(screen.Save()), "Yes", "OK"));
+            WorklistSpec.WORKLIST_COLUMNRow column = Reload(new WorklistSpec()).WORKLIST_COLUMN.Cast<WorklistSpec.WORKLIST_COLUMNRow>().Single(c => c.GRID_DISPLAY_NAME == name);
+            Assert.Equal(new[] { "SITE_WORKLIST.PERSON (PATIENT_PERSON_KEY)(PERSON_KEY)", "LAST_NAME", name },
+                new[] { column.ORIGIN_TABLE_PATH, column.TABLE_PATH_COLUMN_NAME, column.WORKLIST_COLUMN_NAME });
+
+            Assert.Equal(new[] { "Backfill/Refresh succeeded." }, TestSupport.AnswerMessages(() => TestSupport.Find<Button>(screen, "btnBackFill").PerformClick()));
+            RISDataStore.getInstance().clearLookupTable("SITE_WORKLIST");
+            DataTable worklist = RISDataStore.getInstance().getLookupTable("SITE_WORKLIST").Tables[0];
+            Assert.Equal("Simulator", worklist.Select("ORDER_KEY = " + order).Single()[name]);
+
+            TestSupport.AnswerMessages(() => TestSupport.Find<CheckBox>(screen, "chkPhysicalColumn").Checked = false, "Yes");
+            TestSupport.AnswerMessages(() => Assert.True(screen.Save()), "Yes", "OK");
+            Assert.True(Reload(new WorklistSpec()).WORKLIST_COLUMN.Cast<WorklistSpec.WORKLIST_COLUMNRow>().Single(c => c.GRID_DISPLAY_NAME == name).IsWORKLIST_COLUMN_NAMENull());
+            Assert.DoesNotContain(RISDataStore.getInstance().getSiteTableDetails("WORKLIST"), c => (string)c["COLUMN_NAME"] == name);
+        }
+
+        [Fact]
+        public void AnSqlColumnIsSavedOnlyWithAValidNameAndSqlTheWorklistCanRun()
+        {
+            string name = "UPNAME" + mUnique;
+            ContentAreaBase screen = OpenColumn("1" + name);
+            TestSupport.Find<Button>(screen, "btnSwitchMode").PerformClick();
+            SQLFunctionUserControl sql = (SQLFunctionUserControl)TestSupport.Find<Control>(screen, "ColumnDefinitionContext");
+            sql.SQLFunction = "upper(person.last_name)";
+            Assert.StartsWith("Invalid display name.", Assert.Single(TestSupport.AnswerMessages(() => Assert.False(screen.Save()))));
+
+            TestSupport.Find<TextBox>(screen, "txtGridDisplayName").Text = name;
+            sql.SQLFunction = "upper(person.no_such_column)";
+            Assert.Single(TestSupport.AnswerMessages(() => Assert.False(screen.Save())));
+            Assert.DoesNotContain(Reload(new WorklistSpec()).WORKLIST_COLUMN.Cast<WorklistSpec.WORKLIST_COLUMNRow>(), c => c.GRID_DISPLAY_NAME == name);
+
+            sql.SQLFunction = "upper(person.last_name)";
+            Assert.Equal(new[] { "Column Saved" }, TestSupport.AnswerMessages(() => Assert.True(screen.Save())));
+            WorklistSpec.WORKLIST_COLUMNRow column = Reload(new WorklistSpec()).WORKLIST_COLUMN.Cast<WorklistSpec.WORKLIST_COLUMNRow>().Single(c => c.GRID_DISPLAY_NAME == name);
+            Assert.Equal("upper(person.last_name)", column.SQL_FUNCTION);
+            Assert.True(column.IsORIGIN_TABLE_PATHNull());
+            Assert.Equal("System.String", RISDataStore.getInstance().GetTypeFromWLColumn(name));
+        }
+
+        [Fact]
+        public void AScreeningGroupTypeIsSavedOnlyWithViewsThatExist()
+        {
+            AvailabilityIndicator colours = new AvailabilityIndicator();
+            colours.AVAILABILITY_INDICATOR.AddAVAILABILITY_INDICATORRow("AI" + mUnique, "Mass " + mUnique, "Green", "Y");
+            RuleSetEventContainers rules = new RuleSetEventContainers();
+            rules.RULESET_DATA.AddRULESET_DATARow("Letters" + mUnique, "DISTRIBUTION", "", "N", "Y", DateTime.Now);
+            OrderingOrganization organizations = new OrderingOrganization();
+            organizations.ORDERING_ORGANIZATION.AddORDERING_ORGANIZATIONRow("OO" + mUnique, "Org " + mUnique, "Y");
+            PatientClass classes = new PatientClass();
+            classes.PATIENT_CLASS.AddPATIENT_CLASSRow("Class " + mUnique, "Y");
+            StatusReason reasons = new StatusReason();
+            reasons.STATUS_REASON.AddSTATUS_REASONRow("NoShow" + mUnique, "Y");
+            GuiScreenDetail screens = new GuiScreenDetail();
+            screens.GUI_NAV_BAR.AddGUI_NAV_BARRow(screens.GUI_SCREEN.AddGUI_SCREENRow("Screen" + mUnique), "Nav" + mUnique, "N", "Y");
+            SPSCodes codes = new SPSCodes();
+            SPSCodes.SPS_CODERow code = codes.SPS_CODE.NewSPS_CODERow();
+            code.CODE = "MS" + mUnique;
+            code.ACTIVE = "Y";
+            codes.SPS_CODE.AddSPS_CODERow(code);
+            foreach (DataSet lookups in new DataSet[] { colours, rules, organizations, classes, reasons, screens, codes })
+            {
+                RISDataStore.getInstance().updateLookupTable(lookups);
+            }
+            ProcedurePlan plans = new ProcedurePlan();
+            plans.SPS_PLAN.AddSPS_PLANRow(0, code.SPS_CODE_KEY, 0, "Y", "Y");
+            RISDataStore.getInstance().updateLookupTable(plans);
+
+            ContentAreaBase screen = TestSupport.OpenScreen("Mass Screening Group Types");
+            TestSupport.Field<Button>(screen, "btnNew").PerformClick();
+            Choose(screen, "cmbNavBarForScheduledStudiesWorklist", "Nav" + mUnique);
+            Choose(screen, "cmbDefaultOrderingOrganization", "Org " + mUnique);
+            Choose(screen, "cmbDefaultPatientClass", "Class " + mUnique);
+            Choose(screen, "cmbStatusForScheduledStudies", "Step scheduled");
+            Choose(screen, "cmbScheduledStudiesWorklistName", "Ordered WL");
+            Choose(screen, "cmbDistributionRules", "Letters" + mUnique);
+            Choose(screen, "cmbAvailabilityIndicators", "Mass " + mUnique);
+            Choose(screen, "cmbNoShowReason", "NoShow" + mUnique);
+            Choose(screen, "cmbStatusesToIncrementNoShow", "Step scheduled");
+            TestSupport.Field<TextBox>(screen, "txtSGTDescription").Text = "Type " + mUnique;
+            TestSupport.Field<TextBox>(screen, "txtDeuplicateViewName").Text = "userlist";
+            TestSupport.Field<TextBox>(screen, "txtUnscheduledWorklistViewName").Text = "no_such_view";
+            TestSupport.Field<NumericUpDown>(screen, "maxGroupSize").Value = 50;
+            TestSupport.Field<ContentArea.ReportManagers.DocumentManagerMultiSPSPicker>(screen, "mpMultiPickerSPSCodes")
+                .MoveItemsByColumnValues("SPS_CODE_KEY", new System.Collections.Generic.List<string> { code.SPS_CODE_KEY.ToString() });
+
+            TestSupport.AnswerMessages(() => Assert.False(TestSupport.MainWindow.Save()));
+            Assert.Equal("View no_such_view does not exist", TestSupport.Field<r2Common.Controls.ErrorProviderFixed>(screen, "errorProvider")
+                .GetError(TestSupport.Field<TextBox>(screen, "txtUnscheduledWorklistViewName")));
+            TestSupport.Field<TextBox>(screen, "txtUnscheduledWorklistViewName").Text = "eventqueuelist";
+            Assert.True(TestSupport.MainWindow.Save());
+
+            MassScreeningType.MASS_SCREENING_GROUP_TYPERow saved = Reload(new MassScreeningType()).MASS_SCREENING_GROUP_TYPE
+                .Cast<MassScreeningType.MASS_SCREENING_GROUP_TYPERow>().Single(r => r.DESCRIPTION == "Type " + mUnique);
+            Assert.Equal(new[] { "eventqueuelist", "Nav" + mUnique, "Letters" + mUnique, colours.AVAILABILITY_INDICATOR[0].AVAILABILITY_INDICATOR_KEY.ToString(), code.SPS_CODE_KEY.ToString() },
+                new[] { saved.UNSCHEDULED_VIEW_NAME, saved.NAVBAR_NAME, saved.RULES_DISTRIBUTE_MASS_REPORTS, saved.AVAILABILITY_INDICATORS, saved.SPS_CODE_KEYS });
+        }
+
         private static OrganizationStructure.ORG_STRUCTURERow AddUnit(decimal? parent, string code)
         {
             OrganizationStructure units = new OrganizationStructure();
@@ -335,6 +453,29 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         private static UltraTreeNode Node(BaseOrgStructureBrowser browser, decimal key, string identifier = "ORG_STRUCTURE")
         {
             return TestSupport.Field<UltraTree>(browser, "mTree").GetNodeByKey(identifier + key);
+        }
+
+        private static ContentAreaBase OpenColumn(string name)
+        {
+            TestSupport.MainWindow.DoOpen(new ColumnManager(), "New Column");
+            ContentAreaBase screen = TestSupport.MainWindow.ActiveContentArea;
+            TestSupport.Find<TextBox>(screen, "txtGridDisplayName").Text = name;
+            return screen;
+        }
+
+        /// <summary>Chooses the row shown with that text: a single select's row, or a check list's row checked.</summary>
+        private static void Choose(ContentAreaBase screen, string name, string text)
+        {
+            var combo = TestSupport.Field<Infragistics.Win.UltraWinGrid.UltraCombo>(screen, name);
+            var row = combo.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().First(r => Convert.ToString(r.Cells[combo.DisplayMember].Value) == text);
+            if (combo.DisplayLayout.Bands[0].Columns.Exists("Selected"))
+            {
+                row.Cells["Selected"].Value = true;
+            }
+            else
+            {
+                combo.SelectedRow = row;
+            }
         }
 
         private static void NewRule(ContentAreaBase screen, string name)

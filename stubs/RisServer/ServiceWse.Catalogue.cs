@@ -58,15 +58,17 @@ namespace Velneto.RISr2.Datastore.WebReference
         }
 
         /// <summary>
-        /// Checks SQL without running it: as a statement, else as a condition. Empty when the database
-        /// accepts it, else the database's error.
+        /// Checks SQL without running it: as a statement, else as a condition, else as a value of the
+        /// worklist's rows (a worklist column's SQL function). Empty when the database accepts it, else the
+        /// database's error.
         /// </summary>
         public string validateSQLFunction(string sql)
         {
             return Call("validateSQLFunction", new object[] { sql }, c =>
             {
                 string error = Prepare(c, sql);
-                return error.Length == 0 || Prepare(c, "select 1 where (" + sql + ")").Length == 0 ? string.Empty : error;
+                return error.Length == 0 || Prepare(c, "select 1 where (" + sql + ")").Length == 0
+                    || Prepare(c, "select (" + sql + ") " + WorklistFrom(c) + " limit 0").Length == 0 ? string.Empty : error;
             });
         }
 
