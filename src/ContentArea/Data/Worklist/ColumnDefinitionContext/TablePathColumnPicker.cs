@@ -759,12 +759,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist.Column
         private void listView1_DrawItem(object sender, DrawListViewItemEventArgs e)
         {
             //FIX DISAPEARED TEXT COLOR.
-            if (e.Item.Selected)
+            // Mono repaints an item whenever its colours are set, so they are set only when they change.
+            if (e.Item.Selected && e.Item.BackColor != SystemColors.Highlight)
             {
                 e.Item.ForeColor = SystemColors.HighlightText;
                 e.Item.BackColor = SystemColors.Highlight;
             }
-            else
+            else if (!e.Item.Selected && e.Item.BackColor != listView1.BackColor)
             {
                 e.Item.BackColor = listView1.BackColor;
                 e.Item.ForeColor = listView1.ForeColor;
