@@ -105,6 +105,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Type(screen, "txtModalityDesc", "Ultrasound room 1");
             ComboBox types = TestSupport.Field<ComboBox>(screen, "cbxModalityType");
             types.SelectedItem = types.Items.Cast<string>().Single(s => s.EndsWith(" " + type));
+            screen.ValidateChildren();
             Assert.True(TestSupport.MainWindow.Save());
 
             Modality.MODALITYRow saved = Modalities(unit).Single();

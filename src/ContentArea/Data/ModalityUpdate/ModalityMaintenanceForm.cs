@@ -657,6 +657,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
 
             cbxWaitingRoom.DataBindings.Add("ValueMember", ModalityRow, modalityBrowser.ModalityDataSet.MODALITY.WAITING_ROOM_KEYColumn.ColumnName);
             cbxModalityType.DataBindings.Add("ValueMember", ModalityRow, modalityBrowser.ModalityDataSet.MODALITY.MODALITY_TYPE_KEYColumn.ColumnName);
+            // Mono writes a bound property back on validation even when it did not change; these keys are
+            // written by the SelectedIndexChanged handlers.
+            foreach (ComboBox combo in new ComboBox[] { cbxResourceLocations, cbxWaitingRoom, cbxModalityType })
+                combo.DataBindings[0].DataSourceUpdateMode = DataSourceUpdateMode.Never;
 
             Binding activeBinding = new Binding("Checked", ModalityRow, modalityBrowser.ModalityDataSet.MODALITY.ACTIVEColumn.ColumnName);
             //clear eariler bindings so formatting eventhandlers don't get added twice
