@@ -4,8 +4,6 @@ using System.ComponentModel;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.DataWindow.DataWindowBase;
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls;
-using Velneto.RISr2.r2Common.Workspace;
-using Velneto.RISr2.r2Common.ControlData;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.Datastore.WebReference;
@@ -15,6 +13,8 @@ using System.Linq;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.Datastore.DSDetails;
 using Logger = Velneto.RISr2.Logging.Logger;
+using DWHelpers = Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
+using DSDetails = Velneto.RISr2.Datastore.DSDetails;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
 {
@@ -91,6 +91,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
             Logger.Log(101015);
             foreach (Control c in splitterPanel.Controls)
             {
+                // Mono leaves a cleared binding attached to its control, still writing to its old row.
+                foreach (Binding binding in c.DataBindings)
+                    binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
                 if (c is TextBox)
                     c.DataBindings.Clear();
                 if (c is ListBox)
@@ -654,6 +657,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.ModalityUpdate
 
             cbxWaitingRoom.DataBindings.Add("ValueMember", ModalityRow, modalityBrowser.ModalityDataSet.MODALITY.WAITING_ROOM_KEYColumn.ColumnName);
             cbxModalityType.DataBindings.Add("ValueMember", ModalityRow, modalityBrowser.ModalityDataSet.MODALITY.MODALITY_TYPE_KEYColumn.ColumnName);
+            // Mono writes a bound property back on validation even when it did not change; these keys are
+            // written by the SelectedIndexChanged handlers.
+            foreach (ComboBox combo in new ComboBox[] { cbxResourceLocations, cbxWaitingRoom, cbxModalityType })
+                combo.DataBindings[0].DataSourceUpdateMode = DataSourceUpdateMode.Never;
 
             Binding activeBinding = new Binding("Checked", ModalityRow, modalityBrowser.ModalityDataSet.MODALITY.ACTIVEColumn.ColumnName);
             //clear eariler bindings so formatting eventhandlers don't get added twice
