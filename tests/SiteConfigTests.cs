@@ -337,14 +337,21 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             SPSCodes codes = new SPSCodes();
             SPSCodes.SPS_CODERow code = codes.SPS_CODE.NewSPS_CODERow();
             code.CODE = "MS" + mUnique;
+            code.DESCRIPTION = "Mass screening " + mUnique;
             code.ACTIVE = "Y";
             codes.SPS_CODE.AddSPS_CODERow(code);
-            foreach (DataSet lookups in new DataSet[] { colours, rules, organizations, classes, reasons, screens, codes })
+            ProcedureCodes procedures = new ProcedureCodes();
+            ProcedureCodes.PROCEDURE_CODERow procedure = procedures.PROCEDURE_CODE.NewPROCEDURE_CODERow();
+            procedure.CODE = "MP" + mUnique;
+            procedure.DESCRIPTION = "Mass screening " + mUnique;
+            procedure.ACTIVE = "Y";
+            procedures.PROCEDURE_CODE.AddPROCEDURE_CODERow(procedure);
+            foreach (DataSet lookups in new DataSet[] { colours, rules, organizations, classes, reasons, screens, codes, procedures })
             {
                 RISDataStore.getInstance().updateLookupTable(lookups);
             }
             ProcedurePlan plans = new ProcedurePlan();
-            plans.SPS_PLAN.AddSPS_PLANRow(0, code.SPS_CODE_KEY, 0, "Y", "Y");
+            plans.SPS_PLAN.AddSPS_PLANRow(procedure.PROCEDURE_CODE_KEY, code.SPS_CODE_KEY, 0, "Y", "Y");
             RISDataStore.getInstance().updateLookupTable(plans);
 
             ContentAreaBase screen = TestSupport.OpenScreen("Mass Screening Group Types");
@@ -424,7 +431,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         private static Modality.MODALITYRow[] Modalities(decimal unit)
         {
-            return Reload(new Modality()).MODALITY.Cast<Modality.MODALITYRow>().Where(r => r.ORG_STRUCTURE_KEY == unit).ToArray();
+            return Reload(new Modality()).MODALITY.Cast<Modality.MODALITYRow>().Where(r => !r.IsORG_STRUCTURE_KEYNull() && r.ORG_STRUCTURE_KEY == unit).ToArray();
         }
 
         /// <summary>The DataSet as the server now holds it.</summary>

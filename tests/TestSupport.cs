@@ -35,6 +35,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                     msMainWindow = Start("admin", "admin", out _);
                     msMainWindow.Show();
                     Application.DoEvents();
+                    // A new working folder: the first-time download of the designer files is agreed to.
+                    AnswerMessages(msMainWindow.MakeSureDesignerFilesAreDown, "OK");
                 }
                 return msMainWindow;
             }

@@ -338,6 +338,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                         "This is the first time you have accessed DW designer files for this server. This will take a few minutes to complete.",
                         "Vue RIS", MessageBoxButtons.OKCancel);
                     SyncToolStripMenuItem(null, null, dr == DialogResult.OK);
+                    mBlnDownloadedDesignerFiles = true;
                 }
             }
         }

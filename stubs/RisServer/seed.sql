@@ -151,7 +151,5 @@ create table if not exists certification_number (certification_number_key numeri
 insert into certification_number values (1, 'CERT-2020-01'), (2, 'CERT-2021-07');
 create table if not exists patient_folder_location (patient_folder_location_key numeric primary key, description text);
 insert into patient_folder_location values (1, 'Film library'), (2, 'Records room');
-create table if not exists resource_role (resource_role_key numeric primary key, code text, description text);
-insert into resource_role values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist');
 create table if not exists app_object_type (app_object_type_key numeric primary key, name text);
 insert into app_object_type values (1, 'PROFILE'), (2, 'DWC');

@@ -115,7 +115,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments
 
             foreach (SPSCodes.SPS_CODERow study in studies.SPS_CODE)
             {
-                lstUnassignedStudies.Items.Add(new KeyValuePair(study.SPS_CODE_KEY, study.DESCRIPTION));
+                lstUnassignedStudies.Items.Add(new KeyValuePair(study.SPS_CODE_KEY, study.IsDESCRIPTIONNull() ? study.CODE : study.DESCRIPTION));
             }
         }
 
