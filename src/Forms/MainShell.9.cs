@@ -45,7 +45,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 
             ClearBuildDirectory();
             m_blnBuildCancelled = false;
+            m_Progress = null;
             ShowProgressThread(files.Count);
+            while (m_Progress == null || !m_Progress.IsHandleCreated)
+            {
+                System.Threading.Thread.Sleep(10);
+            }
             try
             {
                 for (int i = 0; i < files.Count && !m_blnBuildCancelled; i++)

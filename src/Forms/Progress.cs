@@ -55,20 +55,24 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         }
 
         /// <summary>
-        /// Closes the dialog; callable from any thread.
+        /// Closes the dialog and returns once it is closed; callable from any thread.
         /// </summary>
         public void Done()
         {
-            RunOnDialogThread(Close);
+            RunOnDialogThread(Close, true);
         }
 
-        private void RunOnDialogThread(Action action)
+        private void RunOnDialogThread(Action action, bool wait = false)
         {
             if (!IsHandleCreated || IsDisposed)
             {
                 return;
             }
-            if (InvokeRequired)
+            if (InvokeRequired && wait)
+            {
+                Invoke(action);
+            }
+            else if (InvokeRequired)
             {
                 BeginInvoke(action);
             }
