@@ -1130,7 +1130,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
                                 if (sRowWasNotUpdatedMsg.StartsWith("Row was unable to be updated"))
                                 {
                                     Velneto.RISr2.r2Common.Controls.MessageBoxCS.Show("Unblock failed because the event may be in process or not blocked", "Vue RIS",
-                                                    MessageBoxButtons.OK, Utils.MessageBoxExLib.MessageBoxExIcon.Error, false);
+                                                    MessageBoxButtons.OK, global::Utils.MessageBoxExLib.MessageBoxExIcon.Error, false);
                                     return;
                                 }
                             }
@@ -1292,7 +1292,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
                                 if (sRowWasNotUpdatedMsg.StartsWith("Row was unable to be updated"))
                                 {
                                     Velneto.RISr2.r2Common.Controls.MessageBoxCS.Show("Block failed because the event may be in process or already blocked", "Vue RIS",
-                                                    MessageBoxButtons.OK, Utils.MessageBoxExLib.MessageBoxExIcon.Error, false);
+                                                    MessageBoxButtons.OK, global::Utils.MessageBoxExLib.MessageBoxExIcon.Error, false);
                                     return;
                                 }
                             }
@@ -1410,12 +1410,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
                         if (iCannotRequeue > 0)
                         {
                             Velneto.RISr2.r2Common.Controls.MessageBoxCS.Show("Some of the selected events failed to re-enuqueue", "Vue RIS",
-                                MessageBoxButtons.OK, Utils.MessageBoxExLib.MessageBoxExIcon.Error, false);
+                                MessageBoxButtons.OK, global::Utils.MessageBoxExLib.MessageBoxExIcon.Error, false);
                         }
                         else
                         {
                             Velneto.RISr2.r2Common.Controls.MessageBoxCS.Show("All events were successfully re-enuqueued", "Vue RIS",
-                                MessageBoxButtons.OK, Utils.MessageBoxExLib.MessageBoxExIcon.Information, false);
+                                MessageBoxButtons.OK, global::Utils.MessageBoxExLib.MessageBoxExIcon.Information, false);
                         }
                         break;
 

@@ -140,7 +140,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                     return string.Empty;
                 }
                 return "Custom filter of queue " + config[0].NAME + " does not compile:\r\n" + string.Join("\r\n", results.Errors.Cast<CompilerError>()
-                    .Where(e => !e.IsWarning).Select(e => string.Format("Line {0}, column {1}: {2} {3}", e.Line, e.Column, e.ErrorNumber, e.ErrorText)));
+                    .Where(e => !e.IsWarning).Select(e => string.Format("({0},{1}): error {2}: {3}", e.Line, e.Column, e.ErrorNumber, e.ErrorText)));
             }
         }
 

@@ -251,3 +251,35 @@ insert into status (status_key, name, description, type, dicom_status, end_point
                  ('TRANSCRIBED', 'Report transcribed', 'REPORT', null, 'N'), ('SIGNED 1', 'Report signed by the first reader', 'REPORT', null, 'N'),
                  ('SIGNED 2', 'Report signed by the second reader', 'REPORT', null, 'Y')) s (name, description, type, dicom_status, end_point)
     where not exists (select 1 from status t where t.type = s.type and t.name = s.name);
+
+-- The R2 interface engine: the kinds of I/O managers and connectors a channel can use with their attributes,
+-- and the messages the engine logs for channels whose filter logging is on.
+create table if not exists r2i_iom_type (r2i_iom_type_key numeric primary key, name text);
+create table if not exists r2i_iom_attrib_list (r2i_iom_attrib_list_key numeric primary key, r2i_iom_type_key numeric, name text);
+create table if not exists r2i_cntr_type (r2i_cntr_type_key numeric primary key, name text);
+create table if not exists r2i_cntr_attrib_list (
+    r2i_cntr_attrib_list_key numeric primary key,
+    r2i_cntr_type_key numeric,
+    name text,
+    default_value text,
+    required text
+);
+insert into r2i_iom_type values (1, 'TCP/IP SERVER'), (2, 'TCP/IP CLIENT'), (3, 'FILE') on conflict do nothing;
+insert into r2i_iom_attrib_list values (1, 1, 'PORT'), (2, 2, 'HOST'), (3, 2, 'PORT'), (4, 3, 'DIRECTORY'), (5, 3, 'FILE_MASK')
+    on conflict do nothing;
+insert into r2i_cntr_type values (1, 'HL7'), (2, 'DATABASE') on conflict do nothing;
+insert into r2i_cntr_attrib_list values (1, 1, 'VERSION', '2.3', 'Y'), (2, 1, 'ENCODING', 'UTF-8', 'N'),
+    (3, 2, 'CONNECTION_STRING', null, 'Y'), (4, 2, 'PASSWORD', null, 'N') on conflict do nothing;
+create table if not exists r2i_message_log (
+    r2i_message_log_key numeric primary key,
+    r2i_server_key numeric,
+    r2i_device_key numeric,
+    r2i_channel_key numeric,
+    message_datetime timestamp not null default localtimestamp,
+    direction text,
+    status text,
+    error_text text,
+    message text
+);
+create sequence if not exists r2i_message_log_seq start 1000;
+create index if not exists r2i_message_log_channel on r2i_message_log (r2i_channel_key, message_datetime);

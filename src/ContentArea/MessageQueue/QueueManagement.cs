@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using r2lib;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinDataSource;
 
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
 using Velneto.RISr2.Datastore;

@@ -6,11 +6,12 @@ using System.Text;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.Datastore;
-using Velneto.RISr2.Datastore.BasicDataTableAdapters;
 using Velneto.RISr2.DataWindow.FormDesigner.Properties;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.Logging;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
+using ValueList = Infragistics.Win.ValueList;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
 {

@@ -1,5 +1,3 @@
-using Velneto.RIS.Common;
-using Velneto.RIS.SqlDataAccess;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2Interface
 {

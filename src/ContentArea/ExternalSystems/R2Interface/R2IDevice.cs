@@ -3,11 +3,8 @@ using System.Data;
 using System.Windows.Forms;
 using System.Drawing;
 using Velneto.RISr2.DataWindow.FormDesigner;
-using Velneto.RISr2.DataWindow.Screens;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.r2Common;
-using Velneto.RISr2.r2Common.DataExchange;
-using Velneto.RISr2.r2Common.FileTransfer;
 using Velneto.RISr2.r2Common.ControlIntercept;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2Interface
