@@ -67,6 +67,7 @@ from (values
     ('Studio.Interfacing.QueueManager.Actions.EditFax'),
     ('Studio.Interfacing.QueueManager.Actions.EditPrinter'),
     ('Studio.Interfacing.Queues'),
+    ('Studio.Interfacing.R2InterfaceConfig'),
     ('Studio.Inventory.RecipeManagementScreen'),
     ('Studio.Inventory.RecipeToProcedureMap'),
     ('Studio.PhysicalSiteConfig.ModallityMaintenance'),
