@@ -87,6 +87,16 @@ namespace UrielGuy.SyntaxHighlightingTextBox
         /// <summary>Number of edits that can be undone.</summary>
         public int MaxUndoRedoSteps { get; set; }
 
+        /// <summary>Takes the focus when clicked (Mono's rich text box does not after a modal dialog closed).</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (!Focused)
+            {
+                Focus();
+            }
+            base.OnMouseDown(e);
+        }
+
         /// <summary>Colours the text again after it changed.</summary>
         protected override void OnTextChanged(System.EventArgs e)
         {

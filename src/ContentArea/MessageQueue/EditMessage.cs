@@ -15,6 +15,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
 
         public EditMessage()
         {
+            ClientSize = new Size(584, 433);
             lblFieldDescription = new Label { Name = "lblFieldDescription", AutoSize = true, Location = new Point(12, 9) };
             txtMessage = new TextBox
             {
@@ -34,7 +35,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
             btnOK.Click += (sender, e) => ApplyChanges = true;
             Controls.AddRange(new Control[] { lblFieldDescription, txtMessage, btnOK, btnCancel });
             CancelButton = btnCancel;
-            ClientSize = new Size(584, 433);
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;

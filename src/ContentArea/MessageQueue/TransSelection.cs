@@ -15,6 +15,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
 
         public TransSelection()
         {
+            ClientSize = new Size(284, 297);
             lstEvents = new ListBox
             {
                 Name = "lstEvents",
@@ -31,7 +32,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
             Controls.AddRange(new Control[] { lstEvents, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            ClientSize = new Size(284, 297);
             FormBorderStyle = FormBorderStyle.SizableToolWindow;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
