@@ -283,3 +283,17 @@ create table if not exists r2i_message_log (
 );
 create sequence if not exists r2i_message_log_seq start 1000;
 create index if not exists r2i_message_log_channel on r2i_message_log (r2i_channel_key, message_datetime);
+
+-- The worklist the Event Regenerator searches: every worklist row with its patient and scheduled date.
+create table if not exists worklist_column (worklist_column_key numeric primary key, grid_display_name text, sql_function text, active text);
+create table if not exists worklist_spec_x_column (worklist_spec_x_column_key numeric primary key, worklist_spec_key numeric,
+    worklist_column_key numeric, sequence_id numeric);
+insert into worklist_spec (worklist_spec_key, worklist_name, allow_in_dynamic_search, active)
+    select nextval('worklist_spec_seq'), 'EventRegeneration', 'N', 'Y' where not exists (select 1 from worklist_spec where worklist_name = 'EventRegeneration');
+insert into worklist_column (worklist_column_key, grid_display_name, sql_function, active) values
+    (900, 'PATIENT_NAME', 'select p.last_name || '', '' || p.first_name from person p where p.person_key = site_worklist.patient_person_key', 'Y'),
+    (901, 'SCHEDULED_DATE', 'select s.scheduled_date from sps s where s.sps_id = site_worklist.sps_id', 'Y')
+    on conflict do nothing;
+insert into worklist_spec_x_column (worklist_spec_x_column_key, worklist_spec_key, worklist_column_key, sequence_id)
+    select 900 + n, s.worklist_spec_key, 900 + n, n from worklist_spec s cross join generate_series(0, 1) n
+    where s.worklist_name = 'EventRegeneration' on conflict do nothing;

@@ -47,15 +47,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
             {
                 dgvMessages.DataSource = ((ServiceWse)RISDataStore.getInstance()).GetR2IMessages(mChannelKey, mDeviceKey, mServerKey,
                     dtpFrom.Value, dtpTo.Value, txtContains.Text.Trim(), chkErrorsOnly.Checked).Tables[0];
-                dgvMessages.Columns["r2i_message_log_key"].Visible = false;
-                dgvMessages.Columns["message"].Visible = false;
-                dgvMessages.Columns["message_datetime"].DefaultCellStyle.Format = "G";
-                Statistics.SetCaptions(dgvMessages);
             }
             finally
             {
                 Cursor = Cursors.Default;
             }
+        }
+
+        private void dgvMessages_DataBindingComplete(object sender, DataGridViewBindingCompleteEventArgs e)
+        {
+            dgvMessages.Columns["r2i_message_log_key"].Visible = false;
+            dgvMessages.Columns["message"].Visible = false;
+            dgvMessages.Columns["message_datetime"].DefaultCellStyle.Format = "G";
+            Statistics.SetCaptions(dgvMessages);
         }
 
         private void dgvMessages_SelectionChanged(object sender, EventArgs e)
@@ -66,8 +70,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
 
         private void InitializeComponent()
         {
-            dtpFrom = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "G", Location = new Point(55, 10), Width = 160 };
-            dtpTo = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "G", Location = new Point(255, 10), Width = 160 };
+            dtpFrom = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Location = new Point(55, 10), Width = 160 };
+            dtpTo = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd HH:mm", Location = new Point(255, 10), Width = 160 };
             txtContains = new TextBox { Location = new Point(495, 10), Width = 160 };
             chkErrorsOnly = new CheckBox { Text = GUIIntercept.ApplyTranslation("Errors only"), Location = new Point(670, 10), AutoSize = true };
             Button btnSearch = new Button { Text = GUIIntercept.ApplyTranslation("Search"), Location = new Point(770, 8) };
@@ -86,6 +90,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
             };
             dgvMessages.SelectionChanged += new EventHandler(dgvMessages_SelectionChanged);
+            dgvMessages.DataBindingComplete += new DataGridViewBindingCompleteEventHandler(dgvMessages_DataBindingComplete);
             txtMessage = new TextBox
             {
                 Dock = DockStyle.Bottom, Height = 180, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false,

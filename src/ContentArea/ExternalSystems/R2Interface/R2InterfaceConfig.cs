@@ -163,10 +163,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
             ShowPanel(RowOf(e.TreeNode));
         }
 
-        /// <summary>Replaces the panel by the one editing the row; showing it is not a change.</summary>
+        /// <summary>
+        /// Replaces the panel by the one editing the row; showing it (its bindings writing the row back
+        /// once loaded) is not a change.
+        /// </summary>
         private void ShowPanel(DataRow row)
         {
             bool hadChanges = HasChanges;
+            if (pnlDetail.ContainsFocus)
+            {
+                ActiveControl = utR2IConfig;
+            }
             foreach (Control old in pnlDetail.Controls.Cast<Control>().ToList())
             {
                 pnlDetail.Controls.Remove(old);
@@ -193,6 +200,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
             if (!hadChanges)
             {
                 ClearChanges();
+                BeginInvoke(new MethodInvoker(ClearChanges));
             }
         }
 
@@ -293,6 +301,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
             IconImage = Properties.Resources.dbs;
             Name = "R2InterfaceConfig";
             Size = new System.Drawing.Size(1100, 620);
+            Suffix = "R2I";
             Load += new EventHandler(R2InterfaceConfig_Load);
         }
     }

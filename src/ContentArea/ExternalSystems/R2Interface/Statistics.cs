@@ -29,6 +29,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
                 AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill,
                 Name = "dgvStatistics"
             };
+            dgvStatistics.DataBindingComplete += (sender, e) => SetCaptions(dgvStatistics);
             gbStatistics = new GroupBox { Dock = DockStyle.Fill, Name = "gbStatistics", Text = GUIIntercept.ApplyTranslation(msTitle, true) };
             gbStatistics.Controls.Add(dgvStatistics);
             Controls.Add(gbStatistics);
@@ -62,7 +63,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
             }
             DataTable statistics = ((ServiceWse)RISDataStore.getInstance()).GetR2IStatistics(R2IEntityType, Key).Tables[0];
             dgvStatistics.DataSource = statistics;
-            SetCaptions(dgvStatistics);
         }
 
         /// <summary>Captions the grid's columns after their names ("error_text" becomes "Error text").</summary>
