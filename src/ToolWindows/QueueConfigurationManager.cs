@@ -5,8 +5,8 @@ using Velneto.RISr2.Datastore.WebReference;
 namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
 {
     /// <summary>
-    /// The outbound queue configurations and transaction types read from the server once and kept
-    /// until <see cref="ClearCache"/>.
+    /// The outbound queue configurations and transaction types read from the server and kept until
+    /// <see cref="ClearCache"/>.
     /// </summary>
     public static class QueueConfigurationManager
     {
@@ -14,12 +14,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
         private static Dictionary<string, QueueConfiguration> msQueues;
         private static string[] msTransactionTypes;
 
-        /// <summary>The configuration of the queue or template of that name; null when there is none.</summary>
+        /// <summary>
+        /// The configuration of the queue or template of that name (read again when it is not known yet,
+        /// as another studio may have added it); null when there is none.
+        /// </summary>
         public static QueueConfiguration GetQueue(string name)
         {
             lock (msLock)
             {
-                if (msQueues == null)
+                if (msQueues == null || (name != null && !msQueues.ContainsKey(name)))
                 {
                     Dictionary<string, QueueConfiguration> queues = new Dictionary<string, QueueConfiguration>();
                     foreach (QueueConfiguration queue in ((ServiceWse)RISDataStore.getInstance()).GetQueues())

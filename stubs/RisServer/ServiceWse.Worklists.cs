@@ -155,7 +155,10 @@ namespace Velneto.RISr2.Datastore.WebReference
             return ds;
         }
 
-        /// <summary>The select (or count) of a worklist spec's rows with its filter values as parameters.</summary>
+        /// <summary>
+        /// The select (or count) of a worklist spec's rows with its filter values as parameters: a column
+        /// name starting with "*" asks for no value, a text ending with "%" is matched as its upper-case start.
+        /// </summary>
         private string WorklistSql(NpgsqlConnection c, string worklistName, WorklistFilter filter, KeyValuePair<string, object[]>? extra, out object[] args, bool count)
         {
             ServerSchema.EnsureTables(c, new WorklistSpec());
@@ -185,12 +188,20 @@ namespace Velneto.RISr2.Datastore.WebReference
             foreach (WorklistFilter.FILTER_VALUERow row in filter == null ? new WorklistFilter.FILTER_VALUERow[0] : filter.FILTER_VALUE.Rows.Cast<WorklistFilter.FILTER_VALUERow>())
             {
                 string expression;
-                if (!row.IsCOLUMN_NAMENull() && expressions.TryGetValue(row.COLUMN_NAME, out expression))
+                bool isNull = !row.IsCOLUMN_NAMENull() && row.COLUMN_NAME.StartsWith("*");
+                if (!row.IsCOLUMN_NAMENull() && expressions.TryGetValue(row.COLUMN_NAME.TrimStart('*'), out expression))
                 {
-                    bool number = !row.IsDATATYPENull() && row.DATATYPE == "Decimal";
+                    if (isNull)
+                    {
+                        conditions.Add(expression + " is null");
+                        continue;
+                    }
+                    bool number = !row.IsDATATYPENull() && (row.DATATYPE == "Decimal" || row.DATATYPE == typeof(decimal).ToString());
+                    bool pattern = !number && !row.IsSTRING_VALUENull() && row.STRING_VALUE.EndsWith("%");
                     values.Add(number ? (object)(row.IsDECIMAL_VALUENull() ? (object)DBNull.Value : row.DECIMAL_VALUE)
                         : (row.IsSTRING_VALUENull() ? (object)DBNull.Value : row.STRING_VALUE));
-                    conditions.Add((number ? expression : "cast(" + expression + " as text)") + " = @p" + (values.Count - 1));
+                    conditions.Add(pattern ? "upper(cast(" + expression + " as text)) like @p" + (values.Count - 1)
+                        : (number ? expression : "cast(" + expression + " as text)") + " = @p" + (values.Count - 1));
                 }
             }
             if (extra != null)

@@ -109,7 +109,8 @@ create or replace view eventqueuelist as
          left join event e on e.event_key = t.event_key;
 create or replace view eventqueuehistorylist as
     select h.event_queue_history_key, h.queue_name, e.event_name, h.event_transaction_key, t.transaction_type_name,
-           h.event_queue_history_status, h.action_date, h.processing_channel, h.outbound_message, h.last_failure_message, t.send_to
+           h.event_queue_history_status, h.action_date, h.processing_channel, h.outbound_message, h.last_failure_message, t.send_to,
+           e.event_key, t.transaction_datetime
     from event_queue_history h left join event_transaction t on t.event_transaction_key = h.event_transaction_key
          left join event e on e.event_key = t.event_key;
 
