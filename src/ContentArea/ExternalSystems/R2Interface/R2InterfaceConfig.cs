@@ -170,7 +170,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ExternalSystems.R2In
         private void ShowPanel(DataRow row)
         {
             bool hadChanges = HasChanges;
-            if (pnlDetail.ContainsFocus)
+            if (pnlDetail.Contains(ActiveControl))
             {
                 ActiveControl = utR2IConfig;
             }
