@@ -67,7 +67,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
             {
                 StringBuilder text = new StringBuilder();
                 bool newLine = false;
-                AppendText(text, XDocument.Parse(html).Root.Element("body"), -1, ref newLine);
+                AppendText(text, XDocument.Parse(html, LoadOptions.PreserveWhitespace).Root.Element("body"), -1, ref newLine);
                 return text.ToString().Replace("\n", System.Environment.NewLine);
             }
             catch (System.Xml.XmlException)
