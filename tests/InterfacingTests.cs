@@ -299,6 +299,16 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             grid.Rows.Single(r => (string)r.Cells["PID"].Value == "P1").Selected = true;
             Assert.Equal("Block failed because the event may be in process or already blocked",
                 TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnBlock").PerformClick(), "Yes", "OK").Last());
+
+            TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnCancel").PerformClick(), "Yes");
+            Assert.DoesNotContain(Messages(name), r => (string)r["PID"] == "P1");
+            Loaded(screen, grid, 1);
+            TestSupport.Field<ComboBox>(screen, "cbxModes").SelectedItem = "History";
+            Loaded(screen, grid, 1);
+            grid.Rows[0].Selected = true;
+            Assert.Equal("All events were successfully re-enuqueued",
+                TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnRerun").PerformClick(), "Yes", "OK").Last());
+            Assert.Contains(Messages(name), r => (string)r["PID"] == "P1");
         }
 
         [Fact]
