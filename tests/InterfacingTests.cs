@@ -117,7 +117,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             {
                 Server.UpdateQueueConfiguration(new QueueConfiguration { Name = queue, IsActive = true, FifoOption = "FIFO", TransactionTypes = new object[0] });
             }
-            TestSupport.OpenScreen("Queues");
+            Open("Queues");
             SolutionExplorer explorer = TestSupport.Field<SolutionExplorer>(TestSupport.MainWindow, "solutionExplorer1");
             TestSupport.MainWindow.RefreshSolutionExplorer(explorer.GetCurrentCab());
 
@@ -147,7 +147,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             });
             Server.PostTransaction("ReportUpdated", "ReportDistributed", 1, 1, -1, -1, -1);
             Server.PostTransaction("ReportUpdated", "ReportDistributed", 1, 2, -1, -1, -1);
-            ContentAreaBase screen = TestSupport.OpenScreen("Queue Manager");
+            ContentAreaBase screen = Open("Queue Manager");
             QueueManagementTreeView tree = TestSupport.Field<QueueManagementTreeView>(screen, "treeQueues");
             TestSupport.Invoke(screen, "treeQueues_NodeMouseClick", tree,
                 new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes[name], MouseButtons.Left, 1, 0, 0));
@@ -196,7 +196,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         {
             decimal key = Convert.ToDecimal(Sql("insert into event (event_key, event_name, event_datetime, queued, queueing_exception, data) " +
                 "values (nextval('event_seq'), 'OrderUpdated', localtimestamp, 'E', 'Queue filter failed', @p0) returning event_key", Encoding.UTF8.GetBytes("<EVENT/>")));
-            ContentAreaBase screen = TestSupport.OpenScreen("Events Manager");
+            ContentAreaBase screen = Open("Events Manager");
             UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ugErrored");
             UltraGridRow row = grid.Rows.Single(r => Convert.ToDecimal(r.Cells["EVENT_KEY"].Value) == key);
 
@@ -215,7 +215,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             RISDataStore.getInstance().Credentials = new NetworkCredential("admin", "admin");
             new ClientSimulator(1);
             decimal order = Convert.ToDecimal(Sql("select max(order_key) from site_worklist where pps_key is not null"));
-            ContentAreaBase screen = TestSupport.OpenScreen("Event Regenerator");
+            ContentAreaBase screen = Open("Event Regenerator");
             VelnetoDateTimePicker from = TestSupport.Field<VelnetoDateTimePicker>(screen, "fromDate");
             VelnetoDateTimePicker to = TestSupport.Field<VelnetoDateTimePicker>(screen, "toDate");
             DateTime start = (DateTime)Sql("select p.start_datetime from pps p join site_worklist w on w.pps_key = p.pps_key where w.order_key = @p0", order);
@@ -314,7 +314,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         [Fact]
         public void R2IServersDevicesAndChannelsAreSavedAndTheServerIsToldToReload()
         {
-            ContentAreaBase screen = TestSupport.OpenScreen("R2I Interface Engine");
+            ContentAreaBase screen = Open("R2I Interface Engine");
             ToolStrip commands = TestSupport.Field<ToolStrip>(screen, "tsCommands");
             Panel detail = TestSupport.Field<Panel>(screen, "pnlDetail");
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
@@ -365,17 +365,42 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal(new[] { "<ReloadMappingProfiles/>", "<ReloadLookupTables/>" }, received);
         }
 
+        /// <summary>Opens the screen from the explorer bar; fails (instead of waiting) when it shows an error dialog.</summary>
+        private static ContentAreaBase Open(string screen)
+        {
+            Assert.NotNull(TestSupport.MainWindow);
+            ContentAreaBase opened = null;
+            string unexpected = null;
+            TestSupport.WhileDialogsOpen(() => opened = TestSupport.OpenScreen(screen), form =>
+            {
+                unexpected = form.Text;
+                form.Close();
+                return true;
+            });
+            Assert.Null(unexpected);
+            return opened;
+        }
+
         /// <summary>Creates an item of the screen through the solution explorer's New button.</summary>
         private static ContentAreaBase NewItem(string screen, string name)
         {
-            TestSupport.OpenScreen(screen);
+            Open(screen);
+            Exception failure = null;
             TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(TestSupport.MainWindow, "btnNew").PerformClick(), form =>
             {
-                FrmNewDataWindow dialog = (FrmNewDataWindow)form;
-                dialog.input.Text = name;
-                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                try
+                {
+                    ((FrmNewDataWindow)form).input.Text = name;
+                    TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                }
+                catch (Exception e)
+                {
+                    failure = failure ?? e;
+                    form.Close();
+                }
                 return true;
             });
+            Assert.Null(failure);
             Application.DoEvents();
             return TestSupport.MainWindow.ActiveContentArea;
         }
