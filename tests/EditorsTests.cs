@@ -179,7 +179,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             ruleSets = TestSupport.OpenScreen("RuleSet Editor");
             SelectRow(ruleSets, "ContentAreaGrid", "RULESET_NAME", ruleSet);
             List<string> messages = TestSupport.AnswerMessages(() => TestSupport.Field<Button>(ruleSets, "DeleteButton").PerformClick(), "Yes");
-            Assert.True(ruleSets.Save());
+            Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal("You can not delete RuleSet '" + ruleSet + "'. It is used in following containers: '" + container + "'.", messages.Last());
             Assert.Contains(RuleSets().RULESET_DATA.Cast<RuleSetEventContainers.RULESET_DATARow>(), r => r.RULESET_NAME == ruleSet);
         }

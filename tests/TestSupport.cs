@@ -22,6 +22,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
     {
         private static MainShell msMainWindow;
 
+        static TestSupport()
+        {
+            // An exception an event handler lets out is reported and the program goes on, as on
+            // Windows; without a handler Mono closes every window.
+            Application.ThreadException += (sender, e) => Console.WriteLine(e.Exception);
+        }
+
 
         /// <summary>
         /// The main window, opened once through the program's start (App's login as admin).
@@ -95,6 +102,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public static ContentAreaBase OpenScreen(string displayName)
         {
             MainShell shell = MainWindow;
+            // A user's click comes after the timers the last edit started (the explorer's refresh).
+            Application.DoEvents();
             UltraExplorerBarItem item = ExplorerItems(shell).First(i => i.Text == displayName);
             Invoke(shell, "ultraExplorerBar2_ItemClick", Field<UltraExplorerBar>(shell, "ultraExplorerBar2"), new ItemEventArgs(item));
             Application.DoEvents();

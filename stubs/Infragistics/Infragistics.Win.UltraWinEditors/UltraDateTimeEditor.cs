@@ -8,19 +8,19 @@ using Infragistics.Win.UltraWinMaskedEdit;
 namespace Infragistics.Win.UltraWinEditors
 {
     /// <summary>
-    /// A date editor with a drop-down calendar that can also be empty: Value is a DateTime, or
-    /// null when no date is set (the editor then shows NullText).
+    /// A date editor with a drop-down calendar that can also be empty: Value is a DateTime (today
+    /// until set), or null when no date is set (the editor then shows NullText).
     /// </summary>
     public class UltraDateTimeEditor : TextEditorControlBase
     {
         private readonly DateTimePicker mPicker = new DateTimePicker();
-        private object mValue;
+        private object mValue = DateTime.Today;
         private string mMaskInput;
         private string mNullText = string.Empty;
         private bool mSetting;
 
         /// <summary>
-        /// Creates an empty date editor.
+        /// Creates a date editor showing today.
         /// </summary>
         public UltraDateTimeEditor()
         {
