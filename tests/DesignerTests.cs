@@ -26,7 +26,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         /// Makes a new form on the screen ("Data Windows" or "DW Containers") through the main
         /// window's New link and its name dialog; returns the designer tab's host.
         /// </summary>
-        private static HostControl NewForm(string screen, string name)
+        internal static HostControl NewForm(string screen, string name)
         {
             MainShell shell = TestSupport.MainWindow;
             TestSupport.OpenScreen(screen);
@@ -59,7 +59,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             TestSupport.Invoke(TestSupport.MainWindow, handler, null, EventArgs.Empty);
         }
 
-        private static Control Place(HostControl host, string tool, Point location)
+        internal static Control Place(HostControl host, string tool, Point location)
         {
             ToolboxItem item = TestSupport.MainWindow.toolbox1.GetToolboxItems().Cast<ToolboxItem>().First(i => i.DisplayName == tool);
             Control control = (Control)item.CreateComponents(host.DesignerHost)[0];

@@ -24,6 +24,7 @@ using Velneto.RISr2.Configuration;
 using Velneto.RISr2.Lib.LogWriter;
 using Velneto.RISr2.Lib.util;
 using log4net;
+using LogManager = Velneto.RISr2.Lib.LogWriter.LogManager;
 using Velneto.RISr2.r2Common.Utils.DataSet;
 
 namespace ExplorerBarWork
@@ -186,7 +187,13 @@ namespace ExplorerBarWork
         public string NavBarName
         {
             get { return mActiveBarName; }
-            set { mActiveBarName = value; }
+            set
+            {
+                mActiveBarName = value;
+                if (dsGuiScreenDetail == null)
+                    dsGuiScreenDetail = (GuiScreenDetail)RISDataStore.getInstance().getLookupTable(new GuiScreenDetail().DataSetName);
+                LoadFromDS(value);
+            }
         }
 
         [Category("@ExplorerBar"), Browsable(true)]
@@ -239,9 +246,9 @@ namespace ExplorerBarWork
 
             // While the web service is down, the user is asked whether to retry. A retry clears
             // the lookup control and replays this same click. Declining drops the click.
-            if (Datastore.WebReference.ServiceWse.IsWSConnectionDown())
+            if (Velneto.RISr2.Datastore.WebReference.ServiceWse.IsWSConnectionDown())
             {
-                if (Datastore.WebReference.ServiceWse.WSIsDownPrompt_IsRetry())
+                if (Velneto.RISr2.Datastore.WebReference.ServiceWse.WSIsDownPrompt_IsRetry())
                 {
                     datastore.clearLookupTableControl();
                     ueBar_ItemClick(sender, e);

@@ -8,7 +8,6 @@ using Velneto.RISr2.Logging;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using System.IO;
 using System.Drawing;
-using Velneto.RISr2.GUIManager.Helpers;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Xml;
@@ -387,11 +386,13 @@ namespace ExplorerBarWork
 					row.ITEM_NAME = navItem.Text;
 					row.SEQUENCE_ID = navItem.SequenceID;
 					row.GUI_ACTION_KEY = navItem.RisActionKey;
+					navItem.GroupKey = ((NavGroup)navItem.UltraItem.Group.Tag).Key;
 					row.GUI_GROUP_KEY = navItem.GroupKey;
 					// if row is NEW, add row to dataset
 					if( newRow )
 					{
 						navDS.GUI_ITEM.AddGUI_ITEMRow( row );
+						navItem.Key = row.GUI_ITEM_KEY;
 					}
 				}
 			}
