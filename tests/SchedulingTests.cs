@@ -302,7 +302,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         #region Proc selector config
 
-        [Fact(Skip = "The procedure selector joins the build with the modality maintenance screen its Edit Modalities button opens")]
+        [Fact]
         public void AProcedureSelectorLayoutIsSavedAsConfigurationFilesWithItsStudyGroupsAndSeries()
         {
             decimal ct = Insert(new RPCodes(), "CODE", "C" + mTag, "DESCRIPTION", "CT group " + mTag, "ACTIVE", "Y");
