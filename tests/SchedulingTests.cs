@@ -260,7 +260,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         #region Study to Resource Duration Modifier
 
-        [Fact(Skip = "The grid stand-in drops a band laid out before binding (UltraGridBase.TakeBand), and the screen's normal/minimum column with it")]
+        [Fact]
         public void AResourceDurationModifierIsOnlyInTheViewMenuAndStaysWithinTwoHoursAndTheStudysMinimum()
         {
             decimal study = Study("Head");

@@ -254,7 +254,7 @@ namespace Infragistics.Win.UltraWinGrid
                     return band;
                 }
             }
-            if (parentIndex < 0 && old.Count > 0 && old[0].Columns.Count == 0)
+            if (parentIndex < 0 && old.Count > 0 && (old[0].Columns.Count == 0 || old[0].Key == "Band 0"))
             {
                 UltraGridBand designed = old[0];
                 old.RemoveAt(0);
