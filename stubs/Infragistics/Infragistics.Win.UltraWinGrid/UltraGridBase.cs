@@ -345,13 +345,38 @@ namespace Infragistics.Win.UltraWinGrid
 
         private static DataColumn DataColumnOf(IList list, string name)
         {
-            DataView view = list as DataView;
-            DataTable table = view != null ? view.Table : null;
-            if (table == null && list.Count > 0 && list[0] is DataRow)
-            {
-                table = ((DataRow)list[0]).Table;
-            }
+            DataTable table = TableOf(list);
             return table != null && table.Columns.Contains(name) ? table.Columns[name] : null;
+        }
+
+        /// <summary>
+        /// The table of a DataView or DataRow array. An empty array of typed rows has no row to ask,
+        /// so its table is found in a new instance of the typed DataSet the row type belongs to.
+        /// </summary>
+        private static DataTable TableOf(IList list)
+        {
+            if (list is DataView)
+            {
+                return ((DataView)list).Table;
+            }
+            if (list.Count > 0)
+            {
+                return list[0] is DataRow ? ((DataRow)list[0]).Table : null;
+            }
+            Type rowType = ListBindingHelper.GetListItemType(list);
+            Type dataSetType = rowType.DeclaringType;
+            if (!typeof(DataRow).IsAssignableFrom(rowType) || dataSetType == null || !typeof(DataSet).IsAssignableFrom(dataSetType))
+            {
+                return null;
+            }
+            foreach (DataTable table in ((DataSet)Activator.CreateInstance(dataSetType)).Tables)
+            {
+                if (table.NewRow().GetType() == rowType)
+                {
+                    return table;
+                }
+            }
+            return null;
         }
 
         /// <summary>
@@ -399,9 +424,10 @@ namespace Infragistics.Win.UltraWinGrid
             if (typeof(DataRow).IsAssignableFrom(itemType))
             {
                 List<PropertyDescriptor> properties = new List<PropertyDescriptor>();
-                if (list.Count > 0)
+                DataTable table = TableOf(list);
+                if (table != null)
                 {
-                    foreach (DataColumn column in ((DataRow)list[0]).Table.Columns)
+                    foreach (DataColumn column in table.Columns)
                     {
                         properties.Add(new DataRowColumnDescriptor(column));
                     }
