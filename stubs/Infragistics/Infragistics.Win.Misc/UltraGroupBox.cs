@@ -379,11 +379,25 @@ namespace Infragistics.Win.Misc
         }
 
         /// <summary>
-        /// With AutoSize the box takes its expanded size, or only its header when collapsed.
+        /// Collapsed, only the header; expanded, tall enough for its content with AutoSize, else
+        /// its expanded size.
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return mExpanded ? ExpandedSize : new Size(Width, HeaderHeight + 2);
+            if (!mExpanded)
+            {
+                return new Size(Width, HeaderHeight + 2);
+            }
+            if (!AutoSize)
+            {
+                return ExpandedSize;
+            }
+            int bottom = HeaderHeight;
+            foreach (Control child in Controls)
+            {
+                bottom = Math.Max(bottom, child.Top + child.GetPreferredSize(new Size(Width - Padding.Horizontal - 6, int.MaxValue)).Height);
+            }
+            return new Size(Width, bottom + 3);
         }
 
         internal override void DrawHeader(Graphics g, Rectangle header, bool clearBehind)
