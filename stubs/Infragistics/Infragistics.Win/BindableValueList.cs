@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
 
 namespace Infragistics.Win
@@ -31,7 +32,7 @@ namespace Infragistics.Win
 
         /// <summary>
         /// The property stored as the item value. When empty, a property named like the column
-        /// that shows the list is used, else the display member.
+        /// that shows the list is used, else the bound table's primary key, else the display member.
         /// </summary>
         public string ValueMember { get; set; }
 
@@ -65,7 +66,12 @@ namespace Infragistics.Win
             PropertyDescriptor value = string.IsNullOrEmpty(valueMember) ? null : props.Find(valueMember, true);
             if (value == null && string.IsNullOrEmpty(valueMember) && !string.IsNullOrEmpty(ownerKey))
             {
+                DataView view = list as DataView;
                 value = props.Find(ownerKey, true);
+                if (value == null && view != null && view.Table.PrimaryKey.Length == 1)
+                {
+                    value = props.Find(view.Table.PrimaryKey[0].ColumnName, true);
+                }
             }
             if (value == null)
             {
