@@ -19,6 +19,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
     {
         private readonly MainShell mShell = TestSupport.MainWindow;
 
+        public DataWindowFileTests()
+        {
+            // The commands ask about every tab with changes; those other screens left are closed first.
+            mShell.CloseAll(false);
+        }
+
         [Fact]
         public void BuildCompilesTheFormsIntoDataWindowDllAndCleanRemovesIt()
         {

@@ -107,6 +107,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             parameters.ReferencedAssemblies.AddRange(new string[] { "System.dll", "System.Data.dll", "System.Drawing.dll", "System.Windows.Forms.dll", "System.Xml.dll" });
             parameters.ReferencedAssemblies.Add(typeof(DataWindowBase.DataWindow).Assembly.Location);
             parameters.ReferencedAssemblies.Add(typeof(Infragistics.Win.DefaultableBoolean).Assembly.Location);
+            parameters.ReferencedAssemblies.Add(GetType().Assembly.Location);
 
             CompilerResults results;
             using (CSharpCodeProvider provider = new CSharpCodeProvider())
