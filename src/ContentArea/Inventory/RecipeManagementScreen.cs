@@ -19,6 +19,7 @@ using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.r2Common.Utils;
 using Velneto.RISr2.UI.Utils;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Inventory
 {

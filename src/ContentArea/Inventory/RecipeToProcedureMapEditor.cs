@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Velneto.RISr2.Interfaces;
 using Velneto.RISr2.r2Common;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using Velneto.RISr2.r2Common.Controls;
@@ -19,14 +18,11 @@ using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
 using Velneto.RISr2.DataWindow.FormDesigner.Properties;
 using Velneto.RISr2.Lib;
 using Velneto.RISr2.Lib.util;
-using Velneto.RISr2.r2Configuration;
 using Velneto.RISr2.UI.Utils;
-using Log4NetWrapper;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.Misc;
-using ExceptionHelper = Velneto.RISr2.r2Common.Exceptions.ExceptionHelper;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Inventory
 {

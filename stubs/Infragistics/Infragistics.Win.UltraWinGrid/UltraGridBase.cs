@@ -419,17 +419,19 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// The columns of the data source changed: binds again.
+        /// The columns of the data source changed: binds again when next used, and soon for the
+        /// display.
         /// </summary>
         internal void SchemaChanged()
         {
+            if (mRows != null)
+            {
+                mRows.Release();
+                mRows = null;
+            }
             if (IsHandleCreated)
             {
-                BeginInvoke(new MethodInvoker(Bind));
-            }
-            else
-            {
-                mRows = null;
+                BeginInvoke(new MethodInvoker(EnsureBound));
             }
         }
 
