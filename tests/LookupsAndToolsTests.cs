@@ -46,6 +46,50 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal(new[] { items[1] }, ItemsOf(Reload<Inventory>(), recipe.INVENTORY_RECIPE_KEY));
         }
 
+        [Fact]
+        public void ARecipeRepeatingTheCodeOfAnotherIsNotSaved()
+        {
+            string code = Unique("RC");
+            AddRecipes(code, 1);
+            ContentAreaBase screen = TestSupport.OpenScreen("Recipe Editor");
+            UltraGrid recipes = TestSupport.Field<UltraGrid>(screen, "ugInventoryRecipes");
+            int saved = Reload<Inventory>().INVENTORY_RECIPE.Count;
+
+            TestSupport.Field<Button>(screen, "btnNewRecipe").PerformClick();
+            recipes.ActiveRow.Cells["CODE"].Value = code + "0";
+            recipes.UpdateData();
+            bool result = true;
+            var messages = TestSupport.AnswerMessages(() => result = TestSupport.MainWindow.Save());
+            CloseScreen();
+
+            Assert.False(result);
+            Assert.Equal(new[] { "Please resolve duplicate Inventory Item names before proceeding." }, messages);
+            Assert.Equal(saved, Reload<Inventory>().INVENTORY_RECIPE.Count);
+        }
+
+        [Fact]
+        public void RecipeToProcedureMapLinksRecipesToAProcedureAndUnlinksOne()
+        {
+            decimal procedure = AddProcedureCode(Unique("PR"));
+            decimal[] recipes = AddRecipes(Unique("RC"), 2);
+            ContentAreaBase screen = TestSupport.OpenScreen("Recipe To Procedure map");
+            UltraGrid procedures = TestSupport.Field<UltraGrid>(screen, "ugInventoryProcedures");
+
+            Select(procedures, "PROCEDURE_CODE_KEY", procedure);
+            Select(TestSupport.Field<UltraGrid>(screen, "ugInventoryRecepies"), "INVENTORY_RECIPE_KEY", recipes);
+            TestSupport.Field<Button>(screen, "btnAddRecipe").PerformClick();
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(recipes, RecipesOf(Reload<Inventory>(), procedure));
+
+            Select(procedures, "PROCEDURE_CODE_KEY", procedure);
+            Select(TestSupport.Field<UltraGrid>(screen, "ugInventorySelectedRecepies"), "INVENTORY_RECIPE_KEY", recipes[1]);
+            TestSupport.Field<Button>(screen, "btnRemoveRecipe").PerformClick();
+            Assert.True(TestSupport.MainWindow.Save());
+            CloseScreen();
+
+            Assert.Equal(new[] { recipes[0] }, RecipesOf(Reload<Inventory>(), procedure));
+        }
+
         #endregion
 
         #region Helpers
@@ -94,6 +138,39 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             }
             RISDataStore.getInstance().updateLookupTable(inventory);
             return inventory.INVENTORY_ITEM.Cast<Inventory.INVENTORY_ITEMRow>().Select(r => r.INVENTORY_ITEM_KEY).ToArray();
+        }
+
+        private static decimal[] AddRecipes(string code, int count)
+        {
+            Inventory inventory = new Inventory();
+            for (int i = 0; i < count; i++)
+            {
+                Inventory.INVENTORY_RECIPERow row = inventory.INVENTORY_RECIPE.NewINVENTORY_RECIPERow();
+                row.CODE = code + i;
+                row.DESCRIPTION = "Recipe " + code + i;
+                row.ACTIVE = "Y";
+                inventory.INVENTORY_RECIPE.AddINVENTORY_RECIPERow(row);
+            }
+            RISDataStore.getInstance().updateLookupTable(inventory);
+            return inventory.INVENTORY_RECIPE.Cast<Inventory.INVENTORY_RECIPERow>().Select(r => r.INVENTORY_RECIPE_KEY).ToArray();
+        }
+
+        private static decimal AddProcedureCode(string code)
+        {
+            ProcedureCodes codes = new ProcedureCodes();
+            ProcedureCodes.PROCEDURE_CODERow row = codes.PROCEDURE_CODE.NewPROCEDURE_CODERow();
+            row.CODE = code;
+            row.DESCRIPTION = "Procedure " + code;
+            row.ACTIVE = "Y";
+            codes.PROCEDURE_CODE.AddPROCEDURE_CODERow(row);
+            RISDataStore.getInstance().updateLookupTable(codes);
+            return row.PROCEDURE_CODE_KEY;
+        }
+
+        private static decimal[] RecipesOf(Inventory inventory, decimal procedureKey)
+        {
+            return inventory.INVENTORY_RECIPE_X_PROC.Cast<Inventory.INVENTORY_RECIPE_X_PROCRow>()
+                .Where(r => r.PROCEDURE_CODE_KEY == procedureKey).Select(r => r.INVENTORY_RECIPE_KEY).OrderBy(k => k).ToArray();
         }
 
         private static decimal[] ItemsOf(Inventory inventory, decimal recipeKey)
