@@ -108,11 +108,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
 
         #region Component names
 
+        /// <summary>
+        /// Gives a new control its component name; text and list boxes start empty rather than
+        /// showing that name as text.
+        /// </summary>
         private void OnComponentAdded(object sender, ComponentEventArgs e)
         {
             Control loControl = e.Component as Control;
-            if (loControl != null && loControl.Site != null && loControl.Name != loControl.Site.Name)
-                loControl.Name = loControl.Site.Name;
+            if (loControl != null && loControl.Site != null)
+            {
+                if (loControl.Name != loControl.Site.Name)
+                    loControl.Name = loControl.Site.Name;
+                if ((loControl is TextBoxBase || loControl is ListControl) && loControl.Text == loControl.Site.Name)
+                    loControl.Text = "";
+            }
             OnComponentChanged(sender, e);
         }
 
@@ -199,8 +208,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
         #endregion
 
         /// <summary>
-        /// Stops listening to the message loop and releases the menu commands while the surface
-        /// still answers their service requests.
+        /// Stops listening to the message loop, takes the surface's components out of the property
+        /// grid and releases the menu commands while the surface still answers their service
+        /// requests.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -212,6 +222,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
             {
                 if (mCommands != null)
                     mCommands.Dispose();
+                PropertyGrid loGrid = GetService(typeof(PropertyGrid)) as PropertyGrid;
+                if (loGrid != null && loGrid.SelectedObjects != null)
+                {
+                    foreach (object loSelected in loGrid.SelectedObjects)
+                    {
+                        IComponent loComponent = loSelected as IComponent;
+                        if (loComponent != null && loComponent.Site != null && loComponent.Site.Container == ComponentContainer)
+                        {
+                            loGrid.SelectedObject = null;
+                            break;
+                        }
+                    }
+                }
                 MenuCommandService loMenuCommands = GetService(typeof(IMenuCommandService)) as MenuCommandService;
                 ServiceContainer.RemoveService(typeof(IMenuCommandService));
                 if (loMenuCommands != null)

@@ -188,6 +188,9 @@ create or replace view vwtables_extensions_metadata as
     from information_schema.columns c
     where c.table_schema = current_schema() and (c.table_name like 'site\_%' or c.table_name like 'prot\_%');
 
+-- The one-row table of the studio's SQL ("select ... from dual").
+create or replace view dual as select 'X'::varchar(1) as dummy;
+
 -- Date truncation as the studio's SQL writes it.
 create or replace function trunc(timestamp) returns timestamp as 'select date_trunc(''day'', $1)' language sql immutable;
 
@@ -227,6 +230,46 @@ insert into sm_input_channel values
     ('German push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_DE_DE', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT')
     on conflict do nothing;
 
+-- Scheduling: availability templates (of modalities, or of resources when flagged), patient classes, resource
+-- roles and resource locations have no screen of their own: a first few are given.
+create table if not exists schedule_template (schedule_template_key numeric primary key, name text, resource_template_flag text);
+create sequence if not exists schedule_template_seq start 1000;
+insert into schedule_template (schedule_template_key, name, resource_template_flag)
+    select * from (values (1, 'Weekdays', 'N'), (2, 'Weekdays and Saturday', 'N'), (3, 'Reading sessions', 'Y'),
+                          (4, 'Day shifts', 'Y')) s where not exists (select 1 from schedule_template);
+create table if not exists patient_class (patient_class_key numeric primary key, description text, active text);
+create sequence if not exists patient_class_seq start 1000;
+insert into patient_class (patient_class_key, description, active)
+    select * from (values (1, 'Outpatient', 'Y'), (2, 'Inpatient', 'Y'), (3, 'Emergency', 'Y')) s where not exists (select 1 from patient_class);
+create table if not exists resource_role (resource_role_key numeric primary key, code text, description text);
+create sequence if not exists resource_role_seq start 1000;
+insert into resource_role (resource_role_key, code, description)
+    select * from (values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist')) s where not exists (select 1 from resource_role);
+create table if not exists resource_location (resource_location_key numeric primary key, description text);
+create sequence if not exists resource_location_seq start 1000;
+insert into resource_location (resource_location_key, description)
+    select * from (values (1, 'Main hospital'), (2, 'Outpatient clinic')) s where not exists (select 1 from resource_location);
+-- A schedule group's studies and patient classes go with the group.
+create table if not exists modality_schedule_group (modality_schedule_group_key numeric primary key, name text);
+create table if not exists modality_schedule (modality_schedule_key numeric primary key, modality_schedule_group_key numeric);
+create table if not exists mod_sched_grp_x_pat_class (mod_sched_grp_x_pat_class_key numeric primary key, modality_schedule_group_key numeric);
+do $$
+declare
+    t text;
+begin
+    foreach t in array array['modality_schedule', 'mod_sched_grp_x_pat_class'] loop
+        if not exists (select 1 from pg_constraint where conname = 'fk_' || t || '_modality_schedule_group_key' and confdeltype = 'c') then
+            execute format('alter table %I drop constraint if exists %I', t, 'fk_' || t || '_modality_schedule_group_key');
+            begin
+                execute format('alter table %I add constraint %I foreign key (modality_schedule_group_key) references modality_schedule_group on delete cascade',
+                    t, 'fk_' || t || '_modality_schedule_group_key');
+            exception when foreign_key_violation then
+                null;
+            end;
+        end if;
+    end loop;
+end $$;
+
 -- The workflow: the step each worklist row's order has reached, the worklists that list one step each, and the
 -- statuses the steps give to procedure steps and reports.
 alter table site_worklist add column if not exists workflow_step text;
@@ -251,3 +294,39 @@ insert into status (status_key, name, description, type, dicom_status, end_point
                  ('TRANSCRIBED', 'Report transcribed', 'REPORT', null, 'N'), ('SIGNED 1', 'Report signed by the first reader', 'REPORT', null, 'N'),
                  ('SIGNED 2', 'Report signed by the second reader', 'REPORT', null, 'Y')) s (name, description, type, dicom_status, end_point)
     where not exists (select 1 from status t where t.type = s.type and t.name = s.name);
+
+-- Study groups (RP), studies (SPS), procedures and protocol tables, and the plans and maps that link them; a link
+-- goes with the code it links. Coding schemes and protocol tables have no screen of their own: a first few are given.
+create table if not exists coding_scheme (coding_scheme_key numeric primary key, description text);
+create sequence if not exists coding_scheme_seq start 1000;
+insert into coding_scheme (coding_scheme_key, description)
+    select * from (values (1, 'Local'), (2, 'CPT')) s where not exists (select 1 from coding_scheme);
+create table if not exists protocol_table (protocol_table_key numeric primary key, table_name text, main_table_name text, is_view text);
+create sequence if not exists protocol_table_seq start 1000;
+insert into protocol_table (protocol_table_key, table_name, main_table_name, is_view)
+    select * from (values (1, 'SITE_PROT_CONTRAST', 'REQUESTED_PROCEDURE', 'N'), (2, 'SITE_PROT_RADIATION_DOSE', 'SPS/PPS', 'N')) s
+    where not exists (select 1 from protocol_table);
+create table if not exists rp_code (rp_code_key numeric primary key);
+create table if not exists sps_code (sps_code_key numeric primary key);
+create table if not exists procedure_code (procedure_code_key numeric primary key);
+create table if not exists rp_plan (rp_plan_key numeric primary key, rp_code_key numeric, sps_code_key numeric);
+create table if not exists sps_plan (sps_plan_key numeric primary key, procedure_code_key numeric, sps_code_key numeric);
+create table if not exists protocol_table_x_sps_code (protocol_table_x_sps_code_key numeric primary key, protocol_table_key numeric,
+    sps_code_key numeric);
+do $$
+declare
+    l text[];
+begin
+    foreach l slice 1 in array array[['rp_plan', 'rp_code_key', 'rp_code'], ['rp_plan', 'sps_code_key', 'sps_code'],
+            ['sps_plan', 'sps_code_key', 'sps_code'], ['sps_plan', 'procedure_code_key', 'procedure_code'],
+            ['protocol_table_x_sps_code', 'protocol_table_key', 'protocol_table'], ['protocol_table_x_sps_code', 'sps_code_key', 'sps_code']] loop
+        if not exists (select 1 from pg_constraint where conname = 'fk_' || l[1] || '_' || l[2]) then
+            begin
+                execute format('alter table %I add constraint %I foreign key (%I) references %I on delete cascade',
+                    l[1], 'fk_' || l[1] || '_' || l[2], l[2], l[3]);
+            exception when foreign_key_violation then
+                null;
+            end;
+        end if;
+    end loop;
+end $$;

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
-using Velneto.RISr2.DataWindow.FormDesigner.Designer;
 using Velneto.RISr2.r2Common;
-using Velneto.RISr2.r2Common.Helpers;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.Datastore;
 using System.Linq;
@@ -210,17 +208,16 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor
         /// </summary>
         public override bool Rename(string oldText, string newText)
         {
+            bool renamed = false;
             foreach (Datastore.WebReference.RuleSetEventContainers.RULESET_CONTAINERSRow row in dsRuleSetEventContainers.RULESET_CONTAINERS.Rows)
             {
-                // Only the first matching row is renamed and saved before returning, so other rows
-                // in a multi-trigger container keep the old name.
                 if (row.CONTAINER_NAME == oldText)
                 {
                     row.CONTAINER_NAME = newText;
-                    return this.Save();
+                    renamed = true;
                 }
             }
-            return false;
+            return renamed && this.Save();
         }
         /// <summary>
         /// Checks whether the Trigger Name is unique or not
