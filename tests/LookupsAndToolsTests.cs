@@ -1,13 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
+using Velneto.RISr2.DataWindow.DataWindowBase;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
+using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
+using Velneto.RISr2.DataWindow.FormDesigner.Host;
+using Velneto.RISr2.DataWindow.FormDesigner.ToolWindows;
 using Xunit;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
@@ -92,7 +99,176 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         #endregion
 
+        #region Custom fields
+
+        [Fact]
+        public void CustomFieldsAddsAColumnFromTheDataDictionaryMovesItAndRemovesIt()
+        {
+            string column = AddDictionaryColumn(Unique("REFERRER_"), "Who referred the patient");
+            ContentAreaBase screen = OpenItem("Custom Fields", "ORDERS");
+
+            Assert.Empty(AddColumns(screen, column));
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal("WHO REFERRED THE PATIENT", SiteColumn("ORDERS", column).Comment);
+
+            TestSupport.Field<ListBox>(screen, "listBox1").SelectedValue = column;
+            ToolStripMenuItem move = (ToolStripMenuItem)TestSupport.Field<ContextMenuStrip>(screen, "cmsMove").Items[0];
+            TestSupport.AnswerMessages(() => move.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "VISIT").PerformClick(), "Yes");
+            Assert.Null(SiteColumn("ORDERS", column));
+            Assert.Equal("WHO REFERRED THE PATIENT", SiteColumn("VISIT", column).Comment);
+            CloseScreen();
+
+            screen = OpenItem("Custom Fields", "VISIT");
+            TestSupport.Field<ListBox>(screen, "listBox1").SelectedValue = column;
+            TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnDelete").PerformClick(), "Yes");
+            Assert.True(TestSupport.MainWindow.Save());
+            CloseScreen();
+            Assert.Null(SiteColumn("VISIT", column));
+        }
+
+        [Fact]
+        public void CustomFieldsRefuseAReservedWordAndAColumnTheTableHas()
+        {
+            string column = AddDictionaryColumn(Unique("FOLLOW_UP_"), "Follow up");
+            AddDictionaryColumn("COMMENT", "A note");
+            ContentAreaBase screen = OpenItem("Custom Fields", "PATIENT");
+            AddColumns(screen, column);
+            Assert.True(TestSupport.MainWindow.Save());
+
+            var messages = AddColumns(screen, "COMMENT", column);
+            bool changed = screen.HasChanges;
+            CloseScreen();
+
+            Assert.Equal(new[] { "Column name 'COMMENT' is a reserved oracle keyword and cannot be added.",
+                "Column " + column + " already exists in table PATIENT and will not be added." }, messages);
+            Assert.False(changed);
+            Assert.Null(SiteColumn("PATIENT", "COMMENT"));
+        }
+
+        #endregion
+
+        #region Dataset browser
+
+        [Fact]
+        public void DatasetBrowserFindsSiteColumnsWithTheirCommentsAndCreatesABoundBoxInAnOpenForm()
+        {
+            string mark = Unique("WSB");
+            AddSiteColumns("ORDERS", mark + "_A", "First note " + mark, mark + "_B", "Second note " + mark);
+            string[] forms = { NewForm(), NewForm() };
+            HostControl form = (HostControl)OpenItem("Data Windows", forms[0] + ".dw");
+            ContentAreaBase browser = TestSupport.OpenScreen("Dataset Browser");
+            System.Windows.Forms.TreeView tree = TestSupport.Field<System.Windows.Forms.TreeView>(browser, "trvAllDataSets");
+            TestSupport.Field<TextBox>(browser, "txtSearchTerm").Text = mark;
+            Button next = TestSupport.Field<Button>(browser, "btnFindNext");
+
+            next.PerformClick();
+            Assert.Equal(new[] { "OrderDetail", "SITE_ORDERS", mark + "_A" }, new[] { tree.SelectedNode.Parent.Parent.Text, tree.SelectedNode.Parent.Text, tree.SelectedNode.Text });
+            Assert.StartsWith("First note " + mark, TestSupport.Field<TextBox>(browser, "txtComment").Text);
+            next.PerformClick();
+            Assert.Equal(mark + "_B", tree.SelectedNode.Text);
+            var messages = TestSupport.AnswerMessages(() => TestSupport.Field<Button>(browser, "btnPrev").PerformClick());
+            Assert.Equal(new[] { "No more occurrences found." }, messages);
+            Assert.Equal(mark + "_A", tree.SelectedNode.Text);
+
+            ContextMenuStrip menu = TestSupport.Field<ContextMenuStrip>(browser, "cmsAddColumnToForm");
+            TestSupport.Invoke(browser, "cmsColumnClick_Opening", menu, new System.ComponentModel.CancelEventArgs());
+            ToolStripMenuItem target = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == form.DWName);
+            TestSupport.Invoke(browser, "tsddChild_MouseHover", target, EventArgs.Empty);
+            ToolStripMenuItem theForm = (ToolStripMenuItem)target.DropDownItems[0];
+            theForm.DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "TextBox").PerformClick();
+
+            FieldInfoProvider fields = (FieldInfoProvider)TestSupport.Invoke(form, "GetFieldInfoProvider");
+            TextBox box = form.GetAllControls().OfType<TextBox>().Single();
+            Assert.Equal(new[] { "OrderDetail", "SITE_ORDERS", mark + "_A" }, new[] { fields.GetDataSet(box), fields.GetDataTable(box), fields.GetField(box) });
+            CloseScreen();
+            TestSupport.MainWindow.Close(TestSupport.Field<UltraTabControl>(TestSupport.MainWindow, "ultraTabControl1").Tabs.Cast<UltraTab>().Single(t => t.Tag == form), false);
+        }
+
+        #endregion
+
         #region Helpers
+
+        /// <summary>Double-clicks the solution explorer's item of that text; returns the screen of the tab it opens.</summary>
+        private static ContentAreaBase OpenExplorerItem(string item)
+        {
+            MainShell shell = TestSupport.MainWindow;
+            TreeView explorer = TestSupport.Field<SolutionExplorer>(shell, "solutionExplorer1").treeView1;
+            TreeNode node = explorer.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == item);
+            TestSupport.Invoke(shell, "treeView1_NodeMouseDoubleClick", explorer, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
+            Application.DoEvents();
+            return shell.ActiveContentArea;
+        }
+
+        private static void AddSiteColumns(string table, params string[] namesAndComments)
+        {
+            SiteTableDetails details = RISDataStore.getInstance().getSiteTableDetailsObj(table);
+            for (int i = 0; i < namesAndComments.Length; i += 2)
+            {
+                details.MetaData.AddMetaDataRow(namesAndComments[i], "VARCHAR2", 20, namesAndComments[i + 1]);
+            }
+            RISDataStore.getInstance().updateSiteTableDetails(table, details);
+        }
+
+        /// <summary>A new form file in the working folder; returns its name.</summary>
+        private static string NewForm()
+        {
+            Program.SetCorrectWorkingDir();
+            string name = Unique("Form");
+            File.WriteAllText("DataWindow." + name + ".dw.xml", @"<Object type=""Velneto.RISr2.DataWindow.DataWindowBase.DataWindow, DataWindowBase"" name=""DataWindow." + name +
+                @""" children=""Controls""><Property name=""Name"">" + name + @"</Property><Property name=""Size"">300, 200</Property></Object>");
+            return name;
+        }
+
+        /// <summary>
+        /// Presses New on the custom fields screen and picks the data dictionary's columns of those
+        /// names; returns the messages shown, each answered with OK.
+        /// </summary>
+        private static List<string> AddColumns(ContentAreaBase screen, params string[] names)
+        {
+            List<string> messages = new List<string>();
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnNew").PerformClick(), form =>
+            {
+                if (form is DataDictionaryLookupFields)
+                {
+                    UltraGrid dictionary = TestSupport.Field<UltraGrid>(form, "myGrid");
+                    foreach (string name in names)
+                    {
+                        dictionary.Selected.Rows.Add(dictionary.Rows.First(r => (string)r.Cells["COLUMN_NAME"].Value == name));
+                    }
+                    TestSupport.Field<Button>(form, "btnSelect").PerformClick();
+                }
+                else
+                {
+                    messages.Add(TestSupport.Field<string>(form, "msgbox_text"));
+                    TestSupport.Press(form, "OK");
+                }
+                return true;
+            });
+            return messages;
+        }
+
+        /// <summary>
+        /// Clicks the screen's explorer bar item and double-clicks the item of that text in the
+        /// solution explorer; returns the screen of the tab it opens.
+        /// </summary>
+        private static ContentAreaBase OpenItem(string screen, string item)
+        {
+            TestSupport.OpenScreen(screen);
+            return OpenExplorerItem(item);
+        }
+
+        private static string AddDictionaryColumn(string name, string description)
+        {
+            DataDictionary dictionary = new DataDictionary();
+            dictionary.DATA_DICTIONARY.AddDATA_DICTIONARYRow(name, "VARCHAR2", 40, description, null, "admin", DateTime.Today, "N");
+            RISDataStore.getInstance().updateLookupTable(dictionary);
+            return name;
+        }
+
+        private static SiteTableDetails.MetaDataRow SiteColumn(string table, string column)
+        {
+            return RISDataStore.getInstance().getSiteTableDetailsObj(table).MetaData.Cast<SiteTableDetails.MetaDataRow>().SingleOrDefault(r => r.ColumnName == column);
+        }
 
         private static string Unique(string prefix)
         {

@@ -18,7 +18,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 DateTime readAt = (DateTime)ServerSchema.Scalar(c, "select localtimestamp");
                 ServerSchema.EnsureTables(c, ds);
-                ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) values (@p0, @p1) " +
+                ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) values (upper(@p0), @p1) " +
                     "on conflict (data_set_name) do nothing", ds.DataSetName, readAt);
                 foreach (DataTable t in ds.Tables)
                 {
@@ -57,7 +57,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         internal void TouchLookups(NpgsqlConnection c, List<string> dataSetNames)
         {
             List<string> names = dataSetNames.Distinct(StringComparer.OrdinalIgnoreCase).ToList();
-            ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) select unnest(@p0), localtimestamp " +
+            ServerSchema.Execute(c, "insert into lookuptable_control (data_set_name, last_updated) select upper(unnest(@p0)), localtimestamp " +
                 "on conflict (data_set_name) do update set last_updated = excluded.last_updated", (object)names.ToArray());
             LookupsChanged(names);
         }
@@ -67,14 +67,18 @@ namespace Velneto.RISr2.Datastore.WebReference
         {
         }
 
-        /// <summary>Fills an untyped DataSet with the database table (or view) of the same name.</summary>
+        /// <summary>
+        /// Fills an untyped DataSet with the database table (or view) of the same name, or with the table
+        /// the lookup table index names for it.
+        /// </summary>
         internal DataSet LoadSiteTable(string name)
         {
             return Call("getLookupTable", new object[] { name }, c =>
             {
                 DataSet ds = new DataSet(name);
-                DataTable t = ds.Tables.Add(name);
-                using (NpgsqlCommand cmd = ServerSchema.Command(c, "select * from " + ServerSchema.Q(name)))
+                string table = (string)ServerSchema.Scalar(c, "select table_name from lookup_table_index where lower(data_set_name) = lower(@p0)", name) ?? name;
+                DataTable t = ds.Tables.Add(table);
+                using (NpgsqlCommand cmd = ServerSchema.Command(c, "select * from " + ServerSchema.Q(table)))
                 using (NpgsqlDataReader reader = cmd.ExecuteReader())
                 {
                     t.Load(reader);
@@ -87,7 +91,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             });
         }
 
-        /// <summary>Fills the list of lookup DataSets with when each last changed on the server.</summary>
+        /// <summary>Fills the list of lookup DataSets (names in upper case) with when each last changed on the server.</summary>
         internal void LoadLookupTableControl(LookupTableControl control)
         {
             Call("getLookupTableControl", new object[0], c => ServerSchema.Fill(c, control.LOOKUPTABLE_CONTROL, null));

@@ -330,3 +330,24 @@ begin
         end if;
     end loop;
 end $$;
+-- The lookup DataSets the studio's Lookups screen lists, each with the lowest lookup level that lists it;
+-- a DataSet no typed DataSet describes names the table it holds.
+create table if not exists lookup_table_index (
+    data_set_name text primary key,
+    lookup_level_key numeric not null,
+    table_name text
+);
+-- Relations between site table columns and other tables that the database does not declare.
+create table if not exists virtual_foreign_keys (
+    src_table text not null,
+    src_column text not null,
+    dest_table text not null,
+    dest_column text not null
+);
+-- Comments the studio's Dataset Browser shows for the tables and columns of the users and statuses.
+comment on table application_user is 'Users who sign in to the RIS and the studio';
+comment on column application_user.userid is 'Name the user signs in with';
+comment on column application_user.enabled is 'Y while the user may sign in';
+comment on column application_user.password_never_expire is 'Y when the password never has to be changed';
+comment on table status is 'Statuses of orders, procedure steps and reports';
+comment on column status.end_point is 'Y when the status ends the workflow of its item';

@@ -32,6 +32,7 @@ insert into auth_level (auth_level_key, name, obj_code) values
 insert into auth_item (auth_item_key, name, description, auth_item_flag, active)
 select nextval('auth_item_seq'), n.name || s.suffix, n.name || s.suffix, 'Y', 'Y'
 from (values
+    ('Studio.ConfigData.Lookups'),
     ('Studio.ConfigData.MassScreeningGroupTypes'),
     ('Studio.ConfigData.ProcedureStepStatus'),
     ('Studio.ConfigData.ProfileMaintenance'),
@@ -152,6 +153,18 @@ insert into certification_number values (1, 'CERT-2020-01'), (2, 'CERT-2021-07')
 create table if not exists patient_folder_location (patient_folder_location_key numeric primary key, description text);
 insert into patient_folder_location values (1, 'Film library'), (2, 'Records room');
 create table if not exists resource_role (resource_role_key numeric primary key, code text, description text);
-insert into resource_role values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist');
+insert into resource_role values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist') on conflict do nothing;
 create table if not exists app_object_type (app_object_type_key numeric primary key, name text);
 insert into app_object_type values (1, 'PROFILE'), (2, 'DWC');
+
+-- The lookup DataSets of the Lookups screen by lookup level (1 Basic, 2 Advanced, 3 Expert).
+insert into lookup_table_index (data_set_name, lookup_level_key) values
+    ('DeliveryMethod', 1), ('DocumentType', 1), ('ModalityType', 1), ('PatientClass', 1), ('StatusReason', 1),
+    ('WaitingRoom', 1), ('InventoryRooms', 1), ('BillingCode', 2), ('CodingScheme', 2), ('Inventory', 2),
+    ('Language', 2), ('PatientFolderLocation', 2), ('Printer', 2), ('ProtocolTable', 2), ('ProviderIdType', 2),
+    ('GuiScreenDetail', 3), ('R2iConfig', 3), ('RISShortcut', 3);
+insert into lookup_table_index (data_set_name, lookup_level_key, table_name) values ('VirtualForeignKeys', 3, 'VIRTUAL_FOREIGN_KEYS');
+
+-- The site tables custom fields can be added to (a site table is created with its first column).
+insert into lookuptable_control (data_set_name, last_updated) values
+    ('SITE_PATIENT', now()), ('SITE_VISIT', now()), ('SITE_ORDERS', now());
