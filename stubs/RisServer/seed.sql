@@ -69,6 +69,7 @@ from (values
     ('Studio.Interfacing.QueueManager.Actions.EditFax'),
     ('Studio.Interfacing.QueueManager.Actions.EditPrinter'),
     ('Studio.Interfacing.Queues'),
+    ('Studio.Interfacing.R2InterfaceConfig'),
     ('Studio.Inventory.RecipeManagementScreen'),
     ('Studio.Inventory.RecipeToProcedureMap'),
     ('Studio.PhysicalSiteConfig.ModallityMaintenance'),
