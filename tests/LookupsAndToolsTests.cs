@@ -186,7 +186,79 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         #endregion
 
+        #region Lookups
+
+        [Fact]
+        public void LookupsListTheTablesOfTheChosenLevelAndSaveRowsOfAnOpenedOne()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            string room = Unique("Room ");
+            TestSupport.OpenScreen("Lookups");
+            ComboBox level = TestSupport.Field<ComboBox>(shell, "cbxShowLevel");
+            Assert.True(level.Visible);
+            Assert.Contains("WaitingRoom", ExplorerNames());
+            Assert.DoesNotContain("Language", ExplorerNames());
+            level.SelectedValue = 2m;
+            Assert.Contains("Language", ExplorerNames());
+
+            UltraGrid grid = LookupGrid(OpenExplorerItem("WaitingRoom"), 0);
+            UltraGridRow row = grid.DisplayLayout.Bands[0].AddNew();
+            row.Cells["NAME"].Value = room;
+            row.Cells["ACTIVE"].Value = "Y";
+            row.Update();
+            Assert.True(shell.Save());
+            CloseScreen();
+            Assert.Contains(Reload<WaitingRoom>().WAITING_ROOM.Cast<WaitingRoom.WAITING_ROOMRow>(), r => r.NAME == room);
+
+            grid = LookupGrid(OpenExplorerItem("ProtocolTable"), 0);
+            UltraGridRow saved = grid.Rows.First(r => Convert.ToDecimal(r.Cells["PROTOCOL_TABLE_KEY"].Value) > 0);
+            Assert.Equal(Activation.Disabled, saved.Cells["TABLE_NAME"].Activation);
+            CloseScreen();
+        }
+
+        [Fact]
+        public void ANewLocalLookupTableNeedsAFreeShortNameAndUniqueCodes()
+        {
+            string name = Unique("Referral_");
+            TestSupport.OpenScreen("Lookups");
+            Assert.False(NewItem(new string('R', 31)).Item1);
+            Assert.True(NewItem(name).Item1);
+
+            UltraGrid grid = LookupGrid(TestSupport.MainWindow.ActiveContentArea, 0);
+            foreach (string code in new[] { "GP", "GP" })
+            {
+                UltraGridRow row = grid.DisplayLayout.Bands[0].AddNew();
+                row.Cells["CODE"].Value = code;
+                row.Update();
+            }
+            bool saved = true;
+            Assert.Equal(new[] { "Please correct the highlighted values before saving." }, TestSupport.AnswerMessages(() => saved = TestSupport.MainWindow.Save()));
+            Assert.False(saved);
+            grid.Rows[1].Cells["CODE"].Value = "WALKIN";
+            Assert.True(TestSupport.MainWindow.Save());
+            CloseScreen();
+
+            Assert.Equal(new[] { "GP", "WALKIN" }, Reload<LocalLookupTable>().LOCAL_LOOKUPTABLE.Cast<LocalLookupTable.LOCAL_LOOKUPTABLERow>()
+                .Where(r => r.TABLE_NAME == name).Select(r => r.CODE).OrderBy(c => c));
+            Assert.Contains(name + "<>", ExplorerNames());
+            Assert.Equal(new[] { "Error in creating new Lookup Table. An existing Lookup Table already exists with that name." }, NewItem(name.ToUpperInvariant()).Item2);
+        }
+
+        #endregion
+
         #region Helpers
+
+        private static UltraGrid LookupGrid(ContentAreaBase screen, int table)
+        {
+            return (UltraGrid)TestSupport.Field<TabControl>(screen, "mTabs").TabPages[table].Controls[0];
+        }
+
+        /// <summary>The texts of the items the solution explorer lists.</summary>
+        private static List<string> ExplorerNames()
+        {
+            TreeView explorer = TestSupport.Field<SolutionExplorer>(TestSupport.MainWindow, "solutionExplorer1").treeView1;
+            return explorer.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
+        }
 
         /// <summary>Double-clicks the solution explorer's item of that text; returns the screen of the tab it opens.</summary>
         private static ContentAreaBase OpenExplorerItem(string item)
@@ -197,6 +269,33 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             TestSupport.Invoke(shell, "treeView1_NodeMouseDoubleClick", explorer, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
             Application.DoEvents();
             return shell.ActiveContentArea;
+        }
+
+        /// <summary>
+        /// Presses the solution explorer's New and types the name into the dialog, pressing OK when
+        /// it allows (else Cancel); returns whether it allowed and the messages shown.
+        /// </summary>
+        private static Tuple<bool, List<string>> NewItem(string name)
+        {
+            bool allowed = false;
+            List<string> messages = new List<string>();
+            TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(TestSupport.MainWindow, "linkLabel1_LinkClicked", null, null), form =>
+            {
+                FrmNewDataWindow dialog = form as FrmNewDataWindow;
+                if (dialog != null)
+                {
+                    dialog.input.Text = name;
+                    allowed = TestSupport.Field<Button>(dialog, "btnOK").Enabled;
+                    TestSupport.Press(dialog, allowed ? "OK" : "Cancel");
+                }
+                else
+                {
+                    messages.Add(TestSupport.Field<string>(form, "msgbox_text"));
+                    TestSupport.Press(form, "OK");
+                }
+                return true;
+            });
+            return Tuple.Create(allowed, messages);
         }
 
         private static void AddSiteColumns(string table, params string[] namesAndComments)
@@ -269,6 +368,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         {
             return RISDataStore.getInstance().getSiteTableDetailsObj(table).MetaData.Cast<SiteTableDetails.MetaDataRow>().SingleOrDefault(r => r.ColumnName == column);
         }
+
 
         private static string Unique(string prefix)
         {

@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace Velneto.RISr2.Lib
 {
     /// <summary>
     /// Builds objects by identifier: every concrete <see cref="IFactorable"/> class of the base
     /// type's assembly that is, or derives from, the base type is registered under the
-    /// identifier it returns.
+    /// identifier it returns (types of the assembly that cannot load are left out).
     /// </summary>
     public class BaseFactory
     {
@@ -20,9 +21,18 @@ namespace Velneto.RISr2.Lib
         protected BaseFactory(Type baseType, string defaultIdentifier)
         {
             msDefaultIdentifier = defaultIdentifier;
-            foreach (Type type in baseType.Assembly.GetTypes())
+            Type[] types;
+            try
             {
-                if (type.IsAbstract || !typeof(IFactorable).IsAssignableFrom(type) || !(type == baseType || type.IsSubclassOf(baseType)))
+                types = baseType.Assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                types = e.Types;
+            }
+            foreach (Type type in types)
+            {
+                if (type == null || type.IsAbstract || !typeof(IFactorable).IsAssignableFrom(type) || !(type == baseType || type.IsSubclassOf(baseType)))
                 {
                     continue;
                 }

@@ -30,7 +30,8 @@ namespace Velneto.RISr2.Datastore.WebReference
 
         /// <summary>
         /// Applies the column changes to the site table of a table, creating it (keyed like its table) when
-        /// missing: added rows become columns, deleted rows are dropped, changed rows renamed or retyped.
+        /// missing: added rows become columns, deleted rows are dropped, changed rows renamed or retyped. Rows
+        /// named "_" and a column name are the table's own columns, shown beside the site table's, and left alone.
         /// </summary>
         public void updateSiteTableDetails(string table, SiteTableDetails details)
         {
@@ -43,6 +44,10 @@ namespace Velneto.RISr2.Datastore.WebReference
                     foreach (SiteTableDetails.MetaDataRow row in details.MetaData.Rows)
                     {
                         string target = ServerSchema.Q(site);
+                        if (((string)row[details.MetaData.ColumnNameColumn, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current]).StartsWith("_"))
+                        {
+                            continue;
+                        }
                         if (row.RowState == DataRowState.Deleted)
                         {
                             ServerSchema.Execute(c, "alter table " + target + " drop column if exists " +

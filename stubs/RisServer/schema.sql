@@ -338,6 +338,35 @@ create table if not exists lookup_table_index (
     lookup_level_key numeric not null,
     table_name text
 );
+-- The database views reminders read their data fields from, each for one kind of reminder.
+create table if not exists reminder_view (
+    view_name text primary key,
+    reminder_view_type text,
+    description text
+);
+-- The lookup DataSets of the Lookups screen by lookup level (1 Basic, 2 Advanced, 3 Expert).
+insert into lookup_table_index (data_set_name, lookup_level_key) values
+    ('DeliveryMethod', 1), ('DocumentType', 1), ('ModalityType', 1), ('PatientClass', 1), ('StatusReason', 1),
+    ('WaitingRoom', 1), ('InventoryRooms', 1), ('BillingCode', 2), ('CodingScheme', 2), ('Inventory', 2),
+    ('Language', 2), ('PatientFolderLocation', 2), ('Printer', 2), ('ProtocolTable', 2), ('ProviderIdType', 2),
+    ('GuiScreenDetail', 3), ('R2iConfig', 3), ('RISShortcut', 3)
+    on conflict do nothing;
+insert into lookup_table_index (data_set_name, lookup_level_key, table_name) values
+    ('ReminderView', 3, 'REMINDER_VIEW'), ('VirtualForeignKeys', 3, 'VIRTUAL_FOREIGN_KEYS')
+    on conflict do nothing;
+-- The Lookups screen's rights in a database seeded before the screen joined, full for the administrators.
+insert into auth_item (auth_item_key, name, description, auth_item_flag, active)
+select nextval('auth_item_seq'), 'Studio.ConfigData.Lookups' || s.suffix, 'Studio.ConfigData.Lookups' || s.suffix, 'Y', 'Y'
+from (values (''), ('.Open'), ('.Save'), ('.New')) as s(suffix)
+where exists (select 1 from application_user)
+    and not exists (select 1 from auth_item i where i.name = 'Studio.ConfigData.Lookups' || s.suffix);
+insert into auth_assignment (auth_assignment_key, auth_item_key, auth_level_key, user_key, user_group_key)
+select nextval('auth_assignment_seq'), i.auth_item_key, 1, null, 1 from auth_item i
+where i.name like 'Studio.ConfigData.Lookups%' and not exists (select 1 from auth_assignment a where a.auth_item_key = i.auth_item_key);
+-- The site tables custom fields can be added to (a site table is created with its first column).
+insert into lookuptable_control (data_set_name, last_updated) values
+    ('SITE_PATIENT', now()), ('SITE_VISIT', now()), ('SITE_ORDERS', now())
+    on conflict do nothing;
 -- Relations between site table columns and other tables that the database does not declare.
 create table if not exists virtual_foreign_keys (
     src_table text not null,

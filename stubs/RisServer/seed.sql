@@ -155,15 +155,3 @@ create table if not exists patient_folder_location (patient_folder_location_key 
 insert into patient_folder_location values (1, 'Film library'), (2, 'Records room');
 create table if not exists app_object_type (app_object_type_key numeric primary key, name text);
 insert into app_object_type values (1, 'PROFILE'), (2, 'DWC');
-
--- The lookup DataSets of the Lookups screen by lookup level (1 Basic, 2 Advanced, 3 Expert).
-insert into lookup_table_index (data_set_name, lookup_level_key) values
-    ('DeliveryMethod', 1), ('DocumentType', 1), ('ModalityType', 1), ('PatientClass', 1), ('StatusReason', 1),
-    ('WaitingRoom', 1), ('InventoryRooms', 1), ('BillingCode', 2), ('CodingScheme', 2), ('Inventory', 2),
-    ('Language', 2), ('PatientFolderLocation', 2), ('Printer', 2), ('ProtocolTable', 2), ('ProviderIdType', 2),
-    ('GuiScreenDetail', 3), ('R2iConfig', 3), ('RISShortcut', 3);
-insert into lookup_table_index (data_set_name, lookup_level_key, table_name) values ('VirtualForeignKeys', 3, 'VIRTUAL_FOREIGN_KEYS');
-
--- The site tables custom fields can be added to (a site table is created with its first column).
-insert into lookuptable_control (data_set_name, last_updated) values
-    ('SITE_PATIENT', now()), ('SITE_VISIT', now()), ('SITE_ORDERS', now());

@@ -4,7 +4,6 @@ using Velneto.RISr2.Lib.util;
 using Velneto.RISr2.r2Common;
 using Velneto.RISr2.r2Common.Controls;
 using Velneto.RISr2.r2Common.ControlIntercept;
-using Velneto.RISr2.r2Common.ReminderFrameWork;
 using log4net;
 using System;
 using System.Collections.Generic;

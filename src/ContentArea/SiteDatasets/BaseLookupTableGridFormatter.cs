@@ -2,8 +2,6 @@ using System;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.Lib;
-using Velneto.RISr2.Lib._r2_Country_Lkup_DataSetTableAdapters;
-using Velneto.RISr2.Lib._r2_Gender_Lkup_DataSetTableAdapters;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets
 {

@@ -33,5 +33,18 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets
                 base.WndProc(ref m);
             }
         }
+
+        /// <summary>
+        /// Fills the list from the bound rows and selects the bound list's current row again, as
+        /// the framework does (Mono leaves nothing selected after a row is removed).
+        /// </summary>
+        protected override void SetItemsCore(System.Collections.IList value)
+        {
+            base.SetItemsCore(value);
+            if (DataManager != null && DataManager.Position < Items.Count)
+            {
+                SelectedIndex = DataManager.Position;
+            }
+        }
     }
 }
