@@ -32,6 +32,7 @@ insert into auth_level (auth_level_key, name, obj_code) values
 insert into auth_item (auth_item_key, name, description, auth_item_flag, active)
 select nextval('auth_item_seq'), n.name || s.suffix, n.name || s.suffix, 'Y', 'Y'
 from (values
+    ('Studio.ConfigData.Lookups'),
     ('Studio.ConfigData.MassScreeningGroupTypes'),
     ('Studio.ConfigData.ProcedureStepStatus'),
     ('Studio.ConfigData.ProfileMaintenance'),
