@@ -204,6 +204,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             UltraGrid grid = LookupGrid(OpenExplorerItem("WaitingRoom"), 0);
             UltraGridRow row = grid.DisplayLayout.Bands[0].AddNew();
             row.Cells["NAME"].Value = room;
+            row.Cells["DESCRIPTION"].Value = room;
             row.Cells["ACTIVE"].Value = "Y";
             row.Update();
             Assert.True(shell.Save());

@@ -178,7 +178,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             return details;
         }
 
-        /// <summary>Creates the site table keyed (and referring) like its table, when missing.</summary>
+        /// <summary>Creates the site table keyed (and referring) like its table, which is made first, when missing.</summary>
         private static void EnsureSiteTable(NpgsqlConnection c, string site)
         {
             if (ServerSchema.Scalar(c, "select to_regclass(@p0)::text", ServerSchema.Q(site)) != null)
@@ -186,6 +186,13 @@ namespace Velneto.RISr2.Datastore.WebReference
                 return;
             }
             string table = site.Substring("SITE_".Length);
+            foreach (string dataSet in ServerSchema.DataSetsWithTable(table).Take(1))
+            {
+                using (DataSet ds = (DataSet)Activator.CreateInstance(ServerSchema.DataSetType(dataSet)))
+                {
+                    ServerSchema.EnsureTable(c, ds.Tables[table]);
+                }
+            }
             string key = (string)ServerSchema.Scalar(c, "select a.attname::text from pg_index i join pg_attribute a on a.attrelid = i.indrelid " +
                 "and a.attnum = i.indkey[0] where i.indrelid = to_regclass(@p0) and i.indisprimary and i.indnatts = 1", ServerSchema.Q(table));
             ServerSchema.Execute(c, "create table " + ServerSchema.Q(site) + " (" + ServerSchema.Q(key ?? table + "_KEY") + " numeric primary key" +
