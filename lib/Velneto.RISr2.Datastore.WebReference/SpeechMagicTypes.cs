@@ -66,6 +66,8 @@ namespace Velneto.RISr2.Datastore.WebReference
         public bool bExtendedAdaptationRights;
         /// <summary>May use the recognition.</summary>
         public bool bRecognitionRights;
+        /// <summary>Kept by the speech server for later use.</summary>
+        public int lReserved;
     }
 
     /// <summary>Bandwidth of an input channel.</summary>

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using System.Web;
 using System.Web.Security;
-using Velneto.LDM.r2ds;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Permissions
 {

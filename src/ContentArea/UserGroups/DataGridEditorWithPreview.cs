@@ -7,7 +7,6 @@ using System.Data;
 using System.Xml;
 using System.Text;
 
-using Velneto.RISr2.DataWindow.ControlTypes;
 using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.Grid;
 using Velneto.RISr2.Lib.LogWriter;
 using Velneto.RISr2.r2Common.Utils;

@@ -6,9 +6,6 @@ using System.Xml;
 using System.Drawing;
 using System.Text;
 
-using Velneto.RISr2.DataWindow.ControlTypes;
-using Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.Labels;
-using Velneto.RISr2.r2Common.CommonObjects;
 using Velneto.RISr2.r2Common.Utils;
 using Velneto.RISr2.Lib.LogWriter;
 

@@ -12,6 +12,7 @@ using System.ComponentModel.Design;
 using System.Collections.Generic;
 using System.IO;
 using Velneto.RISr2.r2Common.ControlIntercept;
+using DSDetails = Velneto.RISr2.Datastore.DSDetails;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
 {

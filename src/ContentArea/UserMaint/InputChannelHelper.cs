@@ -2,7 +2,6 @@ using System;
 using Velneto.RISr2.Lib;
 using Velneto.RISr2.SpeechMagic.SMApi;        // CommunicationData.
 using System.Xml.Serialization;
-using Velneto.RISr2.Functions;
 using Velneto.RISr2.Constants;
 using Velneto.RISr2.Logging;
 using WebReference = Velneto.RISr2.Datastore.WebReference;

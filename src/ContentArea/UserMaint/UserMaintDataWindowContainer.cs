@@ -6,12 +6,12 @@ using System.Collections.Generic;
 using Velneto.RISr2.r2Common.Controls.ProtocolingOrgStructurePicker;
 using Velneto.RISr2.r2Common.Utils;
 using Velneto.RISr2.r2Common.Login;
-using Velneto.RISr2.r2Common.DataWindowLanguageTranslator;
 using Velneto.RISr2.DataWindow.DataWindowBase;
 using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
 
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
+using SmProfileViewer = Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint.oth1;
 
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint

@@ -6,16 +6,11 @@ using System.Windows.Forms;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Infragistics.Win.UltraWinGrid;
-using Velneto.RISr2.Datastore.Conversions;
 using Velneto.RISr2.r2Common.Controls;
-using Velneto.RISr2.DataWindowFindTab.Containers;
 using Velneto.RISr2.r2Common.ControlIntercept;
-using Velneto.RISr2.DataWindow.FormDesigner.General;
 using Velneto.RISr2.Logging;
-using Owf.Controls;
 using Infragistics.Win.UltraWinGrid.ExcelExport;
 using Infragistics.Documents.Excel;
-using Velneto.RISr2.r2Common.Communication;
 using Velneto.RISr2.r2Common;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
 

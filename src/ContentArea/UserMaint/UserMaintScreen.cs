@@ -16,8 +16,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
-using Velneto.RISr2.DataWindow.DataWindowBase.DataWindow;
-using Velneto.RISr2.DataWindow.FormDesigner.Services;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.UI.Utils;
@@ -39,6 +37,9 @@ using Velneto.RISr2.Logging;
 using SMUSERVALUES = Velneto.RISr2.SpeechMagic.SMApi.SMUSERVALUES;
 using SMUSERINFO = Velneto.RISr2.SpeechMagic.SMApi.SMUSERINFO;
 using SMINPUTCHANNEL2 = Velneto.RISr2.SpeechMagic.SMApi.SMINPUTCHANNEL2;
+using Velneto.RISr2.r2Lib.crypto;
+using LogWriter = Velneto.RISr2.Lib.LogWriter;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 {
