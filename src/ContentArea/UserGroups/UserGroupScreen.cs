@@ -33,6 +33,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             InitializeComponent();
             //Turn off the solution explorer.
             ShowInSolutionExplorer = false;
+            Controls.Add(mPermissions);
+            mPermissions.DataChanged += (sender, e) => FireDataChange();
+            ugGroupMembers.ClickCell += (sender, e) => mPermissions.PermissionsUserControl_Refresh(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value.ToString(), "User");
+            ugAvailableUsers.ClickCell += (sender, e) => mPermissions.PermissionsUserControl_Refresh(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value.ToString(), "User");
         }
 
         #region Data Variables
@@ -45,6 +49,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
         /// Group mapping data which remembers all the user mapping that the screen knows about.
         /// </summary>
         private GroupAdMappings mMappings = new GroupAdMappings();
+
+        /// <summary>
+        /// Rights of the group chosen in the groups list, or of the user last clicked in a users list.
+        /// </summary>
+        private Permissions.PermissionsUserControl mPermissions = new Permissions.PermissionsUserControl { Dock = DockStyle.Right };
 
         /// <summary>
         /// Need it to set a group which is to be added back after refresh.
@@ -854,6 +863,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
         public override bool Save()
         {
             Logger.Log(101553m);
+            mPermissions.Save();
             // Selection is saved as grid row positions, not keys. After reloading, the same
             // positions are reselected, which holds only if the row order stays the same.
             int currentIndex = -1;
@@ -1372,6 +1382,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             }
             else//Load user member grid with selected group members
             {
+                mPermissions.PermissionsUserControl_Refresh(((DataRowView)ugGroupsList.ActiveRow.ListObject).Row[m_dsUserGroup.USER_GROUP.USER_GROUP_KEYColumn].ToString(), "Group");
                 LoadUsersInGroup();
                 if (ugGroupMembers.Rows.Count > 0)
                 {
