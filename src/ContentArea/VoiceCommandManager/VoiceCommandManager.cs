@@ -11,7 +11,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.VoiceCommandManager
 
     using Infragistics.Win.UltraWinTree;
 
-    using Velneto.RISr2.DataWindow.FormDesigner.Intercepts;
     using com = Velneto.RISr2.r2Common;
     using Velneto.RISr2.Datastore;
     using Velneto.RISr2.Datastore.WebReference;
@@ -60,7 +59,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.VoiceCommandManager
             // The command tool is expected in the application's startup folder.
             String command = System.Windows.Forms.Application.StartupPath + @"\SmIaGraxplorer.exe";
             p = Process.Start(command);
-            p.CloseMainWindow();
         }
 
         public VoiceCommandManager(string fileName)
