@@ -92,7 +92,7 @@ namespace Velneto.RISr2.r2Common.Utils
         public decimal RadiologistRoleKey { get { return getDecimal("RadiologistRoleKey", 1m); } }
 
         /// <summary>Resource role key of transcriptionists.</summary>
-        public decimal TranscriptionistRoleKey { get { return getDecimal("TranscriptionistRoleKey", 2m); } }
+        public decimal TranscriptionistRoleKey { get { return getDecimal("TranscriptionistRoleKey", 3m); } }
 
         /// <summary>Address of the licence service.</summary>
         public string LicenseServiceIp { get { return getString("LicenseServiceIp", "127.0.0.1"); } }

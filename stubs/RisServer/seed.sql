@@ -116,3 +116,25 @@ insert into status (status_key, name, description, type, dicom_status, end_point
     (9, 'IN PROGRESS', 'Performed step in progress', 'PPS', 'IN PROGRESS', 'N', now()),
     (10, 'COMPLETED', 'Performed step completed', 'PPS', 'COMPLETED', 'Y', now()),
     (11, 'DISCONTINUED', 'Performed step discontinued', 'PPS', 'DISCONTINUED', 'Y', now());
+
+-- User configuration: the start-up worklist actions and themes a user group can have, the modality schedule groups
+-- users are given, and two radiologists and two transcriptionists with their resource ids.
+insert into gui_action (gui_action_key, description, shell_action, system, active) values
+    (1, 'Reading worklist', 'OpenWorkList', 'N', 'Y'),
+    (2, 'Scheduling worklist', 'OpenWorkList', 'N', 'Y');
+create table if not exists gui_theme (gui_theme_key numeric primary key, name text);
+insert into gui_theme values (1, 'Classic'), (2, 'High contrast') on conflict do nothing;
+create table if not exists modality_schedule_group (modality_schedule_group_key numeric primary key, name text);
+insert into modality_schedule_group (modality_schedule_group_key, name) values (1, 'CT group'), (2, 'MR group') on conflict do nothing;
+create table if not exists resource_role (resource_role_key numeric primary key, code text, description text);
+insert into resource_role values (1, 'RAD', 'Radiologist'), (3, 'TRANS', 'Transcriptionist') on conflict do nothing;
+insert into person (person_key, last_name, first_name, gender_key) values
+    (3, 'Rontgen', 'Wilhelm', 1),
+    (4, 'Curie', 'Marie', 2),
+    (5, 'Typist', 'Tara', 2),
+    (6, 'Scribe', 'Sam', 1);
+insert into resource_id (resource_id_key, person_key, resource_id, resource_role_key, org_structure_key, active, last_updated) values
+    (1, 3, 'RAD001', 1, 1, 'Y', now()),
+    (2, 4, 'RAD002', 1, 1, 'Y', now()),
+    (3, 5, 'TRN001', 3, 1, 'Y', now()),
+    (4, 6, 'TRN002', 3, 1, 'Y', now());

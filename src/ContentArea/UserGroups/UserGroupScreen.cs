@@ -35,8 +35,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             ShowInSolutionExplorer = false;
             Controls.Add(mPermissions);
             mPermissions.DataChanged += (sender, e) => FireDataChange();
-            ugGroupMembers.ClickCell += (sender, e) => mPermissions.PermissionsUserControl_Refresh(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value.ToString(), "User");
-            ugAvailableUsers.ClickCell += (sender, e) => mPermissions.PermissionsUserControl_Refresh(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value.ToString(), "User");
+            ugGroupMembers.ClickCell += (sender, e) => ShowPermissions(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value, "User");
+            ugAvailableUsers.ClickCell += (sender, e) => ShowPermissions(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value, "User");
         }
 
         #region Data Variables
@@ -118,6 +118,16 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             ugGroupsList.DisplayLayout.Bands[0].Columns[m_dsUserGroup.USER_GROUP.DESCRIPTIONColumn.ColumnName.ToString()].Header.Caption = GUIIntercept.ApplyTranslation("Description");
         }
 
+        /// <summary>
+        /// Shows the rights of the group ("Group") or user ("User") of that key; a group not saved yet
+        /// has no key on the server, so its rights cannot be edited before it is saved.
+        /// </summary>
+        private void ShowPermissions(object key, string caller)
+        {
+            Velneto.RISr2.r2Common.Login.AuthorizationManager.ChangeAccessiblity(mPermissions, true, Convert.ToDecimal(key) > 0);
+            mPermissions.PermissionsUserControl_Refresh(key.ToString(), caller);
+        }
+
         private void LoadUsersInGroup()
         {
             // The filter row can become the active row. It has no data row behind it, so its
@@ -186,6 +196,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             //build up lookup tables
             RISDataStore.getInstance().getLookupTable(dsUserGroup, dsUserGroup.USER_X_USER_GROUP, dsUserGroup.USER_X_USER_GROUP.USER_GROUP_KEYColumn, spKey);
             DataTable dt = dsUserGroup.USER_X_USER_GROUP;
+            foreach (DataRow other in dt.Select(dsUserGroup.USER_X_USER_GROUP.USER_GROUP_KEYColumn.ColumnName + " <> " + spKey, "", DataViewRowState.CurrentRows | DataViewRowState.Deleted)) dt.Rows.Remove(other);
             addDemographicsColumnsToCrossReferenceTable(ref dt);
 
             return dt;
@@ -1382,7 +1393,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             }
             else//Load user member grid with selected group members
             {
-                mPermissions.PermissionsUserControl_Refresh(((DataRowView)ugGroupsList.ActiveRow.ListObject).Row[m_dsUserGroup.USER_GROUP.USER_GROUP_KEYColumn].ToString(), "Group");
+                ShowPermissions(((DataRowView)ugGroupsList.ActiveRow.ListObject).Row[m_dsUserGroup.USER_GROUP.USER_GROUP_KEYColumn], "Group");
                 LoadUsersInGroup();
                 if (ugGroupMembers.Rows.Count > 0)
                 {
