@@ -1386,6 +1386,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 			{
 				if (this.userMaintDataWindowContainer1.DoValidation())
 				{
+					this.userMaintDataWindowContainer1.CommitChanges();
 					ArrayList dataSets = (ArrayList) this.userMaintDataWindowContainer1.GetActiveSets();
 					
 					try

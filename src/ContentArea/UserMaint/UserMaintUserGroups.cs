@@ -1301,7 +1301,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
             Datastore.WebReference.ApplicationUser.USER_X_MOD_SCHED_GROUPRow u2msgRow = mApplicationUserInternal.USER_X_MOD_SCHED_GROUP.FindByUSER_X_MOD_SCHEDULE_GROUP_KEY(selectedRowKey);
             // Sets the default only when the found row has an APPLICATION_USER_KEY. Otherwise it
             // logs an error, and the old default stays cleared with no new default set.
-            if (!u2msgRow.IsNull(m_dsApplicationUser.USER_X_MOD_SCHED_GROUP.APPLICATION_USER_KEYColumn))
+            if (!u2msgRow.IsNull(mApplicationUserInternal.USER_X_MOD_SCHED_GROUP.APPLICATION_USER_KEYColumn))
             {
                 u2msgRow.IS_DEFAULT = "Y";
                 selectedRow.Cells[m_dsApplicationUser.USER_X_MOD_SCHED_GROUP.IS_DEFAULTColumn.ColumnName].Value = "Y";
