@@ -79,7 +79,7 @@ namespace DataWindow.dw
             Assert.Equal(new[] { "This change will take effect the next time you restart the application" }, messages);
             TestSupport.SignIn(userId, "s3cret!");
             TestSupport.SignIn("admin", "admin");
-            TestSupport.MainWindow.CloseTab();
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
         }
 
         [Fact]
@@ -97,6 +97,205 @@ namespace DataWindow.dw
             Assert.StartsWith("Error, the user has no default modality schedule group assigned.", noDefault.Single());
             Assert.Contains("User ID ADMIN already used. Please change the User ID and try again.", inUse);
             Assert.Equal(users, RISDataStore.getInstance().getUserList().USERLIST.Count);
+        }
+
+        [Fact]
+        public void SetPasswordGivesTheSelectedUserItsIdAndTheTextButRefusesTheSignedInUser()
+        {
+            string userId = Unique("p");
+            UserMaintScreen screen = OpenUserMaintenance();
+            NewUser(screen, "Cy", userId, "first");
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
+
+            UltraGrid users = TestSupport.Field<UltraGrid>(screen, "ugUsers");
+            users.Selected.Rows.Add(UserRow(users, userId));
+            SetPasswords(screen, "-x1");
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
+            users.Selected.Rows.Add(UserRow(users, "admin"));
+            var refused = TestSupport.AnswerMessages(() => SetPasswords(screen, "x"), "OK");
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+
+            Assert.Equal(PasswordGenerator.GeneratePassword(userId, userId.ToUpper() + "-x1"),
+                RISDataStore.getInstance().getUserDetailByUserID(userId, false).APPLICATION_USER[0].PASSWORD);
+            Assert.Equal(new[] { "Set password for ADMIN failed.\n\nCannot change password for currently logged in user." }, refused);
+        }
+
+        [Fact]
+        public void ACloneKeepsTheGroupsAndRightsOfItsUserAndDeleteRemovesItButNotTheSignedInUser()
+        {
+            string userId = Unique("c"), cloneId = Unique("d");
+            UserMaintScreen screen = OpenUserMaintenance();
+            NewUser(screen, "Dee", userId, "pw");
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
+            AuthAssignment rights = new AuthAssignment();
+            AuthAssignment.AUTH_ASSIGNMENTRow right = rights.AUTH_ASSIGNMENT.NewAUTH_ASSIGNMENTRow();
+            right.AUTH_ITEM_KEY = AuthItemKey("Studio.UserConfiguration.UserGroups.Open");
+            right.AUTH_LEVEL_KEY = 1;
+            right.USER_KEY = RISDataStore.getInstance().getUserDetailByUserID(userId, false).APPLICATION_USER[0].PERSON_KEY;
+            rights.AUTH_ASSIGNMENT.AddAUTH_ASSIGNMENTRow(right);
+            RISDataStore.getInstance().updateLookupTable(rights);
+
+            UltraGrid users = TestSupport.Field<UltraGrid>(screen, "ugUsers");
+            users.Selected.Rows.Clear();
+            users.Selected.Rows.Add(UserRow(users, userId));
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnClone").PerformClick(), form =>
+            {
+                TestSupport.Find<TextBox>(form, "txtLastName").Text = "Eve";
+                TestSupport.Find<TextBox>(form, "txtFirstName").Text = "Eve";
+                TestSupport.Find<Button>(form, "btnSearch").PerformClick();
+                TestSupport.Find<Button>(form, "btnCreateNew").PerformClick();
+                return true;
+            });
+            TestSupport.Find<TextBox>(screen, "txtUserID1").Text = cloneId;
+            TestSupport.Find<TextBox>(screen, "txtPassword1").Text = "pw2";
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
+
+            ApplicationUser clone = RISDataStore.getInstance().getUserDetailByUserID(cloneId, true);
+            decimal cloneKey = clone.APPLICATION_USER[0].PERSON_KEY;
+            Assert.Contains(clone.USER_X_USER_GROUP.Cast<ApplicationUser.USER_X_USER_GROUPRow>(), g => g.PERSON_KEY == cloneKey && g.USER_GROUP_KEY == 1);
+            rights = new AuthAssignment();
+            RISDataStore.getInstance().loadLookupTable(rights);
+            Assert.Single(rights.AUTH_ASSIGNMENT.Select("USER_KEY = " + cloneKey));
+
+            users.Selected.Rows.Clear();
+            users.Selected.Rows.Add(UserRow(users, "admin"));
+            var ownAccount = TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnDelete").PerformClick(), "OK");
+            users.Selected.Rows.Clear();
+            users.Selected.Rows.Add(UserRow(users, cloneId));
+            TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnDelete").PerformClick(), "Yes");
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+
+            Assert.Equal(new[] { "You cannot delete the account you are logged in as." }, ownAccount);
+            Assert.Null(RISDataStore.getInstance().getUserList().USERLIST.FindByPERSON_KEY(cloneKey));
+        }
+
+        [Fact]
+        public void ANewGroupIsSavedWithItsActionAndGetsMembersAndRights()
+        {
+            GuiScreenDetail actions = new GuiScreenDetail();
+            RISDataStore.getInstance().loadLookupTable(actions);
+            if (actions.GUI_ACTION.Select("SHELL_ACTION = 'OpenWorkList'").Length == 0)
+            {
+                GuiScreenDetail.GUI_ACTIONRow action = actions.GUI_ACTION.NewGUI_ACTIONRow();
+                action.DESCRIPTION = "Reading worklist";
+                action.SHELL_ACTION = "OpenWorkList";
+                actions.GUI_ACTION.AddGUI_ACTIONRow(action);
+                RISDataStore.getInstance().updateLookupTable(actions);
+            }
+            string name = Unique("Group ");
+            ContentAreaBase screen = TestSupport.OpenScreen("User Groups");
+            bool okWithoutAction = true;
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnNew").PerformClick(), form =>
+            {
+                ((ContentArea.UserGroups.UserGroupEditForm)form).txtGroupName.Text = name;
+                okWithoutAction = TestSupport.Find<Button>(form, "btnOK").Enabled;
+                ((ContentArea.UserGroups.UserGroupEditForm)form).cbxDefaultWorklist.SelectedIndex = 0;
+                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+            ContentArea.Permissions.PermissionsUserControl permissions = TestSupport.Field<ContentArea.Permissions.PermissionsUserControl>(screen, "mPermissions");
+            bool rightsOfUnsavedGroup = permissions.Enabled;
+            Assert.True(TestSupport.MainWindow.Save());
+
+            UltraGrid groups = TestSupport.Field<UltraGrid>(screen, "ugGroupsList");
+            groups.Rows.Single(r => (string)r.Cells["NAME"].Value == name).Activate();
+            UltraGrid available = TestSupport.Field<UltraGrid>(screen, "ugAvailableUsers");
+            available.Selected.Rows.Clear();
+            available.Selected.Rows.Add(available.Rows.Single(r => (string)r.Cells["USERID"].Value == "viewer"));
+            TestSupport.Invoke(screen, "addToolStripMenuItem_Click", null, EventArgs.Empty);
+            TestSupport.Field<Infragistics.Win.UltraWinTree.UltraTree>(permissions, "utPermissions")
+                .GetNodeByKey("Studio.UserConfiguration.UserGroups.Open").CheckedState = CheckState.Checked;
+            int members = TestSupport.Field<UltraGrid>(screen, "ugGroupMembers").Rows.Count;
+            Assert.True(TestSupport.MainWindow.Save());
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+
+            UserGroup saved = new UserGroup();
+            RISDataStore.getInstance().loadLookupTable(saved);
+            UserGroup.USER_GROUPRow group = saved.USER_GROUP.Cast<UserGroup.USER_GROUPRow>().Single(g => g.NAME == name);
+            Assert.False(group.IsDEFAULT_GUI_ACTION_KEYNull());
+            Assert.Single(saved.USER_X_USER_GROUP.Select("USER_GROUP_KEY = " + group.USER_GROUP_KEY + " AND PERSON_KEY = 2"));
+            AuthAssignment rights = Velneto.RISr2.r2Common.Login.AuthorizationManager.GetAuthorizationDsForGroups(group.USER_GROUP_KEY);
+            Assert.Single(rights.AUTH_ASSIGNMENT.Select("AUTH_ITEM_KEY = " + AuthItemKey("Studio.UserConfiguration.UserGroups.Open") + " AND AUTH_LEVEL_KEY = 1 AND USER_GROUP_KEY = " + group.USER_GROUP_KEY));
+            Assert.False(okWithoutAction);
+            Assert.False(rightsOfUnsavedGroup);
+            Assert.Equal(1, members);
+        }
+
+        [Fact]
+        public void RadiologistsChosenForTwoTranscriptionistsAreSaved()
+        {
+            PersonResource people = new PersonResource();
+            string tag = Unique("");
+            string[] names = { "Rad" + tag, "Trans" + tag, "Trans2" + tag };
+            foreach (string name in names)
+            {
+                people.PERSON.AddPERSONRow("Test", name);
+            }
+            RISDataStore.getInstance().updateLookupTable(people);
+            for (int i = 0; i < names.Length; i++)
+            {
+                PersonResource.RESOURCE_IDRow resource = people.RESOURCE_ID.NewRESOURCE_IDRow();
+                resource.PERSON_KEY = people.PERSON[i].PERSON_KEY;
+                resource.RESOURCE_ID = names[i];
+                resource.RESOURCE_ROLE_KEY = i == 0 ? 1 : 3;
+                resource.ORG_STRUCTURE_KEY = 1;
+                people.RESOURCE_ID.AddRESOURCE_IDRow(resource);
+            }
+            RISDataStore.getInstance().updateLookupTable(people);
+            ContentAreaBase screen = TestSupport.OpenScreen("Transcriptionists for Radiologists");
+            UltraGrid transcriptionists = TestSupport.Field<UltraGrid>(screen, "ugridTranscriptionists");
+
+            foreach (string name in new[] { "Trans" + tag, "Trans2" + tag })
+            {
+                transcriptionists.Selected.Rows.Clear();
+                transcriptionists.Selected.Rows.Add(transcriptionists.Rows.Single(r => (string)r.Cells["LAST_NAME"].Value == name));
+                TestSupport.Find<Button>(screen, "btnAddAll").PerformClick();
+                Assert.True(TestSupport.MainWindow.Save());
+            }
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+
+            TranscriptionistsToSign links = new TranscriptionistsToSign();
+            RISDataStore.getInstance().loadLookupTable(links);
+            people = new PersonResource();
+            RISDataStore.getInstance().loadLookupTable(people);
+            decimal radiologist = ResourceKey(people, "Rad" + tag);
+            Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + radiologist + " AND CHILD_RESOURCE_ID = " + ResourceKey(people, "Trans" + tag)));
+            Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + radiologist + " AND CHILD_RESOURCE_ID = " + ResourceKey(people, "Trans2" + tag)));
+        }
+
+        /// <summary>
+        /// Set Password on the selected users, the text put after each user's ID.
+        /// </summary>
+        private static void SetPasswords(UserMaintScreen screen, string text)
+        {
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnSetPassword").PerformClick(), form =>
+            {
+                if (!(form is SetUsersPasswords))
+                {
+                    return false;
+                }
+                TestSupport.Find<TextBox>(form, "txtPassword").Text = text;
+                TestSupport.Find<RadioButton>(form, "rbPrepend").Checked = true;
+                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+        }
+
+        private static decimal ResourceKey(PersonResource people, string resourceId)
+        {
+            return (decimal)people.RESOURCE_ID.Select("RESOURCE_ID = '" + resourceId + "'")[0]["RESOURCE_ID_KEY"];
+        }
+
+        private static decimal AuthItemKey(string name)
+        {
+            AuthItem items = new AuthItem();
+            RISDataStore.getInstance().loadLookupTable(items);
+            return (decimal)items.AUTH_ITEM.Select("NAME = '" + name + "'")[0]["AUTH_ITEM_KEY"];
+        }
+
+        private static UltraGridRow UserRow(UltraGrid users, string userId)
+        {
+            return users.Rows.Single(r => (string)r.Cells["USERID"].Value == userId);
         }
 
         private static UserMaintScreen OpenUserMaintenance()

@@ -43,7 +43,11 @@ namespace Velneto.RISr2.Datastore.WebReference
         {
             Call("updateLookupTable", new object[] { ds.DataSetName }, c =>
             {
-                List<string> touched = ServerSchema.Update(c, ds).SelectMany(ServerSchema.DataSetsWithTable).ToList();
+                List<string> tables = ServerSchema.Update(c, ds);
+                tables.AddRange(ServerSchema.Query(c, "select distinct upper(view_name) from information_schema.view_table_usage " +
+                    "where view_schema = current_schema() and table_name = any(@p0)", (object)tables.Select(t => t.ToLowerInvariant()).ToArray())
+                    .Rows.Cast<DataRow>().Select(r => (string)r[0]));
+                List<string> touched = tables.SelectMany(ServerSchema.DataSetsWithTable).ToList();
                 SyncSpeechMagicUsers(c, ds);
                 if (touched.Count > 0)
                 {

@@ -611,7 +611,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
         {
             // The shared layout is detached before base disposal, so it is not disposed along with
             // this control's children. The removal assumes the container still has a parent.
-            if (_userConfigContainer != null)
+            if (disposing && _userConfigContainer != null)
             {
                 _userConfigContainer.Parent.Controls.Remove(_userConfigContainer);
             }

@@ -1911,7 +1911,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 
 						// set user password in roster for persisting
 						mInternalApplicationUser = (ApplicationUser)mApplicationUser.Clone();
-						RISDataStore.getInstance().getLookupTable(mInternalApplicationUser, mInternalApplicationUser.APPLICATION_USER, mInternalApplicationUser.APPLICATION_USER.USERIDColumn, userId);
+						RISDataStore.getInstance().getLookupTable(mInternalApplicationUser, mInternalApplicationUser.APPLICATION_USER, mInternalApplicationUser.APPLICATION_USER.USERIDColumn, row.Cells["USERID"].Text);
 
 						ApplicationUser.APPLICATION_USERRow row2Mod = mApplicationUser.APPLICATION_USER.FindByPERSON_KEY(Convert.ToDecimal(personKey));
 						// The hash goes into the roster row, which is the one that gets saved. The
