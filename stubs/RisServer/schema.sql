@@ -220,7 +220,7 @@ create table if not exists sm_input_channel (
     bandwidth text not null,
     resolution text not null
 );
-insert into sm_context (name) values ('Radiology'), ('General') on conflict do nothing;
+insert into sm_context (name) values ('Radiology - English US'), ('Radiology - German') on conflict do nothing;
 insert into sm_input_channel values
     ('English (US) push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_EN_US', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT'),
     ('English (UK) push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_EN_GB', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT'),
