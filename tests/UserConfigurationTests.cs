@@ -170,6 +170,32 @@ namespace DataWindow.dw
         }
 
         [Fact]
+        public void ASpeechRecognitionProfileIsKeptOnTheSpeechServerAndRemovedFromIt()
+        {
+            string userId = Unique("s");
+            UserMaintScreen screen = OpenUserMaintenance();
+            NewUser(screen, "Fay", userId, "pw");
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
+            var noProfile = TestSupport.AnswerMessages(() => TestSupport.Find<CheckBox>(screen, "chkSmEnabled").Checked = true, "OK");
+            CheckedListBox contexts = TestSupport.Find<CheckedListBox>(oth1.getInstance(), "chklstbxContexts");
+            contexts.SetItemChecked(contexts.Items.IndexOf("Radiology - English US"), true);
+            TestSupport.Find<CheckedListBox>(oth1.getInstance(), "chklstbxInputChannels").SetItemChecked(0, true);
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
+            SMUSERVALUES kept = RISDataStore.getInstance().getSMRemoteUserValues(userId);
+
+            var asked = TestSupport.AnswerMessages(() => TestSupport.Find<CheckBox>(screen, "chkSmEnabled").Checked = false, "Yes");
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+
+            Assert.Equal(new[] { "The assigned speech profile does not exist. A new profile will be created on save." }, noProfile);
+            Assert.Equal(new[] { "Radiology - English US" }, kept.strarContexts);
+            Assert.Equal(SMLANGUAGEID.SMLANGUAGE_ID_EN_US, kept.smuserchannels.Single().enLanguage);
+            Assert.StartsWith("Do you want to delete the User '" + userId + "'", asked.Single());
+            Assert.DoesNotContain(userId, RISDataStore.getInstance().getSMRemoteServerValues().strarUsers);
+            Assert.Equal("N", RISDataStore.getInstance().getUserDetailByUserID(userId, false).APPLICATION_USER[0].SM_ENABLED);
+        }
+
+        [Fact]
         public void ANewGroupIsSavedWithItsActionAndGetsMembersAndRights()
         {
             GuiScreenDetail actions = new GuiScreenDetail();

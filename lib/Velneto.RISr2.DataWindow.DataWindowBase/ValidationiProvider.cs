@@ -36,10 +36,14 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase
 
         /// <summary>
         /// Shows or (with an empty text) clears the error of a control, the icon placed to its right
-        /// without blinking.
+        /// without blinking. A tab page has no place for the icon beside it and gets none.
         /// </summary>
         public static void MySetError(ErrorProvider provider, Control control, string text)
         {
+            if (control is TabPage)
+            {
+                return;
+            }
             provider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
             provider.SetIconAlignment(control, ErrorIconAlignment.MiddleRight);
             provider.SetError(control, text ?? "");

@@ -17,6 +17,7 @@ namespace Velneto.RISr2.r2Common.Utils
     public class UserPreferenceContainer
     {
         private readonly ApplicationUser.APPLICATION_USERRow mUser;
+        private UserPreferencesDS mPreferences;
 
         private UserPreferenceContainer(ApplicationUser user)
         {
@@ -71,22 +72,39 @@ namespace Velneto.RISr2.r2Common.Utils
             }
         }
 
-        /// <summary>The user's speech recognition profile; null when none is kept.</summary>
+        /// <summary>
+        /// The user's speech recognition profile, edited in place; a user without one gets an empty
+        /// profile (no context, language, channel or grammars).
+        /// </summary>
         public UserPreferencesDS.SMProfileRow GetSMProfile
         {
             get
             {
                 UserPreferencesDS preferences = getMyUserPreferencesDS();
-                return preferences.SMProfile.Count == 0 ? null : preferences.SMProfile[0];
+                if (preferences.SMProfile.Count == 0)
+                {
+                    UserPreferencesDS.SMProfileRow profile = preferences.SMProfile.NewSMProfileRow();
+                    profile.Context = string.Empty;
+                    profile.Language = profile.InputChannelType = profile.InputChannelBandWidth = profile.InputChannelResolution = -1;
+                    profile.InputChannelTypeArray = profile.InputChannelBandwidthArray = profile.InputChannelResolutionArray = new int[0];
+                    profile.dictationGrammars = profile.commandGrammars = new string[0];
+                    preferences.SMProfile.AddSMProfileRow(profile);
+                }
+                return preferences.SMProfile[0];
             }
         }
 
         /// <summary>
-        /// The preferences kept in the user record, with one instant messaging row.
+        /// The preferences kept in the user record, with one instant messaging row; read once, then
+        /// kept with their edits.
         /// </summary>
         public UserPreferencesDS getMyUserPreferencesDS()
         {
-            UserPreferencesDS preferences = new UserPreferencesDS();
+            if (mPreferences != null)
+            {
+                return mPreferences;
+            }
+            UserPreferencesDS preferences = mPreferences = new UserPreferencesDS();
             if (mUser != null && !mUser.IsPREFERENCESNull() && mUser.PREFERENCES.Trim().Length > 0)
             {
                 using (StringReader reader = new StringReader(mUser.PREFERENCES))
