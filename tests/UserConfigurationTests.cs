@@ -336,7 +336,9 @@ namespace DataWindow.dw
                 scheduleGroups.MODALITY_SCHEDULE_GROUP.Rows.Add(group);
                 RISDataStore.getInstance().updateLookupTable(scheduleGroups);
             }
-            CompilerParameters parameters = new CompilerParameters { OutputAssembly = Path.GetFullPath("DataWindow.dll") };
+            string dll = Path.GetFullPath("DataWindow.dll");
+            byte[] built = File.Exists(dll) ? File.ReadAllBytes(dll) : null;
+            CompilerParameters parameters = new CompilerParameters { OutputAssembly = dll };
             parameters.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Drawing.dll", "System.Windows.Forms.dll",
                 typeof(DataWindowBase.DataWindow).Assembly.Location });
             using (CSharpCodeProvider provider = new CSharpCodeProvider())
@@ -345,6 +347,11 @@ namespace DataWindow.dw
             }
             ContentAreaBase screen = TestSupport.OpenScreen("User Maintenance");
             Application.DoEvents();
+            File.Delete(dll);
+            if (built != null)
+            {
+                File.WriteAllBytes(dll, built);
+            }
             return (UserMaintScreen)screen;
         }
 
