@@ -109,7 +109,8 @@ create or replace view eventqueuelist as
          left join event e on e.event_key = t.event_key;
 create or replace view eventqueuehistorylist as
     select h.event_queue_history_key, h.queue_name, e.event_name, h.event_transaction_key, t.transaction_type_name,
-           h.event_queue_history_status, h.action_date, h.processing_channel, h.outbound_message, h.last_failure_message, t.send_to
+           h.event_queue_history_status, h.action_date, h.processing_channel, h.outbound_message, h.last_failure_message, t.send_to,
+           e.event_key, t.transaction_datetime
     from event_queue_history h left join event_transaction t on t.event_transaction_key = h.event_transaction_key
          left join event e on e.event_key = t.event_key;
 
@@ -330,3 +331,49 @@ begin
         end if;
     end loop;
 end $$;
+
+-- The R2 interface engine: the kinds of I/O managers and connectors a channel can use with their attributes,
+-- and the messages the engine logs for channels whose filter logging is on.
+create table if not exists r2i_iom_type (r2i_iom_type_key numeric primary key, name text);
+create table if not exists r2i_iom_attrib_list (r2i_iom_attrib_list_key numeric primary key, r2i_iom_type_key numeric, name text);
+create table if not exists r2i_cntr_type (r2i_cntr_type_key numeric primary key, name text);
+create table if not exists r2i_cntr_attrib_list (
+    r2i_cntr_attrib_list_key numeric primary key,
+    r2i_cntr_type_key numeric,
+    name text,
+    default_value text,
+    required text
+);
+insert into r2i_iom_type values (1, 'TCP/IP SERVER'), (2, 'TCP/IP CLIENT'), (3, 'FILE') on conflict do nothing;
+insert into r2i_iom_attrib_list values (1, 1, 'PORT'), (2, 2, 'HOST'), (3, 2, 'PORT'), (4, 3, 'DIRECTORY'), (5, 3, 'FILE_MASK')
+    on conflict do nothing;
+insert into r2i_cntr_type values (1, 'HL7'), (2, 'DATABASE') on conflict do nothing;
+insert into r2i_cntr_attrib_list values (1, 1, 'VERSION', '2.3', 'Y'), (2, 1, 'ENCODING', 'UTF-8', 'N'),
+    (3, 2, 'CONNECTION_STRING', null, 'Y'), (4, 2, 'PASSWORD', null, 'N') on conflict do nothing;
+create table if not exists r2i_message_log (
+    r2i_message_log_key numeric primary key,
+    r2i_server_key numeric,
+    r2i_device_key numeric,
+    r2i_channel_key numeric,
+    message_datetime timestamp not null default localtimestamp,
+    direction text,
+    status text,
+    error_text text,
+    message text
+);
+create sequence if not exists r2i_message_log_seq start 1000;
+create index if not exists r2i_message_log_channel on r2i_message_log (r2i_channel_key, message_datetime);
+
+-- The worklist the Event Regenerator searches: every worklist row with its patient and scheduled date.
+create table if not exists worklist_column (worklist_column_key numeric primary key, grid_display_name text, sql_function text, active text);
+create table if not exists worklist_spec_x_column (worklist_spec_x_column_key numeric primary key, worklist_spec_key numeric,
+    worklist_column_key numeric, sequence_id numeric);
+insert into worklist_spec (worklist_spec_key, worklist_name, allow_in_dynamic_search, active)
+    select nextval('worklist_spec_seq'), 'EventRegeneration', 'N', 'Y' where not exists (select 1 from worklist_spec where worklist_name = 'EventRegeneration');
+insert into worklist_column (worklist_column_key, grid_display_name, sql_function, active) values
+    (900, 'PATIENT_NAME', 'select p.last_name || '', '' || p.first_name from person p where p.person_key = site_worklist.patient_person_key', 'Y'),
+    (901, 'SCHEDULED_DATE', 'select s.scheduled_date from sps s where s.sps_id = site_worklist.sps_id', 'Y')
+    on conflict do nothing;
+insert into worklist_spec_x_column (worklist_spec_x_column_key, worklist_spec_key, worklist_column_key, sequence_id)
+    select 900 + n, s.worklist_spec_key, 900 + n, n from worklist_spec s cross join generate_series(0, 1) n
+    where s.worklist_name = 'EventRegeneration' on conflict do nothing;
