@@ -246,6 +246,9 @@ create table if not exists resource_role (resource_role_key numeric primary key,
 create sequence if not exists resource_role_seq start 1000;
 insert into resource_role (resource_role_key, code, description)
     select * from (values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist')) s where not exists (select 1 from resource_role);
+-- The themes a user group can have.
+create table if not exists gui_theme (gui_theme_key numeric primary key, name text);
+insert into gui_theme values (1, 'Classic'), (2, 'High contrast') on conflict do nothing;
 create table if not exists resource_location (resource_location_key numeric primary key, description text);
 create sequence if not exists resource_location_seq start 1000;
 insert into resource_location (resource_location_key, description)

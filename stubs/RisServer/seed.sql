@@ -155,16 +155,12 @@ insert into patient_folder_location values (1, 'Film library'), (2, 'Records roo
 create table if not exists app_object_type (app_object_type_key numeric primary key, name text);
 insert into app_object_type values (1, 'PROFILE'), (2, 'DWC');
 
--- User configuration: the start-up worklist actions and themes a user group can have, the modality schedule groups
+-- User configuration: the start-up worklist actions a user group can have, the modality schedule groups
 -- users are given, and two radiologists and two transcriptionists with their resource ids.
 insert into gui_action (gui_action_key, description, shell_action, system, active) values
     (1, 'Reading worklist', 'OpenWorkList', 'N', 'Y'),
     (2, 'Scheduling worklist', 'OpenWorkList', 'N', 'Y');
-create table if not exists gui_theme (gui_theme_key numeric primary key, name text);
-insert into gui_theme values (1, 'Classic'), (2, 'High contrast') on conflict do nothing;
-create table if not exists modality_schedule_group (modality_schedule_group_key numeric primary key, name text);
 insert into modality_schedule_group (modality_schedule_group_key, name) values (1, 'CT group'), (2, 'MR group') on conflict do nothing;
-create table if not exists resource_role (resource_role_key numeric primary key, code text, description text);
 insert into resource_role values (1, 'RAD', 'Radiologist'), (3, 'TRANS', 'Transcriptionist') on conflict do nothing;
 insert into person (person_key, last_name, first_name, gender_key) values
     (3, 'Rontgen', 'Wilhelm', 1),
