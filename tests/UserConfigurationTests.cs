@@ -248,6 +248,68 @@ namespace DataWindow.dw
         }
 
         [Fact]
+        public void AnEditedGroupKeepsItsNameInUseOutAndADeletedGroupTakesItsMembersAlong()
+        {
+            UserGroup data = new UserGroup();
+            UserGroup.USER_GROUPRow added = data.USER_GROUP.NewUSER_GROUPRow();
+            added.NAME = Unique("Edit ");
+            added.WORKSTATION_LOCK_TIME = -1;
+            data.USER_GROUP.AddUSER_GROUPRow(added);
+            data.USER_X_USER_GROUP.AddUSER_X_USER_GROUPRow(2, added, 1, "N", "N", DateTime.Now);
+            RISDataStore.getInstance().updateLookupTable(data);
+            decimal key = added.USER_GROUP_KEY;
+            ContentAreaBase screen = TestSupport.OpenScreen("User Groups");
+            TestSupport.Field<UltraGrid>(screen, "ugGroupsList").Rows.Single(r => (string)r.Cells["NAME"].Value == added.NAME).Activate();
+
+            var refused = TestSupport.AnswerMessages(() => TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnEdit").PerformClick(), form =>
+            {
+                if (form is DataWindowBase.CustomControls.StandardInput.SimpleInput)
+                {
+                    TestSupport.Find<TextBox>(form, "txtValue").Text = "CN=Radiology,DC=example";
+                    TestSupport.Press(form, "OK");
+                    return true;
+                }
+                ContentArea.UserGroups.UserGroupEditForm edit = form as ContentArea.UserGroups.UserGroupEditForm;
+                if (edit == null)
+                {
+                    return false;
+                }
+                edit.txtGroupName.Text = "Administrators";
+                edit.cbxDefaultWorklist.SelectedIndex = 0;
+                edit.cbxTheme.SelectedIndex = 1;
+                edit.rbUserSpecified.Checked = true;
+                edit.cmbWorkstationLock.Value = 15;
+                edit.BeginInvoke((Action)(() =>
+                {
+                    TestSupport.Find<Button>(edit, "btnAdd").PerformClick();
+                    TestSupport.Find<Button>(edit, "btnOK").PerformClick();
+                }));
+                return true;
+            }), "OK");
+            Assert.True(TestSupport.MainWindow.Save());
+            UserGroup saved = new UserGroup();
+            RISDataStore.getInstance().loadLookupTable(saved);
+            GroupAdMappings mappings = new GroupAdMappings();
+            RISDataStore.getInstance().loadLookupTable(mappings);
+
+            TestSupport.Field<UltraGrid>(screen, "ugGroupsList").Rows.Single(r => (string)r.Cells["NAME"].Value == added.NAME).Activate();
+            TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnDelete").PerformClick(), "Yes");
+            Assert.True(TestSupport.MainWindow.Save());
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+            UserGroup left = new UserGroup();
+            RISDataStore.getInstance().loadLookupTable(left);
+
+            Assert.Equal(new[] { "User Group Already Exists" }, refused);
+            UserGroup.USER_GROUPRow group = saved.USER_GROUP.FindByUSER_GROUP_KEY(key);
+            Assert.Equal(added.NAME, group.NAME);
+            Assert.Equal(15, group.WORKSTATION_LOCK_TIME);
+            Assert.False(group.IsGUI_THEME_KEYNull());
+            Assert.Single(mappings.GROUP_AD_MAPPINGS.Select("USER_GROUP_KEY = " + key + " AND AD_GROUP = 'CN=Radiology,DC=example'"));
+            Assert.Null(left.USER_GROUP.FindByUSER_GROUP_KEY(key));
+            Assert.Empty(left.USER_X_USER_GROUP.Select("USER_GROUP_KEY = " + key));
+        }
+
+        [Fact]
         public void RadiologistsChosenForTwoTranscriptionistsAreSaved()
         {
             PersonResource people = new PersonResource();
