@@ -310,7 +310,7 @@ namespace DataWindow.dw
         }
 
         [Fact]
-        public void RadiologistsChosenForTwoTranscriptionistsAreSaved()
+        public void RadiologistsChosenForTranscriptionistsAreSavedAndRemovedOnesGo()
         {
             PersonResource people = new PersonResource();
             string tag = Unique("");
@@ -332,23 +332,25 @@ namespace DataWindow.dw
             RISDataStore.getInstance().updateLookupTable(people);
             ContentAreaBase screen = TestSupport.OpenScreen("Transcriptionists for Radiologists");
             UltraGrid transcriptionists = TestSupport.Field<UltraGrid>(screen, "ugridTranscriptionists");
-
-            foreach (string name in new[] { "Trans" + tag, "Trans2" + tag })
+            decimal radiologist = people.RESOURCE_ID[0].RESOURCE_ID_KEY, first = people.RESOURCE_ID[1].RESOURCE_ID_KEY, second = people.RESOURCE_ID[2].RESOURCE_ID_KEY;
+            TranscriptionistsToSign links = new TranscriptionistsToSign();
+            int firstBefore = 0;
+            foreach (var step in new[] { (names[1], "btnAddAll"), (names[2], "btnAddAll"), (names[1], "btnRemoveAll") })
             {
+                firstBefore = links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + radiologist + " AND CHILD_RESOURCE_ID = " + first).Length;
                 transcriptionists.Selected.Rows.Clear();
-                transcriptionists.Selected.Rows.Add(transcriptionists.Rows.Single(r => (string)r.Cells["LAST_NAME"].Value == name));
-                TestSupport.Find<Button>(screen, "btnAddAll").PerformClick();
+                transcriptionists.Selected.Rows.Add(transcriptionists.Rows.Single(r => (string)r.Cells["LAST_NAME"].Value == step.Item1));
+                TestSupport.Find<Button>(screen, step.Item2).PerformClick();
                 Assert.True(TestSupport.MainWindow.Save());
+                RISDataStore.getInstance().loadLookupTable(links);
             }
             TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
 
-            TranscriptionistsToSign links = new TranscriptionistsToSign();
+            links = new TranscriptionistsToSign();
             RISDataStore.getInstance().loadLookupTable(links);
-            people = new PersonResource();
-            RISDataStore.getInstance().loadLookupTable(people);
-            decimal radiologist = ResourceKey(people, "Rad" + tag);
-            Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + radiologist + " AND CHILD_RESOURCE_ID = " + ResourceKey(people, "Trans" + tag)));
-            Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + radiologist + " AND CHILD_RESOURCE_ID = " + ResourceKey(people, "Trans2" + tag)));
+            Assert.Equal(1, firstBefore);
+            Assert.Empty(links.RES_X_RES.Select("CHILD_RESOURCE_ID = " + first));
+            Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + radiologist + " AND CHILD_RESOURCE_ID = " + second));
         }
 
         /// <summary>
@@ -367,11 +369,6 @@ namespace DataWindow.dw
                 TestSupport.Find<Button>(form, "btnOK").PerformClick();
                 return true;
             });
-        }
-
-        private static decimal ResourceKey(PersonResource people, string resourceId)
-        {
-            return (decimal)people.RESOURCE_ID.Select("RESOURCE_ID = '" + resourceId + "'")[0]["RESOURCE_ID_KEY"];
         }
 
         private static decimal AuthItemKey(string name)
