@@ -1,6 +1,5 @@
 using System;
 using System.CodeDom.Compiler;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -386,15 +385,6 @@ namespace DataWindow.dw
         private static UserMaintScreen OpenUserMaintenance()
         {
             TestSupport.MainWindow.ToString();
-            ModalityScheduleGroup scheduleGroups = new ModalityScheduleGroup();
-            RISDataStore.getInstance().loadLookupTable(scheduleGroups);
-            if (scheduleGroups.MODALITY_SCHEDULE_GROUP.Count == 0)
-            {
-                DataRow group = scheduleGroups.MODALITY_SCHEDULE_GROUP.NewRow();
-                group["NAME"] = "CT group";
-                scheduleGroups.MODALITY_SCHEDULE_GROUP.Rows.Add(group);
-                RISDataStore.getInstance().updateLookupTable(scheduleGroups);
-            }
             string dll = Path.GetFullPath("DataWindow.dll");
             byte[] built = File.Exists(dll) ? File.ReadAllBytes(dll) : null;
             CompilerParameters parameters = new CompilerParameters { OutputAssembly = dll };

@@ -155,12 +155,16 @@ insert into patient_folder_location values (1, 'Film library'), (2, 'Records roo
 create table if not exists app_object_type (app_object_type_key numeric primary key, name text);
 insert into app_object_type values (1, 'PROFILE'), (2, 'DWC');
 
--- User configuration: the start-up worklist actions a user group can have, the modality schedule groups
--- users are given, and two radiologists and two transcriptionists with their resource ids.
+-- User configuration: the start-up worklist actions a user group can have, the modality schedule groups users
+-- are given (each with its default patient class), and two radiologists and two transcriptionists with their
+-- resource ids.
 insert into gui_action (gui_action_key, description, shell_action, system, active) values
     (1, 'Reading worklist', 'OpenWorkList', 'N', 'Y'),
     (2, 'Scheduling worklist', 'OpenWorkList', 'N', 'Y');
 insert into modality_schedule_group (modality_schedule_group_key, name) values (1, 'CT group'), (2, 'MR group') on conflict do nothing;
+alter table mod_sched_grp_x_pat_class add column if not exists patient_class_key numeric, add column if not exists isdefault text;
+insert into mod_sched_grp_x_pat_class (mod_sched_grp_x_pat_class_key, modality_schedule_group_key, patient_class_key, isdefault)
+    values (1, 1, 1, 'Y'), (2, 2, 1, 'Y') on conflict do nothing;
 insert into resource_role values (1, 'RAD', 'Radiologist'), (3, 'TRANS', 'Transcriptionist') on conflict do nothing;
 insert into person (person_key, last_name, first_name, gender_key) values
     (3, 'Rontgen', 'Wilhelm', 1),
