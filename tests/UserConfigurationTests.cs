@@ -226,7 +226,7 @@ namespace DataWindow.dw
             groups.Rows.Single(r => (string)r.Cells["NAME"].Value == name).Activate();
             UltraGrid available = TestSupport.Field<UltraGrid>(screen, "ugAvailableUsers");
             available.Selected.Rows.Clear();
-            available.Selected.Rows.Add(available.Rows.Single(r => (string)r.Cells["USERID"].Value == "viewer"));
+            available.Selected.Rows.Add(available.Rows.Single(r => (string)r.Cells["USERID"].Value == "admin"));
             TestSupport.Invoke(screen, "addToolStripMenuItem_Click", null, EventArgs.Empty);
             TestSupport.Field<Infragistics.Win.UltraWinTree.UltraTree>(permissions, "utPermissions")
                 .GetNodeByKey("Studio.UserConfiguration.UserGroups.Open").CheckedState = CheckState.Checked;
@@ -238,7 +238,7 @@ namespace DataWindow.dw
             RISDataStore.getInstance().loadLookupTable(saved);
             UserGroup.USER_GROUPRow group = saved.USER_GROUP.Cast<UserGroup.USER_GROUPRow>().Single(g => g.NAME == name);
             Assert.False(group.IsDEFAULT_GUI_ACTION_KEYNull());
-            Assert.Single(saved.USER_X_USER_GROUP.Select("USER_GROUP_KEY = " + group.USER_GROUP_KEY + " AND PERSON_KEY = 2"));
+            Assert.Single(saved.USER_X_USER_GROUP.Select("USER_GROUP_KEY = " + group.USER_GROUP_KEY + " AND PERSON_KEY = 1"));
             AuthAssignment rights = Velneto.RISr2.r2Common.Login.AuthorizationManager.GetAuthorizationDsForGroups(group.USER_GROUP_KEY);
             Assert.Single(rights.AUTH_ASSIGNMENT.Select("AUTH_ITEM_KEY = " + AuthItemKey("Studio.UserConfiguration.UserGroups.Open") + " AND AUTH_LEVEL_KEY = 1 AND USER_GROUP_KEY = " + group.USER_GROUP_KEY));
             Assert.False(okWithoutAction);
@@ -254,7 +254,7 @@ namespace DataWindow.dw
             added.NAME = Unique("Edit ");
             added.WORKSTATION_LOCK_TIME = -1;
             data.USER_GROUP.AddUSER_GROUPRow(added);
-            data.USER_X_USER_GROUP.AddUSER_X_USER_GROUPRow(2, added, 1, "N", "N", DateTime.Now);
+            data.USER_X_USER_GROUP.AddUSER_X_USER_GROUPRow(1, added, 1, "N", "N", DateTime.Now);
             RISDataStore.getInstance().updateLookupTable(data);
             decimal key = added.USER_GROUP_KEY;
             ContentAreaBase screen = TestSupport.OpenScreen("User Groups");
