@@ -224,7 +224,7 @@ create table if not exists sm_input_channel (
     bandwidth text not null,
     resolution text not null
 );
-insert into sm_context (name) values ('Radiology'), ('General') on conflict do nothing;
+insert into sm_context (name) values ('Radiology - English US'), ('Radiology - German') on conflict do nothing;
 insert into sm_input_channel values
     ('English (US) push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_EN_US', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT'),
     ('English (UK) push to talk', 'SMINPUT_PUSH_TO_TALK', 'SMLANGUAGE_ID_EN_GB', 'SMBANDWIDTH_BROADBAND', 'SMRESOLUTION_16BIT'),
@@ -246,6 +246,9 @@ create table if not exists resource_role (resource_role_key numeric primary key,
 create sequence if not exists resource_role_seq start 1000;
 insert into resource_role (resource_role_key, code, description)
     select * from (values (1, 'RAD', 'Radiologist'), (2, 'TECH', 'Technologist')) s where not exists (select 1 from resource_role);
+-- The themes a user group can have.
+create table if not exists gui_theme (gui_theme_key numeric primary key, name text);
+insert into gui_theme values (1, 'Classic'), (2, 'High contrast') on conflict do nothing;
 create table if not exists resource_location (resource_location_key numeric primary key, description text);
 create sequence if not exists resource_location_seq start 1000;
 insert into resource_location (resource_location_key, description)

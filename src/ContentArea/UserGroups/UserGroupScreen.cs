@@ -4,15 +4,11 @@ using System.Drawing;
 using System.IO;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
-using Velneto.RISr2.r2Common.TransportLib;
 using Velneto.RISr2.r2Common.Controls;
 using Infragistics.Win.UltraWinGrid;
 using System.ComponentModel;
 using System.Text;
-using Velneto.RISr2.DataWindow.FormDesigner.Dialogs.Utils;
-using Velneto.RISr2.DataWindow.FormDesigner.Forms.Dialogs;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Util;
-using Velneto.RISr2.r2DynamicSearch.classes.dynamicSearch.builders;
 using Velneto.RISr2.r2Common.ControlIntercept;
 using System.Windows.Forms;
 using Velneto.RISr2.Logging;
@@ -37,6 +33,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             InitializeComponent();
             //Turn off the solution explorer.
             ShowInSolutionExplorer = false;
+            Controls.Add(mPermissions);
+            mPermissions.DataChanged += (sender, e) => FireDataChange();
+            ugGroupMembers.ClickCell += (sender, e) => ShowPermissions(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value, "User");
+            ugAvailableUsers.ClickCell += (sender, e) => ShowPermissions(e.Cell.Row.Cells[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].Value, "User");
         }
 
         #region Data Variables
@@ -49,6 +49,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
         /// Group mapping data which remembers all the user mapping that the screen knows about.
         /// </summary>
         private GroupAdMappings mMappings = new GroupAdMappings();
+
+        /// <summary>
+        /// Rights of the group chosen in the groups list, or of the user last clicked in a users list.
+        /// </summary>
+        private Permissions.PermissionsUserControl mPermissions = new Permissions.PermissionsUserControl { Dock = DockStyle.Right };
 
         /// <summary>
         /// Need it to set a group which is to be added back after refresh.
@@ -111,6 +116,16 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             //set the grid headers
             ugGroupsList.DisplayLayout.Bands[0].Columns[m_dsUserGroup.USER_GROUP.NAMEColumn.ColumnName.ToString()].Header.Caption = GUIIntercept.ApplyTranslation("Name");
             ugGroupsList.DisplayLayout.Bands[0].Columns[m_dsUserGroup.USER_GROUP.DESCRIPTIONColumn.ColumnName.ToString()].Header.Caption = GUIIntercept.ApplyTranslation("Description");
+        }
+
+        /// <summary>
+        /// Shows the rights of the group ("Group") or user ("User") of that key; a group not saved yet
+        /// has no key on the server, so its rights cannot be edited before it is saved.
+        /// </summary>
+        private void ShowPermissions(object key, string caller)
+        {
+            Velneto.RISr2.r2Common.Login.AuthorizationManager.ChangeAccessiblity(mPermissions, true, Convert.ToDecimal(key) > 0);
+            mPermissions.PermissionsUserControl_Refresh(key.ToString(), caller);
         }
 
         private void LoadUsersInGroup()
@@ -181,6 +196,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             //build up lookup tables
             RISDataStore.getInstance().getLookupTable(dsUserGroup, dsUserGroup.USER_X_USER_GROUP, dsUserGroup.USER_X_USER_GROUP.USER_GROUP_KEYColumn, spKey);
             DataTable dt = dsUserGroup.USER_X_USER_GROUP;
+            foreach (DataRow other in dt.Select(dsUserGroup.USER_X_USER_GROUP.USER_GROUP_KEYColumn.ColumnName + " <> " + spKey, "", DataViewRowState.CurrentRows | DataViewRowState.Deleted)) dt.Rows.Remove(other);
             addDemographicsColumnsToCrossReferenceTable(ref dt);
 
             return dt;
@@ -858,6 +874,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
         public override bool Save()
         {
             Logger.Log(101553m);
+            mPermissions.Save();
             // Selection is saved as grid row positions, not keys. After reloading, the same
             // positions are reselected, which holds only if the row order stays the same.
             int currentIndex = -1;
@@ -1376,6 +1393,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             }
             else//Load user member grid with selected group members
             {
+                ShowPermissions(((DataRowView)ugGroupsList.ActiveRow.ListObject).Row[m_dsUserGroup.USER_GROUP.USER_GROUP_KEYColumn], "Group");
                 LoadUsersInGroup();
                 if (ugGroupMembers.Rows.Count > 0)
                 {

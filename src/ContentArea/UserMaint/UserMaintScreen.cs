@@ -16,8 +16,6 @@ using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinTree;
 using Infragistics.Win.UltraWinGrid;
-using Velneto.RISr2.DataWindow.DataWindowBase.DataWindow;
-using Velneto.RISr2.DataWindow.FormDesigner.Services;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.UI.Utils;
@@ -39,6 +37,9 @@ using Velneto.RISr2.Logging;
 using SMUSERVALUES = Velneto.RISr2.SpeechMagic.SMApi.SMUSERVALUES;
 using SMUSERINFO = Velneto.RISr2.SpeechMagic.SMApi.SMUSERINFO;
 using SMINPUTCHANNEL2 = Velneto.RISr2.SpeechMagic.SMApi.SMINPUTCHANNEL2;
+using Velneto.RISr2.r2Lib.crypto;
+using LogWriter = Velneto.RISr2.Lib.LogWriter;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 {
@@ -1385,6 +1386,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 			{
 				if (this.userMaintDataWindowContainer1.DoValidation())
 				{
+					this.userMaintDataWindowContainer1.CommitChanges();
 					ArrayList dataSets = (ArrayList) this.userMaintDataWindowContainer1.GetActiveSets();
 					
 					try
@@ -1909,7 +1911,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 
 						// set user password in roster for persisting
 						mInternalApplicationUser = (ApplicationUser)mApplicationUser.Clone();
-						RISDataStore.getInstance().getLookupTable(mInternalApplicationUser, mInternalApplicationUser.APPLICATION_USER, mInternalApplicationUser.APPLICATION_USER.USERIDColumn, userId);
+						RISDataStore.getInstance().getLookupTable(mInternalApplicationUser, mInternalApplicationUser.APPLICATION_USER, mInternalApplicationUser.APPLICATION_USER.USERIDColumn, row.Cells["USERID"].Text);
 
 						ApplicationUser.APPLICATION_USERRow row2Mod = mApplicationUser.APPLICATION_USER.FindByPERSON_KEY(Convert.ToDecimal(personKey));
 						// The hash goes into the roster row, which is the one that gets saved. The
