@@ -23,11 +23,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             ContentAreaBase screen = TestSupport.OpenScreen("Procedure (PPS) codes");
             UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
 
-            AddRow(screen, "CODE", "P" + mTag, "DESCRIPTION", "Knee MR", "VERSION", 1m);
+            AddRow(screen, "CODE", "P" + mTag, "DESCRIPTION", "Knee MR", "VERSION", 1m, "CODING_SCHEME_KEY", 1m);
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal("Knee MR", Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
 
-            RowOf(grid, "CODE", "P" + mTag).Cells["DESCRIPTION"].Value = "Knee MR with contrast";
+            grid.ActiveRow = RowOf(grid, "CODE", "P" + mTag);
+            grid.ActiveRow.Cells["DESCRIPTION"].Value = "Knee MR with contrast";
             grid.UpdateData();
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal("Knee MR with contrast", Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
@@ -42,10 +43,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void ACodeRepeatedInItsSchemeOrAnInvalidValueIsNotSaved()
         {
             ContentAreaBase screen = TestSupport.OpenScreen("Procedure (PPS) codes");
-            AddRow(screen, "CODE", "Q" + mTag, "DESCRIPTION", "First", "VERSION", 1m);
+            AddRow(screen, "CODE", "Q" + mTag, "DESCRIPTION", "First", "VERSION", 1m, "CODING_SCHEME_KEY", 1m);
             Assert.True(TestSupport.MainWindow.Save());
 
-            DataRow repeated = AddRow(screen, "CODE", "q" + mTag.ToLowerInvariant(), "DESCRIPTION", "Second", "VERSION", 0m);
+            DataRow repeated = AddRow(screen, "CODING_SCHEME_KEY", 1m, "CODE", "q" + mTag.ToLowerInvariant(), "DESCRIPTION", "Second", "VERSION", 0m);
             Assert.False(TestSupport.MainWindow.Save());
             Assert.Equal("This Code and Coding Scheme combination already exists.", repeated.GetColumnError("CODE"));
             Assert.Equal("Must be greater than 0.", repeated.GetColumnError("VERSION"));
@@ -124,6 +125,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             procedure.CODE = "V" + mTag;
             procedure.DESCRIPTION = "Procedure " + mTag;
             procedure.VERSION = 1;
+            procedure.CODING_SCHEME_KEY = 1;
             codes.PROCEDURE_CODE.AddPROCEDURE_CODERow(procedure);
             RISDataStore.getInstance().updateLookupTable(codes);
 
