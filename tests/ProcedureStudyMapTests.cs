@@ -33,6 +33,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal("Knee MR with contrast", Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
 
+            grid.Selected.Rows.Clear();
             RowOf(grid, "CODE", "P" + mTag).Selected = true;
             TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "DeleteButton").PerformClick(), "Yes");
             Assert.True(TestSupport.MainWindow.Save());

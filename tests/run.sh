@@ -17,7 +17,7 @@ result=$(mktemp)
 # files beside itself.
 cp -n ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/bin/Debug/net48/
 sed "s#/tmp/FormDesignerTests#$work#" tests/bin/Debug/net48/FormDesigner.Tests.dll.config > tests/bin/Debug/net48/xunit.console.exe.config
-timeout 3000 mono tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/FormDesigner.Tests.dll \
+timeout 3000 mono --debug tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/FormDesigner.Tests.dll \
     -noappdomain -xml "$result" "$@" || true
 python3 - "$result" <<'PY'
 import sys, xml.etree.ElementTree as ET
