@@ -439,6 +439,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             row.CODE = code;
             row.DESCRIPTION = "Procedure " + code;
             row.ACTIVE = "Y";
+            row.VERSION = 1;
             row.CODING_SCHEME_KEY = 1;
             codes.PROCEDURE_CODE.AddPROCEDURE_CODERow(row);
             RISDataStore.getInstance().updateLookupTable(codes);

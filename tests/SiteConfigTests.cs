@@ -345,6 +345,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             procedure.CODE = "MP" + mUnique;
             procedure.DESCRIPTION = "Mass screening " + mUnique;
             procedure.ACTIVE = "Y";
+            procedure.VERSION = 1;
             procedure.CODING_SCHEME_KEY = 1;
             procedures.PROCEDURE_CODE.AddPROCEDURE_CODERow(procedure);
             foreach (DataSet lookups in new DataSet[] { colours, rules, organizations, classes, reasons, screens, codes, procedures })

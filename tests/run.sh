@@ -17,8 +17,21 @@ result=$(mktemp)
 # files beside itself.
 cp -n ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/bin/Debug/net48/
 sed "s#/tmp/FormDesignerTests#$work#" tests/bin/Debug/net48/FormDesigner.Tests.dll.config > tests/bin/Debug/net48/xunit.console.exe.config
-timeout 3000 mono --debug tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/FormDesigner.Tests.dll \
-    -noappdomain -xml "$result" "$@" || true
+mono --debug tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/FormDesigner.Tests.dll \
+    -noappdomain -xml "$result" "$@" &
+runner=$!
+# Mono at times crashes in its own shutdown after the results are written (libgdiplus frees a font
+# twice) and then hangs in its crash report, so the runner is not waited for once its results are
+# there. A runner still without results after 20 minutes prints its threads and is stopped.
+for second in $(seq 1200); do
+    kill -0 $runner 2>/dev/null || break
+    [ -s "$result" ] && { sleep 5; break; }
+    sleep 1
+done
+if kill -0 $runner 2>/dev/null; then
+    [ -s "$result" ] || { kill -QUIT $runner; sleep 10; }
+    kill -9 $runner 2>/dev/null || true
+fi
 python3 - "$result" <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:
