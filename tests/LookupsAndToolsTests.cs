@@ -27,7 +27,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         [Fact]
         public void RecipeEditorSavesANewRecipeWithItsItemsAndRemovesOne()
         {
-            decimal[] items = AddInventoryItems(Unique("IT"), 2);
+            decimal[] items = AddInventoryRows(i => i.INVENTORY_ITEM, "INVENTORY_ITEM_KEY", Unique("IT"), 2);
             string code = Unique("RC");
             ContentAreaBase screen = TestSupport.OpenScreen("Recipe Editor");
             UltraGrid recipes = TestSupport.Field<UltraGrid>(screen, "ugInventoryRecipes");
@@ -57,7 +57,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void ARecipeRepeatingTheCodeOfAnotherIsNotSaved()
         {
             string code = Unique("RC");
-            AddRecipes(code, 1);
+            AddInventoryRows(i => i.INVENTORY_RECIPE, "INVENTORY_RECIPE_KEY", code, 1);
             ContentAreaBase screen = TestSupport.OpenScreen("Recipe Editor");
             UltraGrid recipes = TestSupport.Field<UltraGrid>(screen, "ugInventoryRecipes");
             int saved = Reload<Inventory>().INVENTORY_RECIPE.Count;
@@ -78,7 +78,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void RecipeToProcedureMapLinksRecipesToAProcedureAndUnlinksOne()
         {
             decimal procedure = AddProcedureCode(Unique("PR"));
-            decimal[] recipes = AddRecipes(Unique("RC"), 2);
+            decimal[] recipes = AddInventoryRows(i => i.INVENTORY_RECIPE, "INVENTORY_RECIPE_KEY", Unique("RC"), 2);
             ContentAreaBase screen = TestSupport.OpenScreen("Recipe To Procedure map");
             UltraGrid procedures = TestSupport.Field<UltraGrid>(screen, "ugInventoryProcedures");
 
@@ -402,34 +402,24 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             }
         }
 
-        private static decimal[] AddInventoryItems(string code, int count)
+        /// <summary>
+        /// Adds count rows coded code0, code1, ... to a table of the Inventory DataSet on the
+        /// server; returns their keys.
+        /// </summary>
+        private static decimal[] AddInventoryRows(Func<Inventory, DataTable> table, string keyColumn, string code, int count)
         {
             Inventory inventory = new Inventory();
+            DataTable rows = table(inventory);
             for (int i = 0; i < count; i++)
             {
-                Inventory.INVENTORY_ITEMRow row = inventory.INVENTORY_ITEM.NewINVENTORY_ITEMRow();
-                row.CODE = code + i;
-                row.DESCRIPTION = "Item " + code + i;
-                row.ACTIVE = "Y";
-                inventory.INVENTORY_ITEM.AddINVENTORY_ITEMRow(row);
+                DataRow row = rows.NewRow();
+                row["CODE"] = code + i;
+                row["DESCRIPTION"] = rows.TableName + " " + code + i;
+                row["ACTIVE"] = "Y";
+                rows.Rows.Add(row);
             }
             RISDataStore.getInstance().updateLookupTable(inventory);
-            return inventory.INVENTORY_ITEM.Cast<Inventory.INVENTORY_ITEMRow>().Select(r => r.INVENTORY_ITEM_KEY).ToArray();
-        }
-
-        private static decimal[] AddRecipes(string code, int count)
-        {
-            Inventory inventory = new Inventory();
-            for (int i = 0; i < count; i++)
-            {
-                Inventory.INVENTORY_RECIPERow row = inventory.INVENTORY_RECIPE.NewINVENTORY_RECIPERow();
-                row.CODE = code + i;
-                row.DESCRIPTION = "Recipe " + code + i;
-                row.ACTIVE = "Y";
-                inventory.INVENTORY_RECIPE.AddINVENTORY_RECIPERow(row);
-            }
-            RISDataStore.getInstance().updateLookupTable(inventory);
-            return inventory.INVENTORY_RECIPE.Cast<Inventory.INVENTORY_RECIPERow>().Select(r => r.INVENTORY_RECIPE_KEY).ToArray();
+            return rows.Rows.Cast<DataRow>().Select(r => (decimal)r[keyColumn]).ToArray();
         }
 
         private static decimal AddProcedureCode(string code)
