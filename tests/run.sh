@@ -11,27 +11,32 @@ fi
 [ -f stubs/RisServer/setup-db.sh ] && bash stubs/RisServer/setup-db.sh
 dotnet build tests/Tests.csproj -nologo -v q
 work="$PWD/tests/bin/work"
-rm -rf "$work"
 result=$(mktemp)
 # The runner runs from the tests' own folder with the tests' settings, so the program finds its
 # files beside itself.
 cp -n ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* tests/bin/Debug/net48/
 sed "s#/tmp/FormDesignerTests#$work#" tests/bin/Debug/net48/FormDesigner.Tests.dll.config > tests/bin/Debug/net48/xunit.console.exe.config
-mono --debug tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/FormDesigner.Tests.dll \
-    -noappdomain -xml "$result" "$@" &
-runner=$!
-# Mono at times crashes in its own shutdown after the results are written (libgdiplus frees a font
-# twice) and then hangs in its crash report, so the runner is not waited for once its results are
-# there. A runner still without results after 20 minutes prints its threads and is stopped.
-for second in $(seq 1200); do
-    kill -0 $runner 2>/dev/null || break
-    [ -s "$result" ] && { sleep 5; break; }
-    sleep 1
+# Mono's native drawing code (libgdiplus) at times corrupts its heap, within a run or in the
+# shutdown after the results are written, and Mono then hangs in its crash report. So the runner is
+# not waited for once its results are there; one that ends or hangs (10 minutes) without them
+# prints its threads and the tests run once more.
+for attempt in 1 2; do
+    rm -rf "$work"
+    mono --debug tests/bin/Debug/net48/xunit.console.exe tests/bin/Debug/net48/FormDesigner.Tests.dll \
+        -noappdomain -xml "$result" "$@" &
+    runner=$!
+    for second in $(seq 600); do
+        kill -0 $runner 2>/dev/null || break
+        [ -s "$result" ] && { sleep 5; break; }
+        sleep 1
+    done
+    if kill -0 $runner 2>/dev/null; then
+        [ -s "$result" ] || { kill -QUIT $runner; sleep 10; }
+        kill -9 $runner 2>/dev/null || true
+    fi
+    [ -s "$result" ] && break
+    echo "The test runner ended without results."
 done
-if kill -0 $runner 2>/dev/null; then
-    [ -s "$result" ] || { kill -QUIT $runner; sleep 10; }
-    kill -9 $runner 2>/dev/null || true
-fi
 python3 - "$result" <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:
