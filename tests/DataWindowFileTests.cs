@@ -6,7 +6,9 @@ using System.Text;
 using System.Windows.Forms;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
+using Velneto.RISr2.DataWindow.DataWindowBase;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
+using Velneto.RISr2.Lib.util;
 using Xunit;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
@@ -50,6 +52,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
             Assert.Contains("NoSuchControl", Output());
             Assert.Contains("Build failed.", Output());
+        }
+
+        [Fact]
+        public void TestInRISCopiesTheBuildIntoTheClientsDataWindowFolderAndLoadsTheTestBuild()
+        {
+            string name = NewForm("");
+
+            TestSupport.Field<ToolStripMenuItem>(mShell, "testInRISToolStripMenuItem").PerformClick();
+            bool usingTestBuild = CachableDWContainer.UsingTestDLL;
+            CachableDWContainer.UsingTestDLL = false;
+            File.Delete(FileName(name));
+
+            Assert.True(File.Exists(Path.Combine(FolderHelper.getRISDirectoryPath(FolderHelper.RISFolders.CLIENTSIDE), "r2-dw-data", "DataWindowNew.dll")));
+            Assert.True(usingTestBuild);
         }
 
         [Fact]

@@ -38,13 +38,13 @@ namespace Velneto.RISr2.Lib.util
         }
 
         /// <summary>
-        /// The full path of the folder, without a trailing separator; the folder is created if
-        /// missing.
+        /// The full path of the folder, without a trailing separator; the folder (and the client's
+        /// "r2-dw-data" folder) is created if missing.
         /// </summary>
         public static string getRISDirectoryPath(RISFolders folder)
         {
             string path = Path.Combine(RISRootDirectory, folder == RISFolders.CLIENTSIDE ? "Client" : "DataWindows");
-            Directory.CreateDirectory(path);
+            Directory.CreateDirectory(folder == RISFolders.CLIENTSIDE ? Path.Combine(path, "r2-dw-data") : path);
             return path;
         }
     }
