@@ -97,6 +97,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Contains(form.Controls.Cast<Control>(), c => c is Label && c.Text == "User");
         }
 
+        [Fact]
+        public void ViewMappingWithNoFormOpenReportsTheMappingErrorsOfEveryForm()
+        {
+            string name = "Unmapped" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Place(NewForm("Data Windows", name), "TextBox", new Point(10, 10));
+            Menu("saveToolStripMenuItem_Click");
+            Menu("closeToolStripMenuItem_Click");
+
+            Menu("viewMappingToolStripMenuItem_Click");
+
+            Assert.Matches("DataWindow: " + name + @"\s+TextBox[^\n]*<Not Mapped>", TestSupport.MainWindow.OutputWindow.RichTextBox.Text);
+        }
+
         private static void Action(string text)
         {
             TestSupport.Invoke(TestSupport.MainWindow, "PerformAction", text);

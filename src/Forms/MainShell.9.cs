@@ -232,7 +232,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             {
                 foreach (string file in Directory.GetFiles(".", "*.dw.xml"))
                 {
-                    HostControl.GetMappingReport(Path.GetFileName(file));
+                    HostControl.GetMappingReport(Path.GetFileNameWithoutExtension(file).Substring(DW_PREFIX.Length));
                 }
                 report = HostControl.GetErrorReportAll();
             }
