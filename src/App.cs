@@ -65,6 +65,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner
                 if (result == DialogResult.OK)
                 {
                     this.MainForm = new MainShell();
+                    ((MainShell)this.MainForm).LogoutClicked += new EventHandler(MainShell_LogoutClicked);
                     break;//break from loop
                 }
                 else if (result == DialogResult.Cancel)
@@ -75,6 +76,32 @@ namespace Velneto.RISr2.DataWindow.FormDesigner
                 }
             }
             base.OnCreateMainForm();
+        }
+
+        /// <summary>
+        /// Logout closes the main window; once it is closed the login shows again, as at start.
+        /// </summary>
+        private void MainShell_LogoutClicked(object sender, EventArgs e)
+        {
+            Form loShell = this.MainForm;
+            loShell.FormClosed += new FormClosedEventHandler(MainShell_FormClosed);
+            loShell.Close();
+            loShell.FormClosed -= new FormClosedEventHandler(MainShell_FormClosed);
+        }
+
+        /// <summary>
+        /// Hides the closed main window and shows the login again. A sign-in's new main window
+        /// becomes the main form before the closed one is destroyed, which would end the program;
+        /// on Cancel the closed one stays the main form, and the program ends with it.
+        /// </summary>
+        private void MainShell_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            ((Form)sender).Hide();
+            OnCreateMainForm();
+            if (this.MainForm != sender)
+            {
+                this.MainForm.Show();
+            }
         }
     }
 

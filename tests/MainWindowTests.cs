@@ -50,6 +50,23 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void LogoutShowsTheLoginAgainAndSigningInOpensAMainWindowForThatUser()
+        {
+            MainShell shell = TestSupport.Start("admin", "admin", out _);
+            shell.Show();
+            var before = Application.OpenForms.OfType<MainShell>().ToList();
+
+            TestSupport.AnswerLogin(() => TestSupport.Field<ToolStripMenuItem>(shell, "logoutToolStripMenuItem").PerformClick(), "viewer", "viewer");
+            MainShell next = Application.OpenForms.OfType<MainShell>().Single(f => !before.Contains(f));
+            var messages = TestSupport.AnswerMessages(() => TestSupport.OpenScreen(next, "Procedure Step Status"));
+            next.Close();
+            TestSupport.SignIn("admin", "admin");
+
+            Assert.True(shell.IsDisposed);
+            Assert.Equal(new[] { "You do not have permissions to view this screen." }, messages);
+        }
+
+        [Fact]
         public void TheSearchBoxShowsOnlyMatchingItems()
         {
             MainShell shell = TestSupport.MainWindow;

@@ -58,9 +58,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         {
             Type appType = typeof(MainShell).Assembly.GetType("Velneto.RISr2.DataWindow.FormDesigner.App");
             object app = Activator.CreateInstance(appType, true);
+            loginMessage = AnswerLogin(() => appType.GetMethod("OnCreateMainForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app, null), user, password);
+            return (MainShell)appType.GetProperty("MainForm", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(app, null);
+        }
+
+        /// <summary>
+        /// Runs the action, answering the login dialog it shows as Start does; returns the message
+        /// of a refused sign-in, else null.
+        /// </summary>
+        public static string AnswerLogin(Action action, string user, string password)
+        {
             string message = null;
             int attempts = 0;
-            WhileDialogsOpen(() => appType.GetMethod("OnCreateMainForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(app, null), form =>
+            WhileDialogsOpen(action, form =>
             {
                 LoginView login = form as LoginView;
                 if (login == null)
@@ -78,8 +88,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 Find<Button>(login, "btnCancel").PerformClick();
                 return true;
             });
-            loginMessage = message;
-            return (MainShell)appType.GetProperty("MainForm", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(app, null);
+            return message;
         }
 
         /// <summary>
@@ -101,7 +110,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         /// </summary>
         public static ContentAreaBase OpenScreen(string displayName)
         {
-            MainShell shell = MainWindow;
+            return OpenScreen(MainWindow, displayName);
+        }
+
+        /// <summary>
+        /// Clicks the explorer bar item with that text in that main window; returns the screen of the selected tab.
+        /// </summary>
+        public static ContentAreaBase OpenScreen(MainShell shell, string displayName)
+        {
             // A user's click comes after the timers the last edit started (the explorer's refresh).
             Application.DoEvents();
             UltraExplorerBarItem item = ExplorerItems(shell).First(i => i.Text == displayName);
