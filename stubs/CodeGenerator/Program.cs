@@ -10,12 +10,38 @@ namespace CodeGenerator
     /// <summary>
     /// For each form file given ("DataWindow.&lt;name&gt;.dw.xml" in the working folder) writes
     /// "&lt;file&gt;.cs": a class in namespace DataWindow that builds the form's controls with the
-    /// name, text, position, size and tab index the file holds. A container file (".dwc.xml",
+    /// name, text, position, size and tab index the file holds, and every other property the file
+    /// sets, the field mapping of the form's providers included. A container file (".dwc.xml",
     /// whose root names no type) becomes a DWContainer.
     /// </summary>
     public static class Program
     {
         private const string ContainerType = "Velneto.RISr2.DataWindow.DataWindowBase.DWContainer";
+
+        /// <summary>
+        /// Sets a property given as text: the control's own, else the one an extender provider of
+        /// the form (a field of the class) gives it.
+        /// </summary>
+        private const string SetMethod = @"
+        private void Set(global::System.Windows.Forms.Control control, string name, string value)
+        {
+            global::System.ComponentModel.PropertyDescriptor property = global::System.ComponentModel.TypeDescriptor.GetProperties(control)[name];
+            if (property != null)
+            {
+                property.SetValue(control, property.Converter.ConvertFromInvariantString(value));
+                return;
+            }
+            foreach (global::System.Reflection.FieldInfo field in GetType().GetFields())
+            {
+                global::System.Reflection.MethodInfo setter = field.FieldType.GetMethod(""Set"" + name);
+                if (setter != null && field.GetValue(this) is global::System.ComponentModel.IExtenderProvider)
+                {
+                    global::System.Type type = setter.GetParameters()[1].ParameterType;
+                    setter.Invoke(field.GetValue(this), new object[] { control, global::System.ComponentModel.TypeDescriptor.GetConverter(type).ConvertFromInvariantString(value) });
+                    return;
+                }
+            }
+        }";
 
         public static int Main(string[] args)
         {
@@ -49,6 +75,7 @@ namespace CodeGenerator
             AppendChildren(code, root, "this", ref counter);
             AppendProperties(code, root, "this");
             code.AppendLine("        }");
+            code.AppendLine(SetMethod);
             code.AppendLine("    }");
             code.AppendLine("}");
             return code.ToString();
@@ -77,7 +104,7 @@ namespace CodeGenerator
                 {
                     case "Name":
                     case "Text":
-                        expression = "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+                        expression = Literal(value);
                         break;
                     case "Location":
                         expression = "new System.Drawing.Point(" + Pair(value) + ")";
@@ -88,6 +115,12 @@ namespace CodeGenerator
                     case "TabIndex":
                         int tabIndex;
                         expression = int.TryParse(value, out tabIndex) ? tabIndex.ToString() : null;
+                        break;
+                    default:
+                        if (!property.HasElements)
+                        {
+                            code.AppendLine("            Set(" + variable + ", " + Literal(name) + ", " + Literal(value) + ");");
+                        }
                         break;
                 }
                 if (expression != null)
@@ -101,6 +134,11 @@ namespace CodeGenerator
         {
             string type = (string)element.Attribute("type") ?? ContainerType;
             return "global::" + type.Split(',')[0].Trim();
+        }
+
+        private static string Literal(string value)
+        {
+            return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n") + "\"";
         }
 
         private static string Pair(string value)
