@@ -26,7 +26,10 @@ namespace Velneto.RISr2.Datastore.WebReference
         private static Dictionary<string, List<string>> msTableOwners;
         private static readonly HashSet<string> msForeignKeys = new HashSet<string>();
 
-        /// <summary>Creates the core tables, runs schema.sql, and seeds an empty database from seed.sql.</summary>
+        /// <summary>
+        /// Creates the core tables, runs schema.sql, and seeds an empty database from seed.sql and the
+        /// configuration files of the folder ConfigurationFiles.
+        /// </summary>
         internal static void Initialize(NpgsqlConnection c)
         {
             EnsureTables(c, new ApplicationUser(), new UserGroup(), new AuthItem(), new AuthLevel(), new AuthAssignment(),
@@ -35,6 +38,10 @@ namespace Velneto.RISr2.Datastore.WebReference
             if (Convert.ToInt64(Scalar(c, "select count(*) from application_user")) == 0)
             {
                 RunScript(c, "seed.sql");
+                foreach (string file in Directory.GetFiles(Path.Combine(ScriptFolder(), "ConfigurationFiles")).OrderBy(f => f))
+                {
+                    ServiceWse.SaveConfigurationFile(c, null, Path.GetFileName(file), true, File.ReadAllBytes(file), "DATAWINDOW", null);
+                }
             }
         }
 
@@ -710,12 +717,18 @@ namespace Velneto.RISr2.Datastore.WebReference
         /// <summary>Runs one of the SQL scripts shipped beside the server (folder RisServer of the program).</summary>
         private static void RunScript(NpgsqlConnection c, string name)
         {
+            Execute(c, File.ReadAllText(Path.Combine(ScriptFolder(), name)));
+        }
+
+        /// <summary>The folder of the seed data, RisServer beside the assembly or the program.</summary>
+        private static string ScriptFolder()
+        {
             string folder = Path.Combine(Path.GetDirectoryName(typeof(ServerSchema).Assembly.Location), "RisServer");
             if (!Directory.Exists(folder))
             {
                 folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RisServer");
             }
-            Execute(c, File.ReadAllText(Path.Combine(folder, name)));
+            return folder;
         }
     }
 }

@@ -77,44 +77,51 @@ namespace Velneto.RISr2.Datastore.WebReference
         public void updateConfigurationFile(string name, bool showFlag, byte[] contents, string type, string changeComment = null)
         {
             Call("updateConfigurationFile", new object[] { name, showFlag, contents, type }, c =>
+                SaveConfigurationFile(c, CurrentPersonKey(c), name, showFlag, contents, type, changeComment));
+        }
+
+        /// <summary>
+        /// Saves new contents of a file as its next version by the person (none: the server itself, whose new
+        /// files belong to every file schema), as updateConfigurationFile does.
+        /// </summary>
+        internal static void SaveConfigurationFile(NpgsqlConnection c, decimal? person, string name, bool showFlag, byte[] contents,
+            string type, string changeComment)
+        {
+            using (NpgsqlTransaction tx = c.BeginTransaction())
             {
-                decimal? person = CurrentPersonKey(c);
-                using (NpgsqlTransaction tx = c.BeginTransaction())
+                DataTable current = ServerSchema.Query(c, "select configuration_file_key, version, locked_by_person_key, file_schema " +
+                    "from configuration_file where name = @p0 for update", name);
+                object key, fileSchema;
+                decimal version = 1;
+                if (current.Rows.Count == 0)
                 {
-                    DataTable current = ServerSchema.Query(c, "select configuration_file_key, version, locked_by_person_key, file_schema " +
-                        "from configuration_file where name = @p0 for update", name);
-                    object key, fileSchema;
-                    decimal version = 1;
-                    if (current.Rows.Count == 0)
-                    {
-                        key = ServerSchema.Scalar(c, "select nextval('configuration_file_seq')");
-                        fileSchema = ServerSchema.Scalar(c, "select file_schema from application_user where person_key = @p0", person);
-                        ServerSchema.Execute(c, "insert into configuration_file (configuration_file_key, name) values (@p0, @p1)", key, name);
-                        RegisterDataWindowContainer(c, name);
-                    }
-                    else
-                    {
-                        DataRow row = current.Rows[0];
-                        if (!row.IsNull("locked_by_person_key") && !row["locked_by_person_key"].Equals(person))
-                        {
-                            throw new InvalidOperationException("The file " + name + " is locked by another user.");
-                        }
-                        key = row["configuration_file_key"];
-                        fileSchema = row["file_schema"];
-                        version = (row.IsNull("version") ? 0 : (decimal)row["version"]) + 1;
-                    }
-                    object revision = ServerSchema.Scalar(c, "select nextval('configuration_file_revision_seq')");
-                    string flag = showFlag ? "Y" : "N";
-                    ServerSchema.Execute(c, "update configuration_file set type = @p1, version = @p2, show_flag = @p3, file_schema = @p4, " +
-                        "locked_by_person_key = null, last_updated_by_person_key = @p5, last_updated = localtimestamp, change_comment = @p6, " +
-                        "revision = @p7 where configuration_file_key = @p0", key, type, version, flag, fileSchema, person, changeComment, revision);
-                    ServerSchema.Execute(c, "insert into configuration_file_history (configuration_file_history_key, configuration_file_key, name, " +
-                        "type, version, show_flag, file_schema, last_updated_by_person_key, last_updated, change_comment, revision, contents) " +
-                        "values (nextval('configuration_file_history_seq'), @p0, @p1, @p2, @p3, @p4, @p5, @p6, localtimestamp, @p7, @p8, @p9)",
-                        key, name, type, version, flag, fileSchema, person, changeComment, revision, contents ?? new byte[0]);
-                    tx.Commit();
+                    key = ServerSchema.Scalar(c, "select nextval('configuration_file_seq')");
+                    fileSchema = ServerSchema.Scalar(c, "select file_schema from application_user where person_key = @p0", person);
+                    ServerSchema.Execute(c, "insert into configuration_file (configuration_file_key, name) values (@p0, @p1)", key, name);
+                    RegisterDataWindowContainer(c, name);
                 }
-            });
+                else
+                {
+                    DataRow row = current.Rows[0];
+                    if (!row.IsNull("locked_by_person_key") && !row["locked_by_person_key"].Equals(person))
+                    {
+                        throw new InvalidOperationException("The file " + name + " is locked by another user.");
+                    }
+                    key = row["configuration_file_key"];
+                    fileSchema = row["file_schema"];
+                    version = (row.IsNull("version") ? 0 : (decimal)row["version"]) + 1;
+                }
+                object revision = ServerSchema.Scalar(c, "select nextval('configuration_file_revision_seq')");
+                string flag = showFlag ? "Y" : "N";
+                ServerSchema.Execute(c, "update configuration_file set type = @p1, version = @p2, show_flag = @p3, file_schema = @p4, " +
+                    "locked_by_person_key = null, last_updated_by_person_key = @p5, last_updated = localtimestamp, change_comment = @p6, " +
+                    "revision = @p7 where configuration_file_key = @p0", key, type, version, flag, fileSchema, person, changeComment, revision);
+                ServerSchema.Execute(c, "insert into configuration_file_history (configuration_file_history_key, configuration_file_key, name, " +
+                    "type, version, show_flag, file_schema, last_updated_by_person_key, last_updated, change_comment, revision, contents) " +
+                    "values (nextval('configuration_file_history_seq'), @p0, @p1, @p2, @p3, @p4, @p5, @p6, localtimestamp, @p7, @p8, @p9)",
+                    key, name, type, version, flag, fileSchema, person, changeComment, revision, contents ?? new byte[0]);
+                tx.Commit();
+            }
         }
 
         /// <summary>Locks a file for the signed-in user; false when it does not exist or another user holds it.</summary>
