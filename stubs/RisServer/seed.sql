@@ -125,8 +125,9 @@ insert into status (status_key, name, description, type, dicom_status, end_point
 -- first used.
 create table if not exists delivery_method (delivery_method_key numeric primary key, code text, description text);
 insert into delivery_method values (1, 'P', 'Print'), (2, 'E', 'Email'), (3, 'F', 'Fax');
-create table if not exists document_type (document_type_key numeric primary key, name text);
-insert into document_type values (1, 'DIAGNOSTIC REPORT');
+create table if not exists document_type (document_type_key numeric primary key, name text, auto_text_type_key numeric,
+    report_template_type_key numeric);
+insert into document_type values (1, 'DIAGNOSTIC REPORT', 1, 1);
 create table if not exists printer (printer_key numeric primary key, name_in_ris text, full_path text);
 insert into printer values (1, 'Reports', '\\printserver\reports');
 create table if not exists ordering_organization (ordering_organization_key numeric primary key, code text, name text, active text);
@@ -177,3 +178,53 @@ insert into resource_id (resource_id_key, person_key, resource_id, resource_role
     (2, 4, 'RAD002', 1, 1, 'Y', now()),
     (3, 5, 'TRN001', 3, 1, 'Y', now()),
     (4, 6, 'TRN002', 3, 1, 'Y', now());
+
+-- Documents: a report template and an autotext, both of the seeded document type's kind, each with its small RTF body
+-- and field map as the Word screens save them (the template with a field of the standard report items and the body
+-- field), a language, and one document using them.
+create table if not exists report_template (report_template_key numeric primary key, name text, description text,
+    report_template_type_key numeric, contents bytea, map text);
+insert into report_template values (1, 'standard report', 'Standard report', 1, convert_to('{\rtf1\ansi\ansicpg1252\deff0\uc1{\fonttbl{\f0\fswiss Arial;}}{\*\template Normal.dot}{\*\userprops{\propname DWCName}\proptype30{\staticval STND_REPORT_ITEMS.dwc}}\pard\f0\fs20 Patient: {\*\bkmkstart START1}\u171?ExamInfo.txtLastName\u187?{\*\bkmkend START1}\par
+Findings: {\*\bkmkstart START2}\u171?Body\u187?{\*\bkmkend START2}}', 'UTF8'), '<?xml version="1.0" encoding="utf-16"?>
+<DocumentMap xmlns:xsd="http://www.w3.org/2001/XMLSchema" xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance">
+  <Fields>
+    <DataField>
+      <Id>1</Id>
+      <ParentId>0</ParentId>
+      <Name>ExamInfo.txtLastName</Name>
+      <DataWindow>ExamInfo</DataWindow>
+      <XPathExpression>txtLastName</XPathExpression>
+    </DataField>
+    <InternalField>
+      <Id>2</Id>
+      <ParentId>0</ParentId>
+      <Name>Body</Name>
+    </InternalField>
+  </Fields>
+</DocumentMap>');
+create table if not exists auto_text (auto_text_key numeric primary key, name text, description text, phonetic text,
+    auto_text_type_key numeric, private text, active text);
+insert into auto_text values (1, 'normal', 'Normal findings', 'normal', 1, 'N', 'Y');
+insert into auto_text_document values (1, convert_to('{\rtf1\ansi\ansicpg1252\deff0\uc1{\fonttbl{\f0\fswiss Arial;}}{\*\template Normal.dot}{\*\userprops{\propname DWCName}\proptype30{\staticval STND_REPORT_ITEMS.dwc}}\pard\f0\fs20 No abnormality detected.}', 'UTF8'), '<?xml version="1.0" encoding="utf-16"?>
+<DocumentMap xmlns:xsd="http://www.w3.org/2001/XMLSchema" xmlns:xsi="http://www.w3.org/2001/XMLSchema-instance">
+  <Fields />
+</DocumentMap>');
+create table if not exists language (language_key numeric primary key, language text);
+insert into language values (1, 'English');
+create table if not exists document (document_key numeric primary key, description text, document_type_key numeric,
+    auto_text_key numeric, report_template_key numeric, language_key numeric, active text);
+insert into document values (1, 'Standard report', 1, 1, 1, 1, 'Y');
+
+-- Mass screening: the navigation bar of the screening worklist, the availability indicators of screening slots and the
+-- reasons a no-show is recorded with.
+insert into gui_nav_bar (gui_nav_bar_key, nav_bar_name, allow_in_dynamic_search, active) values (1, 'Mass screening', 'N', 'Y');
+create table if not exists availability_indicator (availability_indicator_key numeric primary key, code text, description text,
+    color text, default_search text);
+insert into availability_indicator values (1, 'MS', 'Mass screening', 'Green', 'Y'), (2, 'MSR', 'Mass screening recall', 'Yellow', 'N');
+create table if not exists status_reason (status_reason_key numeric primary key, name text, active text);
+insert into status_reason values (1, 'Patient did not attend', 'Y'), (2, 'Cancelled too late', 'Y');
+
+-- The worklist view group each seeded user group has, on the worklist a new distribution rule starts from.
+create table if not exists worklist_view_group (worklist_view_group_key numeric primary key, worklist_name text, user_group_key numeric,
+    layout_name text);
+insert into worklist_view_group values (1, 'Exam Done WL', 1, 'Default');
