@@ -215,7 +215,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
-        public void DistributionRulesAreFilteredByOrganizationsClonedRenamedAndDeleted()
+        public void DistributionRulesAreSavedWithAViewGroupFilteredByOrganizationsClonedRenamedAndDeleted()
         {
             string rule = "Night" + msSuffix;
             EnsureDistributionLookups();
@@ -235,9 +235,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal("Ordering organization was selected as location filter, but no organizations were selected\n", messages.Single());
 
             TestSupport.Field<MultiSelectDropDown>(editor, "ddlOrderingOrg").SetItemChecked(0, true);
+            ComboBox views = TestSupport.Field<ComboBox>(editor, "ddlGroupView");
+            views.SelectedIndex = views.FindStringExact("Administrators - Default");
             Assert.True(TestSupport.MainWindow.Save());
             DistributionRule.DISTRIBUTION_RULERow saved1 = Rule(rule);
             Assert.Equal("OO", saved1.LOCATION_FILTER);
+            Assert.Equal(1, saved1.WL_GROUP_VIEW_KEY);
             Assert.Single(saved1.GetRULE_X_ORDERING_ORGRows());
 
             TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(editor, "Clone", rule), form =>

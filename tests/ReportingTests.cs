@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
@@ -12,7 +11,6 @@ using Infragistics.Win.UltraWinTabControl;
 using r2Common.Fields;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
-using Velneto.RISr2.DataWindow.DataWindowBase;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Prototyping;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers;
@@ -30,67 +28,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
     {
         /// <summary>
         /// The standard report items container the reporting screens map fields from, as a user has
-        /// it after a sync and a build: its file on the server and in the program's folder (tab
-        /// "ExamInfo") and its class in the folder's DataWindow.dll (a text box "txtName"). The
-        /// folder's own DataWindow.dll is put back afterwards.
+        /// it after Data Windows > Sync: the server's forms built into the folder's DataWindow.dll.
         /// </summary>
-        public sealed class StandardReportItems : IDisposable
+        public sealed class StandardReportItems
         {
-            private const string ContainerFile = "DataWindow.STND_REPORT_ITEMS.dwc.xml";
-            private const string KeptAside = "DataWindow.dll.kept";
-            private readonly string mFolder;
-            private readonly bool mFileAdded;
-
             public StandardReportItems()
             {
-                RISDataStore store = Store();
-                Assert.NotNull(TestSupport.MainWindow);
-                mFolder = Directory.GetCurrentDirectory();
-                byte[] container = Encoding.UTF8.GetBytes("<Object type=\"Velneto.RISr2.DataWindow.DataWindowBase.DWContainer, RISr2.Framework\" name=\"STND_REPORT_ITEMS\" children=\"Controls\">" +
-                    "<Object type=\"Velneto.RISr2.DataWindow.DataWindowBase.DWTabs, RISr2.Framework\" name=\"dwTabs1\" children=\"Controls\">" +
-                    "<Property name=\"DWCTabs\">ExamInfo</Property><Property name=\"Dock\">Fill</Property><Property name=\"Name\">dwTabs1</Property></Object>" +
-                    "<Property name=\"Name\">STND_REPORT_ITEMS</Property></Object>");
-                if (store.getConfigurationFileMaxVersion(ContainerFile) == 0)
-                {
-                    store.updateConfigurationFile(ContainerFile, true, container, "DATAWINDOW");
-                    store.updateConfigurationFile("DataWindow.ExamInfo.dw.xml", true, Encoding.UTF8.GetBytes(
-                        "<Object type=\"Velneto.RISr2.DataWindow.DataWindowBase.DataWindow, RISr2.Framework\" name=\"ExamInfo\" children=\"Controls\">" +
-                        "<Object type=\"System.Windows.Forms.TextBox, System.Windows.Forms\" name=\"txtName\" children=\"Controls\">" +
-                        "<Property name=\"Location\">120, 20</Property><Property name=\"Name\">txtName</Property></Object>" +
-                        "<Property name=\"Name\">ExamInfo</Property></Object>"), "DATAWINDOW");
-                }
-                if (!File.Exists(Path.Combine(mFolder, ContainerFile)))
-                {
-                    File.WriteAllBytes(Path.Combine(mFolder, ContainerFile), container);
-                    mFileAdded = true;
-                }
-                if (File.Exists(Path.Combine(mFolder, "DataWindow.dll")))
-                {
-                    File.Move(Path.Combine(mFolder, "DataWindow.dll"), Path.Combine(mFolder, KeptAside));
-                }
-                CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll", "System.Windows.Forms.dll", typeof(DWContainer).Assembly.Location });
-                parameters.OutputAssembly = Path.Combine(mFolder, "DataWindow.dll");
-                CompilerResults results = CodeDomProvider.CreateProvider("CSharp").CompileAssemblyFromSource(parameters,
-                    "namespace DataWindow.dwc { public class STND_REPORT_ITEMS : Velneto.RISr2.DataWindow.DataWindowBase.DWContainer { " +
-                    "public STND_REPORT_ITEMS() { Velneto.RISr2.DataWindow.DataWindowBase.DWTabs tabs = new Velneto.RISr2.DataWindow.DataWindowBase.DWTabs(); " +
-                    "tabs.DWCTabs = \"ExamInfo\"; Controls.Add(tabs); } } }\n" +
-                    "namespace DataWindow.dw { public class ExamInfo : Velneto.RISr2.DataWindow.DataWindowBase.DataWindow { " +
-                    "public ExamInfo() { System.Windows.Forms.TextBox name = new System.Windows.Forms.TextBox(); name.Name = \"txtName\"; Controls.Add(name); } } }");
-                Assert.Empty(results.Errors);
-            }
-
-            public void Dispose()
-            {
-                CachableDWContainer.ClearDWCache();
-                File.Delete(Path.Combine(mFolder, "DataWindow.dll"));
-                if (File.Exists(Path.Combine(mFolder, KeptAside)))
-                {
-                    File.Move(Path.Combine(mFolder, KeptAside), Path.Combine(mFolder, "DataWindow.dll"));
-                }
-                if (mFileAdded)
-                {
-                    File.Delete(Path.Combine(mFolder, ContainerFile));
-                }
+                TestSupport.Sync();
             }
         }
 
@@ -215,6 +159,53 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         #endregion
 
         #region Document Manager
+
+        [Fact]
+        public void DocumentManagerMakesASecondDocumentFromTheSeededOneAndPreviewsItInWord()
+        {
+            RISDataStore store = Store();
+            string name = Unique("Second ");
+            decimal step = AddSpsCodes(store, name, 1)[0];
+            ContentAreaBase screen = TestSupport.OpenScreen("Document Manager");
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+            DataRow seeded = ((DataRowView)Row(grid, "DESCRIPTION", "Standard report").ListObject).Row;
+            Point onSeeded = Enumerable.Range(0, grid.Height).Select(y => new Point(grid.Width / 2, y)).First(p =>
+                (grid.DisplayLayout.UIElement.ElementFromPoint(p).GetContext(typeof(UltraGridRow)) as UltraGridRow)?.ListObject is DataRowView view && view.Row == seeded);
+            TestSupport.Invoke(screen, "ultraGrid1_MouseDown", grid, new MouseEventArgs(MouseButtons.Right, 1, onSeeded.X, onSeeded.Y, 0));
+            ToolStripMenuItem newItem = TestSupport.Field<ToolStripMenuItem>(screen, "addToolStripMenuItem");
+            Assert.True(newItem.Available);
+            newItem.PerformClick();
+            foreach (string column in new[] { "DOCUMENT_TYPE_KEY", "AUTO_TEXT_KEY", "REPORT_TEMPLATE_KEY", "LANGUAGE_KEY" })
+            {
+                grid.ActiveRow.Cells[column].Value = seeded[column];
+            }
+            grid.ActiveRow.Cells["DESCRIPTION"].Value = name;
+            grid.UpdateData();
+            Assert.True(TestSupport.MainWindow.Save());
+            grid.ActiveRow = Row(grid, "DESCRIPTION", name);
+            Pick(TestSupport.Field<DocumentManagerMultiSPSPicker>(screen, "templateManagerMultiSPSPicker1"), ">", "SPS_CODE_KEY", step);
+            Assert.True(TestSupport.MainWindow.Save());
+            grid.ActiveRow = Row(grid, "DESCRIPTION", name);
+            string previewed = null;
+            List<string> fields = null;
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnPreviewDocument").PerformClick(), form =>
+            {
+                IReportingSystem word = TestSupport.Field<DSOHelper>(screen, "_DSOHelper").Wp;
+                previewed = Text(word);
+                fields = word.ValidNodes;
+                form.Close();
+                return true;
+            });
+            CloseScreen();
+
+            Document saved = new Document();
+            store.loadLookupTable(saved);
+            Document.DOCUMENTRow document = saved.DOCUMENT.Rows.Cast<Document.DOCUMENTRow>().Single(d => name.Equals(d["DESCRIPTION"]));
+            Assert.Equal(new[] { step }, document.GetDOCUMENT_X_SPS_CODERows().Select(l => l.SPS_CODE_KEY));
+            Assert.Equal(seeded["AUTO_TEXT_KEY"], document.AUTO_TEXT_KEY);
+            Assert.Equal("Patient: \u00abExamInfo.txtLastName\u00bb\nFindings: No abnormality detected.", previewed);
+            Assert.Equal(new[] { "ExamInfo.txtAccessionNumber", "ExamInfo.txtFirstName", "ExamInfo.txtLastName", "ExamInfo.txtPatientId" }, fields);
+        }
 
         [Fact]
         public void DocumentManagerLinksADocumentToProcedureStepsAndSavesTheLinks()
@@ -476,14 +467,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
             AutoTextEditor screen = (AutoTextEditor)OpenItem(new AutoTextEditor(), name, key);
             WordProxy document = (WordProxy)screen.Wp;
-            Assert.Contains("ExamInfo.txtName", document.ValidNodes);
+            Assert.Contains("ExamInfo.txtLastName", document.ValidNodes);
             ((WordDocument)document.Document).Replace(0, 0, "Patient ");
             document.Window.ShowDocument();
             document.Window.Select(8, 0);
             ToolStrip bar = TestSupport.Field<ToolStrip>(document.ProvideEditorControl(), "mBar");
             ToolStripComboBox nodes = (ToolStripComboBox)bar.Items[0];
             nodes.Items.AddRange(document.ValidNodes.ToArray());
-            nodes.SelectedItem = "ExamInfo.txtName";
+            nodes.SelectedItem = "ExamInfo.txtLastName";
             bar.Items.Cast<ToolStripItem>().Single(i => i.Text == "Insert Field").PerformClick();
             Assert.True(screen.HasChanges);
             Assert.True(screen.Save());
@@ -492,11 +483,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             AutoTextDetails saved = store.getAutoTextByAutoTextKeys(new decimal[] { key })[0];
             DataField field = (DataField)DocumentMap.Deserialize(saved.Map).Fields.Single();
             Assert.Equal("ExamInfo", field.DataWindow);
-            Assert.Equal("txtName", field.XPathExpression);
-            Assert.Equal("Patient \u00abExamInfo.txtName\u00bb", WordDocument.FromRtf(Encoding.ASCII.GetString(saved.Doc)).Text);
+            Assert.Equal("txtLastName", field.XPathExpression);
+            Assert.Equal("Patient \u00abExamInfo.txtLastName\u00bb", WordDocument.FromRtf(Encoding.ASCII.GetString(saved.Doc)).Text);
 
             AutoTextEditor again = (AutoTextEditor)OpenItem(new AutoTextEditor(), name, key);
-            Assert.Equal("Patient \u00abExamInfo.txtName\u00bb", Text(again.Wp));
+            Assert.Equal("Patient \u00abExamInfo.txtLastName\u00bb", Text(again.Wp));
             Assert.Equal(new string[] { "START" + field.Id }, again.Wp.GetBookmarkIDs());
             CloseScreen();
         }

@@ -322,18 +322,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         [Fact]
         public void AScreeningGroupTypeIsSavedOnlyWithViewsThatExist()
         {
-            AvailabilityIndicator colours = new AvailabilityIndicator();
-            colours.AVAILABILITY_INDICATOR.AddAVAILABILITY_INDICATORRow("AI" + mUnique, "Mass " + mUnique, "Green", "Y");
             RuleSetEventContainers rules = new RuleSetEventContainers();
             rules.RULESET_DATA.AddRULESET_DATARow("Letters" + mUnique, "DISTRIBUTION", "", "N", "Y", DateTime.Now);
             OrderingOrganization organizations = new OrderingOrganization();
             organizations.ORDERING_ORGANIZATION.AddORDERING_ORGANIZATIONRow("OO" + mUnique, "Org " + mUnique, "Y");
             PatientClass classes = new PatientClass();
             classes.PATIENT_CLASS.AddPATIENT_CLASSRow("Class " + mUnique, "Y");
-            StatusReason reasons = new StatusReason();
-            reasons.STATUS_REASON.AddSTATUS_REASONRow("NoShow" + mUnique, "Y");
-            GuiScreenDetail screens = new GuiScreenDetail();
-            screens.GUI_NAV_BAR.AddGUI_NAV_BARRow(screens.GUI_SCREEN.AddGUI_SCREENRow("Screen" + mUnique), "Nav" + mUnique, "N", "Y");
             SPSCodes codes = new SPSCodes();
             SPSCodes.SPS_CODERow code = codes.SPS_CODE.NewSPS_CODERow();
             code.CODE = "MS" + mUnique;
@@ -348,7 +342,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             procedure.VERSION = 1;
             procedure.CODING_SCHEME_KEY = 1;
             procedures.PROCEDURE_CODE.AddPROCEDURE_CODERow(procedure);
-            foreach (DataSet lookups in new DataSet[] { colours, rules, organizations, classes, reasons, screens, codes, procedures })
+            foreach (DataSet lookups in new DataSet[] { rules, organizations, classes, codes, procedures })
             {
                 RISDataStore.getInstance().updateLookupTable(lookups);
             }
@@ -358,14 +352,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
             ContentAreaBase screen = TestSupport.OpenScreen("Mass Screening Group Types");
             TestSupport.Field<Button>(screen, "btnNew").PerformClick();
-            Choose(screen, "cmbNavBarForScheduledStudiesWorklist", "Nav" + mUnique);
+            Choose(screen, "cmbNavBarForScheduledStudiesWorklist", "Mass screening");
             Choose(screen, "cmbDefaultOrderingOrganization", "Org " + mUnique);
             Choose(screen, "cmbDefaultPatientClass", "Class " + mUnique);
             Choose(screen, "cmbStatusForScheduledStudies", "Step scheduled");
             Choose(screen, "cmbScheduledStudiesWorklistName", "Ordered WL");
             Choose(screen, "cmbDistributionRules", "Letters" + mUnique);
-            Choose(screen, "cmbAvailabilityIndicators", "Mass " + mUnique);
-            Choose(screen, "cmbNoShowReason", "NoShow" + mUnique);
+            Choose(screen, "cmbAvailabilityIndicators", "Mass screening");
+            Choose(screen, "cmbNoShowReason", "Patient did not attend");
             Choose(screen, "cmbStatusesToIncrementNoShow", "Step scheduled");
             TestSupport.Field<TextBox>(screen, "txtSGTDescription").Text = "Type " + mUnique;
             TestSupport.Field<TextBox>(screen, "txtDeuplicateViewName").Text = "userlist";
@@ -382,8 +376,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
             MassScreeningType.MASS_SCREENING_GROUP_TYPERow saved = Reload(new MassScreeningType()).MASS_SCREENING_GROUP_TYPE
                 .Cast<MassScreeningType.MASS_SCREENING_GROUP_TYPERow>().Single(r => r.DESCRIPTION == "Type " + mUnique);
-            Assert.Equal(new[] { "eventqueuelist", "Nav" + mUnique, "Letters" + mUnique, colours.AVAILABILITY_INDICATOR[0].AVAILABILITY_INDICATOR_KEY.ToString(), code.SPS_CODE_KEY.ToString() },
-                new[] { saved.UNSCHEDULED_VIEW_NAME, saved.NAVBAR_NAME, saved.RULES_DISTRIBUTE_MASS_REPORTS, saved.AVAILABILITY_INDICATORS, saved.SPS_CODE_KEYS });
+            Assert.Equal(new[] { "eventqueuelist", "Mass screening", "Letters" + mUnique, "1", code.SPS_CODE_KEY.ToString(), "1" },
+                new[] { saved.UNSCHEDULED_VIEW_NAME, saved.NAVBAR_NAME, saved.RULES_DISTRIBUTE_MASS_REPORTS, saved.AVAILABILITY_INDICATORS, saved.SPS_CODE_KEYS,
+                    saved.DEFAULT_NOSHOW_REASON_KEY.ToString() });
         }
 
         private static OrganizationStructure.ORG_STRUCTURERow AddUnit(decimal? parent, string code)

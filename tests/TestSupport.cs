@@ -111,6 +111,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         /// <summary>
+        /// Data Windows > Sync as a user runs it: the other tabs are closed without saving, the
+        /// server's forms downloaded and built into the folder's DataWindow.dll.
+        /// </summary>
+        public static void Sync()
+        {
+            AnswerMessages(() => Invoke(MainWindow, "syncToolStripMenuItem_Click", null, EventArgs.Empty), "No");
+        }
+
+        /// <summary>
         /// Every item of the main window's explorer bar.
         /// </summary>
         public static IEnumerable<UltraExplorerBarItem> ExplorerItems(MainShell shell)

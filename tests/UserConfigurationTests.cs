@@ -1,10 +1,7 @@
 using System;
-using System.CodeDom.Compiler;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
-using Microsoft.CSharp;
 using Velneto.RISr2.Datastore;
 using Velneto.RISr2.Datastore.WebReference;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
@@ -16,51 +13,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 {
     public class UserConfigurationTests
     {
-        /// <summary>
-        /// The site's user configuration layout as Build makes it from its forms: a container of a
-        /// user form (names, user ID, passwords, enabled) and the pages the screen fills itself.
-        /// </summary>
-        private const string UserConfigForms = @"
-using System.Windows.Forms;
-using Velneto.RISr2.DataWindow.DataWindowBase;
-namespace DataWindow.dwc
-{
-    public class UserConfig : DWContainer
-    {
-        public UserConfig()
-        {
-            Controls.Add(new DWTabs { Dock = DockStyle.Fill, DWCTabs = ""CoreUser\nCoreUserGroups\nCoreUserPreferences\nCoreUserSmProfile"" });
-        }
-    }
-}
-namespace DataWindow.dw
-{
-    public class CoreUser : Velneto.RISr2.DataWindow.DataWindowBase.DataWindow
-    {
-        public CoreUser()
-        {
-            Map(""txtFirstName1"", ""PERSON"", ""FIRST_NAME"", new TextBox());
-            Map(""txtLastName1"", ""PERSON"", ""LAST_NAME"", new TextBox());
-            Map(""txtUserID1"", ""APPLICATION_USER"", ""USERID"", new TextBox());
-            Map(""txtPassword1"", ""APPLICATION_USER"", ""PASSWORD"", new TextBox());
-            Map(""chkEnabled1"", ""APPLICATION_USER"", ""ENABLED"", new CheckBox());
-        }
-        private void Map(string name, string table, string field, Control control)
-        {
-            control.Name = name;
-            control.Top = Controls.Count * 26;
-            fieldInfoProvider.SetDataSet(control, ""ApplicationUser"");
-            fieldInfoProvider.SetDataTable(control, table);
-            fieldInfoProvider.SetField(control, field);
-            validationiProvider1.SetIsRequired(control, control is TextBox);
-            Controls.Add(control);
-        }
-    }
-    public class CoreUserGroups : Velneto.RISr2.DataWindow.DataWindowBase.DataWindow { }
-    public class CoreUserPreferences : Velneto.RISr2.DataWindow.DataWindowBase.DataWindow { }
-    public class CoreUserSmProfile : Velneto.RISr2.DataWindow.DataWindowBase.DataWindow { }
-}";
-
         [Fact]
         public void ANewUserIsSavedWithHashedPasswordGroupAndDefaultScheduleGroupAndSignsIn()
         {
@@ -382,26 +334,14 @@ namespace DataWindow.dw
             return users.Rows.Single(r => (string)r.Cells["USERID"].Value == userId);
         }
 
+        /// <summary>
+        /// User Maintenance as a new site opens it: after Data Windows > Sync, with the layout the
+        /// server ships.
+        /// </summary>
         private static UserMaintScreen OpenUserMaintenance()
         {
-            TestSupport.MainWindow.ToString();
-            string dll = Path.GetFullPath("DataWindow.dll");
-            byte[] built = File.Exists(dll) ? File.ReadAllBytes(dll) : null;
-            CompilerParameters parameters = new CompilerParameters { OutputAssembly = dll };
-            parameters.ReferencedAssemblies.AddRange(new[] { "System.dll", "System.Drawing.dll", "System.Windows.Forms.dll",
-                typeof(DataWindowBase.DataWindow).Assembly.Location });
-            using (CSharpCodeProvider provider = new CSharpCodeProvider())
-            {
-                Assert.False(provider.CompileAssemblyFromSource(parameters, UserConfigForms).Errors.HasErrors);
-            }
-            ContentAreaBase screen = TestSupport.OpenScreen("User Maintenance");
-            Application.DoEvents();
-            File.Delete(dll);
-            if (built != null)
-            {
-                File.WriteAllBytes(dll, built);
-            }
-            return (UserMaintScreen)screen;
+            TestSupport.Sync();
+            return (UserMaintScreen)TestSupport.OpenScreen("User Maintenance");
         }
 
         /// <summary>
