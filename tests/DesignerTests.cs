@@ -147,6 +147,37 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void TheSurfaceSelectionAndTheControlDropDownShowInThePropertyGrid()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            HostControl host = NewForm("Data Windows", "Sel" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Control first = Place(host, "TextBox", new Point(10, 10));
+            Control second = Place(host, "TextBox", new Point(10, 40));
+            Selection(host).SetSelectedComponents(new[] { first, second });
+            Assert.Equal(new object[] { first, second }, shell.propertyGrid1.SelectedObjects);
+
+            ComboBox items = TestSupport.Field<ComboBox>(shell, "cbxFormItems");
+            TestSupport.Invoke(shell, "cbxFormItems_Enter", items, EventArgs.Empty);
+            items.SelectedItem = items.Items.Cast<string>().First(i => i.StartsWith("fieldInfoProvider "));
+            TestSupport.Invoke(shell, "cbxFormItems_SelectionChangeCommitted", items, EventArgs.Empty);
+            Assert.Same(((DataWindowBase.DataWindow)host.DesignerHost.RootComponent).fieldInfoProvider, shell.propertyGrid1.SelectedObject);
+        }
+
+        [Fact]
+        public void UndoAndRedoLeaveALiveComponentInThePropertyGrid()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            HostControl host = NewForm("Data Windows", "Undo" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Control text = Place(host, "TextBox", new Point(10, 10));
+            TestSupport.Invoke(shell, "SelectControlInDesignSurface", text.ToString());
+            foreach (string step in new[] { "Undo", "Redo" })
+            {
+                Action(step);
+                Assert.NotNull(((IComponent)shell.propertyGrid1.SelectedObject).Site);
+            }
+        }
+
+        [Fact]
         public void MappingIsCopiedAndControlsAreMadeDynamicallyEnabled()
         {
             MainShell shell = TestSupport.MainWindow;

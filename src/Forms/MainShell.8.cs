@@ -246,7 +246,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             {
                 if (component.ToString() == componentString)
                 {
-                    CurrentSelectionService.SetSelectedComponents(new object[] { component });
+                    if (component is Control)
+                    {
+                        CurrentSelectionService.SetSelectedComponents(new object[] { component });
+                    }
                     propertyGrid1.SelectedObject = component;
                     return;
                 }

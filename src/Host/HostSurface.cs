@@ -62,6 +62,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
         internal void Initialize()
         {
             mSelectionService = (ISelectionService)GetService(typeof(ISelectionService));
+            mSelectionService.SelectionChanged += new EventHandler(OnSelectionChanged);
             Control loView = View;
             if (loView != null && loView.Controls.ContainsKey("DesignerPanel"))
                 loView.Controls.SetChildIndex(loView.Controls["DesignerPanel"], 0);
@@ -104,6 +105,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
         public bool TabOrderMode
         {
             get { return mCommands != null && mCommands.TabOrderMode; }
+        }
+
+        /// <summary>Shows the selected components in the property grid.</summary>
+        private void OnSelectionChanged(object sender, EventArgs e)
+        {
+            PropertyGrid loGrid = GetService(typeof(PropertyGrid)) as PropertyGrid;
+            if (loGrid != null)
+                loGrid.SelectedObjects = new ArrayList(mSelectionService.GetSelectedComponents()).ToArray();
         }
 
         #region Component names
