@@ -164,6 +164,19 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void ASurfaceEditMarksTheTabSoCloseAsksToSaveIt()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            HostControl host = NewForm("Data Windows", "Mark" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Menu("saveToolStripMenuItem_Click");
+            Place(host, "TextBox", new Point(10, 10));
+
+            var messages = TestSupport.AnswerMessages(() => Menu("closeToolStripMenuItem_Click"), "Cancel");
+            Assert.EndsWith("has changes. Do you want to save them?", messages.Single());
+            Assert.Same(host, shell.CurrentDocumentsHostControl);
+        }
+
+        [Fact]
         public void UndoAndRedoLeaveALiveComponentInThePropertyGrid()
         {
             MainShell shell = TestSupport.MainWindow;

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms;
+using Velneto.RISr2.DataWindow.FormDesigner.Forms;
 using Velneto.RISr2.DataWindow.FormDesigner.Loader;
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.Host
@@ -148,7 +149,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
 
         private void OnComponentChanged(object sender, EventArgs e)
         {
-            if (mBlnRestoring || mStrState == null || mBlnPending)
+            if (mBlnRestoring || mStrState == null)
+                return;
+            MainShell.FindInstance(View).MarkChangeOnSelectedTab();
+            if (mBlnPending)
                 return;
             mBlnPending = true;
             Application.Idle += new EventHandler(Application_Idle);
