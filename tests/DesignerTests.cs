@@ -191,6 +191,24 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void ARightClickOnTheSurfaceOpensItsMenuWhoseResetTabOrdersIsSaved()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            string name = "Tabs" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            HostControl host = NewForm("Data Windows", name);
+            Control[] controls = { Place(host, "TextBox", new Point(10, 150)), Place(host, "TextBox", new Point(10, 100)), Place(host, "TextBox", new Point(10, 200)) };
+            Message rightClick = Message.Create(((Control)host.DesignerHost.RootComponent).Handle, 0x205, IntPtr.Zero, IntPtr.Zero);
+            host.HostSurface.PreFilterMessage(ref rightClick);
+            Assert.True(shell.ctxMenuDesignerSurface.Visible);
+            shell.ctxMenuDesignerSurface.Items.Cast<ToolStripItem>().Single(i => i.Text == "Reset Tab Orders").PerformClick();
+
+            Menu("saveToolStripMenuItem_Click");
+            Menu("closeToolStripMenuItem_Click");
+            TestSupport.MainWindow.DoOpen(new HostControl(), name + ".dw");
+            Assert.Equal(new[] { 20, 10, 30 }, controls.Select(c => Named(shell.CurrentDocumentsHostControl, c.Name).TabIndex));
+        }
+
+        [Fact]
         public void MappingIsCopiedAndControlsAreMadeDynamicallyEnabled()
         {
             MainShell shell = TestSupport.MainWindow;

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
 using Velneto.RISr2.DataWindow.FormDesigner.Loader;
 
@@ -15,8 +16,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
     /// component, loaded and saved by a BasicHostLoader, with the menu commands of the designer
     /// (undo, clipboard, alignment, tab order) and its own undo history.
     /// </summary>
-    public class HostSurface : DesignSurface
+    public class HostSurface : DesignSurface, IMessageFilter
     {
+        private const int WM_RBUTTONUP = 0x205;
         private BasicHostLoader mLoader;
         private ISelectionService mSelectionService;
         private DesignerCommandSet mCommands;
@@ -47,7 +49,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
 
         private void AddServices()
         {
-            ServiceContainer.AddService(typeof(IMenuCommandService), new MenuCommandService(this));
+            ServiceContainer.AddService(typeof(IMenuCommandService), new HostMenuCommandService(this));
             ServiceContainer.AddService(typeof(INameCreationService), new NameCreationService());
             IComponentChangeService loChanges = (IComponentChangeService)GetService(typeof(IComponentChangeService));
             loChanges.ComponentAdded += new ComponentEventHandler(OnComponentAdded);
@@ -69,6 +71,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
                 loView.Controls.SetChildIndex(loView.Controls["DesignerPanel"], 0);
             mCommands = new DesignerCommandSet(this);
             mStrState = mLoader.SerializeRoot();
+            Application.AddMessageFilter(this);
         }
 
         /// <summary>The loader that read the form and writes it.</summary>
@@ -231,6 +234,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
                 return;
             mBlnDisposed = true;
             Application.Idle -= new EventHandler(Application_Idle);
+            Application.RemoveMessageFilter(this);
             if (disposing)
             {
                 if (mCommands != null)
@@ -254,6 +258,38 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
                     loMenuCommands.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// A right click on the designed form opens the surface's context menu, which Windows
+        /// asks for with WM_CONTEXTMENU and Mono does not.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            Control loTarget = Control.FromHandle(m.HWnd);
+            if (m.Msg == WM_RBUTTONUP && loTarget != null && View.Contains(loTarget))
+                ((IMenuCommandService)GetService(typeof(IMenuCommandService))).ShowContextMenu(MenuCommands.SelectionMenu, Control.MousePosition.X, Control.MousePosition.Y);
+            return false;
+        }
+
+        /// <summary>
+        /// The menu commands of a surface, whose context menu is the main window's designer
+        /// surface menu.
+        /// </summary>
+        private class HostMenuCommandService : MenuCommandService
+        {
+            private readonly HostSurface mSurface;
+
+            public HostMenuCommandService(HostSurface surface) : base(surface)
+            {
+                mSurface = surface;
+            }
+
+            /// <summary>Shows the designer surface menu at the screen point.</summary>
+            public override void ShowContextMenu(CommandID menuID, int x, int y)
+            {
+                MainShell.FindInstance(mSurface.View).ctxMenuDesignerSurface.Show(x, y);
+            }
         }
     }
 }
