@@ -160,6 +160,68 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void TheSurfaceSelectionAndTheControlDropDownShowInThePropertyGrid()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            HostControl host = NewForm("Data Windows", "Sel" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Control first = Place(host, "TextBox", new Point(10, 10));
+            Control second = Place(host, "TextBox", new Point(10, 40));
+            Selection(host).SetSelectedComponents(new[] { first, second });
+            Assert.Equal(new object[] { first, second }, shell.propertyGrid1.SelectedObjects);
+
+            ComboBox items = TestSupport.Field<ComboBox>(shell, "cbxFormItems");
+            TestSupport.Invoke(shell, "cbxFormItems_Enter", items, EventArgs.Empty);
+            items.SelectedItem = items.Items.Cast<string>().First(i => i.StartsWith("fieldInfoProvider "));
+            TestSupport.Invoke(shell, "cbxFormItems_SelectionChangeCommitted", items, EventArgs.Empty);
+            Assert.Same(((DataWindowBase.DataWindow)host.DesignerHost.RootComponent).fieldInfoProvider, shell.propertyGrid1.SelectedObject);
+        }
+
+        [Fact]
+        public void ASurfaceEditMarksTheTabSoCloseAsksToSaveIt()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            HostControl host = NewForm("Data Windows", "Mark" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Menu("saveToolStripMenuItem_Click");
+            Place(host, "TextBox", new Point(10, 10));
+
+            var messages = TestSupport.AnswerMessages(() => Menu("closeToolStripMenuItem_Click"), "Cancel");
+            Assert.EndsWith("has changes. Do you want to save them?", messages.Single());
+            Assert.Same(host, shell.CurrentDocumentsHostControl);
+        }
+
+        [Fact]
+        public void UndoAndRedoLeaveALiveComponentInThePropertyGrid()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            HostControl host = NewForm("Data Windows", "Undo" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            Control text = Place(host, "TextBox", new Point(10, 10));
+            TestSupport.Invoke(shell, "SelectControlInDesignSurface", text.ToString());
+            foreach (string step in new[] { "Undo", "Redo" })
+            {
+                Action(step);
+                Assert.NotNull(((IComponent)shell.propertyGrid1.SelectedObject).Site);
+            }
+        }
+
+        [Fact]
+        public void ARightClickOnTheSurfaceOpensItsMenuWhoseResetTabOrdersIsSaved()
+        {
+            MainShell shell = TestSupport.MainWindow;
+            string name = "Tabs" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            HostControl host = NewForm("Data Windows", name);
+            Control[] controls = { Place(host, "TextBox", new Point(10, 150)), Place(host, "TextBox", new Point(10, 100)), Place(host, "TextBox", new Point(10, 200)) };
+            Message rightClick = Message.Create(((Control)host.DesignerHost.RootComponent).Handle, 0x205, IntPtr.Zero, IntPtr.Zero);
+            host.HostSurface.PreFilterMessage(ref rightClick);
+            Assert.True(shell.ctxMenuDesignerSurface.Visible);
+            shell.ctxMenuDesignerSurface.Items.Cast<ToolStripItem>().Single(i => i.Text == "Reset Tab Orders").PerformClick();
+
+            Menu("saveToolStripMenuItem_Click");
+            Menu("closeToolStripMenuItem_Click");
+            TestSupport.MainWindow.DoOpen(new HostControl(), name + ".dw");
+            Assert.Equal(new[] { 20, 10, 30 }, controls.Select(c => Named(shell.CurrentDocumentsHostControl, c.Name).TabIndex));
+        }
+
+        [Fact]
         public void MappingIsCopiedAndControlsAreMadeDynamicallyEnabled()
         {
             MainShell shell = TestSupport.MainWindow;
