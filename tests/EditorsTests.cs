@@ -218,15 +218,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void DistributionRulesAreFilteredByOrganizationsClonedRenamedAndDeleted()
         {
             string rule = "Night" + msSuffix;
-            EnsureDistributionLookups();
-            TestSupport.OpenScreen("Distribution Rules Editor");
-            TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(TestSupport.MainWindow, "linkLabel1_LinkClicked", null, null), form =>
-            {
-                TestSupport.Field<Control>(form, "input").Text = rule;
-                TestSupport.Find<Button>(form, "btnOK").PerformClick();
-                return true;
-            });
-            ContentAreaBase editor = TestSupport.MainWindow.ActiveContentArea;
+            ContentAreaBase editor = NewRule(rule);
 
             TestSupport.Field<ComboBox>(editor, "ddlLocationFilter").SelectedIndex = 1;
             bool saved = true;
@@ -258,6 +250,29 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.NotNull(Rule(rule));
         }
 
+        [Fact]
+        public void PerformingUnitsPickedFromTheOrgStructureAreSavedWithTheRule()
+        {
+            string rule = "Units" + msSuffix;
+            ContentAreaBase editor = NewRule(rule);
+            ComboBox filter = TestSupport.Field<ComboBox>(editor, "ddlLocationFilter");
+            filter.SelectedIndex = filter.Items.Cast<KeyValuePair<string, string>>().ToList().FindIndex(i => i.Key == "OS");
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(editor, "btnShowTree").PerformClick(), form =>
+            {
+                foreach (TreeNode unit in TestSupport.Find<TreeView>(form, "tvOrgStructure").Nodes.Cast<TreeNode>().Where(n => n.Text.EndsWith(" Wing")))
+                {
+                    unit.Checked = true;
+                }
+                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+
+            Assert.True(TestSupport.MainWindow.Save());
+            OrganizationStructure units = Load(new OrganizationStructure());
+            Assert.Equal(new[] { "EWING", "WWING" }, Rule(rule).GetRULE_X_ORG_STRUCTURERows()
+                .Select(r => units.ORG_STRUCTURE.FindByORG_STRUCTURE_KEY(r.ORG_STRUCTURE_KEY).CODE).OrderBy(c => c));
+        }
+
         private static void SelectRow(ContentAreaBase screen, string grid, string column, string value)
         {
             UltraGrid ultraGrid = TestSupport.Field<UltraGrid>(screen, grid);
@@ -275,14 +290,27 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         /// <summary>
-        /// What a new rule takes on a database seeded before the distribution rules' seed rows.
+        /// Opens the Distribution Rules Editor and makes a rule of that name through the explorer's
+        /// New, with what a new rule takes on a database seeded before the distribution rules' seed
+        /// rows, and two organizations of each kind; returns the rule's tab.
         /// </summary>
-        private static void EnsureDistributionLookups()
+        private static ContentAreaBase NewRule(string name)
         {
             EnsureRow(new Printer(), "", null, "Reports", @"\\printserver\reports");
             EnsureRow(new OrderingOrganization(), "ACTIVE = 'Y'", null, "NCL", "North Clinic", "Y");
+            EnsureRow(new OrderingOrganization(), "CODE = 'SCL'", null, "SCL", "South Clinic", "Y");
+            EnsureRow(new OrganizationStructure(), "CODE = 'EWING'", null, null, "EWING", "East Wing");
+            EnsureRow(new OrganizationStructure(), "CODE = 'WWING'", null, null, "WWING", "West Wing");
             EnsureRow(new DocumentType(), "NAME = 'DIAGNOSTIC REPORT'", null, "DIAGNOSTIC REPORT");
             EnsureRow(new DeliveryMethod(), "CODE = 'P'", null, "P", "Print");
+            TestSupport.OpenScreen("Distribution Rules Editor");
+            TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(TestSupport.MainWindow, "linkLabel1_LinkClicked", null, null), form =>
+            {
+                TestSupport.Field<Control>(form, "input").Text = name;
+                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+            return TestSupport.MainWindow.ActiveContentArea;
         }
 
         private static void EnsureRow(DataSet ds, string filter, params object[] values)

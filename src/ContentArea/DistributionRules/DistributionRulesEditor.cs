@@ -1235,7 +1235,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.DistributionRules
                 }
 
                 Logger.Log(125227, "Updating org structure list");
-                lsbPerforming.DataSource = new BindingSource(displays, null);
+                lsbPerforming.Items.Clear();
+                lsbPerforming.Items.AddRange(displays.ToArray());
                 lsbPerforming.DisplayMember = "Value";
 
                 if (!lsbPerforming.Tag.ToString().IsNullEmptyOrSpaces())
@@ -1481,7 +1482,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.DistributionRules
                 }
             }
 
-            lsbPerforming.DataSource = new BindingSource(orgStructDisplays, null);
+            lsbPerforming.Items.Clear();
+            lsbPerforming.Items.AddRange(orgStructDisplays.ToArray());
             lsbPerforming.DisplayMember = "Value";
 
             if (!lsbPerforming.Tag.ToString().IsNullEmptyOrSpaces())
