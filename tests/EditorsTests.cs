@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -226,11 +227,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.False(saved);
             Assert.Equal("Ordering organization was selected as location filter, but no organizations were selected\n", messages.Single());
 
-            TestSupport.Field<MultiSelectDropDown>(editor, "ddlOrderingOrg").SetItemChecked(0, true);
+            MultiSelectDropDown box = TestSupport.Field<MultiSelectDropDown>(editor, "ddlOrderingOrg");
+            box.DroppedDown = true;
+            Application.DoEvents();
+            CheckedListBox list = TestSupport.Field<CheckedListBox>(box, "mList");
+            Assert.True(list.PointToScreen(Point.Empty).Y >= box.PointToScreen(new Point(0, box.Height)).Y, "The check list opens under its box.");
+            list.SetItemChecked(list.Items.Cast<object>().ToList().FindIndex(o => list.GetItemText(o) == "SCL (South Clinic)"), true);
+            TestSupport.Field<ToolStripDropDown>(box, "mDropDown").Close();
             Assert.True(TestSupport.MainWindow.Save());
             DistributionRule.DISTRIBUTION_RULERow saved1 = Rule(rule);
             Assert.Equal("OO", saved1.LOCATION_FILTER);
-            Assert.Single(saved1.GetRULE_X_ORDERING_ORGRows());
+            Assert.Equal("SCL", Load(new OrderingOrganization()).ORDERING_ORGANIZATION.FindByORDERING_ORGANIZATION_KEY(saved1.GetRULE_X_ORDERING_ORGRows().Single().ORDERING_ORG_KEY).CODE);
 
             TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(editor, "Clone", rule), form =>
             {

@@ -164,6 +164,7 @@ namespace Velneto.RISr2.DataWindow.DataWindowBase.CustomControls.MultiselectionP
                 host.Margin = Padding.Empty;
                 host.Padding = Padding.Empty;
                 host.AutoSize = false;
+                host.ControlAlign = ContentAlignment.TopLeft;
                 mDropDown = new ToolStripDropDown();
                 mDropDown.Padding = Padding.Empty;
                 mDropDown.Items.Add(host);
