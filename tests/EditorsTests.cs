@@ -14,6 +14,7 @@ using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor;
+using Velneto.RISr2.DataWindow.FormDesigner.ToolWindows;
 using Velneto.RISr2.r2Common.RISShortcuts;
 using Xunit;
 
@@ -239,12 +240,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal("OO", saved1.LOCATION_FILTER);
             Assert.Equal("SCL", Load(new OrderingOrganization()).ORDERING_ORGANIZATION.FindByORDERING_ORGANIZATION_KEY(saved1.GetRULE_X_ORDERING_ORGRows().Single().ORDERING_ORG_KEY).CODE);
 
-            TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(editor, "Clone", rule), form =>
+            SolutionExplorer explorer = TestSupport.MainWindow.solutionExplorer1;
+            TreeNode node = ExplorerNode(rule).Node;
+            explorer.treeView1.SelectedNode = node.Parent;
+            TestSupport.Invoke(explorer.treeView1, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0));
+            explorer.contextMenuStrip1.Show(explorer.treeView1, node.Bounds.Location);
+            ToolStripItem cloneItem = explorer.contextMenuStrip1.Items.Cast<ToolStripItem>().Single(i => i.Text == "Clone");
+            Assert.True(cloneItem.Available);
+            TestSupport.WhileDialogsOpen(() => cloneItem.PerformClick(), form =>
             {
                 TestSupport.Field<Control>(form, "input").Text = rule + "b";
                 TestSupport.Find<Button>(form, "btnOK").PerformClick();
                 return true;
             });
+            Assert.Contains(explorer.treeView1.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == rule + "b");
             DistributionRule.DISTRIBUTION_RULERow clone = Rule(rule + "b");
             Assert.Equal(saved1.GetRULE_X_ORDERING_ORGRows().Single().ORDERING_ORG_KEY, clone.GetRULE_X_ORDERING_ORGRows().Single().ORDERING_ORG_KEY);
             Assert.NotEqual(saved1.RULE_KEY, clone.RULE_KEY);

@@ -10,7 +10,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
 {
     /// <summary>
     /// Lists the items of the current screen (forms, queues, rules ...) under a root node for the
-    /// screen, and offers New, Open, Open in New Window, Rename, Delete, Revert and File History.
+    /// screen, and offers New, Open, Open in New Window, Clone, Rename, Delete, Revert and File History.
     /// </summary>
     public class SolutionExplorer : UserControl
     {
@@ -21,6 +21,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
         public ToolStripMenuItem newToolStripMenuItem;
         private ToolStripMenuItem openToolStripMenuItem;
         private ToolStripMenuItem openInNewWindowToolStripMenuItem;
+        private ToolStripMenuItem cloneToolStripMenuItem;
         private ToolStripMenuItem renameToolStripMenuItem;
         private ToolStripMenuItem deleteToolStripMenuItem;
         private ToolStripMenuItem revertToolStripMenuItem;
@@ -55,12 +56,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
             newToolStripMenuItem = new ToolStripMenuItem("New");
             openToolStripMenuItem = new ToolStripMenuItem("Open", null, (s, e) => RaiseForSelectedItem(DoOpen));
             openInNewWindowToolStripMenuItem = new ToolStripMenuItem("Open in New Window", null, (s, e) => RaiseForSelectedItem(DoOpenNewWindow));
+            cloneToolStripMenuItem = new ToolStripMenuItem("Clone", null, cloneToolStripMenuItem_Click);
             renameToolStripMenuItem = new ToolStripMenuItem("Rename", null, renameToolStripMenuItem_Click);
             deleteToolStripMenuItem = new ToolStripMenuItem("Delete", null, deleteToolStripMenuItem_Click);
             revertToolStripMenuItem = new ToolStripMenuItem("Revert", null, (s, e) => mMainShell.RevertFile(treeView1.SelectedNode.Text));
             fileHistoryToolStripMenuItem = new ToolStripMenuItem("File History", null, (s, e) => mMainShell.RevertFileHistory(treeView1.SelectedNode.Text));
             contextMenuStrip1.Items.AddRange(new ToolStripItem[] { newToolStripMenuItem, openToolStripMenuItem, openInNewWindowToolStripMenuItem,
-                renameToolStripMenuItem, deleteToolStripMenuItem, revertToolStripMenuItem, fileHistoryToolStripMenuItem });
+                cloneToolStripMenuItem, renameToolStripMenuItem, deleteToolStripMenuItem, revertToolStripMenuItem, fileHistoryToolStripMenuItem });
             contextMenuStrip1.Opening += contextMenuStrip1_Opening;
 
             treeView1.Dock = DockStyle.Fill;
@@ -68,7 +70,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
             treeView1.Name = "treeView1";
             treeView1.ContextMenuStrip = contextMenuStrip1;
             treeView1.AfterLabelEdit += treeView1_AfterLabelEdit;
-            treeView1.NodeMouseClick += (s, e) => treeView1.SelectedNode = e.Node;
+            treeView1.MouseDown += (s, e) => treeView1.SelectedNode = treeView1.GetNodeAt(e.Location) ?? treeView1.SelectedNode;
             Controls.Add(treeView1);
             Name = "SolutionExplorer";
         }
@@ -147,6 +149,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
             bool files = GetCurrentCab() is HostControl;
             openToolStripMenuItem.Visible = item;
             openInNewWindowToolStripMenuItem.Visible = item;
+            cloneToolStripMenuItem.Visible = item && GetCurrentCab() is IClonableCA;
             renameToolStripMenuItem.Visible = item;
             deleteToolStripMenuItem.Visible = item;
             revertToolStripMenuItem.Visible = item && files;
@@ -176,6 +179,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
                 Tag = null;
                 NodeDeleted(this, new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 0, 0));
             }
+        }
+
+        private void cloneToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            ContentAreaBase cab = GetCurrentCab();
+            ((IClonableCA)cab).Clone(treeView1.SelectedNode.Text);
+            mMainShell.RefreshSolutionExplorer(cab);
         }
 
         private void renameToolStripMenuItem_Click(object sender, EventArgs e)
