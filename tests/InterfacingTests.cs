@@ -65,6 +65,24 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void AQueueWithoutATypeIsSavedAgainAfterItIsReopened()
+        {
+            string name = "QN" + msSuffix;
+            NewItem("Queues", name);
+            Assert.True(TestSupport.MainWindow.Save());
+            TestSupport.MainWindow.CloseTab();
+            SolutionExplorer explorer = TestSupport.Field<SolutionExplorer>(TestSupport.MainWindow, "solutionExplorer1");
+            explorer.treeView1.SelectedNode = explorer.treeView1.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+            TestSupport.Field<ToolStripMenuItem>(explorer, "openToolStripMenuItem").PerformClick();
+            ContentAreaBase screen = TestSupport.MainWindow.ActiveContentArea;
+
+            Assert.Equal("{none}", TestSupport.Field<ComboBox>(screen, "cbxQueueType").Text);
+            TestSupport.Field<CheckBox>(screen, "chkAsync").Checked = true;
+            Assert.Empty(TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save())));
+            Assert.Equal("Y", Server.GetQueues().Single(q => q.Name == name).ASYNC_QUEUE);
+        }
+
+        [Fact]
         public void CheckSyntaxErrorsAreClickableAndStopTheSaveAsDoesATransactionWithoutEvents()
         {
             string name = "QS" + msSuffix;

@@ -60,7 +60,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                         IsCustomFilterEnabled = Equals(r["custom_filter_enable"], "Y"),
                         CustomFilterSourceCode = r["custom_filter_text"] as string,
                         FifoOption = r["fifo_option"] as string,
-                        QueueTypes = new[] { r["queue_type"] as string ?? string.Empty },
+                        QueueTypes = new[] { r["queue_type"] as string }.Where(t => !string.IsNullOrEmpty(t)).ToArray(),
                         CustomViewName = r["custom_view_name"] as string,
                         CustomHistViewName = r["custom_hist_view_name"] as string,
                         FilteringStoredProcName = r["filtering_stored_proc_name"] as string,
