@@ -271,6 +271,31 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void OrderKeysReadFromACsvFileFindEachOfTheirOrders()
+        {
+            RISDataStore.getInstance().Credentials = new NetworkCredential("admin", "admin");
+            new ClientSimulator(3);
+            string keys = (string)Sql("select string_agg(order_key::text, ',' order by order_key) from (select order_key from site_worklist " +
+                "where pps_key is not null order by order_key desc limit 3) o");
+            DateTime start = (DateTime)Sql("select max(p.start_datetime) from pps p join site_worklist w on w.pps_key = p.pps_key " +
+                "where w.order_key::text = any(string_to_array(@p0, ','))", keys);
+            ContentAreaBase screen = Open("Event Regenerator");
+            TestSupport.Field<DataGridView>(screen, "grdFilterValues").SelectAll();
+            TestSupport.Field<Button>(screen, "btnResetFilter").PerformClick();
+            TestSupport.Field<VelnetoDateTimePicker>(screen, "toDate").Value = start.Date.AddDays(1);
+            TestSupport.Field<VelnetoDateTimePicker>(screen, "fromDate").Value = start.Date;
+            ComboBox column = TestSupport.Field<ComboBox>(screen, "cbxColumnFilter");
+            column.SelectedIndex = column.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "ORDER_KEY");
+            TestSupport.Field<TextBox>(screen, "extraFilterValue").Text = keys;
+            TestSupport.Field<Button>(screen, "addFilterBtn").PerformClick();
+            TestSupport.Field<Button>(screen, "searchBtn").PerformClick();
+
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "gridEvents");
+            Assert.Equal(keys, string.Join(",", grid.Rows.Select(r => Convert.ToDecimal(r.Cells["ORDER_KEY"].Value)).OrderBy(k => k)));
+            TestSupport.MainWindow.CloseTab();
+        }
+
+        [Fact]
         public void AnImmediateFeedbackQueueIsSavedAndItsMessagesEditedAndBlocked()
         {
             string name = "IF" + msSuffix;

@@ -157,7 +157,8 @@ namespace Velneto.RISr2.Datastore.WebReference
 
         /// <summary>
         /// The select (or count) of a worklist spec's rows with its filter values as parameters: a column
-        /// name starting with "*" asks for no value, a text ending with "%" is matched as its upper-case start.
+        /// name starting with "*" asks for no value, a text ending with "%" is matched as its upper-case start;
+        /// values of the same column are alternatives, those of different columns all apply.
         /// </summary>
         private string WorklistSql(NpgsqlConnection c, string worklistName, WorklistFilter filter, KeyValuePair<string, object[]>? extra, out object[] args, bool count)
         {
@@ -180,6 +181,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             }
             List<object> values = new List<object>();
             List<string> conditions = new List<string>();
+            List<KeyValuePair<string, string>> alternatives = new List<KeyValuePair<string, string>>();
             if (!spec.Rows[0].IsNull(0))
             {
                 values.Add(spec.Rows[0][0]);
@@ -193,17 +195,18 @@ namespace Velneto.RISr2.Datastore.WebReference
                 {
                     if (isNull)
                     {
-                        conditions.Add(expression + " is null");
+                        alternatives.Add(new KeyValuePair<string, string>(expression, expression + " is null"));
                         continue;
                     }
                     bool number = !row.IsDATATYPENull() && (row.DATATYPE == "Decimal" || row.DATATYPE == typeof(decimal).ToString());
                     bool pattern = !number && !row.IsSTRING_VALUENull() && row.STRING_VALUE.EndsWith("%");
                     values.Add(number ? (object)(row.IsDECIMAL_VALUENull() ? (object)DBNull.Value : row.DECIMAL_VALUE)
                         : (row.IsSTRING_VALUENull() ? (object)DBNull.Value : row.STRING_VALUE));
-                    conditions.Add(pattern ? "upper(cast(" + expression + " as text)) like @p" + (values.Count - 1)
-                        : (number ? expression : "cast(" + expression + " as text)") + " = @p" + (values.Count - 1));
+                    alternatives.Add(new KeyValuePair<string, string>(expression, pattern ? "upper(cast(" + expression + " as text)) like @p" + (values.Count - 1)
+                        : (number ? expression : "cast(" + expression + " as text)") + " = @p" + (values.Count - 1)));
                 }
             }
+            conditions.AddRange(alternatives.GroupBy(a => a.Key).Select(g => "(" + string.Join(" or ", g.Select(a => a.Value)) + ")"));
             if (extra != null)
             {
                 conditions.Add(extra.Value.Key);
