@@ -152,42 +152,35 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void ASeriesIsMadeOfOrderedStudies()
         {
             decimal[] studies = { NewSPSCode("X1" + mTag), NewSPSCode("X2" + mTag) };
-            ContentAreaBase screen = TestSupport.OpenScreen("Series editor");
-            UltraGrid series = TestSupport.Field<UltraGrid>(screen, "ugridSeries");
-            UltraGrid all = TestSupport.Field<UltraGrid>(screen, "ugridStudies");
-            UltraGrid members = TestSupport.Field<UltraGrid>(screen, "ugridSeriesMembers");
-
-            TestSupport.Field<Button>(screen, "btnNewSeries").PerformClick();
-            series.ActiveRow.Cells["NAME"].Value = "Series " + mTag;
-            series.UpdateData();
-            foreach (decimal study in studies)
-            {
-                UltraGridRow row = RowOf(all, "SPS_CODE_KEY", study);
-                all.ActiveRow = row;
-                row.Selected = true;
-                TestSupport.Field<Button>(screen, "btnAddStudy").PerformClick();
-            }
+            ContentAreaBase screen = NewSeries("Series " + mTag, studies);
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal(studies, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
 
-            RowOf(series, "NAME", "Series " + mTag).Activate();
-            RowOf(series, "NAME", "Series " + mTag).Selected = true;
-            members.Selected.Rows.Clear();
-            RowOf(members, "SPS_CODE_KEY", studies[1]).Activate();
-            RowOf(members, "SPS_CODE_KEY", studies[1]).Selected = true;
-            TestSupport.Field<Button>(screen, "btnMoveUp").PerformClick();
+            Press(screen, RowOf(SelectSeries(screen, "Series " + mTag), "SPS_CODE_KEY", studies[1]), "btnMoveUp");
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal(new[] { studies[1], studies[0] }, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
 
-            RowOf(series, "NAME", "Series " + mTag).Activate();
-            RowOf(series, "NAME", "Series " + mTag).Selected = true;
-            members.Selected.Rows.Clear();
-            RowOf(members, "SPS_CODE_KEY", studies[1]).Activate();
-            RowOf(members, "SPS_CODE_KEY", studies[1]).Selected = true;
-            TestSupport.Field<Button>(screen, "btnRemoveStudy").PerformClick();
+            Press(screen, RowOf(SelectSeries(screen, "Series " + mTag), "SPS_CODE_KEY", studies[1]), "btnRemoveStudy");
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal(new[] { studies[0] }, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
             Assert.Equal(1m, Items("Series " + mTag).Single().SEQUENCE_ID);
+        }
+
+        [Fact]
+        public void AReopenedSeriesListsAndMovesItsStudiesInSequenceOrder()
+        {
+            NewRPCode("Y" + mTag);
+            decimal[] studies = { NewSPSCode("Y1" + mTag), NewSPSCode("Y2" + mTag), NewSPSCode("Y3" + mTag) };
+            ContentAreaBase screen = NewSeries("Reopened " + mTag, studies);
+            Press(screen, RowOf(SelectSeries(screen, "Reopened " + mTag), "SPS_CODE_KEY", studies[2]), "btnMoveUp");
+            Assert.True(TestSupport.MainWindow.Save());
+            TestSupport.MainWindow.CloseTab();
+
+            screen = TestSupport.OpenScreen("Series editor");
+            Press(screen, SelectSeries(screen, "Reopened " + mTag).Rows[1], "btnMoveUp");
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(new[] { studies[2], studies[0], studies[1] }, Items("Reopened " + mTag).Select(i => i.SPS_CODE_KEY));
+            Assert.Equal(new[] { 1m, 2m, 3m }, Items("Reopened " + mTag).Select(i => i.SEQUENCE_ID));
         }
 
         [Fact]
@@ -249,6 +242,47 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 list.Selected.Rows.Add(RowOf(list, keyColumn, key));
             }
             TestSupport.Invoke(picker, add ? "btnAdd_Click" : "btnRemove_Click", null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Opens the Series editor and makes a series of that name with the studies, in that order, as
+        /// New and Add do; returns the screen.
+        /// </summary>
+        private static ContentAreaBase NewSeries(string name, decimal[] studies)
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Series editor");
+            UltraGrid series = TestSupport.Field<UltraGrid>(screen, "ugridSeries");
+            UltraGrid all = TestSupport.Field<UltraGrid>(screen, "ugridStudies");
+            TestSupport.Field<Button>(screen, "btnNewSeries").PerformClick();
+            series.ActiveRow.Cells["NAME"].Value = name;
+            series.UpdateData();
+            foreach (decimal study in studies)
+            {
+                UltraGridRow row = RowOf(all, "SPS_CODE_KEY", study);
+                all.ActiveRow = row;
+                row.Selected = true;
+                TestSupport.Field<Button>(screen, "btnAddStudy").PerformClick();
+            }
+            return screen;
+        }
+
+        /// <summary>Selects the series of that name; returns the grid of its studies, none of them selected.</summary>
+        private static UltraGrid SelectSeries(ContentAreaBase screen, string name)
+        {
+            UltraGrid series = TestSupport.Field<UltraGrid>(screen, "ugridSeries");
+            RowOf(series, "NAME", name).Activate();
+            RowOf(series, "NAME", name).Selected = true;
+            UltraGrid members = TestSupport.Field<UltraGrid>(screen, "ugridSeriesMembers");
+            members.Selected.Rows.Clear();
+            return members;
+        }
+
+        /// <summary>Selects the study's row and presses the button.</summary>
+        private static void Press(ContentAreaBase screen, UltraGridRow member, string button)
+        {
+            member.Activate();
+            member.Selected = true;
+            TestSupport.Field<Button>(screen, button).PerformClick();
         }
 
         private static UltraGridRow RowOf(UltraGrid grid, string column, object value)

@@ -245,12 +245,16 @@ namespace Velneto.RISr2.Datastore.WebReference
             }
         }
 
-        /// <summary>Fills a table of a DataSet with the rows the condition selects (all rows when it is null).</summary>
+        /// <summary>
+        /// Fills a table of a DataSet with the rows the condition selects (all rows when it is null), in the
+        /// order of their SEQUENCE_ID where the table has one.
+        /// </summary>
         internal static void Fill(NpgsqlConnection c, DataTable t, string where, params object[] args)
         {
             EnsureTable(c, t);
             FillFromQuery(c, t, "select " + string.Join(", ", DbColumns(t).Select(col => Q(col.ColumnName))) + " from " + Q(t.TableName) +
-                (where == null ? string.Empty : " where " + where), args);
+                (where == null ? string.Empty : " where " + where) +
+                (DbColumns(t).Any(col => col.ColumnName == "SEQUENCE_ID") ? " order by " + Q("SEQUENCE_ID") : string.Empty), args);
         }
 
         /// <summary>
