@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -13,6 +14,7 @@ using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor;
+using Velneto.RISr2.DataWindow.FormDesigner.ToolWindows;
 using Velneto.RISr2.r2Common.RISShortcuts;
 using Xunit;
 
@@ -218,15 +220,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void DistributionRulesAreSavedWithAViewGroupFilteredByOrganizationsClonedRenamedAndDeleted()
         {
             string rule = "Night" + msSuffix;
-            EnsureDistributionLookups();
-            TestSupport.OpenScreen("Distribution Rules Editor");
-            TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(TestSupport.MainWindow, "linkLabel1_LinkClicked", null, null), form =>
-            {
-                TestSupport.Field<Control>(form, "input").Text = rule;
-                TestSupport.Find<Button>(form, "btnOK").PerformClick();
-                return true;
-            });
-            ContentAreaBase editor = TestSupport.MainWindow.ActiveContentArea;
+            ContentAreaBase editor = NewRule(rule);
 
             TestSupport.Field<ComboBox>(editor, "ddlLocationFilter").SelectedIndex = 1;
             bool saved = true;
@@ -234,21 +228,35 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.False(saved);
             Assert.Equal("Ordering organization was selected as location filter, but no organizations were selected\n", messages.Single());
 
-            TestSupport.Field<MultiSelectDropDown>(editor, "ddlOrderingOrg").SetItemChecked(0, true);
+            MultiSelectDropDown box = TestSupport.Field<MultiSelectDropDown>(editor, "ddlOrderingOrg");
+            box.DroppedDown = true;
+            Application.DoEvents();
+            CheckedListBox list = TestSupport.Field<CheckedListBox>(box, "mList");
+            Assert.True(list.PointToScreen(Point.Empty).Y >= box.PointToScreen(new Point(0, box.Height)).Y, "The check list opens under its box.");
+            list.SetItemChecked(list.Items.Cast<object>().ToList().FindIndex(o => list.GetItemText(o) == "SCL (South Clinic)"), true);
+            TestSupport.Field<ToolStripDropDown>(box, "mDropDown").Close();
             ComboBox views = TestSupport.Field<ComboBox>(editor, "ddlGroupView");
             views.SelectedIndex = views.FindStringExact("Administrators - Default");
             Assert.True(TestSupport.MainWindow.Save());
             DistributionRule.DISTRIBUTION_RULERow saved1 = Rule(rule);
             Assert.Equal("OO", saved1.LOCATION_FILTER);
             Assert.Equal(1, saved1.WL_GROUP_VIEW_KEY);
-            Assert.Single(saved1.GetRULE_X_ORDERING_ORGRows());
+            Assert.Equal("SCL", Load(new OrderingOrganization()).ORDERING_ORGANIZATION.FindByORDERING_ORGANIZATION_KEY(saved1.GetRULE_X_ORDERING_ORGRows().Single().ORDERING_ORG_KEY).CODE);
 
-            TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(editor, "Clone", rule), form =>
+            SolutionExplorer explorer = TestSupport.MainWindow.solutionExplorer1;
+            TreeNode node = ExplorerNode(rule).Node;
+            explorer.treeView1.SelectedNode = node.Parent;
+            TestSupport.Invoke(explorer.treeView1, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0));
+            explorer.contextMenuStrip1.Show(explorer.treeView1, node.Bounds.Location);
+            ToolStripItem cloneItem = explorer.contextMenuStrip1.Items.Cast<ToolStripItem>().Single(i => i.Text == "Clone");
+            Assert.True(cloneItem.Available);
+            TestSupport.WhileDialogsOpen(() => cloneItem.PerformClick(), form =>
             {
                 TestSupport.Field<Control>(form, "input").Text = rule + "b";
                 TestSupport.Find<Button>(form, "btnOK").PerformClick();
                 return true;
             });
+            Assert.Contains(explorer.treeView1.Nodes[0].Nodes.Cast<TreeNode>(), n => n.Text == rule + "b");
             DistributionRule.DISTRIBUTION_RULERow clone = Rule(rule + "b");
             Assert.Equal(saved1.GetRULE_X_ORDERING_ORGRows().Single().ORDERING_ORG_KEY, clone.GetRULE_X_ORDERING_ORGRows().Single().ORDERING_ORG_KEY);
             Assert.NotEqual(saved1.RULE_KEY, clone.RULE_KEY);
@@ -259,6 +267,29 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             TestSupport.Invoke(TestSupport.MainWindow, "solutionExplorer1_NodeDeleted", TestSupport.MainWindow.solutionExplorer1, ExplorerNode(rule + "c"));
             Assert.Null(Rule(rule + "c"));
             Assert.NotNull(Rule(rule));
+        }
+
+        [Fact]
+        public void PerformingUnitsPickedFromTheOrgStructureAreSavedWithTheRule()
+        {
+            string rule = "Units" + msSuffix;
+            ContentAreaBase editor = NewRule(rule);
+            ComboBox filter = TestSupport.Field<ComboBox>(editor, "ddlLocationFilter");
+            filter.SelectedIndex = filter.Items.Cast<KeyValuePair<string, string>>().ToList().FindIndex(i => i.Key == "OS");
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(editor, "btnShowTree").PerformClick(), form =>
+            {
+                foreach (TreeNode unit in TestSupport.Find<TreeView>(form, "tvOrgStructure").Nodes.Cast<TreeNode>().Where(n => n.Text.EndsWith(" Wing")))
+                {
+                    unit.Checked = true;
+                }
+                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+
+            Assert.True(TestSupport.MainWindow.Save());
+            OrganizationStructure units = Load(new OrganizationStructure());
+            Assert.Equal(new[] { "EWING", "WWING" }, Rule(rule).GetRULE_X_ORG_STRUCTURERows()
+                .Select(r => units.ORG_STRUCTURE.FindByORG_STRUCTURE_KEY(r.ORG_STRUCTURE_KEY).CODE).OrderBy(c => c));
         }
 
         private static void SelectRow(ContentAreaBase screen, string grid, string column, string value)
@@ -278,14 +309,27 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         /// <summary>
-        /// What a new rule takes on a database seeded before the distribution rules' seed rows.
+        /// Opens the Distribution Rules Editor and makes a rule of that name through the explorer's
+        /// New, with what a new rule takes on a database seeded before the distribution rules' seed
+        /// rows, and two organizations of each kind; returns the rule's tab.
         /// </summary>
-        private static void EnsureDistributionLookups()
+        private static ContentAreaBase NewRule(string name)
         {
             EnsureRow(new Printer(), "", null, "Reports", @"\\printserver\reports");
             EnsureRow(new OrderingOrganization(), "ACTIVE = 'Y'", null, "NCL", "North Clinic", "Y");
+            EnsureRow(new OrderingOrganization(), "CODE = 'SCL'", null, "SCL", "South Clinic", "Y");
+            EnsureRow(new OrganizationStructure(), "CODE = 'EWING'", null, null, "EWING", "East Wing");
+            EnsureRow(new OrganizationStructure(), "CODE = 'WWING'", null, null, "WWING", "West Wing");
             EnsureRow(new DocumentType(), "NAME = 'DIAGNOSTIC REPORT'", null, "DIAGNOSTIC REPORT");
             EnsureRow(new DeliveryMethod(), "CODE = 'P'", null, "P", "Print");
+            TestSupport.OpenScreen("Distribution Rules Editor");
+            TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(TestSupport.MainWindow, "linkLabel1_LinkClicked", null, null), form =>
+            {
+                TestSupport.Field<Control>(form, "input").Text = name;
+                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+            return TestSupport.MainWindow.ActiveContentArea;
         }
 
         private static void EnsureRow(DataSet ds, string filter, params object[] values)

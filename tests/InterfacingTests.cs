@@ -65,6 +65,24 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void AQueueWithoutATypeIsSavedAgainAfterItIsReopened()
+        {
+            string name = "QN" + msSuffix;
+            NewItem("Queues", name);
+            Assert.True(TestSupport.MainWindow.Save());
+            TestSupport.MainWindow.CloseTab();
+            SolutionExplorer explorer = TestSupport.Field<SolutionExplorer>(TestSupport.MainWindow, "solutionExplorer1");
+            explorer.treeView1.SelectedNode = explorer.treeView1.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+            TestSupport.Field<ToolStripMenuItem>(explorer, "openToolStripMenuItem").PerformClick();
+            ContentAreaBase screen = TestSupport.MainWindow.ActiveContentArea;
+
+            Assert.Equal("{none}", TestSupport.Field<ComboBox>(screen, "cbxQueueType").Text);
+            TestSupport.Field<CheckBox>(screen, "chkAsync").Checked = true;
+            Assert.Empty(TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save())));
+            Assert.Equal("Y", Server.GetQueues().Single(q => q.Name == name).ASYNC_QUEUE);
+        }
+
+        [Fact]
         public void CheckSyntaxErrorsAreClickableAndStopTheSaveAsDoesATransactionWithoutEvents()
         {
             string name = "QS" + msSuffix;
@@ -250,6 +268,31 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal(new[] { "All selected events regenerated successfully." }, messages);
             Assert.Equal(before + 1, Convert.ToInt64(Sql("select count(*) from event where event_name = 'ReportUpdated'")));
             Assert.Equal("Success", grid.Rows[0].Cells["Regeneration Status"].Value);
+        }
+
+        [Fact]
+        public void OrderKeysReadFromACsvFileFindEachOfTheirOrders()
+        {
+            RISDataStore.getInstance().Credentials = new NetworkCredential("admin", "admin");
+            new ClientSimulator(3);
+            string keys = (string)Sql("select string_agg(order_key::text, ',' order by order_key) from (select order_key from site_worklist " +
+                "where pps_key is not null order by order_key desc limit 3) o");
+            DateTime start = (DateTime)Sql("select max(p.start_datetime) from pps p join site_worklist w on w.pps_key = p.pps_key " +
+                "where w.order_key::text = any(string_to_array(@p0, ','))", keys);
+            ContentAreaBase screen = Open("Event Regenerator");
+            TestSupport.Field<DataGridView>(screen, "grdFilterValues").SelectAll();
+            TestSupport.Field<Button>(screen, "btnResetFilter").PerformClick();
+            TestSupport.Field<VelnetoDateTimePicker>(screen, "toDate").Value = start.Date.AddDays(1);
+            TestSupport.Field<VelnetoDateTimePicker>(screen, "fromDate").Value = start.Date;
+            ComboBox column = TestSupport.Field<ComboBox>(screen, "cbxColumnFilter");
+            column.SelectedIndex = column.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "ORDER_KEY");
+            TestSupport.Field<TextBox>(screen, "extraFilterValue").Text = keys;
+            TestSupport.Field<Button>(screen, "addFilterBtn").PerformClick();
+            TestSupport.Field<Button>(screen, "searchBtn").PerformClick();
+
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "gridEvents");
+            Assert.Equal(keys, string.Join(",", grid.Rows.Select(r => Convert.ToDecimal(r.Cells["ORDER_KEY"].Value)).OrderBy(k => k)));
+            TestSupport.MainWindow.CloseTab();
         }
 
         [Fact]
