@@ -145,6 +145,34 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Null(SiteColumn("PATIENT", "COMMENT"));
         }
 
+        [Fact]
+        public void CustomFieldsAddsAColumnTypedIntoTheDataDictionarysAddRow()
+        {
+            string column = Unique("TYPED_");
+            ContentAreaBase screen = OpenItem("Custom Fields", "PATIENT");
+            bool typed = false;
+            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnNew").PerformClick(), form =>
+            {
+                if (!(form is DataDictionaryLookupFields))
+                {
+                    TestSupport.Press(form, "OK");
+                }
+                else if (!typed)
+                {
+                    typed = true;
+                    UltraGrid dictionary = TestSupport.Field<UltraGrid>(form, "myGrid");
+                    TestSupport.Type(dictionary, "COLUMN_NAME", r => r.IsTemplateAddRow, column, "VARCHAR2", "20", "Typed in");
+                    TestSupport.Click(dictionary, "COLUMN_NAME", r => r.IsFilterRow);
+                    TestSupport.Field<Button>(form, "btnSave").PerformClick();
+                }
+                return !(form is DataDictionaryLookupFields);
+            });
+            Assert.True(TestSupport.MainWindow.Save());
+            CloseScreen();
+
+            Assert.Equal("Typed in", SiteColumn("PATIENT", column).Comment);
+        }
+
         #endregion
 
         #region Dataset browser

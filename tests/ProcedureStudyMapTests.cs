@@ -85,6 +85,26 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void StudyGroupCodesTypedIntoTheGridAreAddedOneAfterTheOther()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Study Group (RP) codes");
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+            Button add = TestSupport.Field<Button>(screen, "AddButton");
+
+            foreach (string code in new[] { "H" + mTag, "I" + mTag })
+            {
+                add.Focus();
+                add.PerformClick();
+                UltraGridRow row = grid.ActiveRow;
+                TestSupport.Type(grid, "CODE", r => r == row, code, "Typed " + code);
+                add.Focus();
+                Assert.True(add.Enabled);
+            }
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(2, Saved<RPCodes.RP_CODERow>(new RPCodes().RP_CODE).Count(r => r.DESCRIPTION.StartsWith("Typed ") && r.CODE.EndsWith(mTag)));
+        }
+
+        [Fact]
         public void StudiesAreLinkedToAndUnlinkedFromAStudyGroup()
         {
             decimal group = NewRPCode("R" + mTag);

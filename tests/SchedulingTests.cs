@@ -149,18 +149,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         [Fact]
         public void StudiesAddedForAResourceAreSavedOnePerStudyAndConflictingLocationsRefused()
         {
-            decimal role = Insert(new ResourceRole(), "CODE", "R" + mTag, "DESCRIPTION", "Role " + mTag);
-            PersonResource people = new PersonResource();
-            PersonResource.PERSONRow person = people.PERSON.NewPERSONRow();
-            person.FIRST_NAME = "Anna";
-            person.LAST_NAME = "Smith " + mTag;
-            people.PERSON.AddPERSONRow(person);
-            PersonResource.RESOURCE_IDRow id = people.RESOURCE_ID.NewRESOURCE_IDRow();
-            id.PERSON_KEY = person.PERSON_KEY;
-            id.RESOURCE_ROLE_KEY = role;
-            id.ACTIVE = "Y";
-            people.RESOURCE_ID.AddRESOURCE_IDRow(id);
-            RISDataStore.getInstance().updateLookupTable(people);
+            decimal role;
+            PersonResource.PERSONRow person = PersonWithNewRole(out role);
             decimal template = Insert(new ScheduleTemplate(), "NAME", "Sessions " + mTag, "RESOURCE_TEMPLATE_FLAG", "Y");
             decimal[] locations = { Insert(new ResourceLocations(), "DESCRIPTION", "Main " + mTag), Insert(new ResourceLocations(), "DESCRIPTION", "Annex " + mTag) };
             decimal[] studies = { Study("Head"), Study("Chest") };
@@ -184,6 +174,54 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             {
                 Close();
             }
+        }
+
+        [Fact]
+        public void ASingleResourceRowTypedIntoTheGridIsSavedWithItsPersonStudyAndTemplate()
+        {
+            decimal role;
+            PersonResource.PERSONRow person = PersonWithNewRole(out role);
+            decimal template = Insert(new ScheduleTemplate(), "NAME", "Sessions " + mTag, "RESOURCE_TEMPLATE_FLAG", "Y");
+            decimal study = Study("Knee");
+            ContentAreaBase screen = TestSupport.OpenScreen("Resource to study map");
+            try
+            {
+                ComboBox roles = TestSupport.Field<ComboBox>(screen, "cbxResources");
+                roles.SelectedItem = roles.Items.Cast<KeyValuePair>().Single(r => r.key == role);
+                UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ugridResourceAssignments");
+                TestSupport.Field<ToolStripMenuItem>(screen, "menuItemAddSingle").PerformClick();
+                UltraGridRow row = grid.ActiveRow;
+                TestSupport.Type(grid, "SCHEDULE_TEMPLATE_KEY", r => r == row, "Sessions " + mTag);
+                TestSupport.Type(grid, "SPS_CODE_KEY", r => r == row, "Knee " + mTag, "Smith " + mTag + ", Anna");
+                TestSupport.Click(grid, "SPS_CODE_KEY", r => r.IsFilterRow);
+                Assert.True(TestSupport.MainWindow.Save());
+                ResourceSchedule.RESOURCE_SCHEDULERow saved = Assignments(person.PERSON_KEY).Single();
+                Assert.Equal(new[] { study, template }, new[] { saved.SPS_CODE_KEY, saved.SCHEDULE_TEMPLATE_KEY });
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        /// <summary>
+        /// A new role and a person "Smith (tag), Anna" holding it, through the server.
+        /// </summary>
+        private PersonResource.PERSONRow PersonWithNewRole(out decimal role)
+        {
+            role = Insert(new ResourceRole(), "CODE", "R" + mTag, "DESCRIPTION", "Role " + mTag);
+            PersonResource people = new PersonResource();
+            PersonResource.PERSONRow person = people.PERSON.NewPERSONRow();
+            person.FIRST_NAME = "Anna";
+            person.LAST_NAME = "Smith " + mTag;
+            people.PERSON.AddPERSONRow(person);
+            PersonResource.RESOURCE_IDRow id = people.RESOURCE_ID.NewRESOURCE_IDRow();
+            id.PERSON_KEY = person.PERSON_KEY;
+            id.RESOURCE_ROLE_KEY = role;
+            id.ACTIVE = "Y";
+            people.RESOURCE_ID.AddRESOURCE_IDRow(id);
+            RISDataStore.getInstance().updateLookupTable(people);
+            return person;
         }
 
         private static List<string> AddStudies(ContentAreaBase screen, decimal person, decimal template, string location, params string[] studies)

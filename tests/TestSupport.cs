@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinExplorerBar;
+using Infragistics.Win.UltraWinGrid;
 using Velneto.RISr2.DataWindow.FormDesigner.ContentArea;
 using Velneto.RISr2.DataWindow.FormDesigner.Forms;
 using Velneto.RISr2.r2Common.Login;
@@ -190,6 +192,71 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             {
                 timer.Stop();
                 timer.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Clicks the cell of the column in the first row shown that match accepts, as the mouse
+        /// would, the view's scroll bar dragged to its left end first.
+        /// </summary>
+        public static void Click(UltraGrid grid, string column, Func<UltraGridRow, bool> match)
+        {
+            DataGridView view = grid.Controls.OfType<DataGridView>().Single();
+            view.Focus();
+            int index = view.Columns[column].Index;
+            Invoke(view, "OnHScrollBarScroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 0));
+            Application.DoEvents();
+            for (int row = 0; row < view.RowCount; row++)
+            {
+                Rectangle bounds = view.GetCellDisplayRectangle(index, row, true);
+                Point at = new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
+                UltraGridCell cell = grid.DisplayLayout.UIElement.ElementFromPoint(grid.PointToClient(view.PointToScreen(at))).GetContext(typeof(UltraGridCell)) as UltraGridCell;
+                if (bounds.Width > 0 && cell != null && match(cell.Row))
+                {
+                    MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, at.X, at.Y, 0);
+                    Invoke(view, "OnMouseDown", e);
+                    Invoke(view, "OnMouseUp", e);
+                    Application.DoEvents();
+                    return;
+                }
+            }
+            throw new InvalidOperationException("The grid shows no such row.");
+        }
+
+        /// <summary>
+        /// Presses a key in the grid: Tab as the dialog key it is, others as key strokes.
+        /// </summary>
+        public static void PressKey(UltraGrid grid, Keys key)
+        {
+            DataGridView view = grid.Controls.OfType<DataGridView>().Single();
+            if (key == Keys.Tab)
+            {
+                Invoke(view, "ProcessDialogKey", key);
+            }
+            else
+            {
+                Invoke(view, "OnKeyDown", new KeyEventArgs(key));
+            }
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Clicks the cell of the column in the row match accepts and types the texts into it and
+        /// the cells after it, starting each edit with F2 where the click or Tab did not, and
+        /// pressing Tab after each.
+        /// </summary>
+        public static void Type(UltraGrid grid, string column, Func<UltraGridRow, bool> match, params string[] texts)
+        {
+            Click(grid, column, match);
+            DataGridView view = grid.Controls.OfType<DataGridView>().Single();
+            foreach (string text in texts)
+            {
+                if (!view.IsCurrentCellInEditMode)
+                {
+                    PressKey(grid, Keys.F2);
+                }
+                view.EditingControl.Text = text;
+                PressKey(grid, Keys.Tab);
             }
         }
 

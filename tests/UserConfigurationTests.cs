@@ -311,24 +311,9 @@ namespace DataWindow.dw
         [Fact]
         public void RadiologistsChosenForTranscriptionistsAreSavedAndRemovedOnesGo()
         {
-            PersonResource people = new PersonResource();
             string tag = Unique("");
             string[] names = { "Rad" + tag, "Trans" + tag, "Trans2" + tag };
-            foreach (string name in names)
-            {
-                people.PERSON.AddPERSONRow("Test", name);
-            }
-            RISDataStore.getInstance().updateLookupTable(people);
-            for (int i = 0; i < names.Length; i++)
-            {
-                PersonResource.RESOURCE_IDRow resource = people.RESOURCE_ID.NewRESOURCE_IDRow();
-                resource.PERSON_KEY = people.PERSON[i].PERSON_KEY;
-                resource.RESOURCE_ID = names[i];
-                resource.RESOURCE_ROLE_KEY = i == 0 ? 1 : 3;
-                resource.ORG_STRUCTURE_KEY = 1;
-                people.RESOURCE_ID.AddRESOURCE_IDRow(resource);
-            }
-            RISDataStore.getInstance().updateLookupTable(people);
+            PersonResource people = RadiologistAndTranscriptionists(names);
             ContentAreaBase screen = TestSupport.OpenScreen("Transcriptionists for Radiologists");
             UltraGrid transcriptionists = TestSupport.Field<UltraGrid>(screen, "ugridTranscriptionists");
             decimal radiologist = people.RESOURCE_ID[0].RESOURCE_ID_KEY, first = people.RESOURCE_ID[1].RESOURCE_ID_KEY, second = people.RESOURCE_ID[2].RESOURCE_ID_KEY;
@@ -350,6 +335,52 @@ namespace DataWindow.dw
             Assert.Equal(1, firstBefore);
             Assert.Empty(links.RES_X_RES.Select("CHILD_RESOURCE_ID = " + first));
             Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + radiologist + " AND CHILD_RESOURCE_ID = " + second));
+        }
+
+        [Fact]
+        public void RadiologistsChosenForTwoTranscriptionistsClickedInTurnAreSavedTogether()
+        {
+            string tag = Unique("");
+            PersonResource people = RadiologistAndTranscriptionists("Rad" + tag, "TransA" + tag, "TransB" + tag);
+            ContentAreaBase screen = TestSupport.OpenScreen("Transcriptionists for Radiologists");
+            UltraGrid transcriptionists = TestSupport.Field<UltraGrid>(screen, "ugridTranscriptionists");
+            foreach (string name in new[] { "TransA" + tag, "TransB" + tag })
+            {
+                TestSupport.Click(transcriptionists, "LAST_NAME", r => r.IsDataRow && Equals(r.Cells["LAST_NAME"].Value, name));
+                TestSupport.Find<Button>(screen, "btnAddAll").PerformClick();
+            }
+            Assert.True(TestSupport.MainWindow.Save());
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+
+            TranscriptionistsToSign links = new TranscriptionistsToSign();
+            RISDataStore.getInstance().loadLookupTable(links);
+            Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + people.RESOURCE_ID[0].RESOURCE_ID_KEY + " AND CHILD_RESOURCE_ID = " + people.RESOURCE_ID[1].RESOURCE_ID_KEY));
+            Assert.Single(links.RES_X_RES.Select("PARENT_RESOURCE_ID = " + people.RESOURCE_ID[0].RESOURCE_ID_KEY + " AND CHILD_RESOURCE_ID = " + people.RESOURCE_ID[2].RESOURCE_ID_KEY));
+        }
+
+        /// <summary>
+        /// A person and resource for each name through the server: a radiologist first, then
+        /// transcriptionists.
+        /// </summary>
+        private static PersonResource RadiologistAndTranscriptionists(params string[] names)
+        {
+            PersonResource people = new PersonResource();
+            foreach (string name in names)
+            {
+                people.PERSON.AddPERSONRow("Test", name);
+            }
+            RISDataStore.getInstance().updateLookupTable(people);
+            for (int i = 0; i < names.Length; i++)
+            {
+                PersonResource.RESOURCE_IDRow resource = people.RESOURCE_ID.NewRESOURCE_IDRow();
+                resource.PERSON_KEY = people.PERSON[i].PERSON_KEY;
+                resource.RESOURCE_ID = names[i];
+                resource.RESOURCE_ROLE_KEY = i == 0 ? 1 : 3;
+                resource.ORG_STRUCTURE_KEY = 1;
+                people.RESOURCE_ID.AddRESOURCE_IDRow(resource);
+            }
+            RISDataStore.getInstance().updateLookupTable(people);
+            return people;
         }
 
         /// <summary>

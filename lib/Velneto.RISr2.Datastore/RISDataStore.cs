@@ -290,6 +290,9 @@ namespace Velneto.RISr2.Datastore
                     continue;
                 }
                 int[] map = from.Columns.Cast<DataColumn>().Select(col => to.Columns.IndexOf(col.ColumnName)).ToArray();
+                // Mono marks a read-only column of a row loaded again as modified, its value the same or not.
+                DataColumn[] locked = to.Columns.Cast<DataColumn>().Where(col => col.ReadOnly && col.Expression.Length == 0).ToArray();
+                Array.ForEach(locked, col => col.ReadOnly = false);
                 to.BeginLoadData();
                 foreach (DataRow row in from.Rows)
                 {
@@ -304,6 +307,7 @@ namespace Velneto.RISr2.Datastore
                     to.LoadDataRow(values, LoadOption.OverwriteChanges);
                 }
                 to.EndLoadData();
+                Array.ForEach(locked, col => col.ReadOnly = true);
             }
             try
             {

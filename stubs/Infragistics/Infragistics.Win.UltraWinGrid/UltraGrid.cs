@@ -895,9 +895,13 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 BeforeExitEditMode(this, e);
             }
-            if (!e.Cancel && BeforeCellDeactivate != null)
+        }
+
+        internal void RaiseBeforeCellDeactivate()
+        {
+            if (BeforeCellDeactivate != null)
             {
-                BeforeCellDeactivate(this, e);
+                BeforeCellDeactivate(this, new CancelEventArgs());
             }
         }
 
