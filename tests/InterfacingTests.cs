@@ -140,19 +140,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void QueueEntriesAreBlockedUnblockedCancelledAndRerunOnce()
         {
             string name = "QM" + msSuffix;
-            Server.UpdateQueueConfiguration(new QueueConfiguration
-            {
-                Name = name, IsActive = true, FifoOption = "FIFO", ASYNC_QUEUE = "N", QueueTypes = new[] { "EMAIL" },
-                TransactionTypes = new object[] { "ReportDistributed" }, EventFiltersForTransactionTypes = new object[] { new object[] { "ReportUpdated" } }
-            });
-            Server.PostTransaction("ReportUpdated", "ReportDistributed", 1, 1, -1, -1, -1);
-            Server.PostTransaction("ReportUpdated", "ReportDistributed", 1, 2, -1, -1, -1);
-            ContentAreaBase screen = Open("Queue Manager");
-            QueueManagementTreeView tree = TestSupport.Field<QueueManagementTreeView>(screen, "treeQueues");
-            TestSupport.Invoke(screen, "treeQueues_NodeMouseClick", tree,
-                new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes[name], MouseButtons.Left, 1, 0, 0));
-            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "gridQueueEvents");
-            Loaded(screen, grid, 2);
+            ContentAreaBase screen;
+            UltraGrid grid = ShowQueue(name, 2, out screen);
 
             grid.ActiveRow = grid.Rows[0];
             grid.Rows[0].Selected = true;
@@ -189,6 +178,29 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
             Assert.Equal("Message has already been moved to the active queue.", messages.Last());
             Assert.Equal(2, Entries(name).Length);
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+        }
+
+        [Fact]
+        public void TheColumnPickerShowsAndHidesAQueueColumn()
+        {
+            ContentAreaBase screen;
+            UltraGrid grid = ShowQueue("QC" + msSuffix, 1, out screen);
+            DataGridView view = grid.Controls.OfType<DataGridView>().Single();
+            foreach (bool shown in new[] { true, false })
+            {
+                TestSupport.WhileDialogsOpen(() => TestSupport.Invoke(screen, "columnPickerMenuItem_Click", null, EventArgs.Empty), form =>
+                {
+                    CheckedListBox columns = Descendants(form).OfType<CheckedListBox>().Single();
+                    columns.SetItemChecked(columns.Items.Cast<object>().ToList().FindIndex(c => c.ToString() == "Event Key"), shown);
+                    form.Close();
+                    return true;
+                });
+                Application.DoEvents();
+                DataGridViewColumn column = view.Columns["EVENT_KEY"];
+                Assert.Equal(shown, column.Visible && column.Width >= TextRenderer.MeasureText(column.HeaderText, view.Font).Width);
+            }
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
         }
 
         [Fact]
@@ -212,15 +224,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         [Fact]
         public void FoundEventsAreRegeneratedAndAnOverlongRangeOrABadFilterIsRefused()
         {
-            RISDataStore.getInstance().Credentials = new NetworkCredential("admin", "admin");
-            new ClientSimulator(1);
-            decimal order = Convert.ToDecimal(Sql("select max(order_key) from site_worklist where pps_key is not null"));
-            ContentAreaBase screen = Open("Event Regenerator");
+            decimal order;
+            DateTime start;
+            ContentAreaBase screen = RegeneratorForANewOrder(out order, out start);
             VelnetoDateTimePicker from = TestSupport.Field<VelnetoDateTimePicker>(screen, "fromDate");
             VelnetoDateTimePicker to = TestSupport.Field<VelnetoDateTimePicker>(screen, "toDate");
-            DateTime start = (DateTime)Sql("select p.start_datetime from pps p join site_worklist w on w.pps_key = p.pps_key where w.order_key = @p0", order);
-            ComboBox column = TestSupport.Field<ComboBox>(screen, "cbxColumnFilter");
-            column.SelectedIndex = column.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "ORDER_KEY");
             TextBox value = TestSupport.Field<TextBox>(screen, "extraFilterValue");
             Button search = TestSupport.Field<Button>(screen, "searchBtn");
 
@@ -250,6 +258,35 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal(new[] { "All selected events regenerated successfully." }, messages);
             Assert.Equal(before + 1, Convert.ToInt64(Sql("select count(*) from event where event_name = 'ReportUpdated'")));
             Assert.Equal("Success", grid.Rows[0].Cells["Regeneration Status"].Value);
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
+        }
+
+        [Fact]
+        public void AnotherEventAndTransactionChosenFromTheListsAreRegenerated()
+        {
+            decimal order;
+            DateTime start;
+            ContentAreaBase screen = RegeneratorForANewOrder(out order, out start);
+            TestSupport.Field<VelnetoDateTimePicker>(screen, "toDate").Value = start.Date.AddDays(1);
+            TestSupport.Field<VelnetoDateTimePicker>(screen, "fromDate").Value = start.Date;
+            TestSupport.Field<TextBox>(screen, "extraFilterValue").Text = order.ToString();
+            TestSupport.Field<Button>(screen, "addFilterBtn").PerformClick();
+            TestSupport.Field<Button>(screen, "searchBtn").PerformClick();
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "gridEvents");
+            TestSupport.Type(grid, "Suggested Event", r => r.IsDataRow, "StudyArrived", "StudyArrived");
+
+            long before = Convert.ToInt64(Sql("select count(*) from event where event_name = 'StudyArrived'"));
+            Button checkAll = TestSupport.Field<Button>(screen, "btnCheckAll");
+            checkAll.Focus();
+            checkAll.PerformClick();
+            TestSupport.AnswerMessages(() =>
+            {
+                TestSupport.Field<Button>(screen, "btnRegenerate").PerformClick();
+                Pump(() => !TestSupport.Field<bool>(screen, "mbInProgress") && TestSupport.Field<Button>(screen, "btnRegenerate").Enabled);
+                Wait(500);
+            });
+            Assert.Equal(before + 1, Convert.ToInt64(Sql("select count(*) from event where event_name = 'StudyArrived'")));
+            TestSupport.AnswerMessages(() => TestSupport.MainWindow.CloseTab(), "No");
         }
 
         [Fact]
@@ -267,25 +304,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal(2, saved.MaxRetry);
             Assert.True(saved.SaveRawMessage);
 
-            foreach (string pid in new[] { "P1", "P2" })
-            {
-                Sql("insert into immediate_feedback_queue (immediate_feedback_queue_key, queue_name, pid, datetime_enqueued, blocked, retries_left, " +
-                    "retry_datetime, message, raw_message) values (nextval('immediate_feedback_queue_seq'), @p0, @p1, localtimestamp, @p2, 2, localtimestamp, " +
-                    "'<ORU><PID>' || @p1 || '</PID></ORU>', 'MSH|' || @p1)", name, pid, pid == "P2" ? "Y" : "N");
-            }
+            InsertMessage(name, "P1", "N");
+            InsertMessage(name, "P2", "Y");
             TestSupport.Field<Button>(screen, "btnRefresh").PerformClick();
             Loaded(screen, grid, 2);
             UltraGridRow blocked = grid.Rows.Single(r => (string)r.Cells["PID"].Value == "P2");
             blocked.Selected = true;
-            ToolStripItem edit = TestSupport.Field<ContextMenuStrip>(screen, "cmsQueueManagement").Items.Cast<ToolStripItem>()
-                .Single(i => i.Text == "Edit Message and Unblock...");
-            TestSupport.WhileDialogsOpen(() => edit.PerformClick(), form =>
-            {
-                EditMessage editor = (EditMessage)form;
-                editor.MsgValue = editor.MsgValue.Replace("P2", "P20");
-                TestSupport.Find<Button>(form, "btnOK").PerformClick();
-                return true;
-            });
+            EditAndUnblock(screen, "P2", "P20");
             DataRow message = Messages(name).Single(r => (string)r["PID"] == "P2");
             Assert.Equal("<ORU><PID>P20</PID></ORU>", message["MESSAGE"]);
             Assert.Equal("N", message["BLOCKED"]);
@@ -426,6 +451,95 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 Thread.Sleep(20);
             }
             Assert.True(condition(), "The screen did not get there in time.");
+        }
+
+        [Fact]
+        public void AClickedMessageIsEditedAndUnblockedAndTheGridStaysFilled()
+        {
+            string name = "IC" + msSuffix;
+            ContentAreaBase screen = NewItem("Immediate Feedback", name);
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "gridQueueEvents");
+            Loaded(screen, grid, 0);
+            Assert.True(TestSupport.MainWindow.Save());
+            InsertMessage(name, "P3", "Y");
+            TestSupport.Field<Button>(screen, "btnRefresh").PerformClick();
+            Loaded(screen, grid, 1);
+
+            TestSupport.Click(grid, "BLOCKED", r => r.IsDataRow);
+            TestSupport.Click(grid, "BLOCKED", r => r.IsDataRow);
+            List<string> messages = TestSupport.AnswerMessages(() =>
+            {
+                EditAndUnblock(screen, "P3", "P30");
+                Loaded(screen, grid, 1, () => "N".Equals(grid.Rows[0].Cells["BLOCKED"].Value));
+            });
+            Assert.Empty(messages);
+        }
+
+        private static void InsertMessage(string queue, string pid, string blocked)
+        {
+            Sql("insert into immediate_feedback_queue (immediate_feedback_queue_key, queue_name, pid, datetime_enqueued, blocked, retries_left, " +
+                "retry_datetime, message, raw_message) values (nextval('immediate_feedback_queue_seq'), @p0, @p1, localtimestamp, @p2, 2, localtimestamp, " +
+                "'<ORU><PID>' || @p1 || '</PID></ORU>', 'MSH|' || @p1)", queue, pid, blocked);
+        }
+
+        /// <summary>
+        /// Edit Message and Unblock on the selected message: the text from is replaced by to.
+        /// </summary>
+        private static void EditAndUnblock(ContentAreaBase screen, string from, string to)
+        {
+            ToolStripItem edit = TestSupport.Field<ContextMenuStrip>(screen, "cmsQueueManagement").Items.Cast<ToolStripItem>()
+                .Single(i => i.Text == "Edit Message and Unblock...");
+            TestSupport.WhileDialogsOpen(() => edit.PerformClick(), form =>
+            {
+                EditMessage editor = form as EditMessage;
+                if (editor == null)
+                {
+                    return false;
+                }
+                editor.MsgValue = editor.MsgValue.Replace(from, to);
+                TestSupport.Find<Button>(form, "btnOK").PerformClick();
+                return true;
+            });
+        }
+
+        /// <summary>
+        /// Takes a new patient through the workflow and opens the Event Regenerator with its order
+        /// key chosen as the extra filter column; gives the order and its step's start.
+        /// </summary>
+        private static ContentAreaBase RegeneratorForANewOrder(out decimal order, out DateTime start)
+        {
+            RISDataStore.getInstance().Credentials = new NetworkCredential("admin", "admin");
+            new ClientSimulator(1);
+            order = Convert.ToDecimal(Sql("select max(order_key) from site_worklist where pps_key is not null"));
+            start = (DateTime)Sql("select p.start_datetime from pps p join site_worklist w on w.pps_key = p.pps_key where w.order_key = @p0", order);
+            ContentAreaBase screen = Open("Event Regenerator");
+            ComboBox column = TestSupport.Field<ComboBox>(screen, "cbxColumnFilter");
+            column.SelectedIndex = column.Items.Cast<object>().ToList().FindIndex(i => i.ToString() == "ORDER_KEY");
+            return screen;
+        }
+
+        /// <summary>
+        /// A new queue holding entries (one transaction each), opened in the Queue Manager; returns
+        /// the grid of its entries.
+        /// </summary>
+        private static UltraGrid ShowQueue(string name, int entries, out ContentAreaBase screen)
+        {
+            Server.UpdateQueueConfiguration(new QueueConfiguration
+            {
+                Name = name, IsActive = true, FifoOption = "FIFO", ASYNC_QUEUE = "N", QueueTypes = new[] { "EMAIL" },
+                TransactionTypes = new object[] { "ReportDistributed" }, EventFiltersForTransactionTypes = new object[] { new object[] { "ReportUpdated" } }
+            });
+            for (int i = 1; i <= entries; i++)
+            {
+                Server.PostTransaction("ReportUpdated", "ReportDistributed", 1, i, -1, -1, -1);
+            }
+            screen = Open("Queue Manager");
+            QueueManagementTreeView tree = TestSupport.Field<QueueManagementTreeView>(screen, "treeQueues");
+            TestSupport.Invoke(screen, "treeQueues_NodeMouseClick", tree,
+                new TreeNodeMouseClickEventArgs(tree.Nodes[0].Nodes[name], MouseButtons.Left, 1, 0, 0));
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "gridQueueEvents");
+            Loaded(screen, grid, entries);
+            return grid;
         }
 
         /// <summary>Waits until the screen's list shows that many rows (and the condition holds).</summary>

@@ -242,8 +242,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
 
         /// <summary>
         /// Clicks the cell of the column in the row match accepts and types the texts into it and
-        /// the cells after it, starting each edit with F2 where the click or Tab did not, and
-        /// pressing Tab after each.
+        /// the cells after it (a text a list offers is chosen in the list), starting each edit with
+        /// F2 where the click or Tab did not, and pressing Tab after each.
         /// </summary>
         public static void Type(UltraGrid grid, string column, Func<UltraGridRow, bool> match, params string[] texts)
         {
@@ -255,7 +255,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 {
                     PressKey(grid, Keys.F2);
                 }
-                view.EditingControl.Text = text;
+                ComboBox list = view.EditingControl as ComboBox;
+                if (list != null)
+                {
+                    list.SelectedIndex = list.FindStringExact(text);
+                }
+                else
+                {
+                    view.EditingControl.Text = text;
+                }
                 PressKey(grid, Keys.Tab);
             }
         }

@@ -50,21 +50,26 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// The value of row (its ValueMember cell, else its DisplayMember cell).
+        /// The value of row (its ValueMember cell, else its DisplayMember cell, else its first cell).
         /// </summary>
         internal object ValueOf(UltraGridRow row)
         {
-            string member = !string.IsNullOrEmpty(mValueMember) ? mValueMember : mDisplayMember;
+            string member = !string.IsNullOrEmpty(mValueMember) ? mValueMember : !string.IsNullOrEmpty(mDisplayMember) ? mDisplayMember : FirstColumnKey(row);
             return !string.IsNullOrEmpty(member) && row.Band.Columns.Exists(member) ? row.Cells[member].Value : row.ListObject;
         }
 
         /// <summary>
-        /// The text of row (its DisplayMember cell, else its ValueMember cell).
+        /// The text of row (its DisplayMember cell, else its ValueMember cell, else its first cell).
         /// </summary>
         internal string TextOf(UltraGridRow row)
         {
-            string member = !string.IsNullOrEmpty(mDisplayMember) ? mDisplayMember : mValueMember;
+            string member = !string.IsNullOrEmpty(mDisplayMember) ? mDisplayMember : !string.IsNullOrEmpty(mValueMember) ? mValueMember : FirstColumnKey(row);
             return !string.IsNullOrEmpty(member) && row.Band.Columns.Exists(member) ? row.Cells[member].Text : Convert.ToString(row.ListObject);
+        }
+
+        private static string FirstColumnKey(UltraGridRow row)
+        {
+            return row.Band.Columns.Count > 0 ? row.Band.Columns[0].Key : null;
         }
 
         IList<ValueListItem> IValueListItemsSource.GetItems(string ownerKey)
