@@ -196,8 +196,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         /// <summary>
-        /// Clicks the cell of the column in the first row shown that match accepts, as the mouse
-        /// would, the view's scroll bar dragged to its left end first.
+        /// Clicks the cell of the column in the first row that match accepts, as the mouse would,
+        /// the view's scroll bars dragged to its left end and down to the row first.
         /// </summary>
         public static void Click(UltraGrid grid, string column, Func<UltraGridRow, bool> match)
         {
@@ -206,8 +206,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             int index = view.Columns[column].Index;
             Invoke(view, "OnHScrollBarScroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, 0));
             Application.DoEvents();
-            for (int row = 0; row < view.RowCount; row++)
+            for (int row = 0, above = 0; row < view.RowCount; above += view.Rows[row++].Height)
             {
+                if (view.GetRowDisplayRectangle(row, true).Bottom > view.ClientSize.Height - SystemInformation.HorizontalScrollBarHeight)
+                {
+                    Invoke(view, "OnVScrollBarScroll", null, new ScrollEventArgs(ScrollEventType.ThumbPosition, above));
+                    Application.DoEvents();
+                }
                 Rectangle bounds = view.GetCellDisplayRectangle(index, row, true);
                 Point at = new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2);
                 UltraGridCell cell = grid.DisplayLayout.UIElement.ElementFromPoint(grid.PointToClient(view.PointToScreen(at))).GetContext(typeof(UltraGridCell)) as UltraGridCell;

@@ -340,11 +340,12 @@ namespace DataWindow.dw
         [Fact]
         public void RadiologistsChosenForTwoTranscriptionistsClickedInTurnAreSavedTogether()
         {
-            string tag = Unique("");
-            PersonResource people = RadiologistAndTranscriptionists("Rad" + tag, "TransA" + tag, "TransB" + tag);
+            // Sorted by last name, the newest transcriptionists come first and so are in view.
+            string tag = (long.MaxValue - DateTime.Now.Ticks).ToString();
+            PersonResource people = RadiologistAndTranscriptionists("Rad" + tag, tag + "A", tag + "B");
             ContentAreaBase screen = TestSupport.OpenScreen("Transcriptionists for Radiologists");
             UltraGrid transcriptionists = TestSupport.Field<UltraGrid>(screen, "ugridTranscriptionists");
-            foreach (string name in new[] { "TransA" + tag, "TransB" + tag })
+            foreach (string name in new[] { tag + "A", tag + "B" })
             {
                 TestSupport.Click(transcriptionists, "LAST_NAME", r => r.IsDataRow && Equals(r.Cells["LAST_NAME"].Value, name));
                 TestSupport.Find<Button>(screen, "btnAddAll").PerformClick();
