@@ -146,7 +146,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
-        public void CustomFieldsAddsAColumnTypedIntoTheDataDictionarysAddRow()
+        public void CustomFieldsAddsAColumnTypedIntoTheDataDictionarysAddRowUnderItsUpperCaseName()
         {
             string column = Unique("TYPED_");
             ContentAreaBase screen = OpenItem("Custom Fields", "PATIENT");
@@ -161,7 +161,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 {
                     typed = true;
                     UltraGrid dictionary = TestSupport.Field<UltraGrid>(form, "myGrid");
-                    TestSupport.Type(dictionary, "COLUMN_NAME", r => r.IsTemplateAddRow, column, "VARCHAR2", "20", "Typed in");
+                    TestSupport.Type(dictionary, "COLUMN_NAME", r => r.IsTemplateAddRow, column.ToLowerInvariant(), "VARCHAR2", "20", "Typed in");
                     TestSupport.Click(dictionary, "COLUMN_NAME", r => r.IsFilterRow);
                     TestSupport.Field<Button>(form, "btnSave").PerformClick();
                 }
@@ -171,6 +171,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             CloseScreen();
 
             Assert.Equal("Typed in", SiteColumn("PATIENT", column).Comment);
+            Assert.Contains(Reload<DataDictionary>().DATA_DICTIONARY.Cast<DataDictionary.DATA_DICTIONARYRow>(), r => r.COLUMN_NAME == column);
         }
 
         #endregion

@@ -204,6 +204,24 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void MinutesTypedCellAfterCellAreSavedAsTyped()
+        {
+            NewRPCode("Z" + mTag);
+            decimal[] studies = { NewSPSCode("Z1" + mTag), NewSPSCode("Z2" + mTag) };
+            UltraGrid members = SelectSeries(NewSeries("Timed " + mTag, studies), "Timed " + mTag);
+            TestSupport.Click(members, "MINIMUM_MINUTES_BEFORE", r => Equals(r.Cells["SPS_CODE_KEY"].Value, studies[1]));
+            TextBox editor = (TextBox)members.Controls.OfType<DataGridView>().Single().EditingControl;
+            editor.SelectedText = "30";
+            TestSupport.PressKey(members, Keys.Tab);
+            editor = (TextBox)members.Controls.OfType<DataGridView>().Single().EditingControl;
+            Assert.Equal("30", editor.SelectedText);
+            editor.SelectedText = "120";
+            TestSupport.PressKey(members, Keys.Tab);
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal(new[] { 30m, 120m }, Items("Timed " + mTag).Where(i => i.SPS_CODE_KEY == studies[1]).Select(i => new[] { i.MINIMUM_MINUTES_BEFORE, i.MAXIMUM_MINUTES_AFTER }).Single());
+        }
+
+        [Fact]
         public void ASeriesRepeatingTheNameOfAnotherIsNotSaved()
         {
             ContentAreaBase screen = TestSupport.OpenScreen("Series editor");
