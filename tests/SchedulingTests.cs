@@ -204,6 +204,39 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             }
         }
 
+        [Fact]
+        public void SaveFromTheMenuRefusesANewRowWithNothingChosenAndSavesItOnceComplete()
+        {
+            decimal role;
+            PersonResource.PERSONRow person = PersonWithNewRole(out role);
+            decimal template = Insert(new ScheduleTemplate(), "NAME", "Sessions " + mTag, "RESOURCE_TEMPLATE_FLAG", "Y");
+            decimal study = Study("Knee");
+            ContentAreaBase screen = TestSupport.OpenScreen("Resource to study map");
+            try
+            {
+                ComboBox roles = TestSupport.Field<ComboBox>(screen, "cbxResources");
+                roles.SelectedItem = roles.Items.Cast<KeyValuePair>().Single(r => r.key == role);
+                UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ugridResourceAssignments");
+                TestSupport.Field<ToolStripMenuItem>(screen, "menuItemAddSingle").PerformClick();
+                UltraGridRow row = grid.ActiveRow;
+                MenuStrip menu = TestSupport.Field<MenuStrip>(TestSupport.MainWindow, "menuStrip1");
+                TestSupport.Invoke(menu, "OnItemClicked", new ToolStripItemClickedEventArgs(menu.Items[0]));
+                Assert.False(TestSupport.MainWindow.Save());
+                Assert.Contains(row, grid.Rows);
+
+                TestSupport.Type(grid, "SCHEDULE_TEMPLATE_KEY", r => r == row, "Sessions " + mTag);
+                TestSupport.Type(grid, "SPS_CODE_KEY", r => r == row, "Knee " + mTag, "Smith " + mTag + ", Anna");
+                TestSupport.Invoke(menu, "OnItemClicked", new ToolStripItemClickedEventArgs(menu.Items[0]));
+                Assert.True(TestSupport.MainWindow.Save());
+                ResourceSchedule.RESOURCE_SCHEDULERow saved = Assignments(person.PERSON_KEY).Single();
+                Assert.Equal(new[] { study, template }, new[] { saved.SPS_CODE_KEY, saved.SCHEDULE_TEMPLATE_KEY });
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
         /// <summary>
         /// A new role and a person "Smith (tag), Anna" holding it, through the server.
         /// </summary>

@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -1192,7 +1193,8 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// Commits the active row's changes when the focus leaves the grid.
+        /// Commits the active row's changes when the focus leaves the grid; a new row whose item
+        /// holds data errors stays pending, to be completed.
         /// </summary>
         protected override void OnLeave(EventArgs e)
         {
@@ -1203,7 +1205,11 @@ namespace Infragistics.Win.UltraWinGrid
                     pane.EndEdit();
                 }
             }
-            CommitRow(ActiveRowField);
+            DataRowView item = ActiveRowField == null ? null : ActiveRowField.ListObject as DataRowView;
+            if (item == null || !ActiveRowField.IsAddRow || !item.Row.HasErrors)
+            {
+                CommitRow(ActiveRowField);
+            }
             base.OnLeave(e);
         }
 
