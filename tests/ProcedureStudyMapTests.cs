@@ -246,7 +246,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         /// Opens the parent row of that key on a map screen and moves the child rows of those keys
         /// into (or out of) its list on the named tab, as the picker's buttons do.
         /// </summary>
-        private static void Pick(ContentAreaBase screen, string parentKeyColumn, decimal parentKey, string tab, bool add, params decimal[] childKeys)
+        internal static void Pick(ContentAreaBase screen, string parentKeyColumn, decimal parentKey, string tab, bool add, params decimal[] childKeys)
         {
             Control explorer = TestSupport.Field<Control>(screen, "parentChildExplorer1");
             UltraGrid parents = TestSupport.Field<UltraGrid>(explorer, "ultraGrid1");
@@ -305,7 +305,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             TestSupport.Field<Button>(screen, button).PerformClick();
         }
 
-        private static UltraGridRow RowOf(UltraGrid grid, string column, object value)
+        internal static UltraGridRow RowOf(UltraGrid grid, string column, object value)
         {
             return grid.Rows.Single(r => r.ListObject is DataRowView && Equals(((DataRowView)r.ListObject).Row[column], value));
         }

@@ -346,9 +346,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             {
                 RISDataStore.getInstance().updateLookupTable(lookups);
             }
-            ProcedurePlan plans = new ProcedurePlan();
-            plans.SPS_PLAN.AddSPS_PLANRow(procedure.PROCEDURE_CODE_KEY, code.SPS_CODE_KEY, 0, "Y", "Y");
-            RISDataStore.getInstance().updateLookupTable(plans);
+            ProcedureStudyMapTests.Pick(TestSupport.OpenScreen("Study (SPS) to Procedure map"), "SPS_CODE_KEY", code.SPS_CODE_KEY, "PPS Codes", true, procedure.PROCEDURE_CODE_KEY);
+            Assert.True(TestSupport.MainWindow.Save());
+            var procedureGrid = TestSupport.Field<Infragistics.Win.UltraWinGrid.UltraGrid>(TestSupport.OpenScreen("Procedure (PPS) codes"), "ultraGrid1");
+            procedureGrid.ActiveRow = ProcedureStudyMapTests.RowOf(procedureGrid, "CODE", procedure.CODE);
+            procedureGrid.ActiveRow.Cells["DEFAULT_SPS_CODE_KEY"].Value = code.SPS_CODE_KEY;
+            procedureGrid.UpdateData();
+            Assert.True(TestSupport.MainWindow.Save());
 
             ContentAreaBase screen = TestSupport.OpenScreen("Mass Screening Group Types");
             TestSupport.Field<Button>(screen, "btnNew").PerformClick();
@@ -372,7 +376,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal("View no_such_view does not exist", TestSupport.Field<r2Common.Controls.ErrorProviderFixed>(screen, "errorProvider")
                 .GetError(TestSupport.Field<TextBox>(screen, "txtUnscheduledWorklistViewName")));
             TestSupport.Field<TextBox>(screen, "txtUnscheduledWorklistViewName").Text = "eventqueuelist";
-            Assert.True(TestSupport.MainWindow.Save());
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()));
 
             MassScreeningType.MASS_SCREENING_GROUP_TYPERow saved = Reload(new MassScreeningType()).MASS_SCREENING_GROUP_TYPE
                 .Cast<MassScreeningType.MASS_SCREENING_GROUP_TYPERow>().Single(r => r.DESCRIPTION == "Type " + mUnique);

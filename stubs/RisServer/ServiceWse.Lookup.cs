@@ -37,13 +37,21 @@ namespace Velneto.RISr2.Datastore.WebReference
 
         /// <summary>
         /// Sends the DataSet's changes; the DataSet then holds the keys the server gave. The lookup DataSets
-        /// the changes touch are reported through <see cref="LookupsChanged"/>.
+        /// the changes touch are reported through <see cref="LookupsChanged"/>. A study plan (SPS_PLAN) is kept
+        /// as the default ('Y') when it links a procedure to that procedure's Default SPS, else 'N'.
         /// </summary>
         internal void UpdateLookupDataSet(DataSet ds)
         {
             Call("updateLookupTable", new object[] { ds.DataSetName }, c =>
             {
                 List<string> tables = ServerSchema.Update(c, ds);
+                if (tables.Contains("SPS_PLAN") || tables.Contains("PROCEDURE_CODE"))
+                {
+                    ServerSchema.EnsureTables(c, new ProcedurePlan(), new ProcedureCodes());
+                    ServerSchema.Execute(c, "update sps_plan p set use_as_default = case when exists (select 1 from procedure_code d where " +
+                        "d.procedure_code_key = p.procedure_code_key and d.default_sps_code_key = p.sps_code_key) then @p0 else @p1 end", "Y", "N");
+                    tables.Add("SPS_PLAN");
+                }
                 tables.AddRange(ServerSchema.Query(c, "select distinct upper(view_name) from information_schema.view_table_usage " +
                     "where view_schema = current_schema() and table_name = any(@p0)", (object)tables.Select(t => t.ToLowerInvariant()).ToArray())
                     .Rows.Cast<DataRow>().Select(r => (string)r[0]));
