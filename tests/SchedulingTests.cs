@@ -177,35 +177,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
-        public void ASingleResourceRowTypedIntoTheGridIsSavedWithItsPersonStudyAndTemplate()
-        {
-            decimal role;
-            PersonResource.PERSONRow person = PersonWithNewRole(out role);
-            decimal template = Insert(new ScheduleTemplate(), "NAME", "Sessions " + mTag, "RESOURCE_TEMPLATE_FLAG", "Y");
-            decimal study = Study("Knee");
-            ContentAreaBase screen = TestSupport.OpenScreen("Resource to study map");
-            try
-            {
-                ComboBox roles = TestSupport.Field<ComboBox>(screen, "cbxResources");
-                roles.SelectedItem = roles.Items.Cast<KeyValuePair>().Single(r => r.key == role);
-                UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ugridResourceAssignments");
-                TestSupport.Field<ToolStripMenuItem>(screen, "menuItemAddSingle").PerformClick();
-                UltraGridRow row = grid.ActiveRow;
-                TestSupport.Type(grid, "SCHEDULE_TEMPLATE_KEY", r => r == row, "Sessions " + mTag);
-                TestSupport.Type(grid, "SPS_CODE_KEY", r => r == row, "Knee " + mTag, "Smith " + mTag + ", Anna");
-                TestSupport.Click(grid, "SPS_CODE_KEY", r => r.IsFilterRow);
-                Assert.True(TestSupport.MainWindow.Save());
-                ResourceSchedule.RESOURCE_SCHEDULERow saved = Assignments(person.PERSON_KEY).Single();
-                Assert.Equal(new[] { study, template }, new[] { saved.SPS_CODE_KEY, saved.SCHEDULE_TEMPLATE_KEY });
-            }
-            finally
-            {
-                Close();
-            }
-        }
-
-        [Fact]
-        public void SaveFromTheMenuRefusesANewRowWithNothingChosenAndSavesItOnceComplete()
+        public void ASingleResourceRowIsSavedFromTheMenuOnlyOnceItsPersonStudyAndTemplateAreChosen()
         {
             decimal role;
             PersonResource.PERSONRow person = PersonWithNewRole(out role);
