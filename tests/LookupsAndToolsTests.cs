@@ -54,24 +54,32 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
-        public void ARecipeRepeatingTheCodeOfAnotherIsNotSaved()
+        public void ARecipeRepeatingTheCodeOfAnotherIsSavedFromTheMenuOnlyOnceItsCodeIsChanged()
         {
             string code = Unique("RC");
+            string changed = Unique("RC");
             AddInventoryRows(i => i.INVENTORY_RECIPE, "INVENTORY_RECIPE_KEY", code, 1);
             ContentAreaBase screen = TestSupport.OpenScreen("Recipe Editor");
             UltraGrid recipes = TestSupport.Field<UltraGrid>(screen, "ugInventoryRecipes");
+            MenuStrip menu = TestSupport.Field<MenuStrip>(TestSupport.MainWindow, "menuStrip1");
             int saved = Reload<Inventory>().INVENTORY_RECIPE.Count;
 
             TestSupport.Field<Button>(screen, "btnNewRecipe").PerformClick();
-            recipes.ActiveRow.Cells["CODE"].Value = code + "0";
-            recipes.UpdateData();
+            UltraGridRow row = recipes.ActiveRow;
+            TestSupport.Type(recipes, "CODE", r => r == row, code + "0");
+            TestSupport.Invoke(menu, "OnItemClicked", new ToolStripItemClickedEventArgs(menu.Items[0]));
             bool result = true;
             var messages = TestSupport.AnswerMessages(() => result = TestSupport.MainWindow.Save());
-            CloseScreen();
-
             Assert.False(result);
             Assert.Equal(new[] { "Please resolve duplicate Inventory Item names before proceeding." }, messages);
             Assert.Equal(saved, Reload<Inventory>().INVENTORY_RECIPE.Count);
+
+            TestSupport.Type(recipes, "CODE", r => r == row, changed);
+            TestSupport.Invoke(menu, "OnItemClicked", new ToolStripItemClickedEventArgs(menu.Items[0]));
+            Assert.True(TestSupport.MainWindow.Save());
+            CloseScreen();
+
+            Assert.Single(Reload<Inventory>().INVENTORY_RECIPE.Cast<Inventory.INVENTORY_RECIPERow>(), r => r.CODE == changed);
         }
 
         [Fact]

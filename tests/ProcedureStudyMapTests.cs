@@ -41,6 +41,29 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
+        public void SaveWhileACellIsInEditEndsTheEditAndACodeAddedAndLeftIsSaved()
+        {
+            ContentAreaBase screen = TestSupport.OpenScreen("Procedure (PPS) codes");
+            UltraGrid grid = TestSupport.Field<UltraGrid>(screen, "ultraGrid1");
+            DataGridView view = grid.Controls.OfType<DataGridView>().Single();
+            Button add = TestSupport.Field<Button>(screen, "AddButton");
+            add.PerformClick();
+            UltraGridRow row = grid.ActiveRow;
+            row.Cells["VERSION"].Value = 1m;
+            TestSupport.Type(grid, "CODE", r => r == row, "E" + mTag, "In edit " + mTag);
+            Assert.True(view.IsCurrentCellInEditMode);
+            Assert.True(TestSupport.MainWindow.Save());
+
+            add.PerformClick();
+            row = grid.ActiveRow;
+            row.Cells["VERSION"].Value = 1m;
+            TestSupport.Type(grid, "CODE", r => r == row, "F" + mTag, "Left " + mTag);
+            TestSupport.Click(grid, "CODE", r => r != row && r.IsDataRow);
+            Assert.True(TestSupport.MainWindow.Save());
+            Assert.Equal("Left " + mTag, Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "F" + mTag)).DESCRIPTION);
+        }
+
+        [Fact]
         public void ACodeRepeatedInItsSchemeOrAnInvalidValueIsNotSaved()
         {
             ContentAreaBase screen = TestSupport.OpenScreen("Procedure (PPS) codes");

@@ -177,7 +177,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         }
 
         [Fact]
-        public void ASingleResourceRowIsSavedFromTheMenuOnlyOnceItsPersonStudyAndTemplateAreChosen()
+        public void ASingleResourceRowIsSavedFromTheMenuWithItsPersonStudyAndTemplate()
         {
             decimal role;
             PersonResource.PERSONRow person = PersonWithNewRole(out role);
@@ -192,10 +192,6 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 TestSupport.Field<ToolStripMenuItem>(screen, "menuItemAddSingle").PerformClick();
                 UltraGridRow row = grid.ActiveRow;
                 MenuStrip menu = TestSupport.Field<MenuStrip>(TestSupport.MainWindow, "menuStrip1");
-                TestSupport.Invoke(menu, "OnItemClicked", new ToolStripItemClickedEventArgs(menu.Items[0]));
-                Assert.False(TestSupport.MainWindow.Save());
-                Assert.Contains(row, grid.Rows);
-
                 TestSupport.Type(grid, "SCHEDULE_TEMPLATE_KEY", r => r == row, "Sessions " + mTag);
                 TestSupport.Type(grid, "SPS_CODE_KEY", r => r == row, "Knee " + mTag, "Smith " + mTag + ", Anna");
                 TestSupport.Invoke(menu, "OnItemClicked", new ToolStripItemClickedEventArgs(menu.Items[0]));

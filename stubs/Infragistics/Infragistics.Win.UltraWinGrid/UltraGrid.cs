@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
@@ -438,8 +437,19 @@ namespace Infragistics.Win.UltraWinGrid
             return null;
         }
 
+        /// <summary>
+        /// Lays the views out for the new rows; an edit still open belongs to a row that is gone,
+        /// so it ends without being written.
+        /// </summary>
         internal override void OnBound()
         {
+            foreach (GridPane pane in Panes)
+            {
+                if (pane.IsCurrentCellInEditMode)
+                {
+                    pane.CancelEdit();
+                }
+            }
             mColumnsDirty = true;
             RefreshView();
         }
@@ -1193,8 +1203,7 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
-        /// Commits the active row's changes when the focus leaves the grid; a new row whose item
-        /// holds data errors stays pending, to be completed.
+        /// Commits the active row's changes when the focus leaves the grid.
         /// </summary>
         protected override void OnLeave(EventArgs e)
         {
@@ -1205,11 +1214,7 @@ namespace Infragistics.Win.UltraWinGrid
                     pane.EndEdit();
                 }
             }
-            DataRowView item = ActiveRowField == null ? null : ActiveRowField.ListObject as DataRowView;
-            if (item == null || !ActiveRowField.IsAddRow || !item.Row.HasErrors)
-            {
-                CommitRow(ActiveRowField);
-            }
+            CommitRow(ActiveRowField);
             base.OnLeave(e);
         }
 
