@@ -111,7 +111,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner
         [STAThread]
         static void Main(string[] args)
         {
-            new App().Run(args);
+            try
+            {
+                new App().Run(args);
+            }
+            catch (NoStartupFormException)
+            {
+                // Cancel at the login leaves no main form; the program simply ends.
+            }
         }
 
         private static void SetFolderCompression(System.IO.DirectoryInfo path, bool on)
