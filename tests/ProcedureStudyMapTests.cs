@@ -32,6 +32,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             grid.UpdateData();
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal("Knee MR with contrast", Saved<ProcedureCodes.PROCEDURE_CODERow>(new ProcedureCodes().PROCEDURE_CODE).Single(r => Equals(r["CODE"], "P" + mTag)).DESCRIPTION);
+            Assert.Single(TestSupport.Field<DataSet>(screen, "mRPCodes").Tables["RP_CODE"].Select("DESCRIPTION = ' '"));
 
             grid.Selected.Rows.Clear();
             RowOf(grid, "CODE", "P" + mTag).Selected = true;

@@ -24,6 +24,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance
         private RPCodes mRPCodes = new RPCodes();
         private BillingCode mBillingCodes = new BillingCode();
         private CodingScheme mCodingScheme = new CodingScheme();
+        // Set once the blank RP and SPS lookup rows have been added, so a later layout run reuses them.
+        private bool mBlankLookupRowsAdded = false;
         #endregion Class Globals
 
         #region Constructor and Factory
@@ -226,6 +228,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance
             // Adding the blank row through this view puts it into the RP_CODE lookup table itself,
             // so it is part of the data the drop-down binds to, not only part of the sorted view.
             DataView rp_code_view = new DataView(mRPCodes.RP_CODE, "", mRPCodes.RP_CODE.DESCRIPTIONColumn.ColumnName, DataViewRowState.CurrentRows);
+            if (!mBlankLookupRowsAdded)
+            {
             DataRowView rp_code_blankrow = rp_code_view.AddNew();
             rp_code_blankrow[mRPCodes.RP_CODE.CODEColumn.ColumnName] = "";
             // The description is a single space, not empty, so the blank entry still shows as an
@@ -234,6 +238,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance
             rp_code_blankrow[mRPCodes.RP_CODE.DESCRIPTIONColumn.ColumnName] = " ";
             rp_code_blankrow[mRPCodes.RP_CODE.VIEW_ONLYColumn.ColumnName] = "";
             rp_code_blankrow.EndEdit();
+            }
             rp_code_blank_list.DataSource = rp_code_view;
             rp_code_blank_list.DisplayMember = mRPCodes.RP_CODE.DESCRIPTIONColumn.ColumnName;
             rp_code_blank_list.BindingContext = this.BindingContext;
@@ -255,10 +260,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.CodeMaintenance
             DataView sps_code_view = new DataView(mSPSCodes.SPS_CODE, "", mSPSCodes.SPS_CODE.DESCRIPTIONColumn.ColumnName, DataViewRowState.CurrentRows);
             // Same approach as the RP list: this blank row goes into the SPS_CODE lookup table,
             // and its " " description makes it sort to the top of the drop-down.
+            if (!mBlankLookupRowsAdded)
+            {
             DataRowView sps_code_blankrow = sps_code_view.AddNew();
             sps_code_blankrow[mSPSCodes.SPS_CODE.CODEColumn.ColumnName] = "";
             sps_code_blankrow[mSPSCodes.SPS_CODE.DESCRIPTIONColumn.ColumnName] = " ";
             sps_code_blankrow.EndEdit();
+            mBlankLookupRowsAdded = true;
+            }
             sps_code_blank_list.DataSource = sps_code_view;
             sps_code_blank_list.DisplayMember = mSPSCodes.SPS_CODE.DESCRIPTIONColumn.ColumnName;
             sps_code_blank_list.BindingContext = this.BindingContext;
