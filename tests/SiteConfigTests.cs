@@ -43,6 +43,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             RISDataStore.getInstance().updateLookupTable(ids);
 
             ContentAreaBase screen = TestSupport.OpenScreen("Org structure maintenance");
+            TestSupport.Find<Button>(screen, "btnProviderAdd").PerformClick();
+            TestSupport.Find<Button>(screen, "btnProviderRemove").PerformClick();
             BaseOrgStructureBrowser browser = TestSupport.Field<BaseOrgStructureBrowser>(screen, "baseOrgStructureBrowser1");
             browser.ActiveNode = Node(browser, parent);
             TestSupport.Invoke(browser, "AddRow");

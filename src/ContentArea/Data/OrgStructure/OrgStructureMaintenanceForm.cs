@@ -1426,6 +1426,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.OrgStructure
             // 
             // btnProviderRemove
             // 
+            this.btnProviderRemove.Enabled = false;
             this.btnProviderRemove.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.btnProviderRemove.Location = new System.Drawing.Point(354, 485);
             this.btnProviderRemove.Name = "btnProviderRemove";
@@ -1437,6 +1438,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.OrgStructure
             // 
             // btnProviderAdd
             // 
+            this.btnProviderAdd.Enabled = false;
             this.btnProviderAdd.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.btnProviderAdd.Location = new System.Drawing.Point(354, 452);
             this.btnProviderAdd.Name = "btnProviderAdd";
