@@ -29,7 +29,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist.Column
             if (!string.IsNullOrEmpty(ThisNodeProperties.Filter))
             {
                     //check whether this is a sequenceid
-                    Match SequenceExpression = Regex.Match(ThisNodeProperties.Filter, @"\s*sequence_id\s*([\>\=\<])\s*(\d*)");
+                    Match SequenceExpression = Regex.Match(ThisNodeProperties.Filter, @"^\s*sequence_id\s*([\>\=\<])\s*(\d+)\s*$");
                     if (SequenceExpression.Success)
                     {
                         ActivatedRadioButton = RadioSequence;
