@@ -304,13 +304,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist.Column
                     treeView1.SelectedNode = TreeRoot;
                 }
                 // Only cleared at the end, so the selection changes made while restoring the path
-                // raise no data change. If an exception is caught before this point, it stays
-                // true.
+                // raise no data change. If an exception is caught before this point, the catch
+                // clears it.
                 Loading = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Loading = false;
+                if (ShowFailureMessage)
+                    MessageBox.Show(DISCREPANCY_ERROR_MESSAGE + "\n" + ex.Message, "Discrepancy Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -539,9 +541,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist.Column
                             if (Col.ColumnName == "REFERENCE_TABLE_PK")
                                 continue;
                             TablePathStepProperties pCurrTreeNodeProperties = (TablePathStepProperties)CurrTreeNode.Tag;
-                            string Origin_TablePath = $"{pCurrTreeNodeProperties.TableName} ({pCurrTreeNodeProperties.SrcColumn})({pCurrTreeNodeProperties.DstColumn})";
+                            string Origin_TablePath = (pCurrTreeNodeProperties.SrcColumn == null && pCurrTreeNodeProperties.DstColumn == null) ? pCurrTreeNodeProperties.TableName : $"{pCurrTreeNodeProperties.TableName} ({pCurrTreeNodeProperties.SrcColumn})({pCurrTreeNodeProperties.DstColumn})";
                             if (pCurrTreeNodeProperties.Filter != null)
-                                Origin_TablePath = Origin_TablePath + "(" + pCurrTreeNodeProperties.Filter + ")";
+                                Origin_TablePath = Origin_TablePath + "|" + pCurrTreeNodeProperties.Filter + "|";
                             Origin_TablePath += ".";
                             Origin_TablePath += CreateLocalLookupTableSQL((string)Col.ExtendedProperties["EXTENSION_COLUMN_PROPERTIES"], null, "REFERENCE_TABLE_PK", RelationItem.ParentTable.PrimaryKey.First().ColumnName);                                
                             TablePathColumnProperties NewColProperties = new TablePathColumnProperties() { AlterativeContent = Origin_TablePath, CurrentColumnName = Col.ColumnName };
