@@ -540,8 +540,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist
                         return false;
 
                     }
-                    // False only when the user declined creating the missing column; the column is
-                    // then saved as non-physical.
+                    // False when the user declined creating the missing column or the store did
+                    // not create it; the column is then saved as non-physical.
                     if (CreateNewPhysicalColumnIfRequired())
                     {
                         txtWorklistColumnName.Enabled = false;
@@ -644,13 +644,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist
             catch
             {
                 // Remove detaches the row, so the next Save adds it again at the
-                // AddWORKLIST_COLUMNRow step instead of sending a half-saved row. When the row is
-                // not in the table, the exception is not rethrown and the steps below still run.
+                // AddWORKLIST_COLUMNRow step instead of sending a half-saved row. The exception is
+                // always rethrown.
                 if (colData.WORKLIST_COLUMN.Rows.Contains(mCurrentRow))
                 {
                     colData.WORKLIST_COLUMN.Rows.Remove(mCurrentRow);
-                    throw;
                 }
+                throw;
             }
 
             // mark the persistence check box as true
@@ -740,6 +740,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Data.Worklist
                         result = false;
                         throw;
                     }
+                    if (!result)
+                        return false;
                 }
             }
             return true;
