@@ -358,8 +358,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.DistributionRules
                             cmCurrentRow.DELIVERY_METHOD_KEY = dsDelivery.DELIVERY_METHOD[0].DELIVERY_METHOD_KEY;
                         }
 
-                        KeyValuePair<string, string> selectedPrinter = (KeyValuePair<string, string>)ddlPrinter.SelectedItem;
-                        cmCurrentRow.SEND_TO = selectedPrinter.Key;
+                        if (ddlPrinter.SelectedItem != null)
+                        {
+                            KeyValuePair<string, string> selectedPrinter = (KeyValuePair<string, string>)ddlPrinter.SelectedItem;
+                            cmCurrentRow.SEND_TO = selectedPrinter.Key;
+                        }
 
                         cmCurrentRow.COPIES = udCopies.Value;
 
@@ -1262,7 +1265,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.DistributionRules
                 vgDic.Add((decimal)0, String.Empty);
                 // View groups are matched by worklist name, which is the display value, not by
                 // key.
-                foreach (WorklistViewGroup.WORKLIST_VIEW_GROUPRow row in dsViewGroup.WORKLIST_VIEW_GROUP.Select(String.Format("{0} = '{1}'", dsViewGroup.WORKLIST_VIEW_GROUP.WORKLIST_NAMEColumn.ColumnName, ((KeyValuePair<decimal, string>)ddlWL.SelectedItem).Value)))
+                foreach (WorklistViewGroup.WORKLIST_VIEW_GROUPRow row in dsViewGroup.WORKLIST_VIEW_GROUP.Select(String.Format("{0} = '{1}'", dsViewGroup.WORKLIST_VIEW_GROUP.WORKLIST_NAMEColumn.ColumnName, ((KeyValuePair<decimal, string>)ddlWL.SelectedItem).Value.Replace("'", "''"))))
                 {
                     vgDic.Add(row.WORKLIST_VIEW_GROUP_KEY, String.Format("{0} - {1}", dsUserGroup.USER_GROUP.FindByUSER_GROUP_KEY(row.USER_GROUP_KEY)[dsUserGroup.USER_GROUP.NAMEColumn].ToString(), row.LAYOUT_NAME));
                 }
