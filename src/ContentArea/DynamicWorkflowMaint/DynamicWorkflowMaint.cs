@@ -280,6 +280,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.DynamicWorkflowMaint
             }
             if (this.ugWorkflowScreen.Selected.Rows.Count <= 0)
             {
+                if (ugWorkflowScreen.Rows.Count <= 0)
+                {
+                    return;
+                }
                 // No working row so activate last row in grid.
                 ugWorkflowScreen.Rows[ugWorkflowScreen.Rows.Count - 1].Selected = true;
                 ugWorkflowScreen.Rows[ugWorkflowScreen.Rows.Count - 1].Activate();
@@ -325,7 +329,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.DynamicWorkflowMaint
                 {
                     workingTable = mDynamicWorkflowScreen.DYNAMIC_WORKFLOW_SCREEN;
                     columnName = mDynamicWorkflowScreen.DYNAMIC_WORKFLOW_SCREEN.DYNAMIC_WORKFLOW_SCREEN_KEYColumn.ColumnName;
-                    keyVal = (decimal)ugWorkflowScreen.Selected.Rows[0].Cells[mDynamicWorkflowScreen.DYNAMIC_WORKFLOW_SCREEN.DYNAMIC_WORKFLOW_SCREEN_KEYColumn.ColumnName.ToString()].Value;
+                    keyVal = (decimal)ugWorkflowScreen.ActiveRow.Cells[mDynamicWorkflowScreen.DYNAMIC_WORKFLOW_SCREEN.DYNAMIC_WORKFLOW_SCREEN_KEYColumn.ColumnName.ToString()].Value;
                     //Delete child rows
                     if (mDynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTON.Select(mDynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTON.DYNAMIC_WORKFLOW_SCREEN_KEYColumn.ColumnName.ToString() + " = " + keyVal).Length > 0)
                     {
@@ -340,7 +344,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.DynamicWorkflowMaint
                 {
                     workingTable = mDynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTON;
                     columnName = mDynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTON.WORKFLOW_SCREEN_BUTTON_KEYColumn.ColumnName;
-                    keyVal = (decimal)ugWorkflowScreen.Selected.Rows[0].Cells[mDynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTON.WORKFLOW_SCREEN_BUTTON_KEYColumn.ColumnName.ToString()].Value;
+                    keyVal = (decimal)ugWorkflowScreen.ActiveRow.Cells[mDynamicWorkflowScreen.WORKFLOW_SCREEN_BUTTON.WORKFLOW_SCREEN_BUTTON_KEYColumn.ColumnName.ToString()].Value;
                 }
 
                 // Delete selected row.
