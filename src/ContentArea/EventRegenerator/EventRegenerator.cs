@@ -453,7 +453,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.EventRegenerator
                 {
                     foreach (string val in values)
                     {
-                        if (val != string.Empty)
+                        if (val.Trim() != string.Empty)
                         {
                             WorklistFilter.FILTER_VALUERow filterRow = worklistFilter.FILTER_VALUE.NewFILTER_VALUERow();
 
@@ -466,7 +466,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.EventRegenerator
                                 filterRow.COLUMN_NAME = row.Cells["Column"].Value.ToString();
                                 // String values are upper-cased and given a trailing "%", so "abc"
                                 // is sent as "ABC%".
-                                filterRow.STRING_VALUE = val.ToUpper() + "%";
+                                filterRow.STRING_VALUE = val.Trim().ToUpper() + "%";
                             }
                             filterRow.DATATYPE = typeof(string).ToString();
                             worklistFilter.FILTER_VALUE.AddFILTER_VALUERow(filterRow);
@@ -912,7 +912,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.EventRegenerator
                     }
                     else
                     {
-                        layout.Bands[0].SortedColumns.Add(layout.Bands[0].Columns[ugCol.Index], false, isGroupByColumn);
+                        layout.Bands[0].SortedColumns.Add(layout.Bands[0].Columns[ugCol.Index], true, isGroupByColumn);
                     }
                 }
 
