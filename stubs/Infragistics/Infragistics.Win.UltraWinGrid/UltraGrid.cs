@@ -1120,6 +1120,14 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
+        internal override void CancelCellEdit(UltraGridCell cell)
+        {
+            foreach (GridPane pane in Panes)
+            {
+                pane.CancelEditOf(cell);
+            }
+        }
+
         internal override void OnAfterCellUpdate(UltraGridCell cell)
         {
             if (AfterCellUpdate != null)

@@ -1038,6 +1038,13 @@ namespace Infragistics.Win.UltraWinGrid
         {
         }
 
+        /// <summary>
+        /// A cell's edit is cancelled; a view editing it shows the cell's value again.
+        /// </summary>
+        internal virtual void CancelCellEdit(UltraGridCell cell)
+        {
+        }
+
         internal virtual bool OnBeforeCellUpdate(UltraGridCell cell, object newValue)
         {
             return true;

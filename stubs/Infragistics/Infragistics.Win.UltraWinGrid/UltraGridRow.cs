@@ -546,6 +546,14 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         /// <summary>
+        /// Discards what is being typed into the cell; its editor shows the cell's value again.
+        /// </summary>
+        public void CancelUpdate()
+        {
+            Row.Grid.CancelCellEdit(this);
+        }
+
+        /// <summary>
         /// The value at the start of the row's pending edit.
         /// </summary>
         public object OriginalValue

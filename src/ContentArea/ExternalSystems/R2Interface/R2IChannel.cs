@@ -268,6 +268,10 @@ int intAttribCount = ugConnectorAttributes.Rows.FilteredInRowCount;
 if(intAttribCount > 0){
     //ask the user to confirm the change
     DialogResult dr = Velneto.RISr2.r2Common.Controls.MessageBoxCS.Show("This action will delete the attributes associated to the previous item.  Would you like to continue?", "Confirmation", MessageBoxButtons.YesNo);
+    if(dr == DialogResult.No)
+    {
+    e.Cell.CancelUpdate();
+    }
     if(dr == DialogResult.Yes)
     {
     decimal connectorTypeDec;
@@ -1154,8 +1158,16 @@ private void ugConnectorAttributes_InitializeRow(object sender, InitializeRowEve
 {
 
     // Rows are styled as they load, so password values are masked from the first paint.
-    R2iConfig.R2I_CNTR_ATTRIB_LISTRow connectorAttribRow = dsR2IConfig.R2I_CNTR_ATTRIB_LIST.FindByR2I_CNTR_ATTRIB_LIST_KEY(Convert.ToDecimal(e.Row.Cells["R2I_CNTR_ATTRIB_LIST_KEY"].Value));
-    HandlePasswordStyle(e.Row, connectorAttribRow);
+    object attribKeyValue = e.Row.Cells["R2I_CNTR_ATTRIB_LIST_KEY"].Value;
+    if (attribKeyValue == null || attribKeyValue == DBNull.Value)
+    {
+        return;
+    }
+    R2iConfig.R2I_CNTR_ATTRIB_LISTRow connectorAttribRow = dsR2IConfig.R2I_CNTR_ATTRIB_LIST.FindByR2I_CNTR_ATTRIB_LIST_KEY(Convert.ToDecimal(attribKeyValue));
+    if (connectorAttribRow != null)
+    {
+        HandlePasswordStyle(e.Row, connectorAttribRow);
+    }
 
 }
 
@@ -1422,6 +1434,11 @@ protected override void Dispose(bool disposing)
     dsR2IConfig.R2I_CNTR.RowDeleted -= new DataRowChangeEventHandler(Table_RowChanged);
     dsR2IConfig.R2I_CNTR_INSTANCE_ATTRIB.RowChanged -= new DataRowChangeEventHandler(Table_RowChanged);
     dsR2IConfig.R2I_CNTR_INSTANCE_ATTRIB.RowDeleted -= new DataRowChangeEventHandler(Table_RowChanged);
+    dsR2IConfig.R2I_IOM_INSTANCE_ATTRIB.ColumnChanging -= new DataColumnChangeEventHandler(R2I_IOM_INSTANCE_ATTRIB_ColumnChanging);
+    dsR2IConfig.R2I_PROFILE.ColumnChanging -= new DataColumnChangeEventHandler(R2I_PROFILE_ColumnChanging);
+    dsR2IConfig.R2I_VARIABLE.ColumnChanging -= new DataColumnChangeEventHandler(R2I_VARIABLE_ColumnChanging);
+    dsR2IConfig.R2I_CNTR.ColumnChanging -= new DataColumnChangeEventHandler(R2I_CNTR_ColumnChanging);
+    dsR2IConfig.R2I_CNTR_INSTANCE_ATTRIB.ColumnChanging -= new DataColumnChangeEventHandler(R2I_CNTR_INSTANCE_ATTRIB_ColumnChanging);
     if (disposing && (components != null))
     {
         components.Dispose();
