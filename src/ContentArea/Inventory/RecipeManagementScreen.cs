@@ -706,7 +706,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Inventory
 			// Despite its name, this becomes true once the backward walk has activated a visible
 			// row.
 			bool rowHasNotBeenSet = false;
-			while (indexOfNextItemToSelectAfterDelete >= 0)
+			while (indexOfNextItemToSelectAfterDelete >= 0 && indexOfNextItemToSelectAfterDelete < ugInventoryRecipes.Rows.Count)
 			{
 				if (!ugInventoryRecipes.Rows[indexOfNextItemToSelectAfterDelete].Hidden)
 				{
