@@ -558,7 +558,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Inventory
                 if (string.Empty != errorString && InventoryCodeUniquenessConstraintViolation.Equals(errorString))
                 {
                     MessageBoxCS.Show(InventoryCodeUniquenessConstraintViolationUser, "Vue RIS");
-                    EnterEditModeInRecipeGridRowNameCellByDataSetRowKey(Convert.ToDecimal(dr[_dsRecipeKeyColumnName]));
+                    EnterEditModeInRecipeGridRowNameCellByDataSetRowKey(Convert.ToDecimal(dr[_dsProcedureCodeKeyColumn]));
                     return true;
                 }
             }
@@ -614,7 +614,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Inventory
             var rowCount = ugInventoryProcedures.Rows.Count;
             for (var i = 0; i < rowCount; i++)
             {
-                var rowKey = Convert.ToDecimal(ugInventoryProcedures.Rows[i].Cells[_dsRecipeKeyColumnName].Value.ToString());
+                var rowKey = Convert.ToDecimal(ugInventoryProcedures.Rows[i].Cells[_dsProcedureCodeKeyColumn].Value.ToString());
                 if (rowKey == dataSetRowPk)
                 {
                     ugInventoryProcedures.Rows[i].Selected = true;
@@ -1250,7 +1250,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Inventory
                     row.Hidden = doHide;
                 } 
             }
-            if (ugInventoryProcedures.ActiveCell != null)
+            if (ugInventoryProcedures.ActiveCell != null && ugInventoryProcedures.ActiveCell.Row.Index >= 0)
             {
                 //setting actiivation to rebind itself and load related inventory 
                 ugInventoryProcedures.Rows[ugInventoryProcedures.ActiveCell.Row.Index].Selected = true;
