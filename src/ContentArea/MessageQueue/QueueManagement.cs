@@ -18,6 +18,7 @@ using System.IO;
 
 using System.Text;
 using System.Xml;
+using System.Security;
 
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
@@ -65,6 +66,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
         private int miPageCount = 0;
 
         private string msQueueName = "";
+        private string mConfigQueueName = "";
         private UltraGridRow mCurRow = null;
 
         private bool mbHistory = false;
@@ -196,7 +198,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
             {
                 // A right-click only records the queue name, which "Go To Config" uses. It loads
                 // nothing.
-                msQueueName = e.Node.Text;
+                mConfigQueueName = e.Node.Text;
             }
             this.treeQueues.SelectedNode = e.Node;
         }
@@ -855,12 +857,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
 
         private void goToConfigToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The config screen opens for msQueueName, which a right-click in the tree sets
-            // without loading the queue.
+            // The config screen opens for the queue last right-clicked in the tree, which is
+            // recorded without loading the queue, or else for msQueueName.
             Form form = Forms.MainShell.FindInstance(null);
             Forms.MainShell dwForm = (Forms.MainShell)form;
 
-            dwForm.DoOpen(new ToolWindows.QueueConfigScreen(), this.msQueueName);
+            dwForm.DoOpen(new ToolWindows.QueueConfigScreen(), String.IsNullOrEmpty(this.mConfigQueueName) ? this.msQueueName : this.mConfigQueueName);
         }
 
         private void gridQueueEvents_InitializeRow(object sender, InitializeRowEventArgs e)
@@ -1223,8 +1225,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
             // The result looks like this: <EVENT transaction=".." context="..">decompressed
             // data<EventDetails><DateTime/>[Destination][EDI_Destination]<EventData>event table
             // XML + transaction table XML</EventData><Comments/></EventDetails></EVENT>.
-            xmlEntry = "<EVENT transaction=\"" + entry.EventTransactionDataTable[0].TRANSACTION_TYPE_NAME
-                + "\" context=\"" + entry.EventDataTable[0].EVENT_NAME + "\" >"
+            xmlEntry = "<EVENT transaction=\"" + SecurityElement.Escape(Convert.ToString(entry.EventTransactionDataTable[0].TRANSACTION_TYPE_NAME))
+                + "\" context=\"" + SecurityElement.Escape(Convert.ToString(entry.EventDataTable[0].EVENT_NAME)) + "\" >"
                 + DataCompression.Decompress(entry.EventDataTable[0].DATA); // decompress the data, original stored compressed
 
             // This changes the caller's entry: the DATA column is gone afterwards. The raw data
@@ -1249,7 +1251,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
             if (!entry.EventTransactionDataTable[0].IsDELIVERY_METHOD_KEYNull() && !entry.EventTransactionDataTable[0].IsSEND_TONull())
             {
                 xmlEntry = xmlEntry + "<Destination><delivery_method_key>" + entry.EventTransactionDataTable[0].DELIVERY_METHOD_KEY
-                    + "</delivery_method_key><Send_To>" + entry.EventTransactionDataTable[0].SEND_TO + "</Send_To></Destination>";
+                    + "</delivery_method_key><Send_To>" + SecurityElement.Escape(Convert.ToString(entry.EventTransactionDataTable[0].SEND_TO)) + "</Send_To></Destination>";
             }
             if (!entry.EventTransactionDataTable[0].IsEDI_LOCATION_NUMBERNull())
             {
@@ -1257,7 +1259,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
                     + "</edi_location_number></EDI_Destination>";
             }
 
-             xmlEntry = xmlEntry + "<EventData>" + xml + "</EventData><Comments>" + oComment.ToString() + "</Comments></EventDetails></EVENT>";
+             xmlEntry = xmlEntry + "<EventData>" + xml + "</EventData><Comments>" + SecurityElement.Escape(oComment.ToString()) + "</Comments></EventDetails></EVENT>";
             return xmlEntry;
         }
 
