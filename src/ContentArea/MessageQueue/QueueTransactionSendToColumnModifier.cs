@@ -103,7 +103,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
             bool lSuccess = promptForNewSendToAndUpdate(lSelectedTxnKeysAndSendTos, false);
 
             // Requeueing happens only when the edit was not cancelled. A declined confirmation or
-            // a failed update still returns true, so the rows are requeued anyway.
+            // a failed update returns false, so those rows are not requeued.
             if (lSuccess)
             {
                 requeueTransactions(lQueueHistoryKeys);
@@ -165,34 +165,42 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
                 //=> Get all keys and current SendTos for the Queue in order to show them on message box.
                 Dictionary<decimal, string> lEffectedTransactionKeys = new Dictionary<decimal, string>();
                 // Paging starts at one row per page and a max of two, which makes the loop run
-                // once. After the first call, TotalCount and RowsPerPage set the real bound. For
+                // at least once. After the first call, TotalCount and RowsPerPage set the real bound. For
                 // example, 45 rows at 20 per page gives (45+19)/20 = 3, so the loop reads pages 1
-                // and 2.
+                // to 3.
                 FilterData[] lFilterData = new FilterData[0];  //Filters not relevant here since [SendTo] = [lOriginalValue]
                 int lRowsPerPage = 1;
                 int lMaxPage = 2;
-                for (int lCurrentPage = 1; lCurrentPage < (lMaxPage + lRowsPerPage - 1) / lRowsPerPage; lCurrentPage++)
+                try
                 {
-                    EventQueueListContainer elc = ((ServiceWse)RISDataStore.getInstance()).getEventQueueListByQueueName(mQueueManagement.CurrentQueueName, lCurrentPage, "", lFilterData);
-                    lMaxPage = elc.TotalCount;
-                    lRowsPerPage = elc.RowsPerPage;
-
-                    DataSet lEventQueueList = elc.EventQueueList;
-                    if (lEventQueueList.Tables[0].Columns.Contains(getSendToColumnName()))
+                    for (int lCurrentPage = 1; lCurrentPage <= (lMaxPage + lRowsPerPage - 1) / lRowsPerPage; lCurrentPage++)
                     {
-                        EventQueueList m_dsEventQueueList = new EventQueueList();
-                        int lSendToIndex = lEventQueueList.Tables[0].Columns.IndexOf(getSendToColumnName());
-                        foreach (System.Data.DataRow dr in lEventQueueList.Tables[0].Rows)
+                        EventQueueListContainer elc = ((ServiceWse)RISDataStore.getInstance()).getEventQueueListByQueueName(mQueueManagement.CurrentQueueName, lCurrentPage, "", lFilterData);
+                        lMaxPage = elc.TotalCount;
+                        lRowsPerPage = elc.RowsPerPage;
+
+                        DataSet lEventQueueList = elc.EventQueueList;
+                        if (lEventQueueList.Tables[0].Columns.Contains(getSendToColumnName()))
                         {
-                            // Only rows whose send-to matches the single original value are listed
-                            // in the confirmation.
-                            if (dr[lSendToIndex].Equals(lOriginalValue))
+                            EventQueueList m_dsEventQueueList = new EventQueueList();
+                            int lSendToIndex = lEventQueueList.Tables[0].Columns.IndexOf(getSendToColumnName());
+                            foreach (System.Data.DataRow dr in lEventQueueList.Tables[0].Rows)
                             {
-                                // Add throws if the same transaction key appears on two pages.
-                                lEffectedTransactionKeys.Add((decimal)dr[m_dsEventQueueList.EVENTQUEUELIST.EVENT_TRANSACTION_KEYColumn.ColumnName], (string)dr[lSendToIndex]);
+                                // Only rows whose send-to matches the single original value are listed
+                                // in the confirmation.
+                                if (dr[lSendToIndex].Equals(lOriginalValue))
+                                {
+                                    // Add throws if the same transaction key appears on two pages.
+                                    lEffectedTransactionKeys.Add((decimal)dr[m_dsEventQueueList.EVENTQUEUELIST.EVENT_TRANSACTION_KEYColumn.ColumnName], (string)dr[lSendToIndex]);
+                                }
                             }
                         }
                     }
+                }
+                catch
+                {
+                    setQueueActive(mQueueManagement.CurrentQueueName, true);
+                    throw;
                 }
                 lConfirm = confirmChanges(lNewSendTo, lEffectedTransactionKeys);
             }
@@ -223,12 +231,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
                     // Failures are shown to the user and not rethrown, so the queue is still
                     // reactivated and refreshed below.
                     MessageBoxCS.ShowException(new Form() { TopMost = true }, m, "Problem Updating Entries", "An error occurred while trying to update the queue entries.");
+                    lConfirm = false;
                 }
             }
 
             setQueueActive(mQueueManagement.CurrentQueueName, true);
             mQueueManagement.Refresh();
-            return true;
+            return lConfirm;
         }
 
         /// <summary>
