@@ -24,7 +24,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
 
         private SortIndicator SortOrder = SortIndicator.Descending;
 
-        private string datetimeformat = "MM/dd/yyyy hh:mm:ss";
+        private string datetimeformat = "MM/dd/yyyy HH:mm:ss";
         private string dateformat = "MM/dd/yyyy";
 
         private ValueList vlQueuedTypesErrored = new ValueList();
@@ -298,9 +298,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
                     }
                     else
                     {
-                        // This exception is thrown out of the filter event handler whenever the
-                        // text cannot be parsed as a date.
-                        throw new FormatException("The given date does not match the expected format: " + oCondition.CompareValue.ToString());
+                        // The user is told whenever the text cannot be parsed as a date.
+                        MessageBox.Show(GUIIntercept.ApplyTranslation("The given date does not match the expected format: ") + oCondition.CompareValue.ToString(), GUIIntercept.ApplyTranslation("warning"), MessageBoxButtons.OK);
                     }
                 }
             }
