@@ -36,8 +36,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Navigation.Editor
             object value)
         {
             
-            // value must be non-null, or ToString throws before the context is checked.
-            string shortCut = value.ToString();
+            // A null value is treated as an empty shortcut.
+            string shortCut = value == null ? string.Empty : value.ToString();
             if (context.Instance is ExplorerBarWork.ContextMenuItem)
             {
                 ExplorerBarWork.ContextMenuItem thisMenu = context.Instance as ExplorerBarWork.ContextMenuItem;
@@ -68,8 +68,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Navigation.Editor
                     if (rows.Length != 0)
                     {
                         Velneto.RISr2.r2Common.Controls.MessageBoxCS.Show("Shortcut assignments must be unique on each context menu.");
-                        // On a duplicate, null is returned and ShortCutKey keeps its old value.
-                        return null;
+                        // On a duplicate, the incoming value is returned and ShortCutKey keeps its old value.
+                        return value;
                     }
 
                     thisMenu.ShortCutKey = shortCut;
