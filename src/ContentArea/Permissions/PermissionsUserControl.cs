@@ -388,6 +388,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Permissions
             try
             {
                 RISDataStore.getInstance().loadLookupTable(items);
+                utPermissions.Nodes.Clear();
                 
                 // Only rows flagged 'Y' in both AUTH_ITEM_FLAG and ACTIVE are loaded, ordered by
                 // NAME. Sibling nodes therefore appear in name order, apart from the Open entries
