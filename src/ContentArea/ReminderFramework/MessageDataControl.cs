@@ -547,7 +547,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReminderFramework
             {
                 return cmboExpiryNumber.Text;
             }
-            else if (cmboExpiryType.Text == ExpiryHours)
+            else if (cmboExpiryType.Text == ExpiryHours && !string.IsNullOrEmpty(cmboExpiryNumber.Text))
             {
                 return Convert.ToString(TimeSpan.FromHours(Convert.ToDouble(cmboExpiryNumber.Text)).TotalDays);
             }
