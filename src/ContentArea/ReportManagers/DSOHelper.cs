@@ -97,7 +97,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
             Logger.Log(101329);
             if (Wp != null) Wp.Close();
             
-            editorControl.Dispose();
+            if (editorControl != null) editorControl.Dispose();
         }
 
         #region mapping to data
@@ -271,7 +271,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
                 {
                     // The template is opened only when the proxy has no file yet and there are
                     // bytes to open.
-                    if (Contents.Length != 0)
+                    if (Contents != null && Contents.Length != 0)
                     {
                         OpenTemplate(Contents);
                     }
@@ -353,7 +353,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
             Wp.Close();
 
             //get it off the screen
-            if (editorControl.Parent != null)
+            if (editorControl != null && editorControl.Parent != null)
             {
                 editorControl.Parent.Controls.Remove(editorControl);
                 editorControl.Dispose();
