@@ -602,7 +602,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
         private void ultraGrid1_AfterRowActivate(object sender, EventArgs e)
         {
             if (ultraGrid1.ActiveRow == null)
+            {
+                templateManagerMultiSPSPicker1.Enabled = false;
+                _StudySeriesPicker.Enabled = false;
+                _RPCodePicker.Enabled = false;
                 return;
+            }
+
             if (ultraGrid1.ActiveRow.IsTemplateAddRow || ultraGrid1.ActiveRow.IsAddRow)
                 DisableItems();
             else
@@ -925,7 +931,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportManagers
                             }
                         }
 
-                        if (!found)
+                        // Links to series versions not held in _SeriesDS are never shown in the picker, so they are kept.
+                        if (!found && _SeriesDS.STUDY_SERIES.FindBySTUDY_SERIES_KEY(relRows[i].STUDY_SERIES_KEY) != null)
                         {//exists in base table but not selected, so remove from correlation
                             _DocumentDS.DOCUMENT_X_STUDY_SERIES.FindByDOCUMENT_X_STUDY_SERIES_KEY(relRows[i].DOCUMENT_X_STUDY_SERIES_KEY).Delete();
                         }
