@@ -628,6 +628,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ReportingTree
                 // Takes the node under the drop point and links it to the first selected standard
                 // report. This turns a folder into a linked entry with the document icon.
                 TreeNodeCS tn = (TreeNodeCS)msDecisionTree.GetNodeAt(msDecisionTree.PointToClient(new Point(e.X, e.Y)));
+                if (tn == null)
+                {
+                    return;
+                }
                 Decimal Key = Convert.ToDecimal(tn.NodeValue);
                 AutotextTree.AUTO_TEXT_TREERow atTreeRow = this.dsStandardReportDecisionTree.AUTO_TEXT_TREE.FindByAUTO_TEXT_TREE_KEY(Key);
                 atTreeRow.AUTO_TEXT_KEY = (Decimal)this.ugrdStandardReports.Selected.Rows[0].Cells[this.dsStandardReport.AUTO_TEXT.AUTO_TEXT_KEYColumn.ToString()].Value;
