@@ -643,22 +643,23 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceAssignments
 
             // check for null
             // check for padded nulls - zero length string
-            if (val.Length == 0)
+            if (val.Length == 0 && !mNonMandatoryColumns.Contains(column.ColumnName))
             {
-                // DBNull.ToString() yields an empty string, so null values also land here.
+                // DBNull.ToString() yields an empty string, so null values in required columns also land here.
                 row.SetColumnError(column, "Is required.");
                 ClearChanges();
                 return;
             }
 
             decimal result;
-            if (!decimal.TryParse(val, out result))
+            bool bNumeric = val.Length > 0 && column.DataType != typeof(DateTime);
+            if (bNumeric && !decimal.TryParse(val, out result))
             {
                 row.SetColumnError(column, "Must be a valid number.");
                 ClearChanges();
                 return;
             }
-            if (decimal.TryParse(val, out result))
+            if (bNumeric && decimal.TryParse(val, out result))
             {
                 if (result <= 0)
                 {
