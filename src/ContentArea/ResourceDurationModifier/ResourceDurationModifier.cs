@@ -154,6 +154,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ResourceDurationModi
             DataView sps_view = new DataView(mdsSpsCodes.SPS_CODE, filter, mdsSpsCodes.SPS_CODE.DESCRIPTIONColumn.ColumnName, DataViewRowState.CurrentRows);
             examView.DataSource = sps_view;
             examView.DisplayMember = mdsSpsCodes.SPS_CODE.DESCRIPTIONColumn.ColumnName;
+            examView.ValueMember = mdsSpsCodes.SPS_CODE.SPS_CODE_KEYColumn.ColumnName;
             examView.BindingContext = BindingContext;
 
             var locUsers = new BindableValueList();
