@@ -28,6 +28,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
         public void RisActionsAreAddedEditedAndDeletedOnTheServer()
         {
             string name = "Set arrived " + msSuffix;
+            GuiScreenDetail detail = new GuiScreenDetail();
+            RISDataStore.getInstance().loadLookupTable(detail);
+            detail.GUI_ACTION.AddGUI_ACTIONRow("System " + msSuffix, "LaunchExternalApp", "Application=viewer", null, null, null, null, null, "N", null, "Y", "Y");
+            RISDataStore.getInstance().updateLookupTable(detail);
             ContentAreaBase screen = TestSupport.OpenScreen("RIS Action editor");
             TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnNew").PerformClick(), form =>
             {
@@ -55,6 +59,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             });
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal("Status=COMPLETED", Actions().Single(a => a.DESCRIPTION == name).ACTION_PARAMS);
+
+            SelectRow(screen, "ugRisActions", "DESCRIPTION", name);
+            TestSupport.Field<UltraGrid>(screen, "ugRisActions").Rows.Single(r => ("System " + msSuffix).Equals(r.Cells["DESCRIPTION"].Value)).Selected = true;
+            Assert.False(TestSupport.Field<Button>(screen, "btnDelete").Enabled);
 
             SelectRow(screen, "ugRisActions", "DESCRIPTION", name);
             TestSupport.AnswerMessages(() => TestSupport.Field<Button>(screen, "btnDelete").PerformClick(), "Yes");

@@ -641,7 +641,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                         "Delete Confirmation", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     // delete all selected RIS actions
-                    foreach (Infragistics.Win.UltraWinGrid.UltraGridRow ugr in selectedRows)
+                    foreach (Infragistics.Win.UltraWinGrid.UltraGridRow ugr in new System.Collections.ArrayList(selectedRows))
                     {
                         // Grid rows are mapped back to dataset rows through GUI_ACTION_KEY,
                         // because the grid shows a sorted view.
@@ -713,10 +713,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                 btnEdit.Enabled = true;
                 editToolStripMenuItem.Enabled = true;
 
-                // Delete is enabled only when the active row's SYSTEM value is "N". Only the
-                // active row is checked, not every selected row.
+                // Delete is enabled only when the active row's SYSTEM value is "N". Every
+                // selected row must have SYSTEM "N" as well.
                 if (ugRisActions.ActiveRow != null &&
-                    ugRisActions.ActiveRow.Cells[dsGUIScreenDetail.GUI_ACTION.SYSTEMColumn.ColumnName.ToString()].Value.ToString() == "N")
+                    ugRisActions.ActiveRow.Cells[dsGUIScreenDetail.GUI_ACTION.SYSTEMColumn.ColumnName.ToString()].Value.ToString() == "N" &&
+                    SelectedRowsAreNonSystem())
                 {
                     btnDelete.Enabled = true;
                     deleteToolStripMenuItem.Enabled = true;
@@ -727,6 +728,18 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                     deleteToolStripMenuItem.Enabled = false;
                 }
             }
+        }
+
+        private bool SelectedRowsAreNonSystem()
+        {
+            foreach (Infragistics.Win.UltraWinGrid.UltraGridRow ugr in ugRisActions.Selected.Rows)
+            {
+                if (ugr.Cells[dsGUIScreenDetail.GUI_ACTION.SYSTEMColumn.ColumnName.ToString()].Value.ToString() != "N")
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>

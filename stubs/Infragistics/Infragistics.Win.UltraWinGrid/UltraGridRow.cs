@@ -764,7 +764,7 @@ namespace Infragistics.Win.UltraWinGrid
     /// <summary>
     /// The selected rows of a grid.
     /// </summary>
-    public class SelectedRowsCollection : IEnumerable
+    public class SelectedRowsCollection : ICollection
     {
         private readonly UltraGridBase mGrid;
         private readonly List<UltraGridRow> mRows = new List<UltraGridRow>();
@@ -832,6 +832,24 @@ namespace Infragistics.Win.UltraWinGrid
         public IEnumerator GetEnumerator()
         {
             return mRows.ToArray().GetEnumerator();
+        }
+
+        /// <summary>
+        /// Copies the selected rows into array from index on.
+        /// </summary>
+        public void CopyTo(Array array, int index)
+        {
+            ((ICollection)mRows).CopyTo(array, index);
+        }
+
+        bool ICollection.IsSynchronized
+        {
+            get { return false; }
+        }
+
+        object ICollection.SyncRoot
+        {
+            get { return this; }
         }
 
         internal List<UltraGridRow> List
