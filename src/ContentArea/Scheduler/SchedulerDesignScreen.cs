@@ -602,6 +602,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
                 foreach (DataRow drtemp in dra)
                     drtemp.Delete();
                 dr.Delete();
+                cbxStudyGroups.DataSource = null;
                 cbxStudyGroups.Items.Clear();
                 lstModalities.Items.RemoveAt(lstModalities.SelectedIndex);
                 if (lstModalities.Items.Count >= index && index > 0)
@@ -753,6 +754,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
             Logger.Log(101399);
             AddRemoveRPCodes diag = new AddRemoveRPCodes();
             DataRow dr = GetSelectedRPGroupRow();
+            if (dr == null)
+                return;
 
             diag.SelectedRpCodes = GetRPCodesInGroup((decimal)dr[mScreenData.RP_GROUP_PLAN.RP_GROUP_KEYColumn.ColumnName]); ;
             if (diag.ShowDialog() == DialogResult.OK)
@@ -808,6 +811,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
             FireDataChange();
         }
 
+        private sealed class FontBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                if (typeName == typeof(Font).FullName)
+                    return typeof(Font);
+                if (typeName == typeof(FontStyle).FullName)
+                    return typeof(FontStyle);
+                if (typeName == typeof(GraphicsUnit).FullName)
+                    return typeof(GraphicsUnit);
+                throw new System.Runtime.Serialization.SerializationException("Unexpected type in font data: " + typeName);
+            }
+        }
+
         private void RedrawLinks()
         {
             ControlHelper.ClearControlsWithDispose(pnlStudyGroupImage.Controls);
@@ -832,6 +849,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
                         {
                             System.IO.MemoryStream ms = new System.IO.MemoryStream(dr.FontData);
                             System.Runtime.Serialization.IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                            formatter.Binder = new FontBinder();
                             ms.Position = 0;
                             try
                             {
@@ -904,7 +922,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
             {
                 pnlStudyGroupImage.BackgroundImage = null;
                 DataRow row = GetSelectedRPGroupRow();
-                row["Body_Image"] = null;
+                if (row != null)
+                    row["Body_Image"] = null;
                 FireDataChange();
             }
         }
@@ -916,7 +935,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
             {
                 picIcon.BackgroundImage = null;
                 DataRow row = GetSelectedRPGroupRow();
-                row["Button_Icon"] = null;
+                if (row != null)
+                    row["Button_Icon"] = null;
                 FireDataChange();
             }
         }
@@ -944,6 +964,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
         private void button1_Click(object sender, EventArgs e)
         {
             Logger.Log(101406);
+            if (GetSelectedRPGroupRow() == null)
+                return;
             FontDialog fd = new FontDialog();
             fd.ShowColor = true;
             if (pnlStudyGroupImage.Controls.Count > 0)
