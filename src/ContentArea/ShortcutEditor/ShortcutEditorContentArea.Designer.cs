@@ -382,7 +382,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
                 {
                     // Function and page keys may be used without any modifier
                     if (!shiftChecked
-                        && (currentKey.StartsWith("F")
+                        && ((currentKey.StartsWith("F") && currentKey.Length > 1)
                             || currentKey.StartsWith("Page")))
                     {
                         validity = true;
@@ -707,7 +707,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
             if (dicInvalidShortcutsExistsInCommonGroups.Keys.Contains(shortcutControl))
             {
                 string invalidMsg = shortcutControl.LabelValidationError.Text;
-                bool removeFromInvalidCache = invalidMsg.Contains("This shortcut is used in multiple action groups") || invalidMsg.Contains("This shortcut is used in another action group");
+                bool removeFromInvalidCache = invalidMsg.Contains(GUIIntercept.ApplyTranslation("This shortcut is used in multiple action groups")) || invalidMsg.Contains(GUIIntercept.ApplyTranslation("This shortcut is used in another action group"));
                 var lstShortcuts = dicInvalidShortcutsExistsInCommonGroups[shortcutControl];
 
                 foreach (var invalidShortcutData in lstShortcuts.ToList())
@@ -771,10 +771,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
             foreach (var invalidShortcutData in invalidShortcutItems.ToList())
             {
                 string invalidMsg = invalidShortcutData.LabelValidationError.Text;
-                bool removeFromInvalidList = invalidMsg.Contains("This shortcut is used for another action in this action group.") && !this.IsShortCutExistsInGroup(invalidShortcutData);
+                bool removeFromInvalidList = invalidMsg.Contains(GUIIntercept.ApplyTranslation("This shortcut is used for another action in this action group.")) && !this.IsShortCutExistsInGroup(invalidShortcutData);
 
-                bool removeFromInvalidListInCommonGroups = invalidMsg.Contains("This shortcut is used in the Common Action group.") && !this.IsShortcutExistsInCommonGroup(invalidShortcutData, ShortcutsEnums.ShortcutGroup.CommonAction, "This shortcut is used in the Common Action group.", this.m_invalidShortcutsExistsInGroupsAndInAllWindows);
-                bool removeFromInvalidListInPACSGroups = invalidMsg.Contains("This shortcut is used in the RIS-PACS Integration action group.") && !this.IsShortcutExistsInCommonGroup(invalidShortcutData, ShortcutsEnums.ShortcutGroup.RISPacsIntegration, "This shortcut is used in the RIS-PACS Integration action group.", this.m_invalidShortcutsExistsInGroupsAndInPACSGroup);
+                bool removeFromInvalidListInCommonGroups = invalidMsg.Contains(GUIIntercept.ApplyTranslation("This shortcut is used in the Common Action group.")) && !this.IsShortcutExistsInCommonGroup(invalidShortcutData, ShortcutsEnums.ShortcutGroup.CommonAction, "This shortcut is used in the Common Action group.", this.m_invalidShortcutsExistsInGroupsAndInAllWindows);
+                bool removeFromInvalidListInPACSGroups = invalidMsg.Contains(GUIIntercept.ApplyTranslation("This shortcut is used in the RIS-PACS Integration action group.")) && !this.IsShortcutExistsInCommonGroup(invalidShortcutData, ShortcutsEnums.ShortcutGroup.RISPacsIntegration, "This shortcut is used in the RIS-PACS Integration action group.", this.m_invalidShortcutsExistsInGroupsAndInPACSGroup);
 
                 this.UpdateInvalidShortcutsExistsInCommonGroups(invalidShortcutData, this.m_invalidShortcutsExistsInGroupsAndInAllWindows);
                 this.UpdateInvalidShortcutsExistsInCommonGroups(invalidShortcutData, this.m_invalidShortcutsExistsInGroupsAndInPACSGroup);
