@@ -25,6 +25,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SignTranscriptionist
         AssigningAuthority mAssigningAuthority;
         TranscriptionistsToSign mTranscriptionistsToSign;
         OrganizationStructure mOrganizationStructure;
+        // True while the picker still shows the choices of a previously selected transcriptionist.
+        bool mPickerLoadFailed;
 
         /// <summary>
         /// Pending edits, keyed by transcriptionist RESOURCE_ID_KEY, holding the chosen radiologist
@@ -133,11 +135,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SignTranscriptionist
                     // Columns[1] is the RESOURCE_ID column, given the column order in
                     // CreateRadiologistsDataTable.
                     mltselPicRadiologists.loadData(mRadiologists.Tables[0], mSelectedRadiologists.Tables[0], RadiologistTitles, SelectedRadiologistTitles, true, mRadiologists.Tables[0].Columns[1].ColumnName);
+                    mPickerLoadFailed = false;
                 }
             }
             catch (Exception)
             {
-                ;
+                mPickerLoadFailed = true;
+                string message = GUIIntercept.ApplyTranslation("Loading radiologists for the selected transcriptionist failed.");
+                MessageBoxCS.Show(message, GUIIntercept.ApplyTranslation("Load Failed"), System.Windows.Forms.MessageBoxButtons.OK, false);
             }
         }
 
@@ -556,6 +561,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SignTranscriptionist
 
         private void SaveToDictionary()
         {
+            if (mPickerLoadFailed)
+            {
+                return;
+            }
             DataTable dtSelected = mltselPicRadiologists.getSelectedDataDT();
             // Cells[0] is the RESOURCE_ID_KEY column because of the column order built in
             // CreateTranscriptionistsDataSet. This throws when no row is selected, and Save turns
