@@ -27,6 +27,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets
         List<string> _columnsChanged = new List<string>();
         DataDictionary dsDataDictionary = new DataDictionary();
         private bool mDataError = false;
+        private bool mCloseAborted = false;
         private DataDictionary mSelectedRowsDS = new DataDictionary();
         LocalLookupTable dsLLT = new LocalLookupTable();
         private string mParentTable = "";
@@ -758,7 +759,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets
         {
             this.btnCancel.Focus();
             // The dialog closes directly when nothing is pending and all rows validate. Otherwise
-            // Yes saves, and No or Cancel close without saving.
+            // Yes saves, No closes without saving, and Cancel keeps the dialog open.
             DataDictionary nt = (DataDictionary)((DataTable)myGrid.DataSource).DataSet;
             if (!nt.HasChanges() && IsValid(myGrid))
             {
@@ -777,10 +778,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets
                 {
                     btnSave_Click(null, null);
                 }
-                else
+                else if (res == DialogResult.No)
                 {
                     this.FormClosing -= DataDictionaryLookupFields_FormClosing;
                     this.Close();
+                }
+                else
+                {
+                    this.DialogResult = DialogResult.None;
+                    mCloseAborted = true;
                 }
             }
         }
@@ -899,6 +905,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets
                 // The data is saved, then reloaded so the grid shows the stored values.
                 RISDataStore.getInstance().updateLookupTable(dataDictionary);
                 RefreshData();
+                _columnsChanged.Clear();
                 btnSelect.Enabled = true;
                 btnSave.Enabled = false;
                 // A save started from the unsaved-changes prompt runs with DialogResult already
@@ -1005,7 +1012,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.SiteDatasets
         /// </summary>
         private void DataDictionaryLookupFields_FormClosing(object sender, FormClosingEventArgs e)
         {
+            mCloseAborted = false;
             btnCancel_Click(null, null);
+            if (mCloseAborted)
+            {
+                e.Cancel = true;
+            }
         }
 
         private void myGrid_KeyDown(object sender, KeyEventArgs e)
