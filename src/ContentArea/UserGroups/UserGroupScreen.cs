@@ -153,15 +153,16 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             //load up the ultragrid
             ugGroupMembers.DataSource = dtCrossReference;
 
+            int gridIndex = 0;
             for (int i = 0; i < dtCrossReference.Rows.Count; i++)
             {
                 DataRow row = dtCrossReference.Rows[i];
-                // Grid row i is assumed to line up with table row i. This holds only while the
-                // copied table has no deleted rows and the grid has not been re-sorted when the
+                // Grid rows cover only rows that are not deleted, so the grid index moves on its
+                // own counter. This holds only while the grid has not been re-sorted when the
                 // rows are read.
-                ugGroupMembers.Rows[i].Tag = row;
                 if ((row.RowState != DataRowState.Deleted))
                 {
+                    ugGroupMembers.Rows[gridIndex++].Tag = row;
                     // The filter finds the USERLIST entry for this member's person key.
                     // dvUserGroups[0] expects exactly one match. A member whose person key is
                     // missing from the user list makes the index throw.
@@ -256,6 +257,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
             {
                 //build a string to exclude the users already in the group 
                 StringBuilder strBuilder = new StringBuilder();
+                bool hasMembers = false;
                 strBuilder.Append("( ");
                 // Builds a list such as "( 12, 34,  )" from the member person keys. The text ends
                 // with a trailing ", " before the closing bracket, and the DataView filter parser
@@ -268,13 +270,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
                         string strPersonKey = row[m_dsUserList.USERLIST.PERSON_KEYColumn.ColumnName].ToString();
                         strBuilder.Append(strPersonKey);
                         strBuilder.Append(", ");
+                        hasMembers = true;
                     }
                 }
 
                 strBuilder.Append(" )");
                 // The NOT IN clause is added only when the group has members, because an empty "(
                 // )" list would not parse.
-                dvUsers.RowFilter += " AND " + m_dsUserList.USERLIST.PERSON_KEYColumn + " NOT IN " + strBuilder.ToString();
+                if (hasMembers)
+                {
+                    dvUsers.RowFilter += " AND " + m_dsUserList.USERLIST.PERSON_KEYColumn + " NOT IN " + strBuilder.ToString();
+                }
             }
 
             //get the all users grid to show users
@@ -529,7 +535,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserGroups
                         drNew.DEFAULT_GUI_ACTION_KEY = GuiActionSpecKey;
                     }
 
-                    drNew.GUI_THEME_KEY = (decimal)form.cbxTheme.SelectedValue;
+                    if (((decimal)form.cbxTheme.SelectedValue) == -1)
+                    {
+                        drNew.SetGUI_THEME_KEYNull();
+                    }
+                    else
+                    {
+                        drNew.GUI_THEME_KEY = (decimal)form.cbxTheme.SelectedValue;
+                    }
                     drNew.CONTROL_STYLE = controlStyleXml;
 
                     UpdateGroupImage(form, drNew);
