@@ -190,16 +190,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
             // pages, not the rows on the current page.
             lblResultsFound.Text = plc.TotalCount.ToString();
             lblResultsFound.Text += plc.TotalCount == 1 ? " possible match found" : " possible matches found";
+            // The handler is detached while the page range and page are set from the result,
+            // otherwise writing them could change Value, fire ValueChanged, click Search again and
+            // start a second, recursive query.
+            nudCurrentPage.ValueChanged -= new EventHandler(nudCurrentPage_ValueChanged);
             // Page count is the ceiling of TotalCount / RowsPerPage without floating point, e.g.
             // 45 rows at 20 per page gives 2 + 1 = 3 pages; 40 rows gives exactly 2.
             nudCurrentPage.Maximum = (plc.TotalCount / plc.RowsPerPage) + (plc.TotalCount % plc.RowsPerPage == 0 ? 0 : 1);
-            // With zero matches the page count is 0, which is below the control's Minimum of 1, so
-            // it is raised to 1 to keep the up-down range valid.
+            // With zero matches the page count is 0, which also pulls the control's Minimum down
+            // to 0, so the range is raised back to 1 to keep the up-down range valid.
             if (nudCurrentPage.Maximum == 0) nudCurrentPage.Maximum++;
-            // The handler is detached while the page is set from the result, otherwise writing
-            // Value would fire ValueChanged, click Search again and start a second, recursive
-            // query.
-            nudCurrentPage.ValueChanged -= new EventHandler(nudCurrentPage_ValueChanged);
+            nudCurrentPage.Minimum = 1;
             nudCurrentPage.Value = plc.PageNum;
             lblPageCount.Text = nudCurrentPage.Maximum.ToString();
             nudCurrentPage.Enabled = true;
