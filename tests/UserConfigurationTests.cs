@@ -87,16 +87,20 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             RISDataStore.getInstance().updateLookupTable(rights);
 
             UltraGrid users = TestSupport.Field<UltraGrid>(screen, "ugUsers");
-            users.Selected.Rows.Clear();
-            users.Selected.Rows.Add(UserRow(users, userId));
-            TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnClone").PerformClick(), form =>
+            void CloneAs(string lastName)
             {
-                TestSupport.Find<TextBox>(form, "txtLastName").Text = "Eve";
-                TestSupport.Find<TextBox>(form, "txtFirstName").Text = "Eve";
-                TestSupport.Find<Button>(form, "btnSearch").PerformClick();
-                TestSupport.Find<Button>(form, "btnCreateNew").PerformClick();
-                return true;
-            });
+                users.Selected.Rows.Clear();
+                users.Selected.Rows.Add(UserRow(users, userId));
+                TestSupport.WhileDialogsOpen(() => TestSupport.Field<Button>(screen, "btnClone").PerformClick(), form =>
+                {
+                    TestSupport.Find<TextBox>(form, "txtLastName").Text = lastName;
+                    TestSupport.Find<TextBox>(form, "txtFirstName").Text = lastName;
+                    TestSupport.Find<Button>(form, "btnSearch").PerformClick();
+                    TestSupport.Find<Button>(form, "btnCreateNew").PerformClick();
+                    return true;
+                });
+            }
+            CloneAs("Eve");
             TestSupport.Find<TextBox>(screen, "txtUserID1").Text = cloneId;
             TestSupport.Find<TextBox>(screen, "txtPassword1").Text = "pw2";
             TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
@@ -104,6 +108,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             ApplicationUser clone = RISDataStore.getInstance().getUserDetailByUserID(cloneId, true);
             decimal cloneKey = clone.APPLICATION_USER[0].PERSON_KEY;
             Assert.Contains(clone.USER_X_USER_GROUP.Cast<ApplicationUser.USER_X_USER_GROUPRow>(), g => g.PERSON_KEY == cloneKey && g.USER_GROUP_KEY == 1);
+            CloneAs("Fay");
+            TestSupport.AnswerMessages(() => { users.Selected.Rows.Clear(); users.Selected.Rows.Add(UserRow(users, cloneId)); }, "No");
+            TestSupport.Find<TextBox>(screen, "txtPassword1").Text = "pw3";
+            TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
             rights = new AuthAssignment();
             RISDataStore.getInstance().loadLookupTable(rights);
             Assert.Single(rights.AUTH_ASSIGNMENT.Select("USER_KEY = " + cloneKey));

@@ -856,6 +856,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 				ForceChangesOnLoad = false;
 			}
 
+            clone = false;
+
             // The user is always reloaded from the data store, so the edit copy never shares rows
             // with the roster in mApplicationUser.
             mInternalApplicationUser = RISDataStore.getInstance().getUserDetailByUserID(aUserID, true);
@@ -1066,6 +1068,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 			// A new person starts without a SpeechMagic profile view. The previous one is disposed
 			// by the setter.
 			SmpView = null;
+			clone = false;
 			ArrayList dataSets = new ArrayList();
 			mInternalApplicationUser = (ApplicationUser) mApplicationUser.Clone();
 
@@ -1098,6 +1101,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 			this.ugUsers.ActiveRow = null;
 			this.ugUsers.Selected.Rows.Clear();
 			SmpView = null;
+			clone = false;
 			PersonDetail pd = RISDataStore.getInstance().getPersonDetails(aPersonKey);
 			mInternalApplicationUser = new ApplicationUser();
 			mInternalApplicationUser.Merge(pd.PERSON);
