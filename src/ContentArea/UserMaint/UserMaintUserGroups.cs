@@ -904,6 +904,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
         /// </summary>
         private void tsmiSetAsDefault_Click(object sender, EventArgs e)
         {
+            if (ugAssignedGroups.ActiveRow == null)
+            {
+                return;
+            }
+
             // Find the row that is currently default.  Set isdefault to blank.
             foreach (UltraGridRow row in ugAssignedGroups.Rows.All)
             {
@@ -972,9 +977,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 
         private void cbxOrderingGroup_SelectedValueChanged(object sender, EventArgs e)
         {
-            // Acts only after a user click. The flag is cleared at the end, so each click allows
-            // one write-back.
-            if (mbChangingorderingGroup)
+            // Acts only after a user click or while the combo has focus, as with a keyboard
+            // change. The flag is cleared at the end, so each click allows one write-back.
+            if (mbChangingorderingGroup || cbxOrderingGroup.Focused)
             {
                 // An empty text means the blank first entry was chosen, which stores a null key
                 // rather than a zero.
@@ -1021,8 +1026,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 
         private void btnEmergency_Click(object sender, EventArgs e)
         {
-            // This needs an active row, with the same null risk as tsmiSetAsDefault_Click.
+            // This needs an active row and does nothing without one.
             UltraGridRow selectedRow = ugAssignedGroups.ActiveRow;
+            if (selectedRow == null)
+            {
+                return;
+            }
             decimal selectedRowKey = decimal.Parse(selectedRow.Cells[m_dsUserGroup.USER_X_USER_GROUP.USER_X_USER_GROUP_KEYColumn.ColumnName].Value.ToString());
             Datastore.WebReference.ApplicationUser.USER_X_USER_GROUPRow uxugRow = mApplicationUserInternal.USER_X_USER_GROUP.FindByUSER_X_USER_GROUP_KEY(selectedRowKey);
 
@@ -1269,6 +1278,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
             if (UserMainUserGrouplogger.IsDebugEnabled)
             {
                 UserMainUserGrouplogger.Debug("Enter buttonDefaultSchedGroup_Click(). The user has selected default sched group");
+            }
+
+            if (ultraGridAssignSchedGroups.ActiveRow == null)
+            {
+                return;
             }
 
             // Find the row that is currently default.  Set isdefault to blank.
