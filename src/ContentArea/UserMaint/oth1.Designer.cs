@@ -109,7 +109,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
             }
 
             Velneto.RISr2.Datastore.WebReference.ApplicationUser sma = new Velneto.RISr2.Datastore.WebReference.ApplicationUser();
-            Datastore.RISDataStore.getInstance().getLookupTable(sma.DataSetName);
+            sma.Merge(Datastore.RISDataStore.getInstance().getLookupTable(sma.DataSetName));
 
             Velneto.RISr2.Datastore.WebReference.ApplicationUser.APPLICATION_USERRow[] row = (Velneto.RISr2.Datastore.WebReference.ApplicationUser.APPLICATION_USERRow[])sma.APPLICATION_USER.Select(sma.APPLICATION_USER.SM_ENABLEDColumn.ColumnName + " = 'Y'");
             foreach (Velneto.RISr2.Datastore.WebReference.ApplicationUser.APPLICATION_USERRow row0 in row)
@@ -143,8 +143,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
         {
             Velneto.RISr2.Logging.Logger.Log(101619m);
 
-            if (numOfReferences == 0)
+            if (numOfReferences <= 1)
             {
+                numOfReferences = 0;
                 //Clears graphical and data member of this user control.
                 clearVisualData();
 
@@ -154,6 +155,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
                 }
 
                 base.Dispose(disposing);
+                _instance = null;
             }
             else
             {
@@ -1345,9 +1347,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
             Velneto.RISr2.Logging.Logger.Log(123479m, actionDescription + " SMUserValues.smuserinfo.lGender = " + SMUserValues.smuserinfo.lGender.ToString());
             Velneto.RISr2.Logging.Logger.Log(123479m, actionDescription + " SMUserValues.smuserinfo.lReserved = " + SMUserValues.smuserinfo.lReserved.ToString());
             Velneto.RISr2.Logging.Logger.Log(123479m, actionDescription + " SMUserValues.smuserinfo.szFullName = " + SMUserValues.smuserinfo.szFullName);
-            foreach (string entry in SMUserValues.strarContexts)
+            if (SMUserValues.strarContexts != null)
             {
-                Velneto.RISr2.Logging.Logger.Log(123479m, actionDescription + " SMUserValues.strarContexts = " + entry);
+                foreach (string entry in SMUserValues.strarContexts)
+                {
+                    Velneto.RISr2.Logging.Logger.Log(123479m, actionDescription + " SMUserValues.strarContexts = " + entry);
+                }
             }
         }
 
