@@ -471,8 +471,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ValidationRules
             if (_currentRuleKey != newRuleKey)
             {
                 DialogResult result = showMsgIfChangesMade();
-                if (result == DialogResult.Yes)
-                    Save();
+                if (result == DialogResult.Yes && !Save())
+                    return;
                 else if (result == DialogResult.Cancel)
                     return;
 
