@@ -660,7 +660,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ValidationRules
             {
                 DialogResult dr = showMsgIfChangesMade();
                 if (dr == DialogResult.Yes)
-                    Save();
+                {
+                    if (!Save())
+                        return;
+                }
                 else if (dr == DialogResult.Cancel)
                     return;
                 ClearChanges();
