@@ -17,11 +17,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.WSTestDSC_Helper
         /// <returns>DataSetContainer</returns>
         public static r2WR.DataSetContainer load(string fileName)
         {
-            // This first check is made outside the lock, so two threads can both miss and both
-            // load the file; the later load simply overwrites the cache entry.
-            if (!dscCache.ContainsKey(fileName))
+            // The check, any load and the copy all run under the lock, so the cache is never
+            // read while another thread writes to it.
+            lock (dscCache)
             {
-                lock (dscCache) // Only new loads are critical
+                if (!dscCache.ContainsKey(fileName))
                 {
                     System.Xml.XmlDocument xml = new XmlDocument();
                     // Throws if the file is missing or is not well-formed XML, and nothing is
@@ -30,10 +30,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.WSTestDSC_Helper
                     r2WR.DataSetContainer dsc = load(xml);
                     dscCache[fileName] = dsc;
                 }
+                // Every caller gets its own copy, so tests that edit key columns never touch the
+                // cached data.
+                return CopyOf(dscCache[fileName]);
             }
-            // Every caller gets its own copy, so tests that edit key columns never touch the
-            // cached data.
-            return CopyOf(dscCache[fileName]);
         }
 
         /// <returns>DataSetContainer</returns>
