@@ -80,6 +80,8 @@ namespace ExplorerBarWork
 
                 RisActionKey = itemRow.GUI_ACTION_KEY;
 
+                if (mdsGuiScreen.GUI_CONTEXT_ITEM.Rows.Count < 1)
+                    mdsGuiScreen = RISDataStore.getInstance().getLookupTable(mdsGuiScreen.DataSetName) as GuiScreenDetail;
                 GuiScreenDetail.GUI_ACTIONRow action = mdsGuiScreen.GUI_ACTION.FindByGUI_ACTION_KEY(RisActionKey);
 
                 if (action != null)
@@ -139,9 +141,8 @@ namespace ExplorerBarWork
 
             ShowShortCut = (itemRow.SHOW_SHORTCUT_TEXT == "Y");
             mToolStripMenuItem.ShowShortcutKeys = ShowShortCut;
-            // This runs after the action lookup, so this constructor always leaves StatusDependant
-            // false.
-            StatusDependant = false;
+            // Items without an action are not status dependant.
+            if (itemRow.IsGUI_ACTION_KEYNull()) StatusDependant = false;
 
             HideItemText = (itemRow.HIDE_CONTEXT_ITEM == "Y");
             // In edit mode the menu item keeps its visibility whatever HideItemText says.
@@ -179,9 +180,8 @@ namespace ExplorerBarWork
             if (!itemRow.IsGUI_ACTION_KEYNull())
             {
                 RisActionKey = itemRow.GUI_ACTION_KEY;
-                // actionRow is dereferenced here without a null check whenever the item has an
-                // action key.
-                RISAction = actionRow.DESCRIPTION;
+                // The action description is taken only when an action row is supplied.
+                if (actionRow != null) RISAction = actionRow.DESCRIPTION;
             }
             else
             {
@@ -430,9 +430,9 @@ namespace ExplorerBarWork
             if (mdsGuiScreen == null || mdsGuiScreen.GUI_ACTION.Rows.Count < 1)
                 mdsGuiScreen = RISDataStore.getInstance().getLookupTable((mdsGuiScreen ?? new GuiScreenDetail()).DataSetName) as GuiScreenDetail;
             decimal guiActionKey = RisActionKey;
-          // FindByGUI_ACTION_KEY returns null for an unknown key, so an action key absent from the
-          // table throws NullReferenceException here.
-          string guiActionText =  mdsGuiScreen.GUI_ACTION.FindByGUI_ACTION_KEY(guiActionKey).DESCRIPTION;
+          // An action key absent from the table keeps the current RISAction value.
+          GuiScreenDetail.GUI_ACTIONRow actionRow = mdsGuiScreen.GUI_ACTION.FindByGUI_ACTION_KEY(guiActionKey);
+          string guiActionText = actionRow != null ? actionRow.DESCRIPTION : RISAction;
           RISAction  = guiActionText;
             return guiActionText;
         }
