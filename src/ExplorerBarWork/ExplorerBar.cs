@@ -97,6 +97,7 @@ namespace ExplorerBarWork
                     {
                         notifBadgesLogger.Debug("Notification badge feature will be used for the RisShellView explorer bar");
                     }
+                    ReleaseNotificationBadgeTimer();
                     mNotificationBadgeRefreshTimer = new System.Timers.Timer();
                     // The configured interval is in seconds. Timer.Interval takes milliseconds.
                     mNotificationBadgeRefreshTimer.Interval = ((SystemConfiguration)GUIConfiguration.getInstance()).WorklistRowCountNotificationBadgeRefreshInterval * 1000;
@@ -152,6 +153,17 @@ namespace ExplorerBarWork
                 notifBadgesLogger.Debug("Notification badge timer Elapsed - Refreshing nav bar notification badges");
             }            
             RefreshNavbarNotificationBadges();             
+        }
+
+        private void ReleaseNotificationBadgeTimer()
+        {
+            if (mNotificationBadgeRefreshTimer != null)
+            {
+                RISDataStore.getInstance().getSiteWorklistsCountCompleted -= new getSiteWorklistsCountCompletedEventHandler(ExplorerBarNotificationBadge_getSiteWorklistsCountCompletedEvent);
+                mNotificationBadgeRefreshTimer.Stop();
+                mNotificationBadgeRefreshTimer.Elapsed -= new ElapsedEventHandler(MNotificationBadgeRefreshTimer_Elapsed);
+                mNotificationBadgeRefreshTimer.Dispose();
+            }
         }
 
         private void ExplorerBar_MouseClick(object sender, MouseEventArgs e)
@@ -294,6 +306,13 @@ namespace ExplorerBarWork
                 }
 
                 bool isVisible = lookupItem.UltraItem.Visible;
+
+                if (isVisible)
+                {
+                    ueBar.ActiveItem = lookupItem.UltraItem;
+                    ExecuteItem(lookupItem);
+                    return;
+                }
 
                 MessageBoxCS.Show("You do not have permissions to view this screen.", "Vue RIS");
                 return;
@@ -530,7 +549,7 @@ namespace ExplorerBarWork
 
         private bool IsClickWithinAGroup(int X, int Y)
         {
-            return (GetGroup(X, Y) == null);
+            return (GetGroup(X, Y) != null);
         }
 
 
@@ -1612,6 +1631,10 @@ namespace ExplorerBarWork
         protected override void Dispose(bool disposing)
         {
             Logger.Log(101248);
+            if (disposing)
+            {
+                ReleaseNotificationBadgeTimer();
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
