@@ -58,7 +58,7 @@ namespace ExplorerBarWork
 			// Groups must be on the bar before items are loaded, since loadItems walks mBar.Groups
 			// and matches item rows by each group's key.
 			retval.NavGroupList = loadGroups( navDS, barKey, abEditorMode );
-			((System.Windows.Forms.Control)mBar).SuspendLayout();
+			((System.Windows.Forms.Control)mBar).ResumeLayout();
 
 			//3) get the navitems & add them to the groups of the navbar, return items
 			retval.NavItemList = loadItems( navDS, barKey, abEditorMode );
@@ -461,14 +461,14 @@ namespace ExplorerBarWork
 					row.SEQUENCE_ID = group.SequenceID;
 					if(newRow)
 					{
-						// A second row is built for a new group and added with ACTIVE "Y" whatever
-						// group.Active is; the row filled above is never added. The group takes
+						// A second row is built for a new group and added with ACTIVE taken from
+						// group.Active; the row filled above is never added. The group takes
 						// the new row's key, so the items saved next can refer to it.
 						Velneto.RISr2.Datastore.WebReference.GuiScreenDetail.GUI_GROUPRow newRowTemp = navDS.GUI_GROUP.NewGUI_GROUPRow();
 						newRowTemp.GROUP_NAME = group.Text;
 						newRowTemp.GUI_NAV_BAR_KEY = barKey;
 						newRowTemp.SEQUENCE_ID = group.SequenceID;
-						newRowTemp.ACTIVE = "Y";
+						newRowTemp.ACTIVE = group.Active ? "Y" : "N";
 						group.Key = newRowTemp.GUI_GROUP_KEY;
 						navDS.GUI_GROUP.AddGUI_GROUPRow(newRowTemp);
 					}
@@ -564,6 +564,7 @@ namespace ExplorerBarWork
 				row.NAV_BAR_NAME = BarName;
 				row.GUI_SCREEN_KEY = mScreenKey;
 				row.ACTIVE = "Y";
+				row.ALLOW_IN_DYNAMIC_SEARCH = bAllowInDynamicSearch ? "Y" : "N";
 				navDS.GUI_NAV_BAR.AddGUI_NAV_BARRow( row );
 				// The new row's key is read after it is added to the table, so any key the table
 				// assigns on add is what groups get.
@@ -572,7 +573,7 @@ namespace ExplorerBarWork
 			else
 			{
 				barRows[0].NAV_BAR_NAME = BarName;
-				// ALLOW_IN_DYNAMIC_SEARCH is written only for an existing bar, not when the bar
+				// ALLOW_IN_DYNAMIC_SEARCH is written for an existing bar as well as when the bar
 				// row is new.
 				barRows[0].ALLOW_IN_DYNAMIC_SEARCH = bAllowInDynamicSearch ? "Y" : "N";
 				retval = barRows[0].GUI_NAV_BAR_KEY;
