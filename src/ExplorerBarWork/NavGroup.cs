@@ -64,6 +64,7 @@ namespace ExplorerBarWork
 		{
 			Logger.Log( 100714 );
 			this.mUltraGroup = new UltraExplorerBarGroup();
+			this.mUltraGroup.Tag = this;
 			if(groupRow == null)
 			{
 				throw new ArgumentException( "cannot create a navgroup from a null navGroupRow" );
@@ -180,15 +181,16 @@ namespace ExplorerBarWork
 		{
 			Logger.Log(100712);
 			UltraExplorerBarGroup ultraNavGroup = this.UltraGroup.Clone();
-			// The single argument constructor turns edit mode off, so the copy's Text is
-			// translated even when the source was in edit mode.
-			NavGroup clonedGroup = new NavGroup( ultraNavGroup );
+			// The edit mode is passed on, so the copy's Text stays raw when the source was
+			// in edit mode.
+			NavGroup clonedGroup = new NavGroup( ultraNavGroup, this.mEditMode );
 			clonedGroup.Active = this.Active;
-			clonedGroup.Key = this.Key;
+			if( !this.isKeyNull )
+				clonedGroup.Key = this.Key;
+			clonedGroup.NavBarKey = this.NavBarKey;
 			clonedGroup.SequenceID = this.SequenceID;
-			// Copying Tag last puts this group's Tag on the clone's group, replacing the self
-			// reference the constructor set.
-			clonedGroup.Tag = this.Tag;
+			// A Tag that points at this group is kept pointing at the clone.
+			clonedGroup.Tag = this.Tag == this ? clonedGroup : this.Tag;
 			clonedGroup.Text = this.Text;
 
 			return clonedGroup;
