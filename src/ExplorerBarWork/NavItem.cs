@@ -137,10 +137,9 @@ namespace ExplorerBarWork
         public string GetRisActionValueEditor()
         {
             decimal key = RisActionKey;
-            // Unlike the RisActionKey setter, this does not check for a missing row. A key with no
-            // GUI_ACTION row fails on the DESCRIPTION read.
+            // A key with no GUI_ACTION row keeps the current RISAction value.
             GuiScreenDetail.GUI_ACTIONRow row = mdsGuiScreen.GUI_ACTION.FindByGUI_ACTION_KEY(key);
-            string sz = row.DESCRIPTION;
+            string sz = row != null ? row.DESCRIPTION : RISAction;
             RISAction = sz;
             return sz;
         }
@@ -456,19 +455,23 @@ namespace ExplorerBarWork
         public object Clone()
         {
             // The clone wraps a copy of the explorer bar item. Its constructor sets the new item's
-            // Tag to the clone, but Tag is then copied from this item, which can point the clone's
-            // explorer bar item back at the original NavItem.
+            // Tag to the clone. A Tag that points at this item is kept pointing at the clone.
             UltraExplorerBarItem item = this.UltraItem.Clone();
             NavItem navitem = new NavItem(item);
-            // The clone does not copy Key, GroupKey, RisActionKey, Authorization, ShellAction,
-            // Action_Params or the state flags. It only gets the fields listed here.
+            // The clone does not copy Key or the state flags. It only gets the fields listed here.
             navitem.RISAction = this.RISAction;
+            navitem.mdRISActionKey = this.mdRISActionKey;
+            navitem.Authorization = this.Authorization;
+            navitem.ShellAction = this.ShellAction;
+            navitem.Action_Params = this.Action_Params;
+            navitem.GroupKey = this.GroupKey;
             navitem.Active = this.Active;
             navitem.Child_Nav_Group_Key = this.Child_Nav_Group_Key;
             navitem.SequenceID = this.SequenceID;
-            navitem.Tag = this.Tag;
-            // Text is copied while the clone is not in edit mode, so the already-displayed text is
-            // translated a second time.
+            navitem.Tag = this.Tag == this ? navitem : this.Tag;
+            // The edit mode is passed on, so the copy's Text stays raw when the source was in edit
+            // mode.
+            navitem.mEditMode = this.mEditMode;
             navitem.Text = this.Text;
             return navitem;
         }
