@@ -34,6 +34,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 "      Top             =   375",
                 "      Width           =   1000",
                 "   End",
+                "   Begin Threed.ssCheck \"&Urgent <CT>\"",
+                "      Height          =   255",
+                "      Left            =   120",
+                "      TabIndex        =   3",
+                "      Top             =   800",
+                "      Width           =   1000",
+                "   End",
                 "End",
                 ""));
             string dst = Path.Combine(dir, "DataWindow.dwImport.Patient.dw.xml");
@@ -45,13 +52,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.StartsWith("Velneto.RISr2.DataWindow.DataWindowBase.DataWindow,", (string)root.Attribute("type"));
             Assert.Equal("300, 200", Prop(root, "Size"));
             XElement[] controls = root.Elements("Object").ToArray();
-            Assert.Equal(2, controls.Length);
+            Assert.Equal(3, controls.Length);
             Assert.StartsWith("System.Windows.Forms.TextBox,", (string)controls[0].Attribute("type"));
             Assert.Equal("TextBoxLastName", (string)controls[0].Attribute("name"));
             Assert.Equal("100,24", Prop(controls[0], "Location"));
             Assert.Equal("81,20", Prop(controls[0], "Size"));
             Assert.StartsWith("System.Windows.Forms.Label,", (string)controls[1].Attribute("type"));
             Assert.Equal("Name:", Prop(controls[1], "Text"));
+            Assert.Equal("&Urgent <CT>", Prop(controls[2], "Text"));
         }
 
         private static string Prop(XElement element, string name)

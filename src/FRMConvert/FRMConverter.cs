@@ -454,12 +454,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.FRMConvert
                 lookingFor = "Mask";
 
                 // The mask is read from the first quoted string after "Mask =". The outer test
-                // only checks for the word "Mask", so this search relies on that exact spacing
-                // being present.
+                // only checks for the word "Mask", so the mask is read only when that exact
+                // spacing is present.
                 startOfValue = givenString.IndexOf("Mask =");
-                startOfValue = givenString.IndexOf("\"", startOfValue) + 1;
-                endOfValue = givenString.IndexOf("\"", startOfValue);
-                mask = givenString.Substring(startOfValue, endOfValue - startOfValue);
+                if (startOfValue != -1)
+                {
+                    startOfValue = givenString.IndexOf("\"", startOfValue) + 1;
+                    endOfValue = givenString.IndexOf("\"", startOfValue);
+                    mask = givenString.Substring(startOfValue, endOfValue - startOfValue);
+                }
             }
 
             // FRM positions and sizes are in twips, and dividing by 15 gives pixels at 96 DPI. For
@@ -878,22 +881,22 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.FRMConvert
         /// <returns></returns>
         private static string WritePanel(string nameOfPanel, string defaultText, Point loc, Point size, string tabIndex, string designComment)
         {
-            return String.Format("<Object type=\"System.Windows.Forms.Panel, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Location\">{2},{3}</Property><Property name=\"Size\">{4},{5}</Property><Property name=\"TabIndex\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", nameOfPanel, defaultText, loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), designComment);
+            return String.Format("<Object type=\"System.Windows.Forms.Panel, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Location\">{2},{3}</Property><Property name=\"Size\">{4},{5}</Property><Property name=\"TabIndex\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", nameOfPanel, System.Security.SecurityElement.Escape(defaultText), loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), designComment);
         }
 
         private static string WriteMaskedBox(string nameOfTextBox, string defaultText, bool multiLine, Point loc, Point size, string tabIndex, string mask, string designComment)
         {
             // This writes a standard TextBox type that carries an additional Mask property holding
             // the text read from the FRM block.
-            return String.Format("<Object type=\"System.Windows.Forms.TextBox, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Multiline\">{2}</Property><Property name=\"Location\">{3},{4}</Property><Property name=\"Size\">{5},{6}</Property><Property name=\"TabIndex\">{7}</Property><Property name=\"Mask\">{8}</Property><Property name =\"DesignComment\">{9}</Property></Object>", nameOfTextBox, defaultText, multiLine.ToString(), loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), mask, designComment);
+            return String.Format("<Object type=\"System.Windows.Forms.TextBox, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Multiline\">{2}</Property><Property name=\"Location\">{3},{4}</Property><Property name=\"Size\">{5},{6}</Property><Property name=\"TabIndex\">{7}</Property><Property name=\"Mask\">{8}</Property><Property name =\"DesignComment\">{9}</Property></Object>", nameOfTextBox, System.Security.SecurityElement.Escape(defaultText), multiLine.ToString(), loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), mask, designComment);
         }
         private static string WriteTextBox(string nameOfTextBox, string defaultText, bool multiLine, Point loc, Point size, string tabIndex, string designComment)
         {
-            return String.Format("<Object type=\"System.Windows.Forms.TextBox, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Multiline\">{2}</Property><Property name=\"Location\">{3},{4}</Property><Property name=\"Size\">{5},{6}</Property><Property name=\"TabIndex\">{7}</Property><Property name =\"DesignComment\">{8}</Property></Object>", nameOfTextBox, defaultText, multiLine.ToString(), loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), designComment);
+            return String.Format("<Object type=\"System.Windows.Forms.TextBox, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Multiline\">{2}</Property><Property name=\"Location\">{3},{4}</Property><Property name=\"Size\">{5},{6}</Property><Property name=\"TabIndex\">{7}</Property><Property name =\"DesignComment\">{8}</Property></Object>", nameOfTextBox, System.Security.SecurityElement.Escape(defaultText), multiLine.ToString(), loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), designComment);
         }
         private static string WriteLabel(string nameOfLabel, string defaultText, Point loc, Point size, string tabIndex, string designComment)
         {
-            return String.Format("<Object type=\"System.Windows.Forms.Label, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Location\">{2},{3}</Property><Property name=\"Size\">{4},{5}</Property><Property name=\"TabIndex\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", nameOfLabel, defaultText, loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), designComment);
+            return String.Format("<Object type=\"System.Windows.Forms.Label, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Text\">{1}</Property><Property name=\"Location\">{2},{3}</Property><Property name=\"Size\">{4},{5}</Property><Property name=\"TabIndex\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", System.Security.SecurityElement.Escape(nameOfLabel), System.Security.SecurityElement.Escape(defaultText), loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), System.Security.SecurityElement.Escape(designComment));
         }
         private static string WriteListBox(string nameOfListBox, Point loc, Point size, string tabIndex, string designComment)
         {
@@ -907,11 +910,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.FRMConvert
         }
         private static string WriteCheckBox(string nameOfCheckBox, Point loc, Point size, string tabIndex, string text, string designComment)
         {
-            return String.Format("<Object type=\"System.Windows.Forms.CheckBox, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Name\">{0}</Property><Property name=\"Location\">{1},{2}</Property><Property name=\"BackColor\">Transparent</Property><Property name=\"Size\">{3},{4}</Property><Property name=\"TabIndex\">{5}</Property><Property name=\"Text\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", nameOfCheckBox, loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), text, designComment);
+            return String.Format("<Object type=\"System.Windows.Forms.CheckBox, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Name\">{0}</Property><Property name=\"Location\">{1},{2}</Property><Property name=\"BackColor\">Transparent</Property><Property name=\"Size\">{3},{4}</Property><Property name=\"TabIndex\">{5}</Property><Property name=\"Text\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", nameOfCheckBox, loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), System.Security.SecurityElement.Escape(text), designComment);
         }
         private static string WriteRadioButton(string nameOfRadioButton, Point loc, Point size, string tabIndex, string text, string designComment)
         {
-            return String.Format("<Object type=\"System.Windows.Forms.RadioButton, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Location\">{1},{2}</Property><Property name=\"BackColor\">Transparent</Property><Property name=\"Size\">{3},{4}</Property><Property name=\"TabIndex\">{5}</Property><Property name=\"Text\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", nameOfRadioButton, loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), text, designComment);
+            return String.Format("<Object type=\"System.Windows.Forms.RadioButton, System.Windows.Forms, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\" name=\"{0}\" children=\"Controls\"><Property name=\"AutoResize\">False</Property><Property name=\"Location\">{1},{2}</Property><Property name=\"BackColor\">Transparent</Property><Property name=\"Size\">{3},{4}</Property><Property name=\"TabIndex\">{5}</Property><Property name=\"Text\">{6}</Property><Property name =\"DesignComment\">{7}</Property></Object>", nameOfRadioButton, loc.X, loc.Y, size.X, size.Y, tabIndex.ToString(), System.Security.SecurityElement.Escape(text), designComment);
         }
     }
 }
