@@ -121,8 +121,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     if (row.Cells["LAST_UPDATED_BY_PERSON_KEY"].Value.Equals(DBNull.Value))
                         row.Cells["Last_Updated_by"].Value = DBNull.Value;
                     else
-                        row.Cells["Last_Updated_by"].Value =
-                            userList.USERLIST.FindByPERSON_KEY((decimal)row.Cells["LAST_UPDATED_BY_PERSON_KEY"].Value).USER_NAME;
+                    {
+                        var user = userList.USERLIST.FindByPERSON_KEY((decimal)row.Cells["LAST_UPDATED_BY_PERSON_KEY"].Value);
+                        row.Cells["Last_Updated_by"].Value = user != null ? (object)user.USER_NAME : DBNull.Value;
+                    }
                 }
 
 				ultraGrid1.DisplayLayout.AutoFitStyle = Infragistics.Win.UltraWinGrid.AutoFitStyle.ResizeAllColumns;
