@@ -334,9 +334,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         }
 
         /// <summary>
-        /// Wraps the menu item's content area in a bare bar item so menu and bar share one path.
-        /// That item has no Settings.Tag, so the permission check in the click handler does not run
-        /// for it.
+        /// Wraps the menu item's content area in a bar item so menu and bar share one path.
+        /// That item carries the same "<AccessibleName>.Open" key in Settings.Tag as a bar item,
+        /// so the permission check in the click handler runs for it.
         /// </summary>
         private void groupTddi_Click(Object sender, EventArgs e)
         {
@@ -344,6 +344,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 
             UltraExplorerBarItem ueb = new UltraExplorerBarItem();
             ueb.Tag = ((ToolStripMenuItem)sender).Tag;
+            ueb.Settings.Tag = ((ContentAreaBase)ueb.Tag).AccessibleName + ".Open";
 
             this.ultraExplorerBar2_ItemClick(null, new ItemEventArgs(ueb));
         }
@@ -465,6 +466,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                 {
                     UltraExplorerBarItem child = ueb4.Groups[0].Items.Add(cabChild.DisplayName, cabChild.DisplayName);
                     child.Tag = cabChild;
+                    child.Settings.Tag = cabChild.AccessibleName + ".Open";
                     child.Settings.AppearancesSmall.Appearance.Image = cabChild.IconImage;
                 }
 
