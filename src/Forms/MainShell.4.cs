@@ -104,6 +104,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                 }
 
                 saveAllToolStripMenuItem.AccessibleName = cab.AccessibleName + ".Save";
+                saveToolStripMenuItem.AccessibleName = cab.AccessibleName + ".Save";
 
                 saveToolStripMenuItem1.AccessibleName = saveToolStripMenuItem.AccessibleName;
                 saveToolStripMenuItem2.AccessibleName = saveToolStripMenuItem.AccessibleName;
