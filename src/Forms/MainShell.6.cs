@@ -144,12 +144,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     File.Copy(p, workingPath, true);
                     Console.WriteLine("keeping file changes for: " + p);
 
-                    // Attributes are put back before the times so the saved read-only state and
+                    // Attributes are put back after the times so the saved read-only state and
                     // timestamps both survive.
-                    File.SetAttributes(workingPath, fa);
                     File.SetCreationTime(workingPath, dt);
                     File.SetLastAccessTime(workingPath, dt);
                     File.SetLastWriteTime(workingPath, dt);
+                    File.SetAttributes(workingPath, fa);
                 }
             }
 
@@ -251,10 +251,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     File.Copy(tmpPath, workingPath, true);
                     Console.WriteLine("keeping file changes for: " + tmpPath);
 
-                    File.SetAttributes(workingPath, fa);
                     File.SetCreationTime(workingPath, dt);
                     File.SetLastWriteTime(workingPath, DateTime.Now);
                     File.SetLastAccessTime(workingPath, DateTime.Now);
+                    File.SetAttributes(workingPath, fa);
                 }
             }
 
@@ -784,7 +784,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                 }
             }
 
-            Control startingCtrl = ControlClosestTo(this, this.Height, primaryControls);
+            Control startingCtrl = ControlClosestTo(this, int.MaxValue, primaryControls);
             Control nextCtrl = startingCtrl;
 
             while (nextCtrl != null)
@@ -840,7 +840,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     // When the current row is exhausted, the next row starts again from the
                     // control nearest the form's top-left among those not yet numbered; the loop
                     // ends once every primary control has been removed.
-                    startingCtrl = ControlClosestTo(this, this.Height, primaryControls);
+                    startingCtrl = ControlClosestTo(this, int.MaxValue, primaryControls);
                     nextCtrl = startingCtrl;
                 }
             }
