@@ -272,6 +272,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     {
                         type = "other";
                     }
+                    if (!TypeNames.ContainsKey(type))
+                    {
+                        type = "other";
+                    }
 
                     if (!fileTypes.Keys.Contains(type))
                     {
@@ -313,12 +317,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
                     string clipboardString = (string)Clipboard.GetData("Text");
                     // MaxLength is 4000. With 3990 characters present, a 20-character paste is cut
                     // to its first 10.
-                    if (clipboardString.Length + commentRichTextBox.Text.Length > commentRichTextBox.MaxLength)
+                    int keptLength = commentRichTextBox.Text.Length - commentRichTextBox.SelectionLength;
+                    if (clipboardString.Length + keptLength > commentRichTextBox.MaxLength)
                     {
                         // Truncate the clipboard string to fit within the maximum length.
-                        clipboardString = clipboardString.Substring(0, commentRichTextBox.MaxLength - commentRichTextBox.Text.Length);
+                        clipboardString = clipboardString.Substring(0, commentRichTextBox.MaxLength - keptLength);
                     }
-                    else if (clipboardString.Length + commentRichTextBox.Text.Length == commentRichTextBox.MaxLength)
+                    else if (clipboardString.Length + keptLength == commentRichTextBox.MaxLength)
                     {
                         // The combined strings will completely fill the textbox exactly,
                         // so we don't have anything to do.
@@ -329,9 +334,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
 
                     // Insert the text at the correct position.
                     int currentPos = commentRichTextBox.SelectionStart;
-                    // Holds the text after the caret, which is re-appended after the pasted
+                    // Holds the text after the selection, which is re-appended after the pasted
                     // string.
-                    string before = commentRichTextBox.Text.Substring(currentPos);
+                    string before = commentRichTextBox.Text.Substring(currentPos + commentRichTextBox.SelectionLength);
                     commentRichTextBox.Text = commentRichTextBox.Text.Substring(0, currentPos);
                     commentRichTextBox.Text += clipboardString + before;
                     // Puts the caret just after the pasted text. For "abcd" with the caret at 2,
