@@ -360,10 +360,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host
 
                     byte[] lrgB = null;
                     int i = loDr.Length - 1;
-                    // The search walks back from the highest version until a non-empty payload is
-                    // found. If every version is empty, nothing is written, but the method still
-                    // returns true.
-                    while ((lrgB == null || lrgB.Length == 0) && i >= 0)
+                    // The search walks back from the highest version until a payload longer than
+                    // the one-byte delete marker is found. If none is, the oldest version's payload
+                    // is written; the method still returns true.
+                    while ((lrgB == null || lrgB.Length <= 1) && i >= 0)
                     {
                         lrgB = RISDataStore.getInstance().getConfigurationFile(lstrDWFileName,
                             (decimal)loDr[i][loConfigFiles.CONFIGURATION_FILE.VERSIONColumn.ColumnName]);
