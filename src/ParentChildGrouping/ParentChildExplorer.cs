@@ -971,13 +971,13 @@ namespace ParentChildGrouping
                 ultraGrid1.AfterRowActivate -= ultraGrid1_AfterRowActivate;
 
                 // This branch runs when the deleted row's visible index is still inside the shrunk
-                // row list, and it activates the row above; with a visible index of 0, the index
-                // -1 throws. Otherwise the last row is used, or the handler runs directly when the
+                // row list, and it activates the row above, or the first row when the deleted row
+                // was first. Otherwise the last row is used, or the handler runs directly when the
                 // grid is empty.
                 if (!((ultraGrid1.Rows.Count - 1) < priorVisibleIndex))
                 {
-                    ultraGrid1.Rows[priorVisibleIndex - 1].Selected = true;
-                    ultraGrid1.Rows[priorVisibleIndex - 1].Activated = true;
+                    ultraGrid1.Rows[Math.Max(priorVisibleIndex - 1, 0)].Selected = true;
+                    ultraGrid1.Rows[Math.Max(priorVisibleIndex - 1, 0)].Activated = true;
 
                 }
                 else if (ultraGrid1.Rows.Count > 0)
@@ -999,6 +999,7 @@ namespace ParentChildGrouping
 
         private void ultraGrid1_BeforeRowDeactivate(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            _updatedRow = ultraGrid1.ActiveRow;
             if (ultraGrid1.ActiveRow.IsDataRow)
             {
                 DataRow dr = ((DataRowView)ultraGrid1.ActiveRow.ListObject).Row;
@@ -1011,7 +1012,7 @@ namespace ParentChildGrouping
                     && dr[_ManagementViewItem.PreviewColumn] == DBNull.Value && _DSOHelper.Wp == null)
                 {
                     e.Cancel = true;
-                    openToolStripMenuItem.PerformClick();
+                    openToolStripMenuItem_Click(ultraGrid1, null);
                 }
                 else
                 {
