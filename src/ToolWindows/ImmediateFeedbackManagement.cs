@@ -1538,7 +1538,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
                     }
                     else if (mbHistory && ifq.IMMEDIATE_FEEDBACK_HISTORY.Rows.Count > 0)
                     {
-                        sTextToShow = ifq.IMMEDIATE_FEEDBACK_HISTORY[0].RAW_MESSAGE;
+                        sTextToShow = !ifq.IMMEDIATE_FEEDBACK_HISTORY[0].IsRAW_MESSAGENull() ? ifq.IMMEDIATE_FEEDBACK_HISTORY[0].RAW_MESSAGE : String.Empty;
                         sSentMessage = ifq.IMMEDIATE_FEEDBACK_HISTORY[0].MESSAGE;
                     }
                 }
