@@ -39,6 +39,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
         
         // Keeps track of active transactions and the EventFilters associated to them.
         private Hashtable mHashOfEventFiltersByTransactionType = new Hashtable();
+        // The output window subscribed to in the constructor, released again in Dispose.
+        private OutputWindow mOutputWindow;
 
 		/// <summary>
 		/// The AUDIT entry can never be deleted from the explorer. Any other name can.
@@ -79,7 +81,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
             Name = "";
             this.Load += new EventHandler(MessageRouting_Load);
 
-            MainShell.FindInstance(this).OutputWindow.ErrorClicked +=
+            mOutputWindow = MainShell.FindInstance(this).OutputWindow;
+            mOutputWindow.ErrorClicked +=
                 new OutputWindow.ErrorClickedEventHandler(OutputWindow_ErrorClicked);
         }
 
@@ -550,8 +553,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
             {
                 QueueConfigurationManager.ClearCache();
                 // The change flag is only cleared when the save succeeded and the output window is
-                // empty.
-                if (MainShell.FindInstance(this).OutputWindow.RichTextBox.Text.Length == 0 && !bHasErrors)
+                // empty or shows a successful syntax check.
+                string outputText = MainShell.FindInstance(this).OutputWindow.RichTextBox.Text;
+                if ((outputText.Length == 0 || outputText.StartsWith(SUCCESSFUL)) && !bHasErrors)
                 {
                     ClearChanges();
                 }
@@ -1212,6 +1216,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
         protected override void Dispose(bool disposing)
         {
             Logger.Log(101166);
+            if (disposing)
+            {
+                mOutputWindow.ErrorClicked -=
+                    new OutputWindow.ErrorClickedEventHandler(OutputWindow_ErrorClicked);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
