@@ -276,12 +276,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MassScheduling
 			if (HasChanges)
 			{
 				// Yes saves and No discards, and both then go on to load the newly selected type.
-				// Cancel returns before anything below runs, so the editors keep the previous
-				// type's values.
+				// Cancel, or a Save that fails, returns before anything below runs, so the editors
+				// keep the previous type's values.
 				switch (MessageBox.Show("Save Changes?", "Changes were not saved", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
 				{
 					case (DialogResult.Yes):
-						Save();
+						if (!Save())
+							return;
 						break;
 					case (DialogResult.No):
 						ClearChanges();
