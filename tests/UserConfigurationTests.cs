@@ -136,9 +136,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             NewUser(screen, "Fay", userId, "pw");
             TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
             var noProfile = TestSupport.AnswerMessages(() => TestSupport.Find<CheckBox>(screen, "chkSmEnabled").Checked = true, "OK");
-            CheckedListBox contexts = TestSupport.Find<CheckedListBox>(oth1.getInstance(), "chklstbxContexts");
+            CheckedListBox contexts = TestSupport.Find<CheckedListBox>(SmProfileViewer.getInstance(), "chklstbxContexts");
             contexts.SetItemChecked(contexts.Items.IndexOf("Radiology - English US"), true);
-            TestSupport.Find<CheckedListBox>(oth1.getInstance(), "chklstbxInputChannels").SetItemChecked(0, true);
+            TestSupport.Find<CheckedListBox>(SmProfileViewer.getInstance(), "chklstbxInputChannels").SetItemChecked(0, true);
             TestSupport.AnswerMessages(() => Assert.True(TestSupport.MainWindow.Save()), "OK", "Yes");
             SMUSERVALUES kept = RISDataStore.getInstance().getSMRemoteUserValues(userId);
 

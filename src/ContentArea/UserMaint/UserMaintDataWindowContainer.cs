@@ -11,7 +11,6 @@ using Velneto.RISr2.DataWindow.DataWindowBase.DWHelpers;
 
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
-using SmProfileViewer = Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint.oth1;
 
 
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint

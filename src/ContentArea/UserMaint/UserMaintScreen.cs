@@ -65,7 +65,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
         public static readonly ILog userMaintScreenLogger = LogWriter.LogManager.GetCachedLogger("r2DataWindow.UserMaint.UserMaintScreen");
 
 	    private UserPreferencesView _upView;
-	    private oth1 _smpView;
+	    private SmProfileViewer _smpView;
 		private UserMaintUserGroups _umug;
 		private UserMaintUserRoles _umur;
 		private decimal mUserKey;
@@ -156,7 +156,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 			}
 		}
 
-		private oth1 SmpView
+		private SmProfileViewer SmpView
 		{
 			get { return _smpView; }
 
@@ -814,7 +814,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 				if (UpView.SmEnabled && UpView.SmChecked)
 				{
 					if (SmpView == null)
-                        SmpView = oth1.getInstance();
+                        SmpView = SmProfileViewer.getInstance();
 				    SmpView.LoadData(mInternalApplicationUser, UpView.SmUserName);
 
 					userMaintDataWindowContainer1.DisplaySmProfile(SmpView);
@@ -943,7 +943,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 					if (UpView.SmEnabled && UpView.SmChecked)
 					{
 						if (SmpView == null)
-                            SmpView = oth1.getInstance();
+                            SmpView = SmProfileViewer.getInstance();
                         SmpView.LoadData(mInternalApplicationUser, UpView.SmUserName);
 						userMaintDataWindowContainer1.DisplaySmProfile(SmpView);
 					}
@@ -1031,13 +1031,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 			    // Each enum is mapped through a lookup instead of a cast, because the web
 			    // reference types and the SM API types are separate enums. The matching strings
 			    // are copied unchanged.
-			    smApiSMinputChannelDetails.enBandWidth = oth1.lookupSMApi_Bandwidth_ByNonSMApiBandwidth(guiSMinputChannelDetails.enBandWidth);
+			    smApiSMinputChannelDetails.enBandWidth = SmProfileViewer.lookupSMApi_Bandwidth_ByNonSMApiBandwidth(guiSMinputChannelDetails.enBandWidth);
 			    smApiSMinputChannelDetails.szInputChannelType = guiSMinputChannelDetails.szInputChannelType;
-			    smApiSMinputChannelDetails.enInputChannelType = oth1.lookupSMApi_InputChannel_ByNonSMApiInputChannel(guiSMinputChannelDetails.enInputChannelType);
+			    smApiSMinputChannelDetails.enInputChannelType = SmProfileViewer.lookupSMApi_InputChannel_ByNonSMApiInputChannel(guiSMinputChannelDetails.enInputChannelType);
 			    smApiSMinputChannelDetails.szLanguage = guiSMinputChannelDetails.szLanguage;
-			    smApiSMinputChannelDetails.enLanguage = oth1.lookupSMApi_LanguageID_ByNonSMApiLanguageID(guiSMinputChannelDetails.enLanguage);
+			    smApiSMinputChannelDetails.enLanguage = SmProfileViewer.lookupSMApi_LanguageID_ByNonSMApiLanguageID(guiSMinputChannelDetails.enLanguage);
 			    smApiSMinputChannelDetails.szResolution = guiSMinputChannelDetails.szResolution;
-			    smApiSMinputChannelDetails.enResolution = oth1.lookupSMApi_Resolution_ByNonSMApiResolution(guiSMinputChannelDetails.enResolution);
+			    smApiSMinputChannelDetails.enResolution = SmProfileViewer.lookupSMApi_Resolution_ByNonSMApiResolution(guiSMinputChannelDetails.enResolution);
 			    smApiSMinputChannel[i] = smApiSMinputChannelDetails;
 		    }
 
@@ -1304,7 +1304,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
                                     {
                                         if(!string.IsNullOrEmpty(SmpView.SMUserName))
                                         {
-                                            oth1.getInstance().deleteSmUser(SmpView.SMUserName);
+                                            SmProfileViewer.getInstance().deleteSmUser(SmpView.SMUserName);
                                         }
                                     }
                                 }
@@ -1626,7 +1626,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 						// The SMProfile table always holds exactly one row, imported from the
 						// shared profile view. Earlier rows are discarded.
 						xm.SMProfile.Clear();
-						xm.SMProfile.ImportRow(oth1.getInstance().getSMProfileRow());
+						xm.SMProfile.ImportRow(SmProfileViewer.getInstance().getSMProfileRow());
                         // A PERSON_KEY of zero or below means a new or cloned user that has not
                         // been saved yet. Its copied instant-messaging groups and chat IDs are
                         // cleared.
@@ -1820,7 +1820,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 			userPersonSearch.ParentUserMaintScreen = this;
 			userPersonSearch.ShowDialog();
 
-			oth1 smprofileview = oth1.getInstance();
+			SmProfileViewer smprofileview = SmProfileViewer.getInstance();
 		}
 
 
@@ -1873,7 +1873,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 		private void UserMaintScreen_ParentChanged(object sender, EventArgs e)
 		{
 			// Moving the screen to another parent always hides the SpeechMagic profile tab.
-			oth1.getInstance().ShowSmProfileTab(false);
+			SmProfileViewer.getInstance().ShowSmProfileTab(false);
 		}
 
 		private void setPasswordsToolStripMenuItem_Click(object sender, EventArgs e)

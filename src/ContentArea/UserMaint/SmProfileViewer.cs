@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 {
 
-    public class oth1 : DataWindowBase.DataWindow
+    public class SmProfileViewer : DataWindowBase.DataWindow
         {
 
         #region "Properties"
@@ -43,7 +43,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 
         #region "Member Fields"
    
-        private static oth1 _instance = null;
+        private static SmProfileViewer _instance = null;
 
         private Velneto.RISr2.r2Common.Utils.GUIConfiguration mGUIConfig = Velneto.RISr2.r2Common.Utils.GUIConfiguration.getInstance();
 
@@ -83,7 +83,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
         /// <summary>
         /// Class constructor.
         /// </summary>
-        oth1()
+        SmProfileViewer()
             : base()
         {
             Velneto.RISr2.Logging.Logger.Log(101564m,
@@ -128,10 +128,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
 
         #region "Static Methods"
 
-        public static oth1 getInstance()
+        public static SmProfileViewer getInstance()
         {
             if (_instance == null)
-                _instance = new oth1();
+                _instance = new SmProfileViewer();
 
             numOfReferences++;
 
@@ -1004,7 +1004,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
                 this.mSMUserValues.lastUpdated = System.DateTime.Now;
         }
 
-        private void oth1_Layout(object sender, LayoutEventArgs e)
+        private void SmProfileViewer_Layout(object sender, LayoutEventArgs e)
         {
             btn10.Text = Velneto.RISr2.r2Common.ControlIntercept.GUIIntercept.ApplyTranslation(btn10.Text, true);
             btn11.Text = Velneto.RISr2.r2Common.ControlIntercept.GUIIntercept.ApplyTranslation(btn11.Text, true);
@@ -2269,7 +2269,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
             this.oth2.TabIndex = 11;
             this.oth2.Text = "Grammars";
             // 
-            // oth1
+            // SmProfileViewer
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.Controls.Add(this.ugbx7);
@@ -2279,9 +2279,9 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.UserMaint
             this.Controls.Add(this.oth3);
             this.fieldInfoProvider.SetDataSet(this, "");
             this.fieldInfoProvider.SetDirty(this, false);
-            this.Name = "oth1";
+            this.Name = "SmProfileViewer";
             this.Size = new System.Drawing.Size(406, 260);
-            this.Layout += new System.Windows.Forms.LayoutEventHandler(this.oth1_Layout);
+            this.Layout += new System.Windows.Forms.LayoutEventHandler(this.SmProfileViewer_Layout);
             ((System.ComponentModel.ISupportInitialize)(this.infoProvider)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.errProvider)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.errProviderLeft)).EndInit();
