@@ -47,8 +47,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
         private const int s_DAY_COL_INDEX = 2;
 
         /// <summary>
-        /// These are the grid positions of the pause columns. The cell handlers use the literals 4
-        /// and 5 for the same columns, so a column order change must update both.
+        /// These are the grid positions of the pause columns.
         /// </summary>
         private const int m_COLUMN_INDEX__START_PAUSE_MAX = 5;
 
@@ -2437,22 +2436,22 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
         {
             int indexOfCurrentCell = e.Cell.Column.Index;
 
-            if (4 == indexOfCurrentCell)
+            if (m_COLUMN_INDEX__START_PAUSE_MIN == indexOfCurrentCell)
             {
                 // Raises the max column to the min value when the min exceeds it.
                 //
-                if (Convert.ToInt32(e.Cell.Row.Cells[indexOfCurrentCell].Text) > Convert.ToInt32(e.Cell.Row.Cells[5].Text))
+                if (Convert.ToInt32(e.Cell.Row.Cells[indexOfCurrentCell].Text) > Convert.ToInt32(e.Cell.Row.Cells[m_COLUMN_INDEX__START_PAUSE_MAX].Text))
                 {
-                    e.Cell.Row.Cells[5].Value = e.Cell.Row.Cells[4].Value;
+                    e.Cell.Row.Cells[m_COLUMN_INDEX__START_PAUSE_MAX].Value = e.Cell.Row.Cells[m_COLUMN_INDEX__START_PAUSE_MIN].Value;
                 }
             }
-            else if (5 == indexOfCurrentCell)
+            else if (m_COLUMN_INDEX__START_PAUSE_MAX == indexOfCurrentCell)
             {
                 // Lowers the min column to the max value when the max precedes it.
                 //
-                if (Convert.ToInt32(e.Cell.Row.Cells[indexOfCurrentCell].Text) < Convert.ToInt32(e.Cell.Row.Cells[4].Text))
+                if (Convert.ToInt32(e.Cell.Row.Cells[indexOfCurrentCell].Text) < Convert.ToInt32(e.Cell.Row.Cells[m_COLUMN_INDEX__START_PAUSE_MIN].Text))
                 {
-                    e.Cell.Row.Cells[4].Value = e.Cell.Row.Cells[5].Value;
+                    e.Cell.Row.Cells[m_COLUMN_INDEX__START_PAUSE_MIN].Value = e.Cell.Row.Cells[m_COLUMN_INDEX__START_PAUSE_MAX].Value;
                 }
             }
 
@@ -2472,11 +2471,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
 
             switch (e.Cell.Column.Index)
             {
-                case 5: // 6th column.
+                case m_COLUMN_INDEX__START_PAUSE_MAX:
                     handlePauseColumnCellValueChange(e, false);
                     break;
 
-                case 4: // 5th column.
+                case m_COLUMN_INDEX__START_PAUSE_MIN:
                     handlePauseColumnCellValueChange(e, true);
                     break;
             }
