@@ -79,7 +79,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
             }
             // The trailing "*" in the tab text is the change marker; without it the tab closes
             // with no prompt.
-            if (tp.Text.EndsWith("*") && canSave && aPromptSave)
+            if (tp.Text.EndsWith(CHANGE_MARKER) && canSave && aPromptSave)
             {
                 String sMesg = RemoveChangeMarker(tp.Text);
 
@@ -477,7 +477,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Forms
         internal bool HasChangeMarker()
         {
             // Throws when there is no selected tab. Trim allows trailing spaces after the marker.
-            if (ultraTabControl1.SelectedTab.Text.Trim().EndsWith("*"))
+            if (ultraTabControl1.SelectedTab.Text.Trim().EndsWith(CHANGE_MARKER))
                 return true;
             return false;
         }
