@@ -133,7 +133,7 @@ namespace ExplorerBarWork
                             // rows add nothing.
                             if (newItem.UltraItem != null && group.Items.IndexOf(newItem.UltraItem.Key) < 0)
                             {
-                                // CR 01348 [de292885] Assigning group key to the navItem
+                                // Assigning group key to the navItem
                                 newItem.Child_Nav_Group_Key = itemRow.GUI_GROUP_KEY;
 
                                 // 10659 - update the navItem sequence id from the value pulled from the NAV_ITEM table

@@ -70,7 +70,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.ORDERS_WORKLIST, ShortcutAction.REFRESH, ""));
             // Ctrl+P is bound to MODALITY_PRINT_PREVIEW here, but to PRINT_ORDER in PATIENT and
             // MODALITY_PRINT in QUEUES. The same key string gives a different action per group.
-            defShortcutList.Add(new RISAppShortcut(ShortcutGroup.ORDERS_WORKLIST, ShortcutAction.MODALITY_PRINT_PREVIEW, "Ctrl+P")); // bug 5376 (==4732)
+            defShortcutList.Add(new RISAppShortcut(ShortcutGroup.ORDERS_WORKLIST, ShortcutAction.MODALITY_PRINT_PREVIEW, "Ctrl+P"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.ORDERS_WORKLIST, ShortcutAction.GO_TO_PATIENT_FOLDER, ""));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.ORDERS_WORKLIST, ShortcutAction.CHECK_IN_ORDERS, "Ctrl+Shift+S"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.ORDERS_WORKLIST, ShortcutAction.CHANGE_FILTERS, ""));
@@ -120,7 +120,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
             // F12 and F11 are bound to the voice report queue actions here, not to
             // ALLOW_ORDER_UPDATE and SHOW_UNSCHEDULED_ORDERS as in most other groups.
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.QUEUES, ShortcutAction.VOICE_REPORTS_QUEUE, "F12"));
-            defShortcutList.Add(new RISAppShortcut(ShortcutGroup.QUEUES, ShortcutAction.MODALITY_PRINT, "Ctrl+P")); // bug 5376 (==4732)
+            defShortcutList.Add(new RISAppShortcut(ShortcutGroup.QUEUES, ShortcutAction.MODALITY_PRINT, "Ctrl+P"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.QUEUES, ShortcutAction.UNREAD_VOICE_REPORTS_QUEUE, "F11"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.QUEUES, ShortcutAction.SAVE_ORDER, "Ctrl+S"));
 
@@ -158,7 +158,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.ShortcutEditor
             // below.
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.PATIENT_LOOKUP, ShortcutAction.TASK_ASSIGNMENT, "F12"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.PATIENT_LOOKUP, ShortcutAction.IMAGES_QUERY, "Ctrl+K"));
-            defShortcutList.Add(new RISAppShortcut(ShortcutGroup.PATIENT_LOOKUP, ShortcutAction.RECONCILE_IMAGES, "Ctrl+Shift+S")); // bug#3779
+            defShortcutList.Add(new RISAppShortcut(ShortcutGroup.PATIENT_LOOKUP, ShortcutAction.RECONCILE_IMAGES, "Ctrl+Shift+S"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.PATIENT_LOOKUP, ShortcutAction.POST_IMAGES_PROCESSING, "F9"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.PATIENT_LOOKUP, ShortcutAction.EDIT_EXAM, "F11"));
             defShortcutList.Add(new RISAppShortcut(ShortcutGroup.PATIENT_LOOKUP, ShortcutAction.SAVE_ORDER, "Ctrl+S"));
