@@ -171,11 +171,11 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Host {
             List<TreeNode> tn = new List<TreeNode>();
             string[] filenames = Directory.GetFiles(".", "*.dwc.xml");
             foreach (string s in filenames) {
-                // Directory.GetFiles(".") returns paths like ".\name.dwc.xml", so searching for
-                // '.' from index 3 skips the leading ".\" and finds the dot before "dwc.xml"; for
-                // ".\abc.dwc.xml" the name becomes "dwc.xml".
+                // Directory.GetFiles(".") returns paths like ".\DataWindow.name.dwc.xml", so
+                // searching for '.' from index 3 skips the leading ".\" and finds the dot after
+                // "DataWindow"; for ".\DataWindow.abc.dwc.xml" the name becomes "abc.dwc.xml".
                 string name = s.Substring(s.IndexOf('.',3) + 1);
-                // Strips the trailing ".xml" (4 characters), so "dwc.xml" becomes "dwc".
+                // Strips the trailing ".xml" (4 characters), so "abc.dwc.xml" becomes "abc.dwc".
                 name = name.Substring(0, name.Length - 4);
                 TreeNode tmpNode = new TreeNode(name);
                 // Files without the ReadOnly attribute are writable and are shown in dark red.
