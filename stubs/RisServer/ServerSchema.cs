@@ -46,7 +46,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         }
 
         /// <summary>Quotes a table or column name as PostgreSQL stores an unquoted one.</summary>
-        internal static string Q(string name)
+        internal static string QuoteName(string name)
         {
             return "\"" + name.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
         }
@@ -194,8 +194,8 @@ namespace Velneto.RISr2.Datastore.WebReference
             try
             {
                 Execute(c, "do $$ begin if not exists (select 1 from pg_constraint where conname = '" + name.Replace("'", "''") + "') then " +
-                    "alter table " + Q(relation.ChildTable.TableName) + " add constraint " + Q(name) + " foreign key (" +
-                    Q(relation.ChildColumns[0].ColumnName) + ") references " + Q(parent.TableName) + " (" + Q(relation.ParentColumns[0].ColumnName) +
+                    "alter table " + QuoteName(relation.ChildTable.TableName) + " add constraint " + QuoteName(name) + " foreign key (" +
+                    QuoteName(relation.ChildColumns[0].ColumnName) + ") references " + QuoteName(parent.TableName) + " (" + QuoteName(relation.ParentColumns[0].ColumnName) +
                     "); end if; end $$");
             }
             catch (PostgresException)
@@ -224,11 +224,11 @@ namespace Velneto.RISr2.Datastore.WebReference
                 "where n.nspname = current_schema() and c.relname = @p0", name);
             if (kind == null)
             {
-                StringBuilder sql = new StringBuilder("create table if not exists " + Q(name) + " (");
-                sql.Append(string.Join(", ", columns.Select(col => Q(col.ColumnName) + " " + SqlType(col.DataType))));
+                StringBuilder sql = new StringBuilder("create table if not exists " + QuoteName(name) + " (");
+                sql.Append(string.Join(", ", columns.Select(col => QuoteName(col.ColumnName) + " " + SqlType(col.DataType))));
                 if (t.PrimaryKey.Length > 0)
                 {
-                    sql.Append(", primary key (" + string.Join(", ", t.PrimaryKey.Select(col => Q(col.ColumnName))) + ")");
+                    sql.Append(", primary key (" + string.Join(", ", t.PrimaryKey.Select(col => QuoteName(col.ColumnName))) + ")");
                 }
                 sql.Append(")");
                 Execute(c, sql.ToString());
@@ -238,12 +238,12 @@ namespace Velneto.RISr2.Datastore.WebReference
                 HashSet<string> existing = ColumnsInDb(c, name);
                 foreach (DataColumn col in columns.Where(col => !existing.Contains(col.ColumnName.ToLowerInvariant())))
                 {
-                    Execute(c, "alter table " + Q(name) + " add column if not exists " + Q(col.ColumnName) + " " + SqlType(col.DataType));
+                    Execute(c, "alter table " + QuoteName(name) + " add column if not exists " + QuoteName(col.ColumnName) + " " + SqlType(col.DataType));
                 }
             }
             if (kind != "v" && KeyColumn(t) != null)
             {
-                Execute(c, "create sequence if not exists " + Q(name + "_seq") + " start " + ciFirstKey);
+                Execute(c, "create sequence if not exists " + QuoteName(name + "_seq") + " start " + ciFirstKey);
             }
             HashSet<string> now = ColumnsInDb(c, name);
             lock (msDbColumns)
@@ -259,9 +259,9 @@ namespace Velneto.RISr2.Datastore.WebReference
         internal static void Fill(NpgsqlConnection c, DataTable t, string where, params object[] args)
         {
             EnsureTable(c, t);
-            FillFromQuery(c, t, "select " + string.Join(", ", DbColumns(t).Select(col => Q(col.ColumnName))) + " from " + Q(t.TableName) +
+            FillFromQuery(c, t, "select " + string.Join(", ", DbColumns(t).Select(col => QuoteName(col.ColumnName))) + " from " + QuoteName(t.TableName) +
                 (where == null ? string.Empty : " where " + where) +
-                (DbColumns(t).Any(col => col.ColumnName == "SEQUENCE_ID") ? " order by " + Q("SEQUENCE_ID") : string.Empty), args);
+                (DbColumns(t).Any(col => col.ColumnName == "SEQUENCE_ID") ? " order by " + QuoteName("SEQUENCE_ID") : string.Empty), args);
         }
 
         /// <summary>
@@ -336,23 +336,23 @@ namespace Velneto.RISr2.Datastore.WebReference
                 }
             }
             string whereSql = conditions.Count == 0 ? string.Empty : " where " + string.Join(" and ", conditions);
-            int total = Convert.ToInt32(Scalar(c, "select count(*) from " + Q(source) + whereSql, values.ToArray()));
+            int total = Convert.ToInt32(Scalar(c, "select count(*) from " + QuoteName(source) + whereSql, values.ToArray()));
             string order = " order by 1";
             string[] sortParts = (sort ?? string.Empty).Split(',');
             if (sortParts[0].Length > 0 && columns.Contains(sortParts[0].ToLowerInvariant()))
             {
-                order = " order by " + Q(sortParts[0]) + (sortParts.Length > 1 && sortParts[1] == "Descending" ? " desc" : string.Empty);
+                order = " order by " + QuoteName(sortParts[0]) + (sortParts.Length > 1 && sortParts[1] == "Descending" ? " desc" : string.Empty);
             }
             values.Add(rowsPerPage);
             values.Add((Math.Max(page, 1) - 1) * rowsPerPage);
-            string sql = "select * from " + Q(source) + whereSql + order + " limit @p" + (values.Count - 2) + " offset @p" + (values.Count - 1);
+            string sql = "select * from " + QuoteName(source) + whereSql + order + " limit @p" + (values.Count - 2) + " offset @p" + (values.Count - 1);
             FillFromQuery(c, t, sql, values.ToArray());
             return total;
         }
 
         private static string FilterCondition(DataTable t, FilterData filter, List<object> values)
         {
-            string column = Q(filter.columnKey);
+            string column = QuoteName(filter.columnKey);
             Type type = t.Columns.Contains(filter.columnKey) ? t.Columns[filter.columnKey].DataType : typeof(string);
             string op;
             switch (filter.filterOperator)
@@ -394,7 +394,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         /// </summary>
         internal static void FillRelated(NpgsqlConnection c, DataTable t, DataColumn column, object value)
         {
-            Fill(c, t, Q(column.ColumnName) + " = @p0", value);
+            Fill(c, t, QuoteName(column.ColumnName) + " = @p0", value);
             FillChildren(c, t, new HashSet<DataTable> { t });
             foreach (DataRelation relation in t.ParentRelations)
             {
@@ -428,7 +428,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                 {
                     typed.SetValue(ToColumnType(values[i], targetColumn.DataType), i);
                 }
-                Fill(c, target, Q(targetColumn.ColumnName) + " = any(@p0)", typed);
+                Fill(c, target, QuoteName(targetColumn.ColumnName) + " = any(@p0)", typed);
             }
         }
 
@@ -469,7 +469,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                     {
                         foreach (DataRow row in changed[i].Rows.Cast<DataRow>().Where(r => r.RowState == DataRowState.Deleted).ToList())
                         {
-                            WriteRow(c, row, "delete from " + Q(changed[i].TableName));
+                            WriteRow(c, row, "delete from " + QuoteName(changed[i].TableName));
                         }
                     }
                     foreach (DataTable t in changed)
@@ -483,8 +483,8 @@ namespace Velneto.RISr2.Datastore.WebReference
                             else if (row.RowState == DataRowState.Modified)
                             {
                                 List<DataColumn> columns = DbColumns(t);
-                                WriteRow(c, row, "update " + Q(t.TableName) + " set " +
-                                    string.Join(", ", columns.Select((col, n) => Q(col.ColumnName) + " = @v" + n)), columns);
+                                WriteRow(c, row, "update " + QuoteName(t.TableName) + " set " +
+                                    string.Join(", ", columns.Select((col, n) => QuoteName(col.ColumnName) + " = @v" + n)), columns);
                             }
                         }
                     }
@@ -515,7 +515,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 return;
             }
-            object newKey = ToColumnType(Scalar(c, "select nextval(@p0)", Q(row.Table.TableName + "_seq")), key.DataType);
+            object newKey = ToColumnType(Scalar(c, "select nextval(@p0)", QuoteName(row.Table.TableName + "_seq")), key.DataType);
             if (newKeys != null && !row.IsNull(key))
             {
                 Dictionary<object, object> map;
@@ -581,7 +581,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         private static void Insert(NpgsqlConnection c, DataRow row)
         {
             List<DataColumn> columns = DbColumns(row.Table);
-            string sql = "insert into " + Q(row.Table.TableName) + " (" + string.Join(", ", columns.Select(col => Q(col.ColumnName))) +
+            string sql = "insert into " + QuoteName(row.Table.TableName) + " (" + string.Join(", ", columns.Select(col => QuoteName(col.ColumnName))) +
                 ") values (" + string.Join(", ", columns.Select((col, n) => "@v" + n)) + ")";
             using (NpgsqlCommand cmd = new NpgsqlCommand(sql, c))
             {
@@ -598,10 +598,10 @@ namespace Velneto.RISr2.Datastore.WebReference
         {
             DataTable t = row.Table;
             DataColumn[] keys = t.PrimaryKey.Length > 0 ? t.PrimaryKey : DbColumns(t).Where(col => col.DataType != typeof(byte[])).ToArray();
-            string match = string.Join(" and ", keys.Select((col, n) => Q(col.ColumnName) + " is not distinct from @k" + n));
+            string match = string.Join(" and ", keys.Select((col, n) => QuoteName(col.ColumnName) + " is not distinct from @k" + n));
             string sql = t.PrimaryKey.Length > 0
                 ? head + " where " + match
-                : head + " where ctid = (select ctid from " + Q(t.TableName) + " where " + match + " limit 1)";
+                : head + " where ctid = (select ctid from " + QuoteName(t.TableName) + " where " + match + " limit 1)";
             using (NpgsqlCommand cmd = new NpgsqlCommand(sql, c))
             {
                 for (int n = 0; n < keys.Length; n++)

@@ -35,11 +35,11 @@ namespace Velneto.RISr2.Datastore.WebReference
             {
                 List<string> comments = new List<string>
                 {
-                    (string)ServerSchema.Scalar(c, "select obj_description(to_regclass(@p0), 'pg_class')", ServerSchema.Q(table)) ?? string.Empty
+                    (string)ServerSchema.Scalar(c, "select obj_description(to_regclass(@p0), 'pg_class')", ServerSchema.QuoteName(table)) ?? string.Empty
                 };
                 foreach (DataRow r in ServerSchema.Query(c, "select upper(a.attname), coalesce(col_description(a.attrelid, a.attnum), '') " +
                     "from pg_attribute a where a.attrelid = to_regclass(@p0) and a.attnum > 0 and not a.attisdropped order by a.attnum",
-                    ServerSchema.Q(table)).Rows)
+                    ServerSchema.QuoteName(table)).Rows)
                 {
                     comments.Add((string)r[0]);
                     comments.Add((string)r[1]);
@@ -98,7 +98,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         public int[] IsKeyFoundInTable(string[] tables, string[] columns, decimal key)
         {
             return Call("IsKeyFoundInTable", new object[] { key }, c => tables.Select((t, i) => Convert.ToInt32(ServerSchema.Scalar(c,
-                "select count(*) from " + ServerSchema.Q(t) + " where " + ServerSchema.Q(columns[i]) + " = @p0", key))).ToArray());
+                "select count(*) from " + ServerSchema.QuoteName(t) + " where " + ServerSchema.QuoteName(columns[i]) + " = @p0", key))).ToArray());
         }
 
         /// <summary>
@@ -112,10 +112,10 @@ namespace Velneto.RISr2.Datastore.WebReference
                 ErrorResult result = new ErrorResult { MissingLookupValues = string.Empty };
                 try
                 {
-                    string[] missing = ServerSchema.Query(c, "select distinct cast(t." + ServerSchema.Q(pair.ColumnName) + " as text) from " +
-                        ServerSchema.Q(pair.TableName) + " t where t." + ServerSchema.Q(pair.ColumnName) + " is not null and not exists (select 1 from " +
-                        ServerSchema.Q(pair.LookupTableName) + " l where cast(l." + ServerSchema.Q(pair.LookupColumnName) + " as text) = cast(t." +
-                        ServerSchema.Q(pair.ColumnName) + " as text)) order by 1 limit 50").Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+                    string[] missing = ServerSchema.Query(c, "select distinct cast(t." + ServerSchema.QuoteName(pair.ColumnName) + " as text) from " +
+                        ServerSchema.QuoteName(pair.TableName) + " t where t." + ServerSchema.QuoteName(pair.ColumnName) + " is not null and not exists (select 1 from " +
+                        ServerSchema.QuoteName(pair.LookupTableName) + " l where cast(l." + ServerSchema.QuoteName(pair.LookupColumnName) + " as text) = cast(t." +
+                        ServerSchema.QuoteName(pair.ColumnName) + " as text)) order by 1 limit 50").Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
                     result.IsInvalid = missing.Length > 0;
                     result.MissingLookupValues = string.Join(", ", missing);
                 }

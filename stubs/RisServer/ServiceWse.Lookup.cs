@@ -90,7 +90,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                 DataSet ds = new DataSet(name);
                 string table = (string)ServerSchema.Scalar(c, "select table_name from lookup_table_index where lower(data_set_name) = lower(@p0)", name) ?? name;
                 DataTable t = ds.Tables.Add(table);
-                using (NpgsqlCommand cmd = ServerSchema.Command(c, "select * from " + ServerSchema.Q(table)))
+                using (NpgsqlCommand cmd = ServerSchema.Command(c, "select * from " + ServerSchema.QuoteName(table)))
                 using (NpgsqlDataReader reader = cmd.ExecuteReader())
                 {
                     t.Load(reader);

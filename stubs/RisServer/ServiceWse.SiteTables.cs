@@ -43,7 +43,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                     EnsureSiteTable(c, site);
                     foreach (SiteTableDetails.MetaDataRow row in details.MetaData.Rows)
                     {
-                        string target = ServerSchema.Q(site);
+                        string target = ServerSchema.QuoteName(site);
                         if (((string)row[details.MetaData.ColumnNameColumn, row.RowState == DataRowState.Deleted ? DataRowVersion.Original : DataRowVersion.Current]).StartsWith("_"))
                         {
                             continue;
@@ -51,29 +51,29 @@ namespace Velneto.RISr2.Datastore.WebReference
                         if (row.RowState == DataRowState.Deleted)
                         {
                             ServerSchema.Execute(c, "alter table " + target + " drop column if exists " +
-                                ServerSchema.Q((string)row[details.MetaData.ColumnNameColumn, DataRowVersion.Original]));
+                                ServerSchema.QuoteName((string)row[details.MetaData.ColumnNameColumn, DataRowVersion.Original]));
                             continue;
                         }
                         if (row.RowState == DataRowState.Added)
                         {
-                            ServerSchema.Execute(c, "alter table " + target + " add column " + ServerSchema.Q(row.ColumnName) + " " + SqlTypeOf(row.Type, Size(row)));
+                            ServerSchema.Execute(c, "alter table " + target + " add column " + ServerSchema.QuoteName(row.ColumnName) + " " + SqlTypeOf(row.Type, Size(row)));
                         }
                         else if (row.RowState == DataRowState.Modified)
                         {
                             string old = (string)row[details.MetaData.ColumnNameColumn, DataRowVersion.Original];
                             if (!string.Equals(old, row.ColumnName, StringComparison.OrdinalIgnoreCase))
                             {
-                                ServerSchema.Execute(c, "alter table " + target + " rename column " + ServerSchema.Q(old) + " to " + ServerSchema.Q(row.ColumnName));
+                                ServerSchema.Execute(c, "alter table " + target + " rename column " + ServerSchema.QuoteName(old) + " to " + ServerSchema.QuoteName(row.ColumnName));
                             }
                             string type = SqlTypeOf(row.Type, Size(row));
-                            ServerSchema.Execute(c, "alter table " + target + " alter column " + ServerSchema.Q(row.ColumnName) + " type " + type +
-                                " using " + ServerSchema.Q(row.ColumnName) + "::" + type);
+                            ServerSchema.Execute(c, "alter table " + target + " alter column " + ServerSchema.QuoteName(row.ColumnName) + " type " + type +
+                                " using " + ServerSchema.QuoteName(row.ColumnName) + "::" + type);
                         }
                         else
                         {
                             continue;
                         }
-                        ServerSchema.Execute(c, "comment on column " + target + "." + ServerSchema.Q(row.ColumnName) + " is " +
+                        ServerSchema.Execute(c, "comment on column " + target + "." + ServerSchema.QuoteName(row.ColumnName) + " is " +
                             "'" + (row.IsCommentNull() ? string.Empty : row.Comment).Replace("'", "''") + "'");
                     }
                     tx.Commit();
@@ -92,7 +92,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             }
             return Call("createPhysicalSiteWorklistCol", new object[] { columnName, type }, c =>
             {
-                ServerSchema.Execute(c, "alter table site_worklist add column " + ServerSchema.Q(columnName) + " " +
+                ServerSchema.Execute(c, "alter table site_worklist add column " + ServerSchema.QuoteName(columnName) + " " +
                     SqlTypeOf(match.Groups[1].Value, match.Groups[2].Success ? int.Parse(match.Groups[2].Value, CultureInfo.InvariantCulture) : 0));
                 TouchLookups(c, new List<string> { "TablesExtensionsMetaData", "SITE_WORKLIST" });
                 return true;
@@ -104,7 +104,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         {
             Call("removePhysicalSiteWorklistCol", new object[] { columnName }, c =>
             {
-                ServerSchema.Execute(c, "alter table site_worklist drop column if exists " + ServerSchema.Q(columnName));
+                ServerSchema.Execute(c, "alter table site_worklist drop column if exists " + ServerSchema.QuoteName(columnName));
                 TouchLookups(c, new List<string> { "TablesExtensionsMetaData", "SITE_WORKLIST" });
             });
         }
@@ -115,7 +115,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             Call("refreshPhysicalSiteWorklistCol", new object[] { worklistColumnKey }, c =>
             {
                 DataRow column = WorklistColumns(c, "c.worklist_column_key = @p0", worklistColumnKey).Rows.Cast<DataRow>().Single();
-                ServerSchema.Execute(c, "update site_worklist set " + ServerSchema.Q((string)column["worklist_column_name"]) + " = src.v from (select " +
+                ServerSchema.Execute(c, "update site_worklist set " + ServerSchema.QuoteName((string)column["worklist_column_name"]) + " = src.v from (select " +
                     "site_worklist.site_worklist_key as k, " + ColumnExpression(column, false) + " as v " + WorklistFrom(c) + ") src " +
                     "where site_worklist.site_worklist_key = src.k");
             });
@@ -147,7 +147,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                 List<string[]> joins = WorklistJoins(c);
                 foreach (string table in new[] { "site_worklist" }.Concat(joins.Select(j => j[0])))
                 {
-                    using (NpgsqlCommand cmd = ServerSchema.Command(c, "select * from " + ServerSchema.Q(table) + " limit 0"))
+                    using (NpgsqlCommand cmd = ServerSchema.Command(c, "select * from " + ServerSchema.QuoteName(table) + " limit 0"))
                     using (NpgsqlDataReader reader = cmd.ExecuteReader())
                     {
                         DataTable t = ds.Tables.Add(table.ToUpperInvariant());
@@ -170,7 +170,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         private static SiteTableDetails TableDetails(NpgsqlConnection c, string table)
         {
             SiteTableDetails details = new SiteTableDetails();
-            foreach (DataRow r in ServerSchema.Query(c, csColumnsSql, ServerSchema.Q(table)).Rows)
+            foreach (DataRow r in ServerSchema.Query(c, csColumnsSql, ServerSchema.QuoteName(table)).Rows)
             {
                 details.MetaData.Rows.Add(r["name"], r["type"], Convert.ToDecimal(r["size"]), r["comment"]);
             }
@@ -181,7 +181,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         /// <summary>Creates the site table keyed (and referring) like its table, which is made first, when missing.</summary>
         private static void EnsureSiteTable(NpgsqlConnection c, string site)
         {
-            if (ServerSchema.Scalar(c, "select to_regclass(@p0)::text", ServerSchema.Q(site)) != null)
+            if (ServerSchema.Scalar(c, "select to_regclass(@p0)::text", ServerSchema.QuoteName(site)) != null)
             {
                 return;
             }
@@ -194,9 +194,9 @@ namespace Velneto.RISr2.Datastore.WebReference
                 }
             }
             string key = (string)ServerSchema.Scalar(c, "select a.attname::text from pg_index i join pg_attribute a on a.attrelid = i.indrelid " +
-                "and a.attnum = i.indkey[0] where i.indrelid = to_regclass(@p0) and i.indisprimary and i.indnatts = 1", ServerSchema.Q(table));
-            ServerSchema.Execute(c, "create table " + ServerSchema.Q(site) + " (" + ServerSchema.Q(key ?? table + "_KEY") + " numeric primary key" +
-                (key == null ? string.Empty : " references " + ServerSchema.Q(table)) + ")");
+                "and a.attnum = i.indkey[0] where i.indrelid = to_regclass(@p0) and i.indisprimary and i.indnatts = 1", ServerSchema.QuoteName(table));
+            ServerSchema.Execute(c, "create table " + ServerSchema.QuoteName(site) + " (" + ServerSchema.QuoteName(key ?? table + "_KEY") + " numeric primary key" +
+                (key == null ? string.Empty : " references " + ServerSchema.QuoteName(table)) + ")");
         }
 
         private static string SiteTableName(string table)

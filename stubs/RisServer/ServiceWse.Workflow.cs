@@ -282,14 +282,14 @@ namespace Velneto.RISr2.Datastore.WebReference
             return Call(call, new object[] { data }, c =>
             {
                 DataRow rows = ServerSchema.Query(c, "select count(*), count(*) filter (where workflow_step is distinct from @p1) from site_worklist " +
-                    "where " + ServerSchema.Q(column) + " = any(@p0)", keys, from).Rows[0];
+                    "where " + ServerSchema.QuoteName(column) + " = any(@p0)", keys, from).Rows[0];
                 if (Convert.ToInt64(rows[0]) == 0 || Convert.ToInt64(rows[1]) > 0)
                 {
                     throw new InvalidOperationException(call + " needs its worklist rows at step " + from + ".");
                 }
                 DataSet result = Save(c, data);
                 work(c);
-                ServerSchema.Execute(c, "update site_worklist set workflow_step = @p1 where " + ServerSchema.Q(column) + " = any(@p0)", keys, to);
+                ServerSchema.Execute(c, "update site_worklist set workflow_step = @p1 where " + ServerSchema.QuoteName(column) + " = any(@p0)", keys, to);
                 RaiseEvent(c, raised.ToString(), raised.ToString(), string.Concat(Parts(data).Select(p => p.GetXml())));
                 return result;
             });
@@ -339,8 +339,8 @@ namespace Velneto.RISr2.Datastore.WebReference
         /// <summary>Gives the rows of a table the status of that type and name.</summary>
         private static void SetStatus(NpgsqlConnection c, string table, string key, decimal[] keys, string type, string name)
         {
-            ServerSchema.Execute(c, "update " + ServerSchema.Q(table) + " set status_key = (select min(status_key) from status where type = @p1 and name = @p2), " +
-                "last_updated = localtimestamp where " + ServerSchema.Q(key) + " = any(@p0)", keys, type, name);
+            ServerSchema.Execute(c, "update " + ServerSchema.QuoteName(table) + " set status_key = (select min(status_key) from status where type = @p1 and name = @p2), " +
+                "last_updated = localtimestamp where " + ServerSchema.QuoteName(key) + " = any(@p0)", keys, type, name);
         }
 
         /// <summary>
@@ -375,13 +375,13 @@ namespace Velneto.RISr2.Datastore.WebReference
             ServerSchema.EnsureTable(c, t);
             DataColumn key = ServerSchema.KeyColumn(t);
             string site = "site_" + t.TableName.ToLowerInvariant();
-            if (key == null || ServerSchema.Scalar(c, "select to_regclass(@p0)::text", ServerSchema.Q(site)) == null)
+            if (key == null || ServerSchema.Scalar(c, "select to_regclass(@p0)::text", ServerSchema.QuoteName(site)) == null)
             {
                 ServerSchema.Fill(c, t, where, args);
                 return;
             }
-            ServerSchema.FillFromQuery(c, t, "select * from " + ServerSchema.Q(t.TableName) + " left join " + ServerSchema.Q(site) + " using (" +
-                ServerSchema.Q(key.ColumnName) + ") where " + where, args);
+            ServerSchema.FillFromQuery(c, t, "select * from " + ServerSchema.QuoteName(t.TableName) + " left join " + ServerSchema.QuoteName(site) + " using (" +
+                ServerSchema.QuoteName(key.ColumnName) + ") where " + where, args);
         }
 
         /// <summary>GZip of the bytes, as stored event data is kept.</summary>

@@ -83,13 +83,13 @@ namespace Velneto.RISr2.Datastore.WebReference
                 string date;
                 if (!string.IsNullOrEmpty(criterion.TableName))
                 {
-                    date = "(select d." + ServerSchema.Q(criterion.FieldName) + " from " + ServerSchema.Q(criterion.TableName) + " d where d." +
-                        ServerSchema.Q(criterion.ConnectorFieldName) + " = site_worklist." + ServerSchema.Q(criterion.ConnectorFieldName) + " limit 1)";
+                    date = "(select d." + ServerSchema.QuoteName(criterion.FieldName) + " from " + ServerSchema.QuoteName(criterion.TableName) + " d where d." +
+                        ServerSchema.QuoteName(criterion.ConnectorFieldName) + " = site_worklist." + ServerSchema.QuoteName(criterion.ConnectorFieldName) + " limit 1)";
                 }
                 else
                 {
                     DataRow column = WorklistColumns(c, "upper(c.grid_display_name) = upper(@p0)", criterion.FieldName).Rows.Cast<DataRow>().FirstOrDefault();
-                    date = column == null ? "site_worklist." + ServerSchema.Q(criterion.FieldName) : ColumnExpression(column, true);
+                    date = column == null ? "site_worklist." + ServerSchema.QuoteName(criterion.FieldName) : ColumnExpression(column, true);
                 }
                 if (!string.IsNullOrEmpty(criterion.DateManipulation))
                 {
@@ -173,7 +173,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             Dictionary<string, string> expressions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
             foreach (string key in new[] { "SITE_WORKLIST_KEY", "SPS_ID", "ORDER_KEY", "PATIENT_PERSON_KEY", "PPS_KEY", "REPORT_KEY", "WORKFLOW_STEP" })
             {
-                expressions[key] = "site_worklist." + ServerSchema.Q(key);
+                expressions[key] = "site_worklist." + ServerSchema.QuoteName(key);
             }
             foreach (DataRow column in columns.Rows)
             {
@@ -212,7 +212,7 @@ namespace Velneto.RISr2.Datastore.WebReference
                 conditions.Add(extra.Value.Key);
             }
             args = values.ToArray();
-            string select = count ? "count(*)" : string.Join(", ", expressions.Select(e => e.Value + " as " + ServerSchema.Q(e.Key).ToUpperInvariant()));
+            string select = count ? "count(*)" : string.Join(", ", expressions.Select(e => e.Value + " as " + ServerSchema.QuoteName(e.Key).ToUpperInvariant()));
             return "select " + select + " " + WorklistFrom(c) + (conditions.Count == 0 ? string.Empty : " where " + string.Join(" and ", conditions));
         }
 
@@ -231,7 +231,7 @@ namespace Velneto.RISr2.Datastore.WebReference
         {
             if (physical && !column.IsNull("worklist_column_name") && ((string)column["worklist_column_name"]).Length > 0)
             {
-                return "site_worklist." + ServerSchema.Q((string)column["worklist_column_name"]);
+                return "site_worklist." + ServerSchema.QuoteName((string)column["worklist_column_name"]);
             }
             if (!column.IsNull("sql_function") && ((string)column["sql_function"]).Trim().Length > 0)
             {
@@ -240,9 +240,9 @@ namespace Velneto.RISr2.Datastore.WebReference
             if (!column.IsNull("origin_table_path") && !column.IsNull("table_path_column_name"))
             {
                 string table = ((string)column["origin_table_path"]).Split('.').Last().Split('|', ' ')[0];
-                string value = ServerSchema.Q(table) + "." + ServerSchema.Q((string)column["table_path_column_name"]);
+                string value = ServerSchema.QuoteName(table) + "." + ServerSchema.QuoteName((string)column["table_path_column_name"]);
                 return column.IsNull("table_path_function") || ((string)column["table_path_function"]).Length == 0
-                    ? value : ServerSchema.Q((string)column["table_path_function"]) + "(" + value + ")";
+                    ? value : ServerSchema.QuoteName((string)column["table_path_function"]) + "(" + value + ")";
             }
             throw new ArgumentException("The worklist column " + column["grid_display_name"] + " has no definition.");
         }
@@ -255,7 +255,7 @@ namespace Velneto.RISr2.Datastore.WebReference
             List<string[]> joins = msClinicalJoins.ToList();
             foreach (string[] join in msClinicalJoins)
             {
-                if (ServerSchema.Scalar(c, "select to_regclass(@p0)::text", ServerSchema.Q("site_" + join[0])) != null)
+                if (ServerSchema.Scalar(c, "select to_regclass(@p0)::text", ServerSchema.QuoteName("site_" + join[0])) != null)
                 {
                     joins.Add(new[] { "site_" + join[0], join[1], join[0], join[1] });
                 }
@@ -265,8 +265,8 @@ namespace Velneto.RISr2.Datastore.WebReference
 
         private static string WorklistFrom(NpgsqlConnection c)
         {
-            return "from site_worklist" + string.Concat(WorklistJoins(c).Select(j => " left join " + ServerSchema.Q(j[0]) + " on " +
-                ServerSchema.Q(j[0]) + "." + ServerSchema.Q(j[1]) + " = " + ServerSchema.Q(j[2]) + "." + ServerSchema.Q(j[3]) +
+            return "from site_worklist" + string.Concat(WorklistJoins(c).Select(j => " left join " + ServerSchema.QuoteName(j[0]) + " on " +
+                ServerSchema.QuoteName(j[0]) + "." + ServerSchema.QuoteName(j[1]) + " = " + ServerSchema.QuoteName(j[2]) + "." + ServerSchema.QuoteName(j[3]) +
                 (j[0] == "report" ? " and report.version = (select max(r.version) from report r where r.report_key = site_worklist.report_key)" : string.Empty)));
         }
     }
