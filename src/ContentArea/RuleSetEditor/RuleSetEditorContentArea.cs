@@ -151,10 +151,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor
                 result = MessageBoxCS.Show(this, "Are you sure you want to delete selected rows?", "Delete Confirmation", System.Windows.Forms.MessageBoxButtons.YesNo);
                 if (result == DialogResult.Yes)
                 {
-                    UltraGridRow[] rowsToDelete = new UltraGridRow[countRows];
-                    for (int i = 0; i < countRows; i++)
-                        rowsToDelete[i] = selectedRows[i];
-                    foreach (UltraGridRow gridRow in rowsToDelete)
+                    foreach (UltraGridRow gridRow in new System.Collections.ArrayList(selectedRows))
                     {
                         string ruleSetName = gridRow.Cells[dsRuleSetData.RULESET_DATA.RULESET_NAMEColumn.ColumnName].Value.ToString();
                         string message = "";
