@@ -964,7 +964,8 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
         private void button1_Click(object sender, EventArgs e)
         {
             Logger.Log(101406);
-            if (GetSelectedRPGroupRow() == null)
+            DataRow groupRow = GetSelectedRPGroupRow();
+            if (groupRow == null)
                 return;
             FontDialog fd = new FontDialog();
             fd.ShowColor = true;
@@ -993,7 +994,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.Scheduler
                 formatter.Serialize(ms, fd.Font);
                 byte[] data = ms.ToArray();
 
-                decimal grpKey = (decimal)GetSelectedRPGroupRow()["RP_GROUP_KEY"];
+                decimal grpKey = (decimal)groupRow["RP_GROUP_KEY"];
                 foreach (ScreenDesign.RP_GROUP_PLANRow row in mScreenData.RP_GROUP_PLAN.Select("RP_GROUP_KEY = " + grpKey))
                 {
                     row.FontData = data;
