@@ -186,12 +186,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.Equal(ruleSet, RuleSets().RULESET_CONTAINERS.Cast<RuleSetEventContainers.RULESET_CONTAINERSRow>()
                 .Single(r => r.CONTAINER_NAME == container && r.EVENT_NAME == "OpenForm").RULESETS_TO_EXECUTE);
 
+            RuleSetEventContainers dsRuleSets = RuleSets();
+            dsRuleSets.RULESET_DATA.AddRULESET_DATARow("ge" + msSuffix, "FullDataSetContainer", "", "N", "Y", DateTime.Now);
+            RISDataStore.getInstance().updateLookupTable(dsRuleSets);
             ruleSets = TestSupport.OpenScreen("RuleSet Editor");
             SelectRow(ruleSets, "ContentAreaGrid", "RULESET_NAME", ruleSet);
+            TestSupport.Field<UltraGrid>(ruleSets, "ContentAreaGrid").Rows.Single(r => ("ge" + msSuffix).Equals(r.Cells["RULESET_NAME"].Value)).Selected = true;
             List<string> messages = TestSupport.AnswerMessages(() => TestSupport.Field<Button>(ruleSets, "DeleteButton").PerformClick(), "Yes");
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal("You can not delete RuleSet '" + ruleSet + "'. It is used in following containers: '" + container + "'.", messages.Last());
             Assert.Contains(RuleSets().RULESET_DATA.Cast<RuleSetEventContainers.RULESET_DATARow>(), r => r.RULESET_NAME == ruleSet);
+            Assert.DoesNotContain(RuleSets().RULESET_DATA.Cast<RuleSetEventContainers.RULESET_DATARow>(), r => r.RULESET_NAME == "ge" + msSuffix);
         }
 
         [Fact]

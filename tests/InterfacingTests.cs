@@ -516,6 +516,27 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
                 Loaded(screen, grid, 1, () => "N".Equals(grid.Rows[0].Cells["BLOCKED"].Value));
             });
             Assert.Empty(messages);
+
+            // With the raw message as the column shown, a raw message shortened in the grid is edited in full.
+            string raw = "MSH|" + new string('x', 4100);
+            Sql("update immediate_feedback_queue set raw_message = @p1 where queue_name = @p0", name, raw);
+            TestSupport.Field<Button>(screen, "btnRefresh").PerformClick();
+            Loaded(screen, grid, 1);
+            TestSupport.Click(grid, "BLOCKED", r => r.IsDataRow);
+            // Mono keeps the settings of the running program in the Configuration of its config system.
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            KeyValueConfigurationCollection settings = ((System.Configuration.Configuration)system.GetType().GetField("cfg", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(system)).AppSettings.Settings;
+            settings.Add("MessageViewColumnName", "RAW_MESSAGE");
+            try
+            {
+                EditAndUnblock(screen, "MSH|", "MSH|1");
+            }
+            finally
+            {
+                settings.Remove("MessageViewColumnName");
+            }
+            Assert.Equal("MSH|1" + raw.Substring(4), Sql("select message from immediate_feedback_queue where queue_name = @p0", name));
         }
 
         private static void InsertMessage(string queue, string pid, string blocked)

@@ -208,6 +208,13 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.Tests
             Assert.True(TestSupport.MainWindow.Save());
             Assert.Equal(new[] { studies[0] }, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
             Assert.Equal(1m, Items("Series " + mTag).Single().SEQUENCE_ID);
+
+            // Text dragged in from another program is neither taken nor dropped.
+            DragEventArgs text = new DragEventArgs(new DataObject("Chest"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
+            TestSupport.Invoke(screen, "ugridStudies_DragOver", null, text);
+            TestSupport.Invoke(screen, "ugridSeriesMembers_DragDrop", null, text);
+            Assert.Equal(DragDropEffects.None, text.Effect);
+            Assert.Equal(new[] { studies[0] }, Items("Series " + mTag).Select(i => i.SPS_CODE_KEY));
         }
 
         [Fact]

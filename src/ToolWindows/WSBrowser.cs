@@ -322,12 +322,15 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
 
             // The visited list is keyed by table name alone, so a table name that appears under
             // two data sets is prefetched only once. Empty names are never fetched.
-            if (myData[1].ToString().Length == 0 || mLstTablesVisited.Contains(myData[1].ToString()))
+            lock (mLstTablesVisited)
             {
-                return;
-            }
+                if (myData[1].ToString().Length == 0 || mLstTablesVisited.Contains(myData[1].ToString()))
+                {
+                    return;
+                }
 
-            mLstTablesVisited.Add(myData[1].ToString());
+                mLstTablesVisited.Add(myData[1].ToString());
+            }
             OurGetFieldsByTable(myData[0].ToString(), myData[1].ToString());
 
             return;
@@ -337,9 +340,14 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ToolWindows
         {
             // Fields are cached under "set.table"; for example, set A and table B give the key
             // "A.B". Once stored, a table's field list is never fetched again.
-            if (!mHashFieldsBySetTable.Contains(set + "." + table))
+            // The prefetch threads and the UI thread all fill the cache, so the test and the write
+            // are made under one lock.
+            lock (mHashFieldsBySetTable.SyncRoot)
             {
-                mHashFieldsBySetTable[set + "." + table] = Velneto.RISr2.DataWindow.DataWindowBase.TablesAndFields.GetDataFieldsByTable(set, table);
+                if (!mHashFieldsBySetTable.Contains(set + "." + table))
+                {
+                    mHashFieldsBySetTable[set + "." + table] = Velneto.RISr2.DataWindow.DataWindowBase.TablesAndFields.GetDataFieldsByTable(set, table);
+                }
             }
 
             return (string[])(mHashFieldsBySetTable[set + "." + table]);

@@ -108,16 +108,17 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
                     // Only the first selected row is used here, because more than one selection
                     // has already returned.
                     ImmediateFeedbackQueue queueFields = ((ServiceWse)RISDataStore.getInstance()).GetIFQRecordByKey(txnKeysAndMsgs.First().Key, mIFQueueManagement.HistoryDisplayed);
-                    // The flag passed to the fetch decides which table is filled. If the matching
-                    // table is empty, the message from the grid is kept.
+                    // The flag passed to the fetch decides which table is filled, and the full text
+                    // is read from the configured column. If the matching table is empty, the
+                    // message from the grid is kept.
                     if (!mIFQueueManagement.HistoryDisplayed && (queueFields.IMMEDIATE_FEEDBACK_QUEUE.Count > 0))
                     {
-                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_QUEUE[0].MESSAGE;
+                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_QUEUE[0][colname].ToString();
                     }
                     else
                         if (mIFQueueManagement.HistoryDisplayed && (queueFields.IMMEDIATE_FEEDBACK_HISTORY.Count > 0))
                     {
-                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_HISTORY[0].MESSAGE;
+                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_HISTORY[0][colname].ToString();
                     }
                 }
             }
@@ -143,12 +144,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.MessageQueue
                     ImmediateFeedbackQueue queueFields = ((ServiceWse)RISDataStore.getInstance()).GetIFQRecordByKey(txnKeysAndMsgs.First().Key, mIFQueueManagement.HistoryDisplayed);
                     if (!mIFQueueManagement.HistoryDisplayed && (queueFields.IMMEDIATE_FEEDBACK_QUEUE.Count > 0))
                     {
-                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_QUEUE[0].MESSAGE;
+                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_QUEUE[0][colname].ToString();
                     }
                     else
                         if (mIFQueueManagement.HistoryDisplayed && (queueFields.IMMEDIATE_FEEDBACK_HISTORY.Count > 0))
                     {
-                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_HISTORY[0].MESSAGE;
+                        txnKeysAndMsgs[txnKeysAndMsgs.First().Key] = queueFields.IMMEDIATE_FEEDBACK_HISTORY[0][colname].ToString();
                     }
                 }
             }

@@ -57,6 +57,12 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
         private string mOrgDescription = string.Empty;
 
         /// <summary>
+        /// The parameters of the row that this dialog has no control for, as "key=value" pairs
+        /// joined by ';'. OK keeps them.
+        /// </summary>
+        private string rmngParameterString = string.Empty;
+
+        /// <summary>
         /// Descriptions that a changed description must not match.
         /// </summary>
         private List<string> lstExistingDescriptions = null;
@@ -184,7 +190,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
 
             Dictionary<string, string> parameterList = new Dictionary<string, string>();
             Dictionary<string, string> rmngParameterList = new Dictionary<string, string>();
-            string rmngParameterString = string.Empty;
+            rmngParameterString = string.Empty;
             if (!aRow.IsACTION_PARAMSNull())
             {
                 // Base values fill both the regular and the override controls, so the override
@@ -1107,6 +1113,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                     chkConferencePresentedByDefault.Checked.ToString(),
                     chkSavePresentationChanges.Checked.ToString());
             }
+            if (rmngParameterString != string.Empty)
+            {
+                mActionParam += ";" + rmngParameterString;
+            }
             this.DialogResult = DialogResult.OK;
             this.Close ();
         }
@@ -1251,7 +1261,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RisActionEditor
                 return null;
             
             string filename = openFileDialog.FileName;
-            FileStream fs = System.IO.File.Open(filename, FileMode.Open);
+            FileStream fs = System.IO.File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             Byte[] file = new Byte[fs.Length];
             // Convert.ToInt32 throws OverflowException for files of 2 GB or more.
             fs.Read(file, 0, Convert.ToInt32(fs.Length));

@@ -155,11 +155,10 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.RuleSetEditor
                     {
                         string ruleSetName = gridRow.Cells[dsRuleSetData.RULESET_DATA.RULESET_NAMEColumn.ColumnName].Value.ToString();
                         string message = "";
-                        // Rule set names are matched as substrings of the RULESETS_TO_EXECUTE
-                        // text, so a container whose list holds a longer name containing this one
-                        // also blocks the delete. A rule set named "Exam" is refused while a
-                        // container runs only "ExamPrep".
-                        foreach (DataRow row in dsRuleSetData.RULESET_CONTAINERS.Select("RULESETS_TO_EXECUTE LIKE " + "'%" + EscapeLikeValue(ruleSetName) + "%'"))
+                        // Rule set names are matched as whole entries of the comma-separated
+                        // RULESETS_TO_EXECUTE list, so a rule set named "Exam" is not held by a
+                        // container that runs only "ExamPrep".
+                        foreach (DataRow row in dsRuleSetData.RULESET_CONTAINERS.Select("(',' + RULESETS_TO_EXECUTE + ',') LIKE " + "'%," + EscapeLikeValue(ruleSetName) + ",%'"))
                         {
                             if (message == "")
                                 message += "'";

@@ -1570,7 +1570,7 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
                 SelectedRowsCollection droppedRows =
                     (SelectedRowsCollection)e.Data.GetData(typeof(SelectedRowsCollection));
 
-                if (droppedRows.Count > 0)
+                if (droppedRows != null && droppedRows.Count > 0)
                 {
                     // Rows from this grid's own band are not added again.
                     if (droppedRows[0].Band.Key != ugridSeriesMembers.Rows.Band.Key)
@@ -2130,15 +2130,16 @@ namespace Velneto.RISr2.DataWindow.FormDesigner.ContentArea.StudySeries
 
         /// <summary>
         /// Tells where a drag came from by reading the sequence column from the first dropped row.
-        /// Rows from the studies grid have no such column and throw, which yields false.
+        /// Rows from the studies grid have no such column and throw, which yields false, as does
+        /// data that holds no grid rows, such as text dragged from another program.
         /// </summary>
         private bool rowIsDroppedFromSeriesMembersView(DragEventArgs e)
         {
-            string[] formatArray = e.Data.GetFormats();
-            SelectedRowsCollection selectedRows = (SelectedRowsCollection)e.Data.GetData(formatArray[0]);
-
             try
             {
+                string[] formatArray = e.Data.GetFormats();
+                SelectedRowsCollection selectedRows = (SelectedRowsCollection)e.Data.GetData(formatArray[0]);
+
                 string seriesMemberSequenceIdOfDroppedRow =
                     selectedRows[0].Cells[dsSeriesMembers_SequenceNumberColumn_Name].Value.ToString();
                 return true;
